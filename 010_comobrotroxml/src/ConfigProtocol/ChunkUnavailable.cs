@@ -1,0 +1,154 @@
+namespace com.obrotro.xml.ConfigProtocol
+{
+	
+	/// <summary>
+	/// Message that names a configuration chunk the service could not supply. Its "id" element
+	/// holds the chunk id and the element's own text goes into content.
+	/// </summary>
+	[com.ms.vjsharp.cor.JavaInterfaces("1;com/obrotro/xml/rt/XmlMessage;")]
+	public sealed class ChunkUnavailable:com.obrotro.xml.rt.XmlMessage
+	{
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		public ChunkUnavailable()
+		{
+		}
+		
+		/// <summary>
+		/// setField(fieldName, value)
+		/// </summary>
+		public  bool  setField(System.String fieldName, bool value)
+		{
+			// No boolean fields exist, so every name is refused with false and nothing is stored.
+			return false;
+		}
+		
+		/// <summary>
+		/// setField(fieldName, value)
+		/// </summary>
+		public  bool  setField(System.String fieldName, int value)
+		{
+			// No integer fields exist, so every name is refused with false.
+			return false;
+		}
+		
+		/// <summary>
+		/// setField(fieldName, value)
+		/// </summary>
+		public  bool  setField(System.String fieldName, System.Object value)
+		{
+			// Field names are matched exactly against the XML element names, so renaming an
+			// element here breaks reading and writing.
+			if (com.ms.vjsharp.lang.StringImpl.equals("id", fieldName))
+			{
+				this.id = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(value);
+				return true;
+			}
+			// The element text is keyed by the class's own tag name rather than by "content".
+			if (com.ms.vjsharp.lang.StringImpl.equals("ChunkUnavailable", fieldName))
+			{
+				this.content = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(value);
+				return true;
+			}
+			// An unknown name returns false instead of throwing, unlike getObjectField.
+			return false;
+		}
+		
+		/// <summary>
+		/// getField(fieldName)
+		/// </summary>
+		public  bool  getBooleanField(System.String fieldName)
+		{
+			throw new java.lang.IllegalArgumentException();
+		}
+		
+		/// <summary>
+		/// getField(fieldName)
+		/// </summary>
+		public  int  getIntField(System.String fieldName)
+		{
+			throw new java.lang.IllegalArgumentException();
+		}
+		
+		/// <summary>
+		/// getField(fieldName)
+		/// </summary>
+		public  int[]  getIntArrayField(System.String fieldName)
+		{
+			throw new java.lang.IllegalArgumentException();
+		}
+		
+		/// <summary>
+		/// getField(fieldName)
+		/// </summary>
+		public  System.Object  getObjectField(System.String fieldName)
+		{
+			// Reads are keyed by the same names that setField accepts.
+			if (com.ms.vjsharp.lang.StringImpl.equals("id", fieldName))
+			{
+				return (System.Object) id;
+			}
+			if (com.ms.vjsharp.lang.StringImpl.equals("ChunkUnavailable", fieldName))
+			{
+				return (System.Object) this.content;
+			}
+			// An unknown name throws IllegalArgumentException here, while setField only returns
+			// false for it.
+			throw new java.lang.IllegalArgumentException();
+		}
+		
+		/// <summary>
+		/// getXmlTag
+		/// </summary>
+		public  System.String[]  getXmlTag()
+		{
+			return XmlTag;
+		}
+		
+		/// <summary>
+		/// getXmlType
+		/// </summary>
+		public  int[]  getXmlType()
+		{
+			return XmlType;
+		}
+		
+		/// <summary>
+		/// getFieldType
+		/// </summary>
+		public  int[]  getFieldType()
+		{
+			return FieldType;
+		}
+		
+		/// <summary>
+		/// toString
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4227073)]
+		public override System.String ToString()
+		{
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+		}
+		
+		/// <summary>
+		/// memberwiseClone
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4227077)][com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public  System.Object  MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			return base.MemberwiseClone();
+		}
+		
+		public System.String id;
+		public System.String content;
+		/// <summary>
+		/// These tables are never assigned in the code shown, so the getters return null unless
+		/// something else fills them.
+		/// </summary>
+		private static System.String[] XmlTag;
+		private static int[] XmlType;
+		private static int[] FieldType;
+	}
+}

@@ -1,0 +1,149 @@
+namespace com.obrotro.xml.ConfigProtocol
+{
+	
+	/// <summary>
+	/// One configuration chunk returned in ResponseConfiguration. "id" names the chunk and the
+	/// element text carries its content.
+	/// </summary>
+	[com.ms.vjsharp.cor.JavaInterfaces("1;com/obrotro/xml/rt/XmlMessage;")]
+	public sealed class ConfigurationChunk:com.obrotro.xml.rt.XmlMessage
+	{
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		public ConfigurationChunk()
+		{
+		}
+		
+		/// <summary>
+		/// setField(fieldName, value)
+		/// </summary>
+		public  bool  setField(System.String fieldName, bool value)
+		{
+			// No boolean fields exist, so every name is refused with false.
+			return false;
+		}
+		
+		/// <summary>
+		/// setField(fieldName, value)
+		/// </summary>
+		public  bool  setField(System.String fieldName, int value)
+		{
+			return false;
+		}
+		
+		/// <summary>
+		/// setField(fieldName, value)
+		/// </summary>
+		public  bool  setField(System.String fieldName, System.Object value)
+		{
+			// Names must equal the XML element names exactly.
+			if (com.ms.vjsharp.lang.StringImpl.equals("id", fieldName))
+			{
+				this.id = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(value);
+				return true;
+			}
+			// The chunk body is keyed by the class's own tag name.
+			if (com.ms.vjsharp.lang.StringImpl.equals("ConfigurationChunk", fieldName))
+			{
+				this.content = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(value);
+				return true;
+			}
+			// An unknown name returns false and leaves the object unchanged.
+			return false;
+		}
+		
+		/// <summary>
+		/// getField(fieldName)
+		/// </summary>
+		public  bool  getBooleanField(System.String fieldName)
+		{
+			throw new java.lang.IllegalArgumentException();
+		}
+		
+		/// <summary>
+		/// getField(fieldName)
+		/// </summary>
+		public  int  getIntField(System.String fieldName)
+		{
+			throw new java.lang.IllegalArgumentException();
+		}
+		
+		/// <summary>
+		/// getField(fieldName)
+		/// </summary>
+		public  int[]  getIntArrayField(System.String fieldName)
+		{
+			throw new java.lang.IllegalArgumentException();
+		}
+		
+		/// <summary>
+		/// getField(fieldName)
+		/// </summary>
+		public  System.Object  getObjectField(System.String fieldName)
+		{
+			if (com.ms.vjsharp.lang.StringImpl.equals("id", fieldName))
+			{
+				return (System.Object) id;
+			}
+			if (com.ms.vjsharp.lang.StringImpl.equals("ConfigurationChunk", fieldName))
+			{
+				return (System.Object) this.content;
+			}
+			// An unknown name throws IllegalArgumentException, while setField only returns false.
+			throw new java.lang.IllegalArgumentException();
+		}
+		
+		/// <summary>
+		/// getXmlTag
+		/// </summary>
+		public  System.String[]  getXmlTag()
+		{
+			return XmlTag;
+		}
+		
+		/// <summary>
+		/// getXmlType
+		/// </summary>
+		public  int[]  getXmlType()
+		{
+			return XmlType;
+		}
+		
+		/// <summary>
+		/// getFieldType
+		/// </summary>
+		public  int[]  getFieldType()
+		{
+			return FieldType;
+		}
+		
+		/// <summary>
+		/// toString
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4227073)]
+		public override System.String ToString()
+		{
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+		}
+		
+		/// <summary>
+		/// memberwiseClone
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4227077)][com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public  System.Object  MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			return base.MemberwiseClone();
+		}
+		
+		public System.String id;
+		public System.String content;
+		/// <summary>
+		/// These tables are never assigned in the code shown, so the getters can return null.
+		/// </summary>
+		private static System.String[] XmlTag;
+		private static int[] XmlType;
+		private static int[] FieldType;
+	}
+}

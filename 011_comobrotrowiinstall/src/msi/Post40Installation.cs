@@ -1,0 +1,129 @@
+using System;
+using com.obrotro.wi.install.remote;
+using java.util;
+
+namespace com.obrotro.wi.install.msi
+{
+   public class Post40Installation : OldInstallation
+   {
+       public static readonly System.String[] wiComponentsToWipe;
+
+       /// <exception cref="com.obrotro.wi.install.SiteLibException">
+       /// </exception>
+       public Post40Installation() : base()
+       {
+       }
+       
+       /// <exception cref="com.obrotro.wi.install.SiteLibException">
+       /// </exception>
+       public override List getUpgradeDefMaps(ActionEnvironment actEnv)
+       {
+           // Binds the enclosing instance for the site-building call inside the loop.
+           Post40Installation temp_enclosing_class = this;
+           List upgradeDefMaps = new ArrayList();
+           createTempDirectory();
+           com.obrotro.wi.install.logging.Logger.getLogger().log(this, "Searching for installed sites for existing installation of Web Interface " + version, com.obrotro.wi.install.logging.MessageSeverity.INFO);
+           java.util.Iterator iter = com.obrotro.wi.install.registry.RegistryUtil.getRegisteredSites(version).iterator();
+           while(iter.hasNext())
+           {
+               com.obrotro.wi.install.registry.RegisteredSite site = (com.obrotro.wi.install.registry.RegisteredSite) iter.next();
+               com.obrotro.wi.install.logging.Logger.getLogger().log(this, "Found a site at " + site.getLocation(), com.obrotro.wi.install.logging.MessageSeverity.INFO);
+               try
+               {
+                   Map upgDefMap = temp_enclosing_class.buildUpgDefMap(site);
+                   upgradeDefMaps.add(upgDefMap);
+               }
+               catch (com.obrotro.wi.install.remote.SiteLibInvocationException ex2)
+               {
+                   com.obrotro.wi.install.remote.SiteLibInvocationException ex = ex2;
+                   com.obrotro.wi.install.logging.Logger.getLogger().log(this, "Failed to invoke site tool for version " + ex.getVersion() + "; Problem loading " + ex.getPath() + ". Upgrade of this version of Web Interface will not continue.", com.obrotro.wi.install.logging.MessageSeverity.ERROR);
+                   Warner.getWarner().warn(actEnv, com.obrotro.wi.install.msi.NTWarner.PRODUCT_UPGRADE_FAILED, version.ToString(), productName);
+                   break;
+               }
+               catch (SiteLibException ex2)
+               {
+                   SiteLibException ex = ex2;
+                   Warner.getWarner().warn(actEnv, NTWarner.SITE_UPGRADE_FAILED, site.getLocation().ToString(), actEnv.getLocalizedErrorMessage(ex));
+               }
+           }
+           // May be empty when no sites are registered or every site failed.
+           return upgradeDefMaps;
+       }
+       
+       public override System.String[] getMSIComponentsToWipe()
+       {
+           return wiComponentsToWipe;
+       }
+       
+       public override System.String[] getAdditionalPathsToWipe()
+       {
+           List paths;
+           java.util.Iterator iter;
+           
+           paths = new ArrayList();
+           iter = com.obrotro.wi.install.registry.RegistryUtil.getRegisteredSites(version).iterator();
+           while (iter.hasNext())
+           {
+               com.obrotro.wi.install.registry.RegisteredSite site = (com.obrotro.wi.install.registry.RegisteredSite)iter.next();
+               try
+               {
+                   paths.add(com.obrotro.wi.install.iis.IISUtil.getWebappFSPath(site.getLocation()));
+               }
+               catch (System.Exception ex2)
+               {
+                   System.Exception ex = ex2;
+                   com.obrotro.wi.install.logging.Logger.getLogger().log(this, "An error occurred: " + ex.Message + "; ignoring and continuing", com.obrotro.wi.install.logging.MessageSeverity.WARNING);
+                   com.obrotro.wi.install.logging.Logger.getLogger().log(this, ex.StackTrace, com.obrotro.wi.install.logging.MessageSeverity.WARNING);
+               }
+           }
+           // The array length equals the number of paths found, and may be zero.
+           return (System.String[])paths.toArray(new System.String[0]);
+       }
+       
+       /// <summary>Separates sites into two groups, those which appear to have config information available, and those which do not </summary>
+       public virtual bool getRemoteSites(List remoteSitesWithConfig, List remoteSitesWithoutConfig)
+       {
+           bool foundRemoteSites = false;
+           
+           java.util.Iterator e = com.obrotro.wi.install.registry.RegistryUtil.getRegisteredSites(version).iterator();
+           
+           while (e.hasNext())
+           {
+               com.obrotro.wi.install.registry.RegisteredSite site = (com.obrotro.wi.install.registry.RegisteredSite)e.next();
+               if (RemoteSite.isRemoteSite(site))
+               {
+                   foundRemoteSites = true;
+                   
+                   // site is using a farm - can it be configured automatically?
+                   if (RemoteSite.isConfigAvailable(site))
+                   {
+                       remoteSitesWithConfig.add(site.getLocation());
+                   }
+                   else
+                   {
+                       remoteSitesWithoutConfig.add(site.getLocation());
+                   }
+               }
+           }
+           return foundRemoteSites;
+       }
+
+        /// <summary>
+        /// True as soon as one registered site of this version is an MCM site; false when there are
+        /// none.
+        /// </summary>
+        public virtual bool hasMCMSites()
+        {
+            java.util.Iterator e = com.obrotro.wi.install.registry.RegistryUtil.getRegisteredSites(version).iterator();
+            while (e.hasNext())
+            {
+                com.obrotro.wi.install.registry.RegisteredSite site = (com.obrotro.wi.install.registry.RegisteredSite)e.next();
+                if (site.isMCM())
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+   }
+}

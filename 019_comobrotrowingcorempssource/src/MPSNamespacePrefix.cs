@@ -1,0 +1,46 @@
+/* ****************************
+ * Start Java Source Conversion
+ * Sun Jul 18 18:44:10 IST 2004-2004
+ * Converted for runtime execution
+ * ****************************/
+
+
+using com.ms.vjsharp.lang;
+namespace com.obrotro.wing.core.mpssource {
+	  /**
+	* A collection of namespace prefixes, used to differentiate between the different
+	* types of WING resource these names appear on
+	*/
+	public sealed class MPSNamespacePrefix
+	{
+
+	  /**
+	   * Prefix for all application-related namespace names 
+	   */
+	  
+	  public static readonly string APP;
+
+	  
+	  /// <summary>
+	  /// These prefixes are static readonly with no initializer shown, so each one reads as null
+	  /// until it is assigned.
+	  /// </summary>
+	  public static readonly string DOC;
+
+	  
+	  public static readonly string SESSION;
+
+	  
+	  public static readonly string CURRENT_SESSIONS;
+
+	  
+	  public static readonly string DESKTOP;
+
+	  /// <summary>
+	  /// Private constructor keeps this a pure holder of prefixes.
+	  /// </summary>
+	  private MPSNamespacePrefix()
+	  {
+	  }
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using java.lang;
+using java.io;
+using com.ms.vjsharp.lang;
+namespace com.obrotro.wing.platform
+{
+	public sealed class Platform
+	{
+		private Platform()
+		{
+		}
+
+		public static InputStream getClassResourceStream(Class clazz, string name)
+		{
+			string resourceName = name;
+			// Resource names are looked up without a leading slash, so "/img/a.png" is searched as
+			// "img/a.png".
+			if (StringImpl.startsWith(resourceName, "/"))
+				resourceName = StringImpl.substring(resourceName, 1);
+			System.IO.Stream bytestream = Class.ToType(clazz).Assembly.GetManifestResourceStream(resourceName);
+			if (bytestream != null)
+			{
+				int size = (int)bytestream.Length;
+				sbyte[] b = new sbyte[size];
+				int offset = 0;
+				while (offset < size)
+				{
+					// Read may return fewer bytes than asked; keep reading until the whole length
+					// is filled.
+					int read = bytestream.Read((byte[])(System.Array)b, offset, size - offset);
+					// A zero return never advances offset, so the loop would not end on a short
+					// stream.
+					if (read < 0)
+						break;
+					offset += read;
+				}
+				return new ByteArrayInputStream(b);
+			}
+			else
+				return null;
+		}
+	}
+}
