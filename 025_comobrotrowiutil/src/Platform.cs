@@ -7,10 +7,9 @@ namespace com.obrotro.wi.util
 	{
 
 		/// <summary>
-		/// Never assigned elsewhere in this class, so isDotNet is always false and isJava always
-		/// true.
+		/// This build runs on .NET, so isDotNet is true and isJava false.
 		/// </summary>
-		private static bool isDotNet_ = false;
+		private static bool isDotNet_ = true;
 
 		private Platform()
 		{

@@ -28,9 +28,7 @@ namespace com.obrotro.wing.platform
 					// Read may return fewer bytes than asked; keep reading until the whole length
 					// is filled.
 					int read = bytestream.Read((byte[])(System.Array)b, offset, size - offset);
-					// A zero return never advances offset, so the loop would not end on a short
-					// stream.
-					if (read < 0)
+					if (read <= 0)
 						break;
 					offset += read;
 				}

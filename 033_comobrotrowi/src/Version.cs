@@ -9,8 +9,8 @@ namespace com.obrotro.wi {
         /// Oldest management console version this release stays compatible with.
         /// </summary>
         public const string AMCVERSION = "5.0";
-        private static com.obrotro.wi.util.VersionNumber versionNumber = null;
-        private static com.obrotro.wi.util.VersionNumber amcVersionNumber = null;
+        private static com.obrotro.wi.util.VersionNumber versionNumber = new com.obrotro.wi.util.VersionNumber(VERSION);
+        private static com.obrotro.wi.util.VersionNumber amcVersionNumber = new com.obrotro.wi.util.VersionNumber(AMCVERSION);
     
         public static com.obrotro.wi.util.VersionNumber getVersionNumber() {
             return versionNumber;

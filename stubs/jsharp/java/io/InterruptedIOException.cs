@@ -1,0 +1,9 @@
+// Stand-in for the J# runtime (vjslib): java.io.InterruptedIOException.
+namespace java.io
+{
+	public class InterruptedIOException : IOException
+	{
+		public InterruptedIOException() { }
+		public InterruptedIOException(string message) : base(message) { }
+	}
+}

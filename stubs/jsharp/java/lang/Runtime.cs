@@ -1,0 +1,28 @@
+// Stand-in for the J# runtime (vjslib): java.lang.Runtime and Process over global::System.Diagnostics.Process.
+namespace java.lang
+{
+	public sealed class Runtime
+	{
+		private static readonly Runtime runtime = new Runtime();
+
+		public static Runtime getRuntime() { return runtime; }
+
+		public Process exec(string command)
+		{
+			string[] parts = command.Split(new char[] { ' ' }, 2);
+			global::System.Diagnostics.ProcessStartInfo info = new global::System.Diagnostics.ProcessStartInfo(parts[0], parts.Length > 1 ? parts[1] : "");
+			info.UseShellExecute = false;
+			return new Process(global::System.Diagnostics.Process.Start(info));
+		}
+	}
+
+	public class Process
+	{
+		private readonly global::System.Diagnostics.Process process;
+
+		public Process(global::System.Diagnostics.Process process) { this.process = process; }
+
+		public int waitFor() { process.WaitForExit(); return process.ExitCode; }
+		public int exitValue() { return process.ExitCode; }
+	}
+}

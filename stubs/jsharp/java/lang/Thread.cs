@@ -1,0 +1,35 @@
+// Stand-in for the J# runtime (vjslib): java.lang.Thread over global::System.Threading.Thread.
+namespace java.lang
+{
+	public class Thread : Runnable
+	{
+		private readonly Runnable target;
+		private global::System.Threading.Thread thread;
+		private bool daemon;
+
+		public Thread() { }
+		public Thread(Runnable target) { this.target = target; }
+
+		public virtual void run()
+		{
+			if (target != null)
+				target.run();
+		}
+
+		public void setDaemon(bool on) { daemon = on; }
+
+		public void start()
+		{
+			thread = new global::System.Threading.Thread(run);
+			thread.IsBackground = daemon;
+			thread.Start();
+		}
+
+		public void join() { if (thread != null) thread.Join(); }
+
+		public static void sleep(long millis)
+		{
+			global::System.Threading.Thread.Sleep((int)millis);
+		}
+	}
+}
