@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using com.obrotro.wi.install;
-using com.obrotro.wi.install.check;
-using com.obrotro.wi.install.engine;
 using com.obrotro.wi.install.iis;
 using com.obrotro.wi.install.logging;
 using com.obrotro.wi.install.registry;

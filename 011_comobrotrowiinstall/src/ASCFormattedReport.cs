@@ -1,11 +1,8 @@
 using System;
 using System.Text;
 using com.obrotro.wi.install;
-using com.obrotro.wi.install.check;
 using com.obrotro.wi.install.config;
-using com.obrotro.wi.install.engine;
 using com.obrotro.wi.install.iis;
-using com.obrotro.wi.install.util.metabase;
 
 namespace com.obrotro.wi.install
 {

@@ -41,7 +41,7 @@ namespace com.obrotro.wi.install
 		}
 
         [DebuggerStepThrough()]
-        public override object MemberwiseClone()
+        public new virtual object MemberwiseClone()
 		{
             return base.MemberwiseClone();
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using com.obrotro.wi.install;
-using com.obrotro.wi.install.engine;
 using com.obrotro.wi.install.logging;
 
 namespace com.obrotro.wi.install

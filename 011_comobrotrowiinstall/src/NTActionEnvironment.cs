@@ -312,6 +312,26 @@ namespace com.obrotro.wi.install
 			return outStr.ToString();
 		}
 		
+		/// <returns> the language set as "Language=" in the InstallLanguage.conf that Setup writes
+		/// into the common files folder, or null when there is none
+		/// </returns>
+		public virtual System.String  getConfiguredLanguage()
+		{
+			System.String location = RegistryUtil.getCommonFilesLocation();
+			if (location != null && new java.io.File(location, "InstallLanguage.conf").isFile())
+			{
+				try
+				{
+					return new com.obrotro.wi.install.file.ConfFile(new java.io.File(location, "InstallLanguage.conf").getAbsolutePath()).getPropertyValue("Language");
+				}
+				catch (SiteLibException e)
+				{
+					Logger.getLogger().log(this, "Unable to read InstallLanguage.conf: " + e.getMessage() + "; continuing", MessageSeverity.WARNING);
+				}
+			}
+			return null;
+		}
+		
 		/// <returns> <code>true</code> if the language has been explicitly configured in the install.conf,
 		/// <code>false</code> otherwise.
 		/// </returns>
@@ -369,7 +389,7 @@ namespace com.obrotro.wi.install
 			return null;
 		}
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override System.Object  MemberwiseClone()
+		public new virtual System.Object  MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();

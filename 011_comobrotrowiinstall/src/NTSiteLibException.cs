@@ -91,7 +91,7 @@ namespace com.obrotro.wi.install
         }
 		
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override System.Object  MemberwiseClone()
+		public new virtual System.Object  MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();

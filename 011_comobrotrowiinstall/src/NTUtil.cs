@@ -97,15 +97,22 @@ namespace com.obrotro.wi.install {
 		override public bool  isValidFilePath(System.String pathStr)
 		{
             // Throws if pathStr is null.
-            return (pathStr.IndexOfAny(com.ms.vjsharp.lang.StringImpl.toCharArray(NTUtil.INVALID_FILE_PATH_CHARS)) == - 1);
+            // A '/' is allowed where it is the directory separator.
+            return (pathStr.IndexOfAny(com.ms.vjsharp.lang.StringImpl.toCharArray(NTUtil.INVALID_FILE_PATH_CHARS.Replace(System.IO.Path.DirectorySeparatorChar.ToString(), ""))) == - 1);
 		}
 
+		/// <returns> true when Windows is 64-bit, whatever the bitness of this process</returns>
+		public static bool  isX64Platform()
+		{
+			return System.Environment.Is64BitOperatingSystem;
+		}
+		
 		//KERNEL32.DLL
 		[DllImport("KERNEL32.DLL", EntryPoint="GetSystemWow64Directory"), JavaFlags(265)]
 		public static extern uint GetSystemWow64Directory(System.Text.StringBuilder s, uint uSize);
 		
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override System.Object  MemberwiseClone()
+		public new virtual System.Object  MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();

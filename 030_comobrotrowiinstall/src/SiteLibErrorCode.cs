@@ -50,7 +50,7 @@ namespace com.obrotro.wi.install
         }
 
         //map of error codes to printable information
-        private static System.Collections.IDictionary errors;
+        private static System.Collections.IDictionary errors = new System.Collections.Hashtable();
 
         /// <summary> Error message.</summary>
         public System.String errorString;

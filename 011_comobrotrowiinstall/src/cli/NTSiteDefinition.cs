@@ -51,7 +51,7 @@ namespace com.obrotro.wi.install.cli
             NTSiteDefinition.FIELD_WI_DEFAULT_SITE
 		};
 		
-		public NTSiteDefinition(System.Collections.IDictionary siteDefMap): base(siteDefMap)
+		public NTSiteDefinition(java.util.Map siteDefMap): base(siteDefMap)
 		{
 		}
 		
@@ -61,7 +61,7 @@ namespace com.obrotro.wi.install.cli
 		/// </summary>
 		public virtual bool requiresSiteReinstall()
 		{
-			System.Collections.IEnumerator iter = siteDefMap.Keys.GetEnumerator();
+			System.Collections.IEnumerator iter = siteDefMap.keySet().GetEnumerator();
 			while (iter.MoveNext())
 			{
 				System.String fieldStr = (System.String) iter.Current;

@@ -2,14 +2,13 @@ using System;
 using System.Collections;
 using com.obrotro.wi.install;
 using com.obrotro.wi.install.config;
-using com.obrotro.wi.install.util.metabase;
 
 namespace com.obrotro.wi.install.cli
 {
     /// <summary>
     /// Builds NTSiteDefinition objects from the map that the base factory parses.
     /// </summary>
-    public class NTSiteDefinitionFactory : SiteDefinitionFactory
+    public partial class NTSiteDefinitionFactory : SiteDefinitionFactory
     {
 
         public NTSiteDefinitionFactory(): base()
@@ -18,7 +17,7 @@ namespace com.obrotro.wi.install.cli
 
         public override SiteDefinition getSiteDefinition(String siteDefStr, String siteDefType)
         {
-            IDictionary siteDefMap = getSiteDefinitionMap(siteDefStr, siteDefType);
+            java.util.Map siteDefMap = getSiteDefinitionMap(siteDefStr, siteDefType);
             return new NTSiteDefinition(siteDefMap);
         }
 
@@ -62,13 +61,13 @@ namespace com.obrotro.wi.install.cli
         /// Creates the configuration on first use and stores it back in the map, so later calls
         /// return the same instance.
         /// </summary>
-        private ADFSWebAgentConfiguration getADFSWebAgentConfig(IDictionary siteDefMap)
+        private ADFSWebAgentConfiguration getADFSWebAgentConfig(java.util.Map siteDefMap)
         {
-            ADFSWebAgentConfiguration retval = (ADFSWebAgentConfiguration)siteDefMap["ADFSWebAgentConfig"];
+            ADFSWebAgentConfiguration retval = (ADFSWebAgentConfiguration)siteDefMap.get("ADFSWebAgentConfig");
             if (retval == null)
             {
                 retval = new ADFSWebAgentConfiguration();
-                siteDefMap["ADFSWebAgentConfig"] = retval;
+                siteDefMap.put("ADFSWebAgentConfig", retval);
             }
             return retval;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using com.obrotro.wi.install;
-using com.obrotro.wi.install.util.metabase;
 using com.obrotro.wi.install.iis;
 using com.obrotro.wi.install.logging;
 using com.obrotro.wi.install.registry;
@@ -38,26 +37,26 @@ namespace com.obrotro.wi.install.cli
             while (iter.MoveNext())
             {
                 RegisteredSite regSite = (RegisteredSite)iter.Current;
-                IDictionary siteDefMap = new Hashtable();
+                java.util.Map siteDefMap = new java.util.HashMap();
                 IISLocation location = regSite.getLocation();
                 String retType = regSite.getSiteType();
                 // Site types are compared without regard to case. Any other type leaves the map
                 // empty, and the remove is still run with that empty definition.
                 if (String.Compare(retType, "WI", true) == 0)
                 {
-                    siteDefMap["WI" + NTSiteDefinition.FIELDSF_CURRENT] = location;
+                    siteDefMap.put("WI" + NTSiteDefinition.FIELDSF_CURRENT, location);
                 }
                 else if (String.Compare(retType, "PNA", true) == 0)
                 {
-                    siteDefMap["PNA" + NTSiteDefinition.FIELDSF_CURRENT] = location;
+                    siteDefMap.put("PNA" + NTSiteDefinition.FIELDSF_CURRENT, location);
                 }
 				else if (String.Compare(retType, "MCM", true) == 0)
                 { 
-                    siteDefMap["MCM" + NTSiteDefinition.FIELDSF_CURRENT] = location;
+                    siteDefMap.put("MCM" + NTSiteDefinition.FIELDSF_CURRENT, location);
                 }
                 else if (String.Compare(retType, "DAC", true) == 0)
                 {
-                    siteDefMap["DAC" + NTSiteDefinition.FIELDSF_CURRENT] = location;
+                    siteDefMap.put("DAC" + NTSiteDefinition.FIELDSF_CURRENT, location);
 
                 }
                 NTSiteDefinition siteDef = new NTSiteDefinition(siteDefMap);
@@ -97,7 +96,7 @@ namespace com.obrotro.wi.install.cli
         }
 
         [System.Diagnostics.DebuggerStepThrough()]
-        public override object MemberwiseClone()
+        public new virtual object MemberwiseClone()
         {
             return base.MemberwiseClone();
         }

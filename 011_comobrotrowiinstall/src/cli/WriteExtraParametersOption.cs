@@ -32,7 +32,7 @@ namespace com.obrotro.wi.install.cli
 		}
 
         [System.Diagnostics.DebuggerStepThrough()]
-        public override object MemberwiseClone()
+        public new virtual object MemberwiseClone()
         {
             return base.MemberwiseClone();
         }

@@ -7,9 +7,6 @@ using com.obrotro.wi.util;
 
 using ActionEnvironment = com.obrotro.wi.install.ActionEnvironment;
 using SiteLibException = com.obrotro.wi.install.SiteLibException;
-using NTSiteDir = com.obrotro.wi.install.site.NTSiteDir;
-using MessageException = com.obrotro.wing.MessageException;
-using Pair = com.obrotro.wing.util.Pair;
 
 namespace com.obrotro.wi.install.component
 {

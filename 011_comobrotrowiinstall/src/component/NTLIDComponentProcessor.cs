@@ -2,7 +2,6 @@ using java.lang;
 
 namespace com.obrotro.wi.install.component
 {
-	using InstallFormattedStrings = com.obrotro.wi.install.InstallFormattedStrings;
 	using SiteLibException = com.obrotro.wi.install.SiteLibException;
 	using SiteDefinition = com.obrotro.wi.install.cli.SiteDefinition;
 	using ActionEnvironment = com.obrotro.wi.install.ActionEnvironment;
@@ -65,7 +64,7 @@ namespace com.obrotro.wi.install.component
 			cUtil.customizeWebInterfaceConf();
 			cUtil.localizeHtml(actEnv);
 			NTComponentUtil p_ComponentUtil = (NTComponentUtil)cUtil;
-			string p_DefaultHtmlFilePath = p_ComponentUtil.getDestFSPath() + "\\default.htm";
+			string p_DefaultHtmlFilePath = p_ComponentUtil.getDestFSPath() + System.IO.Path.DirectorySeparatorChar + "default.htm";
 			// The template default.htm.default is localized into default.htm, beside it in the
 			// destination folder.
 			p_ComponentUtil.localizeHtmlFile(actEnv, p_DefaultHtmlFilePath + ".default", p_DefaultHtmlFilePath);

@@ -5,7 +5,6 @@ using com.ms.vjsharp.lang;
 
 namespace com.obrotro.wi.install.component
 {
-	using InstallFormattedStrings = com.obrotro.wi.install.InstallFormattedStrings;
 	using NTSiteLibException = com.obrotro.wi.install.NTSiteLibException;
 	using SiteLibException = com.obrotro.wi.install.SiteLibException;
 	using SiteDefinition = com.obrotro.wi.install.cli.SiteDefinition;
@@ -298,8 +297,7 @@ namespace com.obrotro.wi.install.component
 			
 			//Include the iis task to call Enum.aspx.
 			NTComponentUtil p_ComponentUtil = (NTComponentUtil) cUtil;
-			// A failure of this request ends processing with an exception after the site is
-			// already set up.
+			// A failure of this request is only logged; the site is already set up.
 			p_ComponentUtil.makeHttpRequestToSite("enum.aspx");
 		}
 
@@ -329,7 +327,7 @@ namespace com.obrotro.wi.install.component
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [JavaFlags(4227077)]
-        public override object MemberwiseClone()
+        public new virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
             return base.MemberwiseClone();

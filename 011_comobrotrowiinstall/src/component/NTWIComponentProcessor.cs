@@ -221,8 +221,8 @@ namespace com.obrotro.wi.install.component
                 // create required virtual directories for web interface
                 Logger.getLogger().log(this, "Create Virtual directories", MessageSeverity.INFO);
                 ntCUtil.makeCommonVirtualDir(loc, "Clients", "Clients_common");
-                ntCUtil.makeCommonVirtualDir(loc, "clientDetection\\help", "wizardhelp_common");
-                ntCUtil.makeCommonVirtualDir(loc, "clientDetection\\media", "wizardmedia_common");
+                ntCUtil.makeCommonVirtualDir(loc, "clientDetection" + System.IO.Path.DirectorySeparatorChar + "help", "wizardhelp_common");
+                ntCUtil.makeCommonVirtualDir(loc, "clientDetection" + System.IO.Path.DirectorySeparatorChar + "media", "wizardmedia_common");
                 ntCUtil.makeMobileRedirect(loc);
 
                 // add script mappings
@@ -394,7 +394,7 @@ namespace com.obrotro.wi.install.component
             errType = "File";
             // The access denied page is a file under the local config path, not a URL, which is
             // why the type changes to File.
-            errPagePath = path + @"\html\accessDeniedError.html";
+            errPagePath = path + System.IO.Path.DirectorySeparatorChar + "html" + System.IO.Path.DirectorySeparatorChar + "accessDeniedError.html";
             vErrorPages.add("401,1," + errType + "," + errPagePath);
             vErrorPages.add("401,2," + errType + "," + errPagePath);
 
@@ -452,8 +452,8 @@ namespace com.obrotro.wi.install.component
             System.String destRootFSPath = webSite.getStringPropertyValue("Path");
             // The template in the common files folder is copied into the site root with
             // [SITE_PATH] replaced by the site's IIS path.
-            System.String defDocSrcPath = RegistryUtil.getCommonFilesLocation() + @"\" + DEFAULT_DOC_FILENAME_DEFAULT;
-            System.String defDocDestPath = destRootFSPath + @"\" + DEFAULT_DOC_FILENAME;
+            System.String defDocSrcPath = RegistryUtil.getCommonFilesLocation() + System.IO.Path.DirectorySeparatorChar + DEFAULT_DOC_FILENAME_DEFAULT;
+            System.String defDocDestPath = destRootFSPath + System.IO.Path.DirectorySeparatorChar + DEFAULT_DOC_FILENAME;
 
             System.String srcEncoding = "UTF8";
             System.String destEncoding = "UTF8";
@@ -572,20 +572,20 @@ namespace com.obrotro.wi.install.component
             NTComponentUtil ntCUtil = (NTComponentUtil)cUtil;
 
             // customize root directory default document
-            System.String docFile = ntCUtil.getDestFSPath() + "\\default.htm";
+            System.String docFile = ntCUtil.getDestFSPath() + System.IO.Path.DirectorySeparatorChar + "default.htm";
             // Each page X is created from the template "X.default" in the destination path.
             ntCUtil.localizeHtmlFile(actEnv, docFile + ".default", docFile);
 
             // customize auth root directory default document
-            System.String authDocFile = ntCUtil.getDestFSPath() + "\\auth\\default.htm";
+            System.String authDocFile = ntCUtil.getDestFSPath() + System.IO.Path.DirectorySeparatorChar + "auth" + System.IO.Path.DirectorySeparatorChar + "default.htm";
             ntCUtil.localizeHtmlFile(actEnv, authDocFile + ".default", authDocFile);
 
             //customize loading.htm
-            System.String loadingDocFile = ntCUtil.getDestFSPath() + "\\loading.htm";
+            System.String loadingDocFile = ntCUtil.getDestFSPath() + System.IO.Path.DirectorySeparatorChar + "loading.htm";
             ntCUtil.localizeHtmlFile(actEnv, loadingDocFile + ".default", loadingDocFile);
 
             //customize compactLoading.htm
-            System.String compactLoadingDocFile = ntCUtil.getDestFSPath() + "\\compactLoading.htm";
+            System.String compactLoadingDocFile = ntCUtil.getDestFSPath() + System.IO.Path.DirectorySeparatorChar + "compactLoading.htm";
             ntCUtil.localizeHtmlFile(actEnv, compactLoadingDocFile + ".default", compactLoadingDocFile);
 
             // customize web.config

@@ -2,7 +2,7 @@ using System;
 
 namespace com.obrotro.wi.install.@file
 {
-	public class BootstrapConfUpgrade
+	public partial class BootstrapConfUpgrade
 	{
 
 		private BootstrapConfUpgrade() { }

@@ -4,7 +4,7 @@ using com.obrotro.wi.install;
 
 namespace com.obrotro.wi.install.file
 {
-public class WIConfUpgrade
+public partial class WIConfUpgrade
 {
 
 	private static readonly java.util.Map newClientConfigKey = new java.util.HashMap();

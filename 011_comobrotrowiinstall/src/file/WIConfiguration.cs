@@ -50,6 +50,14 @@ public class WIConfiguration : ConfFile
 	 */
 	public const String SESSION_FIELD = "SessionField.NFuse_";
 
+	/** The names behind the session fields below. */
+	public const String PROP_TEMPLATES_DIR = "TemplatesDir";
+	public const String PROP_OBROTRO_SERVER = "ObrotroServer";
+	public const String PROP_OBROTRO_SERVERPORT = "ObrotroServerPort";
+	public const String PROP_CSG_ADDRESS_TRANS = "CSG_AddressTranslation";
+	public const String PROP_CONTENT_TYPE = "ContentType";
+	public const String PROP_TICKET_TIME_TO_LIVE = "TicketTimeToLive";
+
 	/** Specifies the session field to be used for retrieving the session information of the the local cache that
 	 *  holds the application icons, if it is being stored on local disk.
 	 *  @roseuid 3B7E35A0013F

@@ -41,7 +41,7 @@ namespace com.obrotro.wi.install.iis {
                 bool foundHttps = false;
 
                 while (enumerator.MoveNext()) {
-                    Binding binding = enumerator.Current as Binding;                                            
+                    Microsoft.Web.Administration.Binding binding = enumerator.Current as Microsoft.Web.Administration.Binding;                                            
                     // Only the protocol is compared, ignoring case, so any HTTPS binding
                     // qualifies, whatever its host or port.
                     if (String.Equals(binding.Protocol, "https", StringComparison.OrdinalIgnoreCase)) { 

@@ -5,7 +5,7 @@ namespace com.obrotro.wi.install.iis
 {
     using Logger = com.obrotro.wi.install.logging.Logger;
     using MessageSeverity = com.obrotro.wi.install.logging.MessageSeverity;
-    using Path = com.obrotro.wi.util.path.Path;
+    using Path = com.obrotro.wi.util.path.TokenizedPath;
     using PathAncestry = com.obrotro.wi.util.path.PathAncestry;
     using TokenizedPath = com.obrotro.wi.util.path.TokenizedPath;
     public class IISObject
@@ -18,6 +18,10 @@ namespace com.obrotro.wi.install.iis
         public const System.String CLASS_WEB_FILE = "IIsWebFile";
         public const System.String CLASS_WEB_DIR = "IIsWebDirectory";
         public const System.String CLASS_APP_POOL = "IIsApplicationPool";
+        /// <summary>
+        /// AccessSSLFlags bit that makes the site require SSL.
+        /// </summary>
+        public const int MD_ACCESS_SSL = 8;
         /// <summary>
         /// COM error code that is treated as "property not set". It is logged as a warning instead
         /// of an error, but it is still rethrown.
@@ -426,9 +430,9 @@ namespace com.obrotro.wi.install.iis
                 Logger.getLogger().log(java.lang.Class.FromType(typeof(IISObject)), new StringBuffer().append("Searching for ").append(fsPath).ToString(), MessageSeverity.INFO);
 
                 System.Object startNode = IISObject.getObjectFromMoniker(IISObject.BASE_MONIKER);
-                // The disk path is split on backslashes, and the final flag is passed only for the
-                // target path.
-                searchForSite(sitePathSet, new TokenizedPath(fsPath, '\\', true), null, startNode);
+                // The disk path is split on the platform's separator, and the final flag is passed
+                // only for the target path.
+                searchForSite(sitePathSet, new TokenizedPath(fsPath, System.IO.Path.DirectorySeparatorChar, true), null, startNode);
             }
             catch (System.Exception e)
             {
@@ -504,7 +508,7 @@ namespace com.obrotro.wi.install.iis
                 System.String rootPath = IISObject.getProperty(nodeToSearch, "Path").ToString();
                 if (rootPath != null)
                 {
-                    path = new TokenizedPath(rootPath, '\\');
+                    path = new TokenizedPath(rootPath, System.IO.Path.DirectorySeparatorChar);
                 }
             }
             catch (System.Exception e)
@@ -547,7 +551,7 @@ namespace com.obrotro.wi.install.iis
                         Path separatingPath = ancestry.getSeparatingPath();
                         if (separatingPath != null)
                         {
-                            System.String separatingADsPath = new StringBuffer().append(adsPath).append("/").append(separatingPath.ToString().Replace('\\', '/')).ToString();
+                            System.String separatingADsPath = new StringBuffer().append(adsPath).append("/").append(separatingPath.ToString().Replace(System.IO.Path.DirectorySeparatorChar, '/')).ToString();
                             try
                             {
                                 sitePathSet.add(new IISLocation(separatingADsPath));
@@ -674,26 +678,27 @@ namespace com.obrotro.wi.install.iis
             IISObject.handleError(e, inputs, this.adsPath);
         }
 
-        /* abstracts the dirty reflection syntax for invoking any object method
+        /* abstracts the metabase object syntax for invoking any object method
 		*/
         /// <exception cref="Exception"></exception>
         public static System.Object invokeMethod(System.Object subject, System.String name, System.Object[] args)
         {
-            // The method is called late-bound on the COM object, so a misspelled name only fails
+            // The method is called by name on the metabase object, so a misspelled name only fails
             // at run time.
-            return subject.GetType().InvokeMember(name, System.Reflection.BindingFlags.InvokeMethod, null, subject, args);
+            return ((IisStandIn.MetabaseNode)subject).invokeMethod(name, args);
         }
 
         /// <exception cref="Exception"></exception>
         public static System.Object getProperty(System.Object subject, System.String name)
         {
-            return subject.GetType().InvokeMember(name, System.Reflection.BindingFlags.GetProperty, null, subject, null);
+            return ((IisStandIn.MetabaseNode)subject).getProperty(name);
         }
 
         /// <exception cref="Exception"></exception>
         public static System.Object setProperty(System.Object subject, System.String name, System.Object value)
         {
-            return subject.GetType().InvokeMember(name, System.Reflection.BindingFlags.SetProperty, null, subject, new System.Object[] { value });
+            ((IisStandIn.MetabaseNode)subject).setProperty(name, value);
+            return null;
         }
 
         /// <exception cref="Exception"></exception>
@@ -712,7 +717,7 @@ namespace com.obrotro.wi.install.iis
         /// <exception cref="Exception"></exception>
         public static System.Object getObjectFromMoniker(System.String monikerName)
         {
-            return System.Runtime.InteropServices.Marshal.BindToMoniker(monikerName);
+            return IisStandIn.MetabaseStore.bindToMoniker(monikerName);
         }
 
         /// <exception cref="Exception"></exception>

@@ -4,8 +4,6 @@ using System.IO;
 using System.Collections.Generic;
 using com.obrotro.wi.install;
 using com.obrotro.wi.install.config;
-using com.obrotro.wi.install.invocation;
-using com.obrotro.wi.install.io;
 using com.obrotro.wi.install.iis;
 using com.obrotro.wi.install.logging;
 using com.obrotro.wi.install.registry;   
@@ -178,10 +176,10 @@ namespace com.obrotro.wi.install.iis
                     IISObject iiso = IISObject.get(thisLoc);
                     fsPath = iiso.getStringPropertyValue("Path"); //$NON-NLS-1$
                     // trim trailing slash from base path
-                    if (fsPath.EndsWith(@"\"))
+                    if (fsPath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                     {
-                        // Removes one trailing backslash so the suffix, which starts with its own
-                        // backslash, does not produce a doubled separator.
+                        // Removes one trailing separator so the suffix, which starts with its own
+                        // separator, does not produce a doubled separator.
                         fsPath = fsPath.Substring(0, fsPath.Length - 1);
                     }
                     // paste on difference
@@ -195,7 +193,7 @@ namespace com.obrotro.wi.install.iis
                         thisLoc + "; trying parent", MessageSeverity.INFO); //$NON-NLS-1$
                     // Prepending, not appending, keeps the segments in root-to-leaf order as the
                     // loop climbs.
-                    suffix = (@"\" + thisLoc.getLeafName()) + suffix; //$NON-NLS-1$
+                    suffix = (System.IO.Path.DirectorySeparatorChar + thisLoc.getLeafName()) + suffix; //$NON-NLS-1$
                     thisLoc = thisLoc.getParent();
                 }
             }

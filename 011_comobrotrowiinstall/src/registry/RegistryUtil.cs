@@ -434,18 +434,9 @@ public partial class RegistryUtil
                         // Again, while (and if) we found this key (ie. it exists)
                         if (locationRoot != null)
                         {
-                            String[] locationKeyNames = locationRoot.GetSubKeyNames();
-                            // Each sub-key under a site ID is treated as one web path, giving one
-                            // RegisteredSite per (site ID, path) pair.
-                            for (int j = 0; j < locationKeyNames.Length; j++)
-                            {
-                                // for each web path that is found, retrieve the values and construct
-                                // a new RegisteredSite object
-                                sites.add(new RegisteredSite(version,
-                                                             IISLocation.getIISLocation(
-                                                                     iisSiteKeyNames[i],
-                                                                     locationKeyNames[j])));
-                            }
+                            // Each registered web path under a site ID gives one RegisteredSite
+                            // per (site ID, path) pair.
+                            addRegisteredSites(sites, version, iisSiteKeyNames[i], sitesKeyPath + "\\" + iisSiteKeyNames[i], null);
                         }
                     }
                     catch (Exception e)

@@ -12,14 +12,13 @@ namespace com.obrotro.wi.install.languagePack
     public class LanguagePackException : java.lang.Exception
 	{
 		/// <summary>
-		/// These static fields have no initializer here, so they stay null unless assigned
-		/// elsewhere in the partial definition or a static constructor.
+		/// The same numbers and keys as the matching SiteLibException codes.
 		/// </summary>
-		public static readonly LanguagePackErrorCode2 INTERNAL_ERROR;
-		public static readonly LanguagePackErrorCode1 IO_ERROR;
-		public static readonly LanguagePackErrorCode0 NO_LANGUAGE_PACKS_FOUND;
-		public static readonly LanguagePackErrorCode2 LOCALIZED_FILE_NOT_FOUND;
-		public static readonly LanguagePackErrorCode1 INVALID_LANGUAGE_PACK_FORMAT;
+		public static readonly LanguagePackErrorCode2 INTERNAL_ERROR = new LanguagePackErrorCode2(-98000, "INTERNAL_ERROR");
+		public static readonly LanguagePackErrorCode1 IO_ERROR = new LanguagePackErrorCode1(-98002, "IO_ERROR");
+		public static readonly LanguagePackErrorCode0 NO_LANGUAGE_PACKS_FOUND = new LanguagePackErrorCode0(-98004, "NO_LANGUAGE_PACKS_FOUND");
+		public static readonly LanguagePackErrorCode2 LOCALIZED_FILE_NOT_FOUND = new LanguagePackErrorCode2(-98005, "LOCALIZED_FILE_NOT_FOUND");
+		public static readonly LanguagePackErrorCode1 INVALID_LANGUAGE_PACK_FORMAT = new LanguagePackErrorCode1(-98006, "INVALID_LANGUAGE_PACK_FORMAT");
 		
 		private LanguagePackErrorCode errType = null;
 

@@ -27,6 +27,6 @@ namespace com.obrotro.wi.install.languagePack
         /// <summary>*
         /// Gives access to the contents of this <code>LanguagePackFile</code>.
         /// </summary>
-		Stream getInputStream();
+		java.io.InputStream getInputStream();
 	}
 }

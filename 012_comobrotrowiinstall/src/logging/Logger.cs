@@ -7,7 +7,7 @@ namespace com.obrotro.wi.install.logging
 	
 	public class Logger
 	{
-		private static Logger logger;
+		private static Logger logger = new Logger();
 		
 		private FileInfo logFile;
 		private bool loggingFailed;
@@ -141,9 +141,9 @@ namespace com.obrotro.wi.install.logging
 		{
 			lock (this)
 			{
-				// Lower levels pass the filter. With the default WARNING limit, INFO (1) and
-				// WARNING (2) are kept and ERROR (3) is dropped.
-				if (severity.compareTo(maxSeverity) <= 0)
+				// Levels at or above the limit pass the filter. With the default WARNING limit,
+				// WARNING (2) and ERROR (3) are kept and INFO (1) is dropped.
+				if (severity.compareTo(maxSeverity) >= 0)
 				{
 					System.String severityStr = "[ " + severity.ToString() + " ]";
 					System.String className = getClassName(obj);
@@ -213,7 +213,7 @@ namespace com.obrotro.wi.install.logging
 		{
 			// This filters early so the trace text is not built for a message that would be
 			// dropped. log() applies the same check again.
-			if (severity.compareTo(maxSeverity) <= 0)
+			if (severity.compareTo(maxSeverity) >= 0)
 			{
 				StringWriter sw = new StringWriter();
 				sw.WriteLine(t);
@@ -252,28 +252,28 @@ namespace com.obrotro.wi.install.logging
 		/// <param name="encoding">The character set sting, like "UTF8".</param>
 		public virtual void  includeLogFile(System.Object obj, System.String fileName, System.String encoding)
 		{
-			// The INFO markers are dropped whenever INFO ranks above the current limit, but the
+			// The INFO markers are dropped whenever INFO ranks below the current limit, but the
 			// file's contents are still written.
 			log(obj, "--- Including file: " + fileName + " ---", MessageSeverity.INFO);
 			
-			TextReader r = null;
+			java.io.Reader r = null;
 			
 			try
 			{
-				r = StreamRWFactory.getInputStreamReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), encoding);
+				r = StreamRWFactory.getInputStreamReader(new java.io.FileInputStream(fileName), encoding);
 				System.Char[] buf;
 				buf = new char[32768];
 				int size;
-				while ((size = r.Read(buf, 0, buf.Length)) > 0)
+				while ((size = r.read(buf, 0, buf.Length)) > 0)
 				{
 					// The included text is written directly, with no severity, source tag or
 					// severity filter, and outside the lock that log() takes.
 					logWriter.Write(buf, 0, size);
 				}
 			}
-			catch (System.IO.IOException e)
+			catch (java.io.IOException e)
 			{
-				log(obj, "--- Error including file: " + e.Message + " ---", MessageSeverity.ERROR);
+				log(obj, "--- Error including file: " + e.getMessage() + " ---", MessageSeverity.ERROR);
 			}
 			finally
 			{
@@ -281,9 +281,9 @@ namespace com.obrotro.wi.install.logging
 				{
 					try
 					{
-						r.Close();
+						r.close();
 					}
-					catch (System.IO.IOException e)
+					catch (java.io.IOException e)
 					{
 					}
 				}

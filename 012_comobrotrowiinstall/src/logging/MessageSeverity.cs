@@ -21,7 +21,7 @@ namespace com.obrotro.wi.install.logging
 		
 		/// <summary>
 		/// A higher number means more severe. The logger keeps a message only when its number is at
-		/// or below the limit.
+		/// or above the limit.
 		/// </summary>
 		public static readonly MessageSeverity ERROR = new MessageSeverity(3, "ERROR");
 		public static readonly MessageSeverity WARNING = new MessageSeverity(2, "WARNING");

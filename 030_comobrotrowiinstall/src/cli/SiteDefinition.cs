@@ -64,6 +64,9 @@ namespace com.obrotro.wi.install.cli
 		public static readonly System.String[] FIELDPREFIXES = new System.String[]{FIELDPF_WI, FIELDPF_PNA, FIELDPF_MCM, FIELDPF_LID};
 		
 		public const System.String FIELD_SITE_NAME = "SiteName";
+		public const System.String FIELD_COMPONENTS = "Components";
+		public const System.String FIELD_REVERT = "Revert";
+		public const System.String FIELD_UPDATE = "Update";
 		public const System.String FIELD_CONFIG = "Config";
 		
 		public const System.String FIELD_FARM_NAME = "FarmName";

@@ -151,11 +151,11 @@ namespace com.obrotro.wi.install.component
 			{
 				custom1.customize();
 			}
-			catch (System.IO.IOException ioe)
+			catch (java.io.IOException ioe)
 			{
 				// The IOException is wrapped, so callers see only SiteLibException and the
 				// original message is kept.
-				throw new SiteLibException(SiteLibException.CUSTOMIZATION_FAILED, confFileDirName + System.IO.Path.DirectorySeparatorChar + "bootstrap.conf", ioe.Message);
+				throw new SiteLibException(SiteLibException.CUSTOMIZATION_FAILED, confFileDirName + System.IO.Path.DirectorySeparatorChar + "bootstrap.conf", ioe.getMessage());
 			}
 		}
 		
@@ -207,9 +207,9 @@ namespace com.obrotro.wi.install.component
 			{
 				custom2.customize();
 			}
-			catch (System.IO.IOException ioe)
+			catch (java.io.IOException ioe)
 			{
-				throw new SiteLibException(SiteLibException.CUSTOMIZATION_FAILED, getWIConfLocation() + System.IO.Path.DirectorySeparatorChar + "WebInterface.conf", ioe.Message);
+				throw new SiteLibException(SiteLibException.CUSTOMIZATION_FAILED, getWIConfLocation() + System.IO.Path.DirectorySeparatorChar + "WebInterface.conf", ioe.getMessage());
 			}
 		}
 		
@@ -302,9 +302,9 @@ namespace com.obrotro.wi.install.component
 			SiteDefinition siteDef = cProc.getSiteDef();
 			
 			System.String appAccessMethods = "";
-			// AppAccessMethods must be present as an ArrayList of strings, joined like "a,b". A
-			// null list throws.
-			System.Collections.ArrayList appAccessList = (System.Collections.ArrayList) siteDef.get("AppAccessMethods");
+			// AppAccessMethods must be present as a list of strings, joined like "a,b". A null list
+			// throws.
+			java.util.List appAccessList = (java.util.List) siteDef.get("AppAccessMethods");
 			
 			System.Collections.IEnumerator e = appAccessList.GetEnumerator();
 			bool hasNext = e.MoveNext();
@@ -362,6 +362,11 @@ namespace com.obrotro.wi.install.component
 			
 			FileCustomization[] custTokenFiles;
 			FileCustomizer custom;
+			// A site folder without this page has nothing to localize.
+			if (!new java.io.File(htmlDefaultFile).isFile())
+			{
+				return;
+			}
 			try
 			{
 				// Each HTML file uses the htmlToken.txt file from the selected language pack. The
@@ -370,9 +375,9 @@ namespace com.obrotro.wi.install.component
 				custom = new FileCustomizer(htmlDefaultFile, htmlFile, "UTF8", "UTF8", custTokenFiles);
 				custom.customize();
 			}
-			catch (System.IO.IOException ioe)
+			catch (java.io.IOException ioe)
 			{
-				throw new SiteLibException(SiteLibException.CUSTOMIZATION_FAILED, htmlFile, ioe.Message);
+				throw new SiteLibException(SiteLibException.CUSTOMIZATION_FAILED, htmlFile, ioe.getMessage());
 			}
 			catch (LanguagePackException e4)
 			{

@@ -37,6 +37,7 @@ namespace com.obrotro.wi.install.config
 			// details of the configuration service source
 			source.setServicePort(DEFAULT_PORT);
 			source.setTransportType(DEFAULT_TRANSPORT);
+			source.setSslRelayPort(ServiceSource.DEFAULT_SSL_RELAY_PORT);
 
             // Empty entries are dropped, so "a,,b" gives two parameters and a leading comma is
             // ignored.
@@ -46,7 +47,7 @@ namespace com.obrotro.wi.install.config
             if (totalParameters == 0)
                 throw new System.ArgumentException("Incorrect format for remote configuration source");
 
-            System.Collections.ArrayList services = new System.Collections.ArrayList();
+            java.util.List services = new java.util.ArrayList();
             int parametersScanned = 0; // track the total number of scanned parameters
             for (int j = 0; j < parameters.Length; j++)
             {
@@ -61,7 +62,7 @@ namespace com.obrotro.wi.install.config
                     // single token parameters must be services
                     case 1:
                         // A bare name is stored trimmed, and duplicate names are kept.
-                        services.Add(parameter);
+                        services.add(parameter);
                         break;
                     // two token parameters are actual configuration sources
                     case 2:
@@ -103,7 +104,7 @@ namespace com.obrotro.wi.install.config
             }
 
 			// A string that holds only settings and names no service is rejected.
-			if (services.Count > 0)
+			if (services.size() > 0)
 			{
 				source.setServices(services);
 			}
@@ -130,7 +131,8 @@ namespace com.obrotro.wi.install.config
 				return null;
 			
 			ServiceSource source = new ServiceSource();
-			System.Collections.ArrayList serviceList = new System.Collections.ArrayList();
+			source.setSslRelayPort(ServiceSource.DEFAULT_SSL_RELAY_PORT);
+			java.util.List serviceList = new java.util.ArrayList();
 			int port = - 1;
 			
 			string[] parameters = bootstrapStr.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -142,7 +144,7 @@ namespace com.obrotro.wi.install.config
                 if (token.Length == 2)
                 {
                     // setting XMLService
-                    serviceList.Add(token[0]);
+                    serviceList.add(token[0]);
                     // Only the first entry's port is used. With "srv1:80,srv2:8080" the port is
                     // 80, and the other ports are checked but ignored.
                     if (port == -1)

@@ -2,7 +2,7 @@ namespace com.obrotro.wi.install.config
 {
 	using System;
 	/// <summary> Service source to connect to</summary>
-	public class ServiceSource
+	public partial class ServiceSource
 	{
 		/// <summary> Service port option</summary>
 		public const System.String PORT = "Port";

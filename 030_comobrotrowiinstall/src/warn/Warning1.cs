@@ -8,5 +8,13 @@ namespace com.obrotro.wi.install.warn
 		public Warning1(string warningString) : base(warningString)
 		{
 		}
+
+		/// <summary>
+		/// The number (NT warnings) or name (CLI warnings) in front of the localization key only
+		/// labels the warning in the source.
+		/// </summary>
+		public Warning1(object warningId, string warningString) : base(warningString)
+		{
+		}
 	}
 }

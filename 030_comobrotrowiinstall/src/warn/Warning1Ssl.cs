@@ -10,5 +10,9 @@ namespace com.obrotro.wi.install.warn
 		public Warning1Ssl(string warningString) : base(warningString)
 		{
 		}
+
+		public Warning1Ssl(object warningId, string warningString) : base(warningId, warningString)
+		{
+		}
 	}
 }

@@ -1,0 +1,191 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Xml;
+using Xunit;
+
+namespace Install.Tests
+{
+    /// <summary>
+    /// A machine for SiteMgr.exe in a temp folder: Mono's registry (IIS 7 with ASP.NET, the product's
+    /// common files location), the IIS stand-in's store, and common files holding an English
+    /// language pack and tiny Web and PNAgent site folders. SiteMgr runs under mono as a child process.
+    /// </summary>
+    internal sealed class SiteMgrMachine : IDisposable
+    {
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "sitemgr-" + Guid.NewGuid().ToString("N"));
+
+        public SiteMgrMachine()
+        {
+            // Mono keeps each HKLM key as a folder holding a values.xml.
+            Value(@"software\microsoft\inetstp", "MajorVersion", "int", "7");
+            Value(@"software\microsoft\inetstp\components", "ASPNET", "int", "1");
+            Value(@"software\obrotro\web interface\5.1.1.0", "Common Files Location", "string", Common(""));
+            File("languages/en.lang", "English");
+            File("install/en/properties/sitelib.properties", "INVALID_OPTION=Invalid option: {0}. Use -h for help.\nSiteFriendlyNameWI=Web site\n");
+            File("install/en/tokens/htmlToken.txt", "TITLE=Log on");
+            foreach (string site in new[] { "WI", "PNA" })
+            {
+                File(site + "/conf/bootstrap.conf.default", "SiteIDRoot=[SITE_ID_ROOT]\nDefaultLocale=[DEFAULT_LOCALE]\n[AUTH_POINT]\n");
+                File(site + "/conf/WebInterface.conf.default", "Farm1=[XML_SERVICE],Name:[FARM_NAME],XMLPort:[XML_SERVICE_PORT]\n");
+                File(site + "/web.config.default", "<configuration source=\"[EVENT_SOURCE]\"/>");
+            }
+            File("WI/auth/default.htm.default", "<title>[TITLE]</title>");
+            File("WI/auth/login.aspx", "<html/>");
+            File("PNA/config.xml", "<PNAgent/>");
+        }
+
+        public string Common(string relative) { return Path.Combine(Dir, "common", relative); }
+
+        public string Site(string relative) { return Path.Combine(Dir, "iis", "wwwroot", relative); }
+
+        private void File(string relative, string text)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Common(relative)));
+            System.IO.File.WriteAllText(Common(relative), text);
+        }
+
+        private void Value(string key, string name, string type, string value)
+        {
+            string keyDir = Path.Combine(Dir, "reg", "LocalMachine", key.Replace('\\', Path.DirectorySeparatorChar));
+            Directory.CreateDirectory(keyDir);
+            System.IO.File.WriteAllText(Path.Combine(keyDir, "values.xml"), "<values><value name=\"" + name + "\" type=\"" + type + "\">" + value + "</value></values>");
+        }
+
+        /// <summary>Runs SiteMgr with the arguments; returns its exit code, output and errors.</summary>
+        public (int code, string output, string error) Run(params string[] args)
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SiteMgr.exe");
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            psi.RedirectStandardError = true;
+            psi.WorkingDirectory = Dir;
+            psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Dir, "reg");
+            psi.EnvironmentVariables["IIS_STANDIN_STORE"] = Path.Combine(Dir, "iis", "iis.xml");
+            using (Process p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                string error = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                return (p.ExitCode, output, error);
+            }
+        }
+
+        /// <summary>The IIS stand-in's node at an IIS:// path, or null.</summary>
+        public XmlElement IisNode(string adsPath)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(Dir, "iis", "iis.xml"));
+            return (XmlElement)doc.SelectSingleNode("/iis/node[@path='" + adsPath + "']");
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+    }
+
+    public class SiteMgrJobsTests
+    {
+        private const string FARM = "1:/Obrotro/farm";
+        private const string FARM_ADS = "IIS://localhost/W3SVC/1/ROOT/Obrotro/farm";
+
+        [Fact]
+        public void CreatesWebAndPNAgentSitesFromTheSiteFolders()
+        {
+            using (SiteMgrMachine m = new SiteMgrMachine())
+            {
+                Assert.Equal(0, m.Run("-c", "WIDest=" + FARM + ",XMLService=127.0.0.1:8080,FarmName=Test").code);
+                Assert.Equal(0, m.Run("-c", "PNADest=1:/Obrotro/PNAgent,XMLService=127.0.0.1").code);
+
+                Assert.Contains("Farm1=127.0.0.1,Name:Test,XMLPort:8080", File.ReadAllText(m.Site("Obrotro/farm/conf/WebInterface.conf")));
+                Assert.Contains("SiteIDRoot=", File.ReadAllText(m.Site("Obrotro/farm/conf/bootstrap.conf")));
+                Assert.Contains("<title>Log on</title>", File.ReadAllText(m.Site("Obrotro/farm/auth/default.htm")));
+                Assert.Contains("Name:Farm1,XMLPort:80", File.ReadAllText(m.Site("Obrotro/PNAgent/conf/WebInterface.conf")));
+                Assert.Contains("XenApp Services", File.ReadAllText(m.Site("Obrotro/PNAgent/web.config")));
+
+                XmlElement app = m.IisNode(FARM_ADS);
+                Assert.Equal("IIsWebVirtualDir", app.GetAttribute("class"));
+                Assert.NotNull(app.SelectSingleNode("prop[@name='AppPoolId' and @value='Obrotro Web Interface 5.1.1.0']"));
+                Assert.NotNull(m.IisNode("IIS://localhost/W3SVC/AppPools/Obrotro Web Interface 5.1.1.0"));
+
+                string info = m.Run("-i").output;
+                Assert.Contains("1:/obrotro/farm\tWI\thttp://", info);
+                Assert.Contains("1:/obrotro/pnagent\tPNA\t", info);
+            }
+        }
+
+        [Fact]
+        public void ModifyRepairsTheSiteFilesAndKeepsItsConfiguration()
+        {
+            using (SiteMgrMachine m = new SiteMgrMachine())
+            {
+                m.Run("-c", "WIDest=" + FARM + ",FarmName=Test");
+                string bootstrap = File.ReadAllText(m.Site("Obrotro/farm/conf/bootstrap.conf"));
+                File.Delete(m.Site("Obrotro/farm/auth/login.aspx"));
+
+                Assert.Equal(0, m.Run("-m", "WICurrent=" + FARM).code);
+                Assert.True(File.Exists(m.Site("Obrotro/farm/auth/login.aspx")));
+                Assert.Equal(bootstrap, File.ReadAllText(m.Site("Obrotro/farm/conf/bootstrap.conf")));
+
+                // moving it: the old location goes, the configuration comes along
+                Assert.Equal(0, m.Run("-m", "WICurrent=" + FARM + ",WIDest=1:/Obrotro/moved").code);
+                Assert.False(Directory.Exists(m.Site("Obrotro/farm")));
+                Assert.Contains("Name:Test", File.ReadAllText(m.Site("Obrotro/moved/conf/WebInterface.conf")));
+                Assert.Contains("1:/obrotro/moved\tWI", m.Run("-i").output);
+            }
+        }
+
+        [Fact]
+        public void RemoveAndUninstallTakeSitesOutOfFilesRegistryAndIIS()
+        {
+            using (SiteMgrMachine m = new SiteMgrMachine())
+            {
+                m.Run("-c", "WIDest=" + FARM);
+                m.Run("-c", "PNADest=1:/Obrotro/PNAgent");
+
+                Assert.Equal(0, m.Run("-r", "WICurrent=" + FARM).code);
+                Assert.False(Directory.Exists(m.Site("Obrotro/farm")));
+                Assert.Null(m.IisNode(FARM_ADS));
+                Assert.DoesNotContain("farm", m.Run("-i").output);
+
+                Assert.Equal(0, m.Run("-u").code);
+                Assert.False(Directory.Exists(m.Site("Obrotro")));
+                Assert.Equal("", m.Run("-i").output);
+                Assert.Null(m.IisNode("IIS://localhost/W3SVC/AppPools/Obrotro Web Interface 5.1.1.0"));
+                Assert.NotNull(m.IisNode("IIS://localhost/W3SVC/AppPools/DefaultAppPool"));
+            }
+        }
+
+        [Fact]
+        public void BadOptionsAndKeysGiveTheUsageError()
+        {
+            using (SiteMgrMachine m = new SiteMgrMachine())
+            {
+                var bad = m.Run("-x");
+                Assert.NotEqual(0, bad.code);
+                Assert.Contains("Invalid option: -x. Use -h for help.", bad.error);
+                var badKey = m.Run("-c", "WIDest=" + FARM + ",Colour=red");
+                Assert.NotEqual(0, badKey.code);
+                Assert.Contains("INVALID_SITE_DEFINITION: Colour, red", badKey.error);
+                var twice = m.Run("-c", "WIDest=" + FARM);
+                Assert.Equal(0, twice.code);
+                Assert.Contains("already exists", m.Run("-c", "WIDest=" + FARM).error);
+            }
+        }
+
+        [Fact]
+        public void InfoOptionsPrintIISSitesURLsAndWriteExtraParameters()
+        {
+            using (SiteMgrMachine m = new SiteMgrMachine())
+            {
+                Assert.Equal("1\tDefault Web Site", m.Run("-iis").output.Trim());
+                Assert.EndsWith("/Obrotro/farm", m.Run("-url", FARM).output.Trim());
+                Assert.Equal(0, m.Run("-wep", "-q", "-l", "en").code);
+                string values = File.ReadAllText(Path.Combine(m.Dir, "reg", "LocalMachine", "software", "obrotro", "web interface", "5.1.1.0", "values.xml"));
+                Assert.Contains("-q -l en", values);
+            }
+        }
+    }
+}
