@@ -12,7 +12,7 @@ namespace com.obrotro.radius.impl
     /// </summary>
     public class AuthenticatorGenerator
     {
-        private static System.Security.Cryptography.RNGCryptoServiceProvider m_rng;
+        private static System.Security.Cryptography.RNGCryptoServiceProvider m_rng = new System.Security.Cryptography.RNGCryptoServiceProvider();
 
         private AuthenticatorGenerator()
         {

@@ -93,7 +93,8 @@ namespace com.obrotro.radius.impl
                     this.m_socket.ReceiveTimeout = (m_timeout != 0) ? m_timeout : 1;
                     received = this.m_socket.Receive(responseBytes);
                 }
-                catch (SocketException exception) when (exception.SocketErrorCode == SocketError.TimedOut)
+                // Mono on Linux reports the expired receive timeout as WouldBlock (EAGAIN).
+                catch (SocketException exception) when (exception.SocketErrorCode == SocketError.TimedOut || exception.SocketErrorCode == SocketError.WouldBlock)
                 {
                     timeoutException = true;
                 }

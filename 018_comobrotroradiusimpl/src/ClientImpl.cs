@@ -54,7 +54,16 @@ namespace com.obrotro.radius.impl
 
 		public virtual RadiusPacket createPacket(sbyte code)
 		{
-			return new PacketImpl(code);
+			PacketImpl packet = new PacketImpl(code);
+			if (this.m_config.getNasIdentifier() != null)
+			{
+				packet.setStringAttribute(32, this.m_config.getNasIdentifier());
+			}
+			if (this.m_config.getNasIpAddress() != null)
+			{
+				packet.setAttribute(4, this.m_config.getNasIpAddress());
+			}
+			return packet;
 		}
 
 		public virtual ClientEndpoint checkOutEndpoint()

@@ -21,6 +21,8 @@ namespace com.obrotro.radius.impl
 		private int m_retryMax;
 		private long m_blackListDuration;
 		private long m_blackListRecoveryDelay;
+		private string m_nasIdentifier;
+		private sbyte[] m_nasIpAddress;
 		public ConfigurationImpl()
 		{
 			this.m_servers = null;
@@ -57,6 +59,8 @@ namespace com.obrotro.radius.impl
 			this.m_retryMax = toCopy.m_retryMax;
 			this.m_blackListDuration = toCopy.m_blackListDuration;
 			this.m_blackListRecoveryDelay = toCopy.m_blackListRecoveryDelay;
+			this.m_nasIdentifier = toCopy.m_nasIdentifier;
+			this.m_nasIpAddress = toCopy.m_nasIpAddress;
 		}
 
 		/// <summary>
@@ -209,6 +213,26 @@ namespace com.obrotro.radius.impl
 		public sbyte[][] getSecretsAsBytes()
 		{
 			return this.m_secrets;
+		}
+		/// <summary>
+		/// NAS-Identifier (32) and NAS-IP-Address (4) go into every request the client makes; null
+		/// leaves the attribute out.
+		/// </summary>
+		public void setNasIdentifier(string nasIdentifier)
+		{
+			this.m_nasIdentifier = nasIdentifier;
+		}
+		public string getNasIdentifier()
+		{
+			return this.m_nasIdentifier;
+		}
+		public void setNasIpAddress(sbyte[] nasIpAddress)
+		{
+			this.m_nasIpAddress = nasIpAddress;
+		}
+		public sbyte[] getNasIpAddress()
+		{
+			return this.m_nasIpAddress;
 		}
 
 		/// <summary>
