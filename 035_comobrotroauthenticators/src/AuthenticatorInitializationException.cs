@@ -27,7 +27,7 @@ namespace com.obrotro.authenticators
 
         [JavaFlags(4227077)]
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-        public override Object MemberwiseClone()
+        public new virtual Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
             return base.MemberwiseClone();

@@ -5,11 +5,8 @@ namespace com.obrotro.authenticators
     [JavaInterface]
     public interface ISecurIDAuthenticator
     {
-        /// <summary>
-        /// Result strings; other return values come from the implementation.
-        /// </summary>
-        public const string RET_SUCCESS = "SUCCESS";
-        public const string RET_FAILED = "FAILED";
+        // The result strings (RET_SUCCESS, RET_FAILED, ...) are constants of SecurIDAuthenticator:
+        // an interface can't hold them here.
 
         [JavaThrownExceptions("1;com/obrotro/authenticators/AuthenticatorInitializationException;")]
         string Authenticate(string username, string passcode);

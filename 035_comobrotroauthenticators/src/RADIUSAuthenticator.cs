@@ -7,11 +7,11 @@ namespace com.obrotro.authenticators
     [JavaInterfaces("1;com/obrotro/authenticators/IRADIUSAuthenticator;")]
     public class RADIUSAuthenticator : IRADIUSAuthenticator
     {
-        public static string RET_SUCCESS;
+        public static string RET_SUCCESS = "SUCCESS";
 
-        public static string RET_FAILED;
+        public static string RET_FAILED = "FAILED";
 
-        public static string RET_INVALID;
+        public static string RET_INVALID = "INVALID";
 
         private string username = null;
 

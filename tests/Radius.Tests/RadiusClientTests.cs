@@ -46,14 +46,14 @@ namespace Radius.Tests
 		}
 
 		[Fact]
-		public void ChallengeIsAnsweredThroughTheSameSession()
+		public void AuthenticatorAnswersAChallengeThroughTheSameSession()
 		{
-			RadiusClient client = Client("127.0.0.1:" + server.Port);
-			RadiusSession session = client.createSession();
-			RadiusPacket challenge = Send(session, client, "bob", "1111222222");
-			Assert.Equal(11, challenge.getCode());
-			Assert.Equal("NEXT_TOKENCODE", challenge.getStringAttribute(18));
-			Assert.Equal(2, Send(session, client, "bob", "333333").getCode());
+			com.obrotro.authenticators.RADIUSAuthenticatorFactory factory = new com.obrotro.authenticators.RADIUSAuthenticatorFactory();
+			factory.configure(java.util.Arrays.asList(new object[] { "127.0.0.1:" + server.Port }), Secret, false, 2, 60);
+			com.obrotro.authenticators.RADIUSAuthenticator bob = factory.createAuthenticator("bob");
+			Assert.Equal("NEXT_TOKENCODE", bob.authenticate("1111222222"));
+			Assert.Equal(com.obrotro.authenticators.RADIUSAuthenticator.RET_SUCCESS, bob.authenticate("333333"));
+			Assert.Equal(com.obrotro.authenticators.RADIUSAuthenticator.RET_INVALID, factory.createAuthenticator("alice").authenticate("1234000000"));
 		}
 
 		[Fact]
