@@ -90,12 +90,12 @@ namespace com.obrotro.xml.AdminProtocol
 		/// XmlTag, XmlType and FieldType are parallel arrays, so index i in each describes the same
 		/// field. All three must keep the same length and order as the public fields.
 		/// </summary>
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING};
 		
 		/// <summary>
 		/// Index 0 is an attribute and index 1 is the element text, matching type and content.
 		/// </summary>
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public Domain() : base()
 		{
@@ -243,9 +243,9 @@ namespace com.obrotro.xml.AdminProtocol
 		/// The OBJECT entries at index 2 and 3 are repeated child elements, collected into the
 		/// arrays below.
 		/// </summary>
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_OBJECT, com.obrotro.xml.rt.XmlMessage.XML_TYPE_OBJECT};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_OBJECT, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_OBJECT};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public Group() : base()
 		{
@@ -423,9 +423,9 @@ namespace com.obrotro.xml.AdminProtocol
 		
 		private static System.String[] XmlTag = new System.String[]{"domain", "GroupName"};
 		
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public GroupName() : base()
 		{
@@ -547,9 +547,9 @@ namespace com.obrotro.xml.AdminProtocol
 		
 		private static System.String[] XmlTag = new System.String[]{"type", "Hash"};
 		
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public Hash() : base()
 		{
@@ -674,9 +674,9 @@ namespace com.obrotro.xml.AdminProtocol
 		/// Index 1 (Domain) and index 4 (Hash) are OBJECT, so the runtime passes a Domain or Hash
 		/// instance to setField for them, not a string.
 		/// </summary>
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_OBJECT, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_OBJECT};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_OBJECT, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_OBJECT};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public RequestChangePassword() : base()
 		{
@@ -829,9 +829,9 @@ namespace com.obrotro.xml.AdminProtocol
 		
 		private static System.String[] XmlTag = new System.String[]{"Scope", "GroupName"};
 		
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_OBJECT, com.obrotro.xml.rt.XmlMessage.XML_TYPE_OBJECT};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_OBJECT, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_OBJECT};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public RequestGroup() : base()
 		{
@@ -961,9 +961,9 @@ namespace com.obrotro.xml.AdminProtocol
 		
 		private static System.String[] XmlTag = new System.String[]{"ErrorId"};
 		
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public ResponseChangePassword() : base()
 		{
@@ -1068,9 +1068,9 @@ namespace com.obrotro.xml.AdminProtocol
 		
 		private static System.String[] XmlTag = new System.String[]{"ErrorId"};
 		
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public ResponseError() : base()
 		{
@@ -1175,9 +1175,9 @@ namespace com.obrotro.xml.AdminProtocol
 		
 		private static System.String[] XmlTag = new System.String[]{"Group", "ErrorId"};
 		
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_OBJECT, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_OBJECT, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public ResponseGroup() : base()
 		{
@@ -1311,9 +1311,9 @@ namespace com.obrotro.xml.AdminProtocol
 		/// Three STRING entries. The first two are attributes and the last is the element text,
 		/// matching traverse, type and content.
 		/// </summary>
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public Scope() : base()
 		{
@@ -1446,9 +1446,9 @@ namespace com.obrotro.xml.AdminProtocol
 		
 		private static System.String[] XmlTag = new System.String[]{"domain", "UserName"};
 		
-		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessage.XML_TYPE_STRING};
+		private static int[] XmlType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING, com.obrotro.xml.rt.XmlMessageConstants.XML_TYPE_STRING};
 		
-		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessage.FIELD_TYPE_CONTENT};
+		private static int[] FieldType = new int[]{com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_ATTR, com.obrotro.xml.rt.XmlMessageConstants.FIELD_TYPE_CONTENT};
 		
 		public UserName() : base()
 		{

@@ -1,4 +1,4 @@
-namespace com.obrotro.xml.CtxSTAProtocol
+namespace com.obrotro.xml.GalretiaSTAProtocol
 {
 	
 	using System;
@@ -6,7 +6,7 @@ namespace com.obrotro.xml.CtxSTAProtocol
 	/// <summary>
 	/// Marshaller that names the document type and the DTD file used for this protocol's messages.
 	/// </summary>
-	public sealed class CtxSTAProtocolMarshaller : com.obrotro.xml.rt.XmlMarshall
+	public sealed class GalretiaSTAProtocolMarshaller : com.obrotro.xml.rt.XmlMarshall
 	{
 		private const System.String DTD = "CtxSTA.dtd";
 		private const System.String DocumentName = "CtxSTAProtocol";
@@ -16,11 +16,11 @@ namespace com.obrotro.xml.CtxSTAProtocol
 		/// <summary>
 		/// The version pair is handed to the base class unchanged.
 		/// </summary>
-		public CtxSTAProtocolMarshaller(java.lang.Integer sendVersionMajor, java.lang.Integer sendVersionMinor) : base(sendVersionMajor, sendVersionMinor)
+		public GalretiaSTAProtocolMarshaller(java.lang.Integer sendVersionMajor, java.lang.Integer sendVersionMinor) : base(sendVersionMajor, sendVersionMinor)
 		{
 		}
 		
-		public CtxSTAProtocolMarshaller()
+		public GalretiaSTAProtocolMarshaller()
 		{
 		}
 		

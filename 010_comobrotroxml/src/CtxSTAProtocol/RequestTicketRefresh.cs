@@ -1,4 +1,4 @@
-namespace com.obrotro.xml.CtxSTAProtocol
+namespace com.obrotro.xml.GalretiaSTAProtocol
 {
 	
 	using System;

@@ -1,11 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.lang.io;
-using com.ms.vjsharp.lang.reflect;
-using com.ms.vjsharp.lang.text;
-using com.ms.vjsharp.lang.threads;
-using com.ms.vjsharp.util;
 
 /**
 	* Generated from XML document request.xml, MessageName RequestServerData

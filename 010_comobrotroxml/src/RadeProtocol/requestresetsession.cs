@@ -4,7 +4,6 @@ using java.io;
 using java.lang;
 using com.ms.vjsharp.cor;
 using com.obrotro.xml.rt;
-using com.obrotro.xml.rs;
 
 namespace com.obrotro.xml.RadeProtocol
 {
