@@ -1,0 +1,136 @@
+// Stand-in for the farm's XML service: the farm it publishes, read from its data file (farm.xml).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace StandIn.Farm
+{
+	/// <summary>
+	/// The data file: a Farm element (name, trust-requests="true" to take Windows account IDs
+	/// without a password) holding, in any order:
+	///   Capability   text: a capability id the service reports.
+	///   Server       name, ip, dns, port: a host that runs published resources.
+	///   User         name, domain, password; expired="true" (must change it first),
+	///                expires-in="days" (warn of expiry).
+	///   App, Desktop name, title, folder (back-slashed path), description, servers (names,
+	///                space-separated), users, disabled="true"; a Desktop with poweroff="true" may
+	///                be powered off by its users. Icon children: size, bpp, base64 raw data.
+	///   Document     name, title, folder, description, users, content (its address), Icon children.
+	///   Session      user (DOMAIN\name), app, server, state (active|disconnected): running at start.
+	///   STA          id, authority-type, ticket-types (space-separated), lifetime (seconds).
+	///   Rade         license-duration (seconds).
+	/// users: space-separated names (name or DOMAIN\name), "*" for every user who logs on,
+	/// "anonymous" for guests.
+	/// </summary>
+	public sealed class FarmData
+	{
+		public string Name;
+		public bool TrustRequests;
+		public List<string> Capabilities = new List<string>();
+		public List<Server> Servers = new List<Server>();
+		public List<User> Users = new List<User>();
+		public List<Resource> Resources = new List<Resource>();
+		public List<XElement> Sessions = new List<XElement>();
+		public string StaId, StaAuthorityType;
+		public string[] StaTicketTypes = new string[0];
+		public int StaLifetime = 100;
+		public string RadeLicenseDuration = "3600";
+
+		public sealed class Server
+		{
+			public string Name, Ip, Dns;
+			public int Port;
+		}
+
+		public sealed class User
+		{
+			public string Name, Domain, Password;
+			public bool Expired;
+			public int ExpiresIn = -1;
+
+			public string Id { get { return Domain + "\\" + Name; } }
+		}
+
+		public sealed class Icon
+		{
+			public int Size, Bpp;
+			public string Data;
+		}
+
+		public enum Kind { App, Desktop, Document }
+
+		public sealed class Resource
+		{
+			public Kind Kind;
+			public string Name, Title, Folder, Description, Content;
+			public string[] Servers, Users;
+			public bool Disabled, PowerOff;
+			public List<Icon> Icons = new List<Icon>();
+		}
+
+		public static FarmData Load(string path)
+		{
+			XElement farm = XDocument.Load(path).Root;
+			FarmData data = new FarmData();
+			data.Name = (string) farm.Attribute("name");
+			data.TrustRequests = (bool?) farm.Attribute("trust-requests") ?? false;
+			foreach (XElement e in farm.Elements())
+			{
+				switch (e.Name.LocalName)
+				{
+					case "Capability":
+						data.Capabilities.Add(e.Value.Trim());
+						break;
+					case "Server":
+						data.Servers.Add(new Server { Name = (string) e.Attribute("name"), Ip = (string) e.Attribute("ip"), Dns = (string) e.Attribute("dns"), Port = (int) e.Attribute("port") });
+						break;
+					case "User":
+						data.Users.Add(new User { Name = (string) e.Attribute("name"), Domain = (string) e.Attribute("domain"), Password = (string) e.Attribute("password"),
+							Expired = (bool?) e.Attribute("expired") ?? false, ExpiresIn = (int?) e.Attribute("expires-in") ?? -1 });
+						break;
+					case "App":
+					case "Desktop":
+					case "Document":
+						Resource r = new Resource();
+						r.Kind = (Kind) Enum.Parse(typeof(Kind), e.Name.LocalName);
+						r.Name = (string) e.Attribute("name");
+						r.Title = (string) e.Attribute("title") ?? r.Name;
+						r.Folder = (string) e.Attribute("folder");
+						r.Description = (string) e.Attribute("description");
+						r.Content = (string) e.Attribute("content");
+						r.Servers = split((string) e.Attribute("servers"));
+						r.Users = split((string) e.Attribute("users"));
+						r.Disabled = (bool?) e.Attribute("disabled") ?? false;
+						r.PowerOff = (bool?) e.Attribute("poweroff") ?? false;
+						foreach (XElement i in e.Elements("Icon"))
+						{
+							r.Icons.Add(new Icon { Size = (int) i.Attribute("size"), Bpp = (int) i.Attribute("bpp"), Data = string.Concat(i.Value.Where(c => !char.IsWhiteSpace(c))) });
+						}
+						data.Resources.Add(r);
+						break;
+					case "Session":
+						data.Sessions.Add(e);
+						break;
+					case "STA":
+						data.StaId = (string) e.Attribute("id");
+						data.StaAuthorityType = (string) e.Attribute("authority-type");
+						data.StaTicketTypes = split((string) e.Attribute("ticket-types"));
+						data.StaLifetime = (int?) e.Attribute("lifetime") ?? data.StaLifetime;
+						break;
+					case "Rade":
+						data.RadeLicenseDuration = (string) e.Attribute("license-duration") ?? data.RadeLicenseDuration;
+						break;
+					default:
+						throw new FormatException(path + ": unknown element " + e.Name);
+				}
+			}
+			return data;
+		}
+
+		private static string[] split(string list)
+		{
+			return list == null ? new string[0] : list.Split(new char[] { ' ', '\t', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+		}
+	}
+}
