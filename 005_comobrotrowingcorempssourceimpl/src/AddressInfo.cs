@@ -25,6 +25,27 @@ public sealed partial class AddressInfo {
         this.connection = connection;
     }
 
+    /// <summary>
+    /// An address as the XML service gave it: a URI is kept whole as the host, a port-only
+    /// address has an unspecified host, and any other has "host" or "host:port"; null for null.
+    /// </summary>
+    private static com.obrotro.wing.types.ServiceAddress toServiceAddress(System.String address, com.obrotro.wing.core.xmlclient.types.AddressType type) {
+        if (address == null) {
+            return null;
+        }
+        if (type == com.obrotro.wing.core.xmlclient.types.AddressType.URI) {
+            return new com.obrotro.wing.types.ServiceAddress(address, 0);
+        }
+        if (type == com.obrotro.wing.core.xmlclient.types.AddressType.PORT) {
+            return new com.obrotro.wing.types.ServiceAddress(System.Int32.Parse(address));
+        }
+        int colon = address.LastIndexOf(':');
+        if (colon < 0) {
+            return new com.obrotro.wing.types.ServiceAddress(address, 0);
+        }
+        return new com.obrotro.wing.types.ServiceAddress(address.Substring(0, colon), System.Int32.Parse(address.Substring(colon + 1)));
+    }
+
     public com.obrotro.wing.types.ServiceAddress getServerAddress() {
         return serverAddress;
     }

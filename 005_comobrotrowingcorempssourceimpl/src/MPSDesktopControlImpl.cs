@@ -9,7 +9,14 @@ public class MPSDesktopControlImpl : com.obrotro.wing.core.mpssource.MPSDesktopC
     private MPSSourceImpl mpsSource;
     private Resource resource;
     
-    private static readonly java.util.HashMap ERROR_TYPE_MAP;
+    private static readonly java.util.HashMap ERROR_TYPE_MAP = new java.util.HashMap();
+
+    static MPSDesktopControlImpl() {
+        ERROR_TYPE_MAP.put(com.obrotro.wing.core.xmlclient.types.TransactionStatusException.ErrorId_WorkstationInMaintenancePowerOff,
+            com.obrotro.wing.types.DesktopUnavailableErrorType.WORKSTATION_IN_MAINTENANCE);
+        ERROR_TYPE_MAP.put(com.obrotro.wing.core.xmlclient.types.TransactionStatusException.ErrorId_NoMachine,
+            com.obrotro.wing.types.DesktopUnavailableErrorType.NO_AVAILABLE_WORKSTATION);
+    }
 
     public MPSDesktopControlImpl(MPSSourceImpl mpsSource, Resource resource) {	
         this.mpsSource = mpsSource;	

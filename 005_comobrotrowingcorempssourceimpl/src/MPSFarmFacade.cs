@@ -13,10 +13,10 @@ using com.obrotro.wing.core.xmlclient.transactions.machinecontrol;
 using com.obrotro.wing.core.xmlclient.types;
 using com.obrotro.wing.core.xmlclient.util;
 using com.obrotro.wing.types;
-using com.obrotro.wing.types.util;
 using com.obrotro.wing.util;
 using com.obrotro.wing.util.serviceselector;
 using com.obrotro.wi.util;
+using AddressType = com.obrotro.wing.core.xmlclient.types.AddressType;
 
 namespace com.obrotro.wing.core.mpssourceimpl {
 	/// <summary>
@@ -47,7 +47,33 @@ namespace com.obrotro.wing.core.mpssourceimpl {
 							
 							public const int MAX_APPNAMES_PER_REQUEST = 10;
 
-		private static readonly bool LAUNCH_TRACING_ENABLED = TracingUtility.isEnabled(Wi.Tracing.BeginSession);
+		private static readonly bool LAUNCH_TRACING_ENABLED = Trace.enabled("Launch");
+
+		/// <summary>
+		/// The farm's XML services, tried in the order farmConfig lists them, asked for the
+		/// published items of the given client types (ClientType objects) and documents.
+		/// </summary>
+		public MPSFarmFacade(MPSFarmConfig farmConfig, GlobalConfiguration globalConfig, StaticEnvironmentAdaptor env, List clientTypeList) {
+			this.farmConfig = farmConfig;
+			this.globalConfig = globalConfig;
+			this.env = env;
+			logger = env.getDiagnosticLogger();
+			ioConfig = new IOConfig(globalConfig.getNetworkTimeoutMillis(), globalConfig.getNetworkRetries(),
+									globalConfig.getSocketPooling(), globalConfig.getNumberOfPooledSockets(), env);
+			List services = new ArrayList();
+			Iterator configs = farmConfig.getMPSConnectionConfigs().iterator();
+			while (configs.hasNext()) {
+				services.add(new MPSServiceImpl((MPSConnectionConfig) configs.next()));
+			}
+			servicePool = new ServicePool(services);
+			clientTypeStrings = new string[clientTypeList.size() + 1];
+			for (int i = 0; i < clientTypeList.size(); i++) {
+				clientTypeStrings[i] = clientTypeList.get(i).ToString();
+			}
+			clientTypeStrings[clientTypeList.size()] = "content";
+			streaming = clientTypeList.contains(ClientType.RADE);
+			allowSessionTransactions = farmConfig.getAllowSessionTransactions();
+		}
 
 
 		

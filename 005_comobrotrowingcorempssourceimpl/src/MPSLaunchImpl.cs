@@ -2,7 +2,6 @@ using java.util;
 using com.obrotro.wing;
 using com.obrotro.wing.config;
 using com.obrotro.wing.core.mpssource;
-using com.obrotro.wing.core.mpssource.ha;
 using com.obrotro.wing.core.xmlclient.types;
 using com.obrotro.wing.core.xmlclient.util;
 using com.obrotro.wing.types;
@@ -515,5 +514,12 @@ namespace com.obrotro.wing.core.mpssourceimpl
         private Resource resource;
         
         private static readonly HashMap ERROR_TYPE_MAP = new HashMap();
+
+        static MPSLaunchImpl()
+        {
+            ERROR_TYPE_MAP.put(TransactionStatusException.ErrorId_WorkstationInMaintenance, DesktopUnavailableErrorType.WORKSTATION_IN_MAINTENANCE);
+            ERROR_TYPE_MAP.put(TransactionStatusException.ErrorId_NoAvailableWorkstation, DesktopUnavailableErrorType.NO_AVAILABLE_WORKSTATION);
+            ERROR_TYPE_MAP.put(TransactionStatusException.ErrorId_ConnectionRefused, DesktopUnavailableErrorType.CONNECTION_REFUSED);
+        }
     }
 }

@@ -71,7 +71,7 @@ namespace com.obrotro.wing.core.mpssourceimpl
 		{
 			com.obrotro.authentication.tokens.AccessToken accessToken = env.getAccessToken(this.mpsSource.getName());
 			if (accessToken == null)
-				throw new com.obrotro.wing.AccessTokenRequiredException("Access token required for disconnect transaction", this.mpsSource.getName(), this.mpsSource);
+				throw new com.obrotro.wing.AccessTokenRequiredException("Access token required for logoff transaction", this.mpsSource.getName(), this.mpsSource);
 			try
 			{
 				//SPECIAL-CASING FOR 334
@@ -84,9 +84,7 @@ namespace com.obrotro.wing.core.mpssourceimpl
 			}
 			catch (com.obrotro.wing.core.xmlclient.types.TransactionStatusException e)
 			{
-				// The message text here still says disconnect; only the exception type, not the
-				// wording, distinguishes logoff failures.
-				com.obrotro.wing.AccessTokenException convException = com.obrotro.wing.core.xmlclient.util.AccessStatusConverter.convertToException(e, "Access token exception in disconnect transaction", accessToken, mpsSource.getName(), mpsSource, mpsSource);
+				com.obrotro.wing.AccessTokenException convException = com.obrotro.wing.core.xmlclient.util.AccessStatusConverter.convertToException(e, "Access token exception in logoff transaction", accessToken, mpsSource.getName(), mpsSource, mpsSource);
 				if (convException != null)
 					throw convException;
 				else

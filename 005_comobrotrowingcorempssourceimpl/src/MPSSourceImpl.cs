@@ -23,6 +23,20 @@ namespace com.obrotro.wing.core.mpssourceimpl
 	/// </summary>
 	public class MPSSourceImpl:MPSSource
 	{
+		/// <summary> The source of the farm farmConfig describes, keeping its published items in
+		/// the user's cache of type appCacheType.</summary>
+		public MPSSourceImpl(MPSFarmConfig farmConfig, GlobalConfiguration globalConfig, StaticEnvironmentAdaptor env, CacheType appCacheType)
+		{
+			this.farmConfig = farmConfig;
+			this.globalConfig = globalConfig;
+			this.env = env;
+			this.appCacheType = appCacheType;
+			clientTypeList = farmConfig.getClientTypes();
+			detailsCache = new AppDetailsCache();
+			timedAppSessionCache = new TimedAppSessionCache(DEFAULT_APP_SESSION_CACHE_VALIDITY_PERIOD);
+			farmFacade = new MPSFarmFacade(farmConfig, globalConfig, env, clientTypeList);
+		}
+		
 		
 		/// <summary> Get global config</summary>
 		/// <returns> the config
@@ -682,6 +696,6 @@ namespace com.obrotro.wing.core.mpssourceimpl
 		private const System.String RESBUNDLE = "mpssourceimpl_strings";
 		private const System.String STR_SESSION_WITH_NO_APP = "MPSSource.AppData.SessionWithNoApp";
 		
-		private static readonly bool LAUNCH_TRACING_ENABLED;
+		private static readonly bool LAUNCH_TRACING_ENABLED = Trace.enabled("Launch");
 	}
 }

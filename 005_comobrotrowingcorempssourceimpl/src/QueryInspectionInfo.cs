@@ -16,16 +16,16 @@ namespace com.obrotro.wing.core.mpssourceimpl
         /// <summary>
         /// private query rule constants.
         /// </summary>
-        private static QueryRule sessionRule;
-        private static QueryRule sessionControlRule;
-        private static QueryRule disconectedSessionRule;
-        private static QueryRule appRule;
-        private static QueryRule docRule;
-        private static QueryRule deskRule;
-        private static QueryRule folderRule;
-        private static QueryRule displayPathRule;
-        private static QueryRule anyFarmRule;
-        private static QueryRule idRule;
+        private static QueryRule sessionRule = new QueryRule("Obrotro.ResourceType", QueryOperator.HAS_VALUE, "Obrotro.MPS.Session");
+        private static QueryRule sessionControlRule = new QueryRule("Obrotro.ResourceType", QueryOperator.HAS_VALUE, "Obrotro.MPS.CurrentSessions");
+        private static QueryRule disconectedSessionRule = new QueryRule("Obrotro.MPS.SessionState", QueryOperator.HAS_VALUE, "Disconnected");
+        private static QueryRule appRule = new QueryRule("Obrotro.ResourceType", QueryOperator.HAS_VALUE, "Obrotro.MPS.Application");
+        private static QueryRule docRule = new QueryRule("Obrotro.ResourceType", QueryOperator.HAS_VALUE, "Obrotro.MPS.Document");
+        private static QueryRule deskRule = new QueryRule("Obrotro.ResourceType", QueryOperator.HAS_VALUE, "Obrotro.MPS.Desktop");
+        private static QueryRule folderRule = new QueryRule("Obrotro.ResourceType", QueryOperator.HAS_VALUE, "Obrotro.Folder");
+        private static QueryRule displayPathRule = new QueryRule("Obrotro.DisplayPath", QueryOperator.HAS_ANY_VALUE, null);
+        private static QueryRule anyFarmRule = new QueryRule("Obrotro.NameOfSource", QueryOperator.HAS_ANY_VALUE, null);
+        private static QueryRule idRule = new QueryRule("Obrotro.Id", QueryOperator.HAS_ANY_VALUE, null);
 
         private bool publishedApps = false; // select apps
         private bool publishedDesktops = false; // select desktop

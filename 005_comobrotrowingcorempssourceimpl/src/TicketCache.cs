@@ -16,6 +16,28 @@ namespace com.obrotro.wing.core.mpssourceimpl
 		}
 		
 		
+		/// <summary> The user's ticket cache for the farm, kept in the user's session cache; null
+		/// when there is no user environment or token to keep it for.</summary>
+		public static TicketCache getTicketCache(com.obrotro.wing.UserEnvironmentAdaptor userEnv, System.String farmName, com.obrotro.authentication.tokens.AccessToken accessToken)
+		{
+			if (userEnv == null || userEnv.getSessionCache() == null || accessToken == null)
+			{
+				return null;
+			}
+			java.util.Map sessionCache = userEnv.getSessionCache();
+			System.String key = "Obrotro.MPSSource." + farmName + ".TicketCache." + UserKey.makeUserKey(accessToken);
+			lock (sessionCache)
+			{
+				TicketCache cache = (TicketCache) sessionCache.get(key);
+				if (cache == null)
+				{
+					cache = new TicketCache();
+					sessionCache.put(key, cache);
+				}
+				return cache;
+			}
+		}
+		
 		/// <summary> returns a list of all tickets and tags associated with the access token. The expired tickets are purged first.
 		/// 
 		/// The ticket and tag will be two members of a string array, and elements are positioned so as to

@@ -29,6 +29,32 @@ namespace com.obrotro.wing.core.mpssource {
 	{
 		
 		/**
+		 * Provides the ICA File for a particular resource.
+		 * 
+		 *  @param params The parameters to be sent to the server: port numbers, alternate reachable addresses,
+		 *  and in general any other launch-specific arguments should be sent in this map.
+		 *
+		 *   @param env The communication and security session in which the API call is taking place.
+		 * 
+		 *   @param appLaunchParams launch parameters specified by the launcher.
+		 * 
+		 *   @return  An ICA file which can be used to launch the desired application
+		 *
+		 *   @throws SourceIOException if the communication with the server breaks down
+		 *   @throws AccessTokenException if the ticket and/or service or farm tokens are rejected by the WING source
+		 *   @throws ResourceUseException if the resource cannot be used
+		 */
+		
+		com.obrotro.wing.CommonAppLaunchInfo launch(java.util.HashMap @params, Context env, com.obrotro.wing.AppLaunchParams appLaunchParams);
+	}
+
+	/// <summary>
+	/// Keys of the parameter map given to MPSLaunch.launch (net48 allows no constants in an
+	/// interface).
+	/// </summary>
+	public sealed class MPSLaunchParameters
+	{
+		/**
 		 * Tells the MPS that it should use an alternative address.
 		 * Data type is a String, which can be "true" (case-insensitive) or absent.
 		 * This key is meta-information, it affects the behavior of the method using it as a parameter
@@ -48,25 +74,9 @@ namespace com.obrotro.wing.core.mpssource {
 		 * As with USE_ALTERNATE, this key is meta-information.
 		 */
 		public const string NO_LOAD_BIAS = "NoLoadBias";
-		
-		
-		/**
-		 * Provides the ICA File for a particular resource.
-		 * 
-		 *  @param params The parameters to be sent to the server: port numbers, alternate reachable addresses,
-		 *  and in general any other launch-specific arguments should be sent in this map.
-		 *
-		 *   @param env The communication and security session in which the API call is taking place.
-		 * 
-		 *   @param appLaunchParams launch parameters specified by the launcher.
-		 * 
-		 *   @return  An ICA file which can be used to launch the desired application
-		 *
-		 *   @throws SourceIOException if the communication with the server breaks down
-		 *   @throws AccessTokenException if the ticket and/or service or farm tokens are rejected by the WING source
-		 *   @throws ResourceUseException if the resource cannot be used
-		 */
-		
-		com.obrotro.wing.CommonAppLaunchInfo launch(java.util.HashMap @params, Context env, com.obrotro.wing.AppLaunchParams appLaunchParams);
+
+		private MPSLaunchParameters()
+		{
+		}
 	}
 }

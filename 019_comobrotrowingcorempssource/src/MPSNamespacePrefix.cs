@@ -18,23 +18,19 @@ namespace com.obrotro.wing.core.mpssource {
 	   * Prefix for all application-related namespace names 
 	   */
 	  
-	  public static readonly string APP;
+	  public static readonly string APP = "Obrotro.MPS.App:";
 
 	  
-	  /// <summary>
-	  /// These prefixes are static readonly with no initializer shown, so each one reads as null
-	  /// until it is assigned.
-	  /// </summary>
-	  public static readonly string DOC;
+	  public static readonly string DOC = "Obrotro.MPS.Doc:";
 
 	  
-	  public static readonly string SESSION;
+	  public static readonly string SESSION = "Obrotro.MPS.Session:";
 
 	  
-	  public static readonly string CURRENT_SESSIONS;
+	  public static readonly string CURRENT_SESSIONS = "Obrotro.MPS.CurrentSessions:";
 
 	  
-	  public static readonly string DESKTOP;
+	  public static readonly string DESKTOP = "Obrotro.MPS.Desktop:";
 
 	  /// <summary>
 	  /// Private constructor keeps this a pure holder of prefixes.

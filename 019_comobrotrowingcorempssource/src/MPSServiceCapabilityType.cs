@@ -18,17 +18,17 @@ namespace com.obrotro.wing.core.mpssource {
 	  /// Fixed set of instances built only inside this class, so instances can be compared by
 	  /// reference.
 	  /// </summary>
-	  public static readonly MPSServiceCapabilityType SEPARATE_CREDENTIALS_VALIDATION;
+	  public static readonly MPSServiceCapabilityType SEPARATE_CREDENTIALS_VALIDATION = new MPSServiceCapabilityType("separate-credentials-validation");
 
-	  public static readonly MPSServiceCapabilityType LAUNCH_REFERENCE;
+	  public static readonly MPSServiceCapabilityType LAUNCH_REFERENCE = new MPSServiceCapabilityType("launch-reference");
 
-	  public static readonly MPSServiceCapabilityType INTEGRATED_AUTHENTICATION;
+	  public static readonly MPSServiceCapabilityType INTEGRATED_AUTHENTICATION = new MPSServiceCapabilityType("integrated-authentication");
 
-	  public static readonly MPSServiceCapabilityType RADE_SESSION_PROXY;
+	  public static readonly MPSServiceCapabilityType RADE_SESSION_PROXY = new MPSServiceCapabilityType("rade-session-proxy");
 
-	  public static readonly MPSServiceCapabilityType MULTI_IMAGE_ICONS;
+	  public static readonly MPSServiceCapabilityType MULTI_IMAGE_ICONS = new MPSServiceCapabilityType("multi-image-icons");
 
-	  public static readonly MPSServiceCapabilityType SID_ENUMERATION;
+	  public static readonly MPSServiceCapabilityType SID_ENUMERATION = new MPSServiceCapabilityType("sid-enumeration");
 	  
 	  /// <summary>
 	  /// The capability's string form; ToString returns it and parse matches against it.

@@ -98,6 +98,51 @@ namespace com.obrotro.wing.core.xmlclient.io {
             return retdata;
         }
 
+        /// <summary>
+        ///     The next part of the current message's payload: the rest of a
+        ///     Content-Length body, or the next chunk of a chunked one. Null
+        ///     once the message is read, and the stream is then ready for the
+        ///     next message's HTTP header.
+        /// </summary>
+        [JavaThrownExceptions("1;com/obrotro/wing/core/xmlclient/types/WireException;")]
+        public virtual System.SByte[] readNextChunk() {
+            if (this.packetState == PACKETSTATE_CONTENT && this.contentLengthIfNotChunked > 0) {
+                this.packetState = PACKETSTATE_CONTENT_READ;
+                return this.readArray(this.contentLengthIfNotChunked);
+            }
+            if (this.packetState == PACKETSTATE_CONTENT_CHUNKED) {
+                // chunk-size in hex, optional ";extension", CRLF
+                string sizeLine = this.readAsciiLine();
+                int semi = sizeLine.IndexOf(';');
+                int size;
+                if (!System.Int32.TryParse((semi < 0 ? sizeLine : sizeLine.Substring(0, semi)).Trim(),
+                                           System.Globalization.NumberStyles.HexNumber, null, out size) || size < 0) {
+                    throw new WireException("BadHttpChunk", sizeLine);
+                }
+                if (size > 0) {
+                    System.SByte[] data = this.readArray(size);
+                    this.readAsciiLine();   // the CRLF after the chunk
+                    return data;
+                }
+                // last chunk: skip any trailer lines up to the blank line
+                while (this.readAsciiLine().Length > 0) {
+                }
+            }
+            this.packetState = PACKETSTATE_HTTP;
+            return null;
+        }
+
+        [JavaThrownExceptions("1;com/obrotro/wing/core/xmlclient/types/WireException;")]
+        private string readAsciiLine() {
+            java.lang.StringBuffer line = new java.lang.StringBuffer();
+            for (System.SByte b = this.readByte(); b != 10; b = this.readByte()) {
+                if (b != 13) {
+                    line.append((char)b);
+                }
+            }
+            return line.ToString();
+        }
+
         // This function actually reads from stream 'in'
         // Providing higher level abstracts with array ///
         // inteface etc is another issues, which is done

@@ -159,6 +159,29 @@ namespace com.obrotro.wing.core.xmlclient.socketpool
 		}
 
         /// <summary>
+        /// Before a pooled socket is used for a new request nothing should be waiting to be
+        /// read; bytes left over (the end of an old reply, or a close by the server) mean the
+        /// connection is stale, so the pool replaces the socket.
+        /// </summary>
+        internal virtual void validate()
+        {
+            bool stale;
+            try
+            {
+                stale = in_Renamed.available() > 0;
+            }
+            catch (java.io.IOException io)
+            {
+                trace("validate: IOException=", io);
+                stale = true;
+            }
+            if (stale)
+            {
+                socketPool.replaceSocket(socket);
+            }
+        }
+
+        /// <summary>
         /// Upgrade this socket wrapper by merging the 'real' socket into it
         /// so that future reads, closes, etc. are redirected into the real stream
         /// </summary>

@@ -5,7 +5,6 @@ using com.obrotro.sdk.security;
 using com.obrotro.sdk.security.ssl;
 using com.obrotro.sdk.security.exceptions;
 using com.obrotro.wing.util;
-using com.obrotro.wi.util.logger;
 
 namespace com.obrotro.wing.core.xmlclient.socketpool
 {

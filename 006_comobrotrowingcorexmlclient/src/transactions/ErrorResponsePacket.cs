@@ -20,6 +20,53 @@ namespace com.obrotro.wing.core.xmlclient.transactions
 		/// </summary>
 		private static readonly java.util.HashMap errorConversionMap = new java.util.HashMap(36);
 
+		static ErrorResponsePacket()
+		{
+			// NFuse protocol: faults of the request or the service itself are wire errors (the
+			// next service is tried); the rest are the service's answer.
+			addWireExceptionMapping("version-mismatch", "CharlotteErrorVersionMismatch");
+			addWireExceptionMapping("bad-request", "CharlotteErrorBadRequest");
+			addWireExceptionMapping("parser-error", "CharlotteErrorParser");
+			addWireExceptionMapping("no-server", "CharlotteErrorNoServer");
+			addWireExceptionMapping("service-unavailable", "CharlotteErrorServiceUnavailable");
+			addTSExceptionMapping("failed-credentials", TransactionStatusException.ErrorId_CharlotteErrorBadCredentials);
+			addTSExceptionMapping("must-change-credentials", TransactionStatusException.ErrorId_CharlotteErrorCredentialsMustChange);
+			addTSExceptionMapping("expired-credentials", TransactionStatusException.ErrorId_CharlotteErrorCredentialsExpired);
+			addTSExceptionMapping("account-locked-out", TransactionStatusException.ErrorId_CharlotteErrorAccountLockedOut);
+			addTSExceptionMapping("invalid-logon-hours", TransactionStatusException.ErrorId_CharlotteErrorInvalidLogonHours);
+			addTSExceptionMapping("account-disabled", TransactionStatusException.ErrorId_CharlotteErrorAccountDisabled);
+			addTSExceptionMapping("no-alt-address", TransactionStatusException.ErrorId_CharlotteErrorNoAlternateAddress);
+			addTSExceptionMapping("unspecified", TransactionStatusException.ErrorId_CharlotteErrorUnspecified);
+			addTSExceptionMapping("host-unreachable", TransactionStatusException.ErrorId_CharlotteAppHostUnreachable);
+			addTSExceptionMapping("ticketing-disabled", TransactionStatusException.ErrorId_TicketingDisabled);
+			addTSExceptionMapping("not-trusted", TransactionStatusException.ErrorId_WorkspaceControlNotTrusted);
+			addTSExceptionMapping("not-licensed", TransactionStatusException.ErrorId_NotLicensed);
+			addTSExceptionMapping("disallowed", TransactionStatusException.ErrorId_Disallowed);
+			addTSExceptionMapping("mfserver-overloaded", TransactionStatusException.ErrorId_CharlotteMFServerOverloaded);
+			addTSExceptionMapping("retry-required", TransactionStatusException.ErrorId_RetryRequired);
+			addTSExceptionMapping("active-session-limit-reached", TransactionStatusException.ErrorId_ActiveSessionLimitReached);
+			addTSExceptionMapping("unsupported-address-type", TransactionStatusException.ErrorId_UnsupportedAddressType);
+			addTSExceptionMapping("no-available-workstation", TransactionStatusException.ErrorId_NoAvailableWorkstation);
+			addTSExceptionMapping("connection-refused", TransactionStatusException.ErrorId_ConnectionRefused);
+			addTSExceptionMapping("sid-enumeration-denied", TransactionStatusException.ErrorId_SidEnumerationDenied);
+			addTSExceptionMapping("sid-enumeration-failed", TransactionStatusException.ErrorId_SidEnumerationFailed);
+			addTSExceptionMapping("workstation-in-maintenance", TransactionStatusException.ErrorId_WorkstationInMaintenance);
+			// MachineControl protocol
+			addTSExceptionMapping("access-denied", TransactionStatusException.ErrorId_AccessDenied);
+			addTSExceptionMapping("in-maintenance-mode", TransactionStatusException.ErrorId_WorkstationInMaintenancePowerOff);
+			addTSExceptionMapping("no-machine", TransactionStatusException.ErrorId_NoMachine);
+			addTSExceptionMapping("not-found", TransactionStatusException.ErrorId_NotFound);
+			addTSExceptionMapping("not-permitted", TransactionStatusException.ErrorId_NotPermitted);
+			addTSExceptionMapping("not-supported", TransactionStatusException.ErrorId_NotSupported);
+			addTSExceptionMapping("operation-in-progress", TransactionStatusException.ErrorId_OperationInProgress);
+			addTSExceptionMapping("timed-out", TransactionStatusException.ErrorId_TimedOut);
+			// Admin protocol (password change)
+			addTSExceptionMapping("old-password-invalid", TransactionStatusException.ErrorId_ChangePasswordOldInvalid);
+			addTSExceptionMapping("new-password-invalid", TransactionStatusException.ErrorId_ChangePasswordNewInvalid);
+			addTSExceptionMapping("password-consistency-check", TransactionStatusException.ErrorId_ChangePasswordConsistencyCheck);
+			addTSExceptionMapping("change-password-failed", TransactionStatusException.ErrorId_ChangePasswordFailed);
+		}
+
 		/// <summary>
 		/// Maps the received service error ID to an appropriate exception and throws it
 		/// </summary>
@@ -62,7 +109,6 @@ namespace com.obrotro.wing.core.xmlclient.transactions
 		private static XmlClientException findMatchingException(XmlServiceErrorInfo errorInfo) 
 		{
 			XmlClientException ex = null;
-			// The map starts empty and is filled only through the two add methods.
 			ExceptionInfo exceptionInfo = (ExceptionInfo) errorConversionMap.get(errorInfo.getErrorId());
 
 			if (exceptionInfo != null) 

@@ -1,13 +1,10 @@
 using System;
-using Obrotro.Mps.Sdk;
 
 using com.obrotro.xml;
 using com.obrotro.xml.rt;
 using com.obrotro.wing.util;
 using com.obrotro.wing.core.mpssource;
 using com.obrotro.wing.core.xmlclient.util;
-using com.obrotro.wing.core.xmlclient.values;
-using com.obrotro.wing.core.xmlclient.parsers;
 using com.obrotro.wing.core.xmlclient.types;
 using com.obrotro.wi.util;
 using com.obrotro.authentication.tokens;

@@ -2,7 +2,6 @@ namespace com.obrotro.wing.core.xmlclient.transactions
 {
 	using System;
 	using System.Net.Sockets;
-	using com.obrotro.wing.exceptions;
 	using com.ms.vjsharp.cor;
 
 	/// <summary>
@@ -34,7 +33,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions
 				}
 				else
 				{
-					return new GalretiaTransactionTransport();
+					return new CtxTransactionTransport();
 				}
 			}
 			else

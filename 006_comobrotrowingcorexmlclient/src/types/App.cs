@@ -327,12 +327,12 @@ namespace com.obrotro.wing.core.xmlclient.types
 			return appSettings.getDescription();
 		}
 
-		public virtual com.obrotro.wing.core.xmlclient.types.Icon getIcon()
+		public virtual com.obrotro.wing.Icon getIcon()
 		{
 			return appSettings.getIcon();
 		}
 
-		public virtual void  setIcon(com.obrotro.wing.core.xmlclient.types.Icon icon)
+		public virtual void  setIcon(com.obrotro.wing.Icon icon)
 		{
 			appSettings.setIcon(icon);
 		}

@@ -5,7 +5,6 @@ using java.util;
 
 namespace com.obrotro.wing.core.xmlclient.types{
 		using com.obrotro.wing.util;
-		using com.obrotro.ssl;
 		
 		
 		/// <summary> This subclass of <b><i><c>XmlClientException</c></i></b> is the class to handle all network connection exceptions.
@@ -20,6 +19,16 @@ namespace com.obrotro.wing.core.xmlclient.types{
         /// <param name="errorId"></param>
         public WireException(string errorId)
             : base(errorId, null)
+        {
+        }
+
+        public WireException(string errorId, object arg)
+            : base(errorId, new object[] { arg })
+        {
+        }
+
+        public WireException(string errorId, object arg1, object arg2)
+            : base(errorId, new object[] { arg1, arg2 })
         {
         }
 

@@ -44,7 +44,7 @@ namespace com.obrotro.wing.core.xmlclient.util {
 		 			string[] a = (string[]) entries[i];
 					entryList[i] = new SessionContextEntry();
 					entryList[i].name = a[0];
-					entryList[i].SessionContextEntry = a[1];
+					entryList[i].Value = a[1];
 				}
 				result.SessionContextEntry = entryList;
 				return result;
@@ -57,7 +57,7 @@ namespace com.obrotro.wing.core.xmlclient.util {
 		 			string[] a = (string[]) entries[i];
 					entryList[i] = new com.obrotro.xml.MachineControlProtocol.SessionContextEntry();
 					entryList[i].name = a[0];
-					entryList[i].SessionContextEntry = a[1];
+					entryList[i].content = a[1];
 				}
 				result.SessionContextEntry = entryList;
 				return result;

@@ -341,7 +341,7 @@ namespace com.obrotro.wing.core.xmlclient.util{
                 if (creds.Domain != null)
                 {
                     req.Domain = new com.obrotro.xml.AdminProtocol.Domain();
-                    req.Domain.Domain = creds.Domain.Domain;
+                    req.Domain.content = creds.Domain.w;
                     req.Domain.type = creds.Domain.type;
                 }
 

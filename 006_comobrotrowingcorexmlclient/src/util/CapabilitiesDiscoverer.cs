@@ -30,9 +30,9 @@ namespace com.obrotro.wing.core.xmlclient.util {
 		 * @throws WireException if a problem occurred while communicating with the target XMLService.
 		 * @throws TransactionStatusException if the request transaction ended unsuccessfully.
 		 */
-		public static IList discoverCapabilities(MPSService mpsService, IOConfig ioConfig, AccessToken accessToken) 
+		public static java.util.List discoverCapabilities(MPSService mpsService, IOConfig ioConfig, AccessToken accessToken) 
 		{
-			IList capabilities = null;
+			java.util.List capabilities = null;
 			// A cached list is returned as is, so a service marked as discovered never triggers a
 			// second request.
 			if (mpsService.capabilitiesDiscovered())
@@ -44,12 +44,12 @@ namespace com.obrotro.wing.core.xmlclient.util {
 			{
 				// Starts empty so that a server rejecting the request still leaves a non-null,
 				// empty list to cache and return.
-				capabilities = new ArrayList();
+				capabilities = new java.util.ArrayList();
 				try
 				{
 					CapabilitiesTransaction ct = new CapabilitiesTransaction(ioConfig, mpsService, accessToken);
 					ct.Transact();
-					IList discoveredCaps = ct.getCapabilities();
+					java.util.List discoveredCaps = ct.getCapabilities();
 
 					// Add the currently supported capabilities to the set of capabilities
 					// to be returned.
@@ -65,7 +65,7 @@ namespace com.obrotro.wing.core.xmlclient.util {
 							MPSServiceCapabilityType type = MPSServiceCapabilityType.parse(it.Current.ToString());
 							if (type != null)
 							{
-								capabilities.Add(type);
+								capabilities.add(type);
 							}
 						} // end while
 					} // end if (discoveredCaps != null)
@@ -112,7 +112,7 @@ namespace com.obrotro.wing.core.xmlclient.util {
 		 * @throws WireException if a problem occurred while communicating with the target XMLService.
 		 * @throws TransactionStatusException if the request transaction ended unsuccessfully.
 		 */
-		public static IList discoverCapabilities(MPSService mpsService, IOConfig ioConfig) 
+		public static java.util.List discoverCapabilities(MPSService mpsService, IOConfig ioConfig) 
 		{
 		    // A null access token means no security gateway is used.
 		    return discoverCapabilities(mpsService, ioConfig, null); 

@@ -57,19 +57,19 @@ namespace com.obrotro.wing.core.xmlclient.util {
 			// domainType is read only when a Domain element is present, so a missing Domain leaves
 			// both fields null.
 			if (creds.Domain != null) {
-				domain = creds.Domain.Domain;
+				domain = creds.Domain.w;
 				domainType = creds.Domain.type;
 			}
 			linkAuthenticated = creds.LinkAuthenticated;
 			if (creds.Password != null) {
-				password = creds.Password.Password;
+				password = creds.Password.PasswordText;
 				passwordEncoding = creds.Password.encoding;
 			}
 			if (creds.ID != null) {
 				for (int i = 0; i < creds.ID.Length; ++i) {
 					string[] a = new string[2];
 					a[0] = creds.ID[i].type;
-					a[1] = creds.ID[i].ID;
+					a[1] = creds.ID[i].Value;
 					idList.Add(a);
 				}
 			}
@@ -93,11 +93,11 @@ namespace com.obrotro.wing.core.xmlclient.util {
 			anonymousUser = creds.AnonymousUser;
 			username = creds.UserName;
 			if (creds.Domain != null) {
-				domain = creds.Domain.Domain;
+				domain = creds.Domain.Name;
 				domainType = creds.Domain.type;
 			}
 			if (creds.Password != null) {
-				password = creds.Password.Password;
+				password = creds.Password.Text;
 				passwordEncoding = creds.Password.encoding;
 			}
 		}
@@ -118,19 +118,19 @@ namespace com.obrotro.wing.core.xmlclient.util {
 			anonymousUser = creds.AnonymousUser;
 			username = creds.UserName;
 			if (creds.Domain != null) {
-				domain = creds.Domain.Domain;
+				domain = creds.Domain.domain;
 				domainType = creds.Domain.type;
 			}
 			linkAuthenticated = creds.LinkAuthenticated;
 			if (creds.Password != null) {
-				password = creds.Password.Password;
+				password = creds.Password.password;
 				passwordEncoding = creds.Password.encoding;
 			}
 			if (creds.ID != null) {
 				for (int i = 0; i < creds.ID.Length; ++i) {
 					string[] a = new string[2];
 					a[0] = creds.ID[i].type;
-					a[1] = creds.ID[i].ID;
+					a[1] = creds.ID[i].id;
 					idList.Add(a);
 				}
 			}
@@ -288,14 +288,14 @@ namespace com.obrotro.wing.core.xmlclient.util {
 			// own is dropped.
 			if (domain != null) {
 				result.Domain = new com.obrotro.xml.NFuseProtocol.Domain();
-				result.Domain.Domain = domain;
+				result.Domain.w = domain;
 				result.Domain.type = domainType;
 			}
 			result.LinkAuthenticated = linkAuthenticated;
 			// Likewise, passwordEncoding is written only together with a password.
 			if (password != null) {
 				result.Password = new com.obrotro.xml.NFuseProtocol.Password();
-				result.Password.Password = password;
+				result.Password.PasswordText = password;
 				result.Password.encoding = passwordEncoding;
 			}
 			result.UserName = username;
@@ -306,7 +306,7 @@ namespace com.obrotro.wing.core.xmlclient.util {
 					string[] t = (string[]) idList[i];
 					com.obrotro.xml.NFuseProtocol.ID id = new com.obrotro.xml.NFuseProtocol.ID();
 					id.type = t[0];
-					id.ID = t[1];
+					id.Value = t[1];
 					idArray[i] = id;
 				}
 				result.ID = idArray;
@@ -326,12 +326,12 @@ namespace com.obrotro.wing.core.xmlclient.util {
 			result.AnonymousUser = anonymousUser;
 			if (domain != null) {
 				result.Domain = new com.obrotro.xml.PNAgentProtocol.Domain();
-				result.Domain.Domain = domain;
+				result.Domain.Name = domain;
 				result.Domain.type = domainType;
 			}
 			if (password != null) {
 				result.Password = new com.obrotro.xml.PNAgentProtocol.Password();
-				result.Password.Password = password;
+				result.Password.Text = password;
 				result.Password.encoding = passwordEncoding;
 			}
 			result.UserName = username;
@@ -351,13 +351,13 @@ namespace com.obrotro.wing.core.xmlclient.util {
 			result.AnonymousUser = anonymousUser;
 			if (domain != null) {
 				result.Domain = new com.obrotro.xml.MachineControlProtocol.Domain();
-				result.Domain.Domain = domain;
+				result.Domain.domain = domain;
 				result.Domain.type = domainType;
 			}
 			result.LinkAuthenticated = linkAuthenticated;
 			if (password != null) {
 				result.Password = new com.obrotro.xml.MachineControlProtocol.Password();
-				result.Password.Password = password;
+				result.Password.password = password;
 				result.Password.encoding = passwordEncoding;
 			}
 			result.UserName = username;
@@ -367,7 +367,7 @@ namespace com.obrotro.wing.core.xmlclient.util {
 					string[] t = (string[]) idList[i];
 					com.obrotro.xml.MachineControlProtocol.ID id = new com.obrotro.xml.MachineControlProtocol.ID();
 					id.type = t[0];
-					id.ID = t[1];
+					id.id = t[1];
 					idArray[i] = id;
 				}
 				result.ID = idArray;

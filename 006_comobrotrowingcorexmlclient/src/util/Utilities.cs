@@ -45,7 +45,7 @@ namespace com.obrotro.wing.core.xmlclient.util
                     tickets.Ticket[metaIndex].tag = ticketAndTags[0];
                     // Three pairs in the list give a Ticket array of length 3, filled in iteration
                     // order.
-                    tickets.Ticket[metaIndex].Ticket = ticketAndTags[1];
+                    tickets.Ticket[metaIndex].Text = ticketAndTags[1];
                     metaIndex++;
                 }
 

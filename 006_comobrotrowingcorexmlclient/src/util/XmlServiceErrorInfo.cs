@@ -16,7 +16,7 @@ namespace com.obrotro.wing.core.xmlclient.util {
 		private string[] args;
 		private string internalErrorType;
 		private string internalErrorValue;
-		private IDictionary properties;
+		private java.util.Map properties;
 		private ErrorResolution[] resolutions;
 		
 		/// <summary>
@@ -83,7 +83,7 @@ namespace com.obrotro.wing.core.xmlclient.util {
 			this.args = args;
 		}
 		
-		public IDictionary getProperties() {
+		public java.util.Map getProperties() {
 			return properties;
 		}
 
@@ -95,7 +95,7 @@ namespace com.obrotro.wing.core.xmlclient.util {
 			return resolutions;
 		}
 
-		public void setProperties(IDictionary properties) {
+		public void setProperties(java.util.Map properties) {
 			this.properties = properties;
 		}
 		
@@ -166,19 +166,19 @@ namespace com.obrotro.wing.core.xmlclient.util {
 		/// Only the dictionary's values are printed, not its keys, and the order is whatever the
 		/// dictionary enumerates.
 		/// </summary>
-		private string mapToString(string name, IDictionary m) {
+		private string mapToString(string name, java.util.Map m) {
 			System.Text.StringBuilder result = new System.Text.StringBuilder();
 			result.Append(name + ": ");	// (not externalized: used for debugging only).
-			IEnumerator it = m.Keys.GetEnumerator();
+			java.util.Iterator it = m.keySet().iterator();
 			bool first = true;
-			while (it.MoveNext())
+			while (it.hasNext())
 			{
 				if (first == true) {
 					first = false;
 				} else {
 					result.Append(",");
 				}
-				result.Append(m[it.Current]);
+				result.Append(m.get(it.next()));
 			} // end while
 			
 			// Ends with ";" with no trailing space, unlike arrayToString.

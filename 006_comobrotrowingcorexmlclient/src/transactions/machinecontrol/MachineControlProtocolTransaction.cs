@@ -72,7 +72,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.machinecontrol
 			{
 				ErrorValue details = (ErrorValue) o;
 				errorInfo.setInternalErrorType(details.type);
-				errorInfo.setInternalErrorValue(details.ErrorValue);
+				errorInfo.setInternalErrorValue(details.errorValue);
 			}
 			return errorInfo;
 		}

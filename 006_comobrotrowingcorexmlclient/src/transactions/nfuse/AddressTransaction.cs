@@ -200,7 +200,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 					// Create a "HostId" element
 					HostId h = new HostId();
 					h.type = hostIdType;
-					h.HostId = hostId;
+					h.Value = hostId;
 					
 					SessionName sess = new SessionName();
 					
@@ -235,7 +235,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 				// Set the type of the element.
 				a.addresstype = clientAddressType;
 				// Set its value.
-				a.ClientAddress = clientAddress;
+				a.content = clientAddress;
 				// Specify the client address in the request.
 				req.ClientAddress = a;
 			}
@@ -258,7 +258,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 				{
 					ClientCookie cliCookie = new ClientCookie();
 					cliCookie.name = clientCookies[i].getName();
-					cliCookie.ClientCookie = clientCookies[i].getValue();
+					cliCookie.u = clientCookies[i].getValue();
 					req.ClientCookie[i] = cliCookie;
 				}
 			}
@@ -355,21 +355,21 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 				// value it had before.
 				if (sslRelayAddressElement != null)
 				{
-					this.sslRelayAddress = sslRelayAddressElement.SSLRelayAddress;
+					this.sslRelayAddress = sslRelayAddressElement.Text;
 					this.sslRelayAddressType = AddressType.parse(sslRelayAddressElement.addresstype);
 				}
 				else
 					this.sslRelayAddress = null;
 				// ServerAddress is read without a null check, so a successful reply is expected to
 				// always carry it.
-				this.serverAddress = serverAddress.ServerAddress;
+				this.serverAddress = serverAddress.Value;
 				this.serverAddressType = AddressType.parse(serverAddress.addresstype);
 				this.ticketTag = resp.TicketTag;
 				// The gateway address is optional; when absent, cgpAddress and its type stay null
 				// as set in the constructor.
 				if (resp.CGPAddress != null)
 				{
-					this.cgpAddress = resp.CGPAddress.CGPAddress;
+					this.cgpAddress = resp.CGPAddress.content;
 					this.cgpAddressType = AddressType.parse(resp.CGPAddress.addresstype);
 				}
 			}

@@ -223,7 +223,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 			if (clientAddress != null && clientAddressType != null)
 			{
 				com.obrotro.xml.NFuseProtocol.ClientAddress ca = new com.obrotro.xml.NFuseProtocol.ClientAddress();
-				ca.ClientAddress = clientAddress;
+				ca.content = clientAddress;
 				ca.addresstype = clientAddressType;
 				request.ClientAddress = ca;
 			}
@@ -341,7 +341,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 				netArray = new NameValueTargetTriplet[nfcArray.Length];
 				for (int i = 0; i < nfcArray.Length; i++)
 				{
-					netArray[i] = new NameValueTargetTriplet(nfcArray[i].name, nfcArray[i].ClientCookie, nfcArray[i].target);
+					netArray[i] = new NameValueTargetTriplet(nfcArray[i].name, nfcArray[i].u, nfcArray[i].target);
 				}
 			}
 			
@@ -451,9 +451,9 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 			appSettings.setRadeExtraCmdLine(settings.RadeExtraCmdLine);
 			appSettings.setRadeRunSaferLevel(settings.RadeRunSaferLevel);
 			if (settings.SoundType != null)
-				appSettings.setSoundType(settings.SoundType.SoundType);
+				appSettings.setSoundType(settings.SoundType.Text);
 			if (settings.Encryption != null)
-				appSettings.setEncryptionLevel(settings.Encryption.Encryption);
+				appSettings.setEncryptionLevel(settings.Encryption.x);
 			if (settings.AppOnDesktop != null)
 				appSettings.setDesktop(settings.AppOnDesktop.value);
 			
@@ -461,7 +461,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 			if (result != null)
 			{
 				appSettings.setStartmenu(result.value);
-				appSettings.setStartmenuPath(result.AppInStartmenu);
+				appSettings.setStartmenuPath(result.content);
 				appSettings.setStartmenuRoot(result.root);
 			}
 		}
@@ -478,7 +478,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 			if (result != null)
 			{
 				appSettings.setStartmenu(result.value);
-				appSettings.setStartmenuPath(result.AppInStartmenu);
+				appSettings.setStartmenuPath(result.content);
 				appSettings.setStartmenuRoot(result.root);
 			}
 		}
@@ -496,7 +496,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 					// decoded.
 					if (!(iconDataArray[i].bpp != 4 && iconDataArray[i].bpp != 32 || !"raw".Equals(iconDataArray[i].format, StringComparison.OrdinalIgnoreCase)))
 					{
-						sbyte[] iconData = com.obrotro.wing.util.ObrotroCodec.base64Decode(iconDataArray[i].IconData.ToCharArray());
+						sbyte[] iconData = com.obrotro.wing.util.ObrotroCodec.base64Decode(iconDataArray[i].Value.ToCharArray());
 						
 						Icon icon = null;
 						switch (iconDataArray[i].bpp)

@@ -55,7 +55,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 						com.obrotro.xml.NFuseProtocol.CapabilityId capabilityId = responseMessage.CapabilityId[i];
 						if (capabilityId != null)
 						{
-							capabilityList.add(capabilityId.CapabilityId);
+							capabilityList.add(capabilityId.content);
 						}
 					}
 				}

@@ -5,7 +5,7 @@ using com.obrotro.wing.core.xmlclient.types;
 using com.obrotro.wing.core.xmlclient.util;
 using com.obrotro.xml.NFuseProtocol;
 using com.obrotro.xml.rt;
-using IOConfig = com.obrotro.wing.net.socket.SocketTypes.IOConfig;
+using IOConfig = com.obrotro.wing.core.xmlclient.IOConfig;
 
 namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 {
@@ -249,7 +249,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 				{
 					creds.UserName = identity.getAccount();
 					creds.Domain = new Domain();
-					creds.Domain.Domain = identity.getAuthority();
+					creds.Domain.w = identity.getAuthority();
 					creds.Domain.type = identity.getAuthorityType();
 				}
 			}

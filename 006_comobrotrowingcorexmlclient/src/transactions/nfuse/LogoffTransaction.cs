@@ -5,7 +5,7 @@ using com.obrotro.wing.core.xmlclient.types;
 using com.obrotro.wing.core.xmlclient.util;
 using com.obrotro.xml.NFuseProtocol;
 using com.obrotro.xml.rt;
-using IOConfig = com.obrotro.wing.net.socket.SocketTypes.IOConfig;
+using IOConfig = com.obrotro.wing.core.xmlclient.IOConfig;
 
 namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 {

@@ -6,7 +6,7 @@ using com.obrotro.wing.core.xmlclient.types;
 using com.obrotro.wing.core.xmlclient.util;
 using com.obrotro.xml.NFuseProtocol;
 using com.obrotro.xml.rt;
-using IOConfig = com.obrotro.wing.net.socket.SocketTypes.IOConfig;
+using IOConfig = com.obrotro.wing.core.xmlclient.IOConfig;
 
 namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 {
@@ -206,7 +206,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 			{
 				MPSError mpsError = (MPSError) mpsErr;
 				errorInfo.setInternalErrorType(mpsError.type);
-				errorInfo.setInternalErrorValue(mpsError.MPSError);
+				errorInfo.setInternalErrorValue(mpsError.Value);
 			}
 			
 			Object reme = response.getObjectField(REMEDY_HINT);

@@ -5,7 +5,7 @@ using com.obrotro.wing.core.xmlclient.types;
 using com.obrotro.wing.core.xmlclient.util;
 using com.obrotro.xml.NFuseProtocol;
 using com.obrotro.xml.rt;
-using IOConfig = com.obrotro.wing.net.socket.SocketTypes.IOConfig;
+using IOConfig = com.obrotro.wing.core.xmlclient.IOConfig;
 
 namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 {
@@ -246,7 +246,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 									com.obrotro.wing.core.xmlclient.types.App appEntry = new com.obrotro.wing.core.xmlclient.types.App(
 										appData.InName,
 										appData.InName,
-										appData.HostId.HostId,
+										appData.HostId.Value,
 										appData.HostId.type,
 										appData.SessionId,
 										appData.ServerType);

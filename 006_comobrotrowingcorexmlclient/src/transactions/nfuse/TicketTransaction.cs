@@ -5,7 +5,7 @@ using com.obrotro.wing.core.xmlclient.types;
 using com.obrotro.wing.core.xmlclient.util;
 using com.obrotro.xml.NFuseProtocol;
 using com.obrotro.xml.rt;
-using IOConfig = com.obrotro.wing.net.socket.SocketTypes.IOConfig;
+using IOConfig = com.obrotro.wing.core.xmlclient.IOConfig;
 
 namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
 {
@@ -139,7 +139,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.nfuse
             //
             TicketType type = new TicketType();
             // Ticket type, time to live and launch reference are sent as given, even when null.
-            type.TicketType = ticketType;
+            type.Text = ticketType;
             requestTicket.TicketType = type;
 
             //

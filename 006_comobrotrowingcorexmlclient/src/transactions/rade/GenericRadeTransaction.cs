@@ -1,4 +1,3 @@
-using Obrotro.Mps.Sdk;
 using com.obrotro.xml;
 using com.obrotro.xml.rt;
 using com.obrotro.xml.RadeProtocol;

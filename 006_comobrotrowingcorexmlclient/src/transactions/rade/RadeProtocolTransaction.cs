@@ -1,6 +1,5 @@
 using System;
 
-using Obrotro.Mps.Sdk;
 using com.obrotro.xml.rt;
 using com.obrotro.xml.RadeProtocol;
 using com.obrotro.wing.core.mpssource;

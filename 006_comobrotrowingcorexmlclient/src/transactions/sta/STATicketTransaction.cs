@@ -158,7 +158,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.sta
 
 					com.obrotro.xml.GalretiaSTAProtocol.Value tv = new com.obrotro.xml.GalretiaSTAProtocol.Value();
 					tv.name = name;
-					tv.Value = val;
+					tv.value = val;
 					ticketRequest.TicketData.Value[i] = tv;
 				}
 			}
@@ -186,10 +186,10 @@ namespace com.obrotro.wing.core.xmlclient.transactions.sta
 				else
 				{
 					ticketResponse = (com.obrotro.xml.GalretiaSTAProtocol.ResponseTicket) response;
-					this.ticket = ticketResponse.Ticket.Ticket;
+					this.ticket = ticketResponse.Ticket.ticket;
 					this.ticketType = ticketResponse.Ticket.ticketType;
 					this.ticketVersion = ticketResponse.TicketVersion;
-					this.authorityID = ticketResponse.AuthorityID.AuthorityID;
+					this.authorityID = ticketResponse.AuthorityID.i;
 					this.authorityType = ticketResponse.AuthorityID.authorityType;
 				}
 			}

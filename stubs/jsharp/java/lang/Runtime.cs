@@ -14,6 +14,19 @@ namespace java.lang
 			info.UseShellExecute = false;
 			return new Process(global::System.Diagnostics.Process.Start(info));
 		}
+
+		/// <summary>Runs cmdarray[0] with each further element as one argument.</summary>
+		public Process exec(string[] cmdarray)
+		{
+			string[] args = new string[cmdarray.Length - 1];
+			for (int i = 1; i < cmdarray.Length; i++)
+			{
+				args[i - 1] = "\"" + cmdarray[i].Replace("\"", "\\\"") + "\"";
+			}
+			global::System.Diagnostics.ProcessStartInfo info = new global::System.Diagnostics.ProcessStartInfo(cmdarray[0], string.Join(" ", args));
+			info.UseShellExecute = false;
+			return new Process(global::System.Diagnostics.Process.Start(info));
+		}
 	}
 
 	public class Process

@@ -6,9 +6,11 @@ namespace java.lang
 		private readonly Runnable target;
 		private global::System.Threading.Thread thread;
 		private bool daemon;
+		private string name;
 
 		public Thread() { }
 		public Thread(Runnable target) { this.target = target; }
+		public Thread(Runnable target, string name) { this.target = target; this.name = name; }
 
 		public virtual void run()
 		{
@@ -18,10 +20,13 @@ namespace java.lang
 
 		public void setDaemon(bool on) { daemon = on; }
 
+		public void setName(string name) { this.name = name; }
+
 		public void start()
 		{
 			thread = new global::System.Threading.Thread(run);
 			thread.IsBackground = daemon;
+			thread.Name = name;
 			thread.Start();
 		}
 

@@ -5,6 +5,7 @@ namespace java.util
 	{
 		public Hashtable() { }
 		public Hashtable(int capacity) : base(capacity) { }
+		public Hashtable(int capacity, float loadFactor) : base(capacity, loadFactor) { }
 		public Hashtable(Map m) : base(m) { }
 
 		public override object put(object key, object value)

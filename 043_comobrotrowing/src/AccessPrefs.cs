@@ -1,0 +1,59 @@
+using com.obrotro.wing.types;
+
+namespace com.obrotro.wing
+{
+	/// <summary>
+	/// The user's launch preferences. A null value means the user has no preference, so the
+	/// published setting stays.
+	/// </summary>
+	public interface AccessPrefs
+	{
+		java.lang.Boolean getSeamless();
+
+		void setSeamless(java.lang.Boolean value);
+
+		java.lang.Boolean getAllowClearTypeRemoting();
+
+		java.lang.Boolean getPrinterEnabled();
+
+		java.lang.Boolean getSpecialFolderRedirectionEnabled();
+
+		void setSpecialFolderRedirectionEnabled(java.lang.Boolean value);
+
+		java.lang.Boolean getCOMPortEnabled();
+
+		java.lang.Boolean getVirtualCOMPortEnabled();
+
+		java.lang.Boolean getSmartCardAuth();
+
+		void setSmartCardAuth(java.lang.Boolean value);
+
+		java.lang.Boolean getPassthroughAuth();
+
+		void setPassthroughAuth(java.lang.Boolean value);
+
+		java.lang.Boolean getSSPIAuth();
+
+		void setSSPIAuth(java.lang.Boolean value);
+
+		AppDisplaySize getAppDisplaySize();
+
+		void setAppDisplaySize(AppDisplaySize value);
+
+		AudioQuality getAudioQuality();
+
+		void setAudioQuality(AudioQuality value);
+
+		ColorDepth getColorDepth();
+
+		void setColorDepth(ColorDepth value);
+
+		KeyPassthroughOption getKeyPassthroughOption();
+
+		void setKeyPassthroughOption(KeyPassthroughOption value);
+
+		java.util.Locale getLocale();
+
+		BandwidthProfile getBandwidthProfile();
+	}
+}

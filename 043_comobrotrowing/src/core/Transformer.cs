@@ -1,0 +1,12 @@
+namespace com.obrotro.wing.core
+{
+	/// <summary>
+	/// A provider over one other provider, whose results it passes on, changed.
+	/// </summary>
+	public interface Transformer : Provider
+	{
+		Provider getSource();
+
+		void setSource(Provider value);
+	}
+}
