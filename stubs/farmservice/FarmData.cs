@@ -16,6 +16,7 @@ namespace StandIn.Farm
 	///   App, Desktop name, title, folder (back-slashed path), description, servers (names,
 	///                space-separated), users, disabled="true"; a Desktop with poweroff="true" may
 	///                be powered off by its users. Icon children: size, bpp, base64 raw data.
+	///                An App with package (its streaming profile's address) is streamed too.
 	///   Document     name, title, folder, description, users, content (its address), Icon children.
 	///   Session      user (DOMAIN\name), app, server, state (active|disconnected): running at start.
 	///   STA          id, authority-type, ticket-types (space-separated), lifetime (seconds).
@@ -63,7 +64,7 @@ namespace StandIn.Farm
 		public sealed class Resource
 		{
 			public Kind Kind;
-			public string Name, Title, Folder, Description, Content;
+			public string Name, Title, Folder, Description, Content, Package;
 			public string[] Servers, Users;
 			public bool Disabled, PowerOff;
 			public List<Icon> Icons = new List<Icon>();
@@ -99,6 +100,7 @@ namespace StandIn.Farm
 						r.Folder = (string) e.Attribute("folder");
 						r.Description = (string) e.Attribute("description");
 						r.Content = (string) e.Attribute("content");
+						r.Package = (string) e.Attribute("package");
 						r.Servers = split((string) e.Attribute("servers"));
 						r.Users = split((string) e.Attribute("users"));
 						r.Disabled = (bool?) e.Attribute("disabled") ?? false;

@@ -125,14 +125,14 @@ namespace StandIn.Farm
 			for (int i = 0; i < farm.Data.Resources.Count; i++)
 			{
 				FarmData.Resource res = farm.Data.Resources[i];
-				string clientType = res.Kind == FarmData.Kind.Document ? "content" : "ica30";
+				string[] clientTypes = res.Kind == FarmData.Kind.Document ? new[] { "content" } : res.Package != null ? new[] { "ica30", "rade" } : new[] { "ica30" };
 				if (!farm.CanSee(user, everyone, res)
 					|| (r.AppName != null && !r.AppName.Any(n => Farm.same(n, res.Name)))
-					|| (r.ClientType != null && !r.ClientType.Any(t => Farm.same(t, clientType) || Farm.same(t, "all"))))
+					|| (r.ClientType != null && !r.ClientType.Any(t => clientTypes.Any(c => Farm.same(t, c)) || Farm.same(t, "all"))))
 				{
 					continue;
 				}
-				AppData a = new AppData { InName = res.Name, FName = res.Title, SeqNo = i + 1, ClientType = new string[] { clientType } };
+				AppData a = new AppData { InName = res.Name, FName = res.Title, SeqNo = i + 1, ClientType = clientTypes };
 				a.DataType = new DataType { value = "app" };
 				a.ServerType = res.Kind == FarmData.Kind.Document ? null : "win32";
 				Details d = new Details();
@@ -215,6 +215,7 @@ namespace StandIn.Farm
 				case "dot-port": value = server.Ip + ":" + server.Port; break;
 				case "dns-port": value = server.Dns + ":" + server.Port; break;
 				case "port": value = server.Port.ToString(); break;
+				case "uri": value = launch.Resource.Package ?? throw new FarmError("unsupported-address-type"); break;
 				default: throw new FarmError("unsupported-address-type");
 			}
 			launch.Tag = farm.NewToken(16, HEX);

@@ -67,7 +67,7 @@ namespace com.obrotro.wing.core.xmlclient.io {
         // Write array to the stream (into stream buffer)
         public virtual void writeArray(System.SByte[] b) {
             this.checkBuffer(b.Length);
-            System.Array.Copy(((System.Array)(b)), 0, ((System.Array)(buffer)), bufferPos, b.Length);
+            System.Buffer.BlockCopy(b, 0, buffer, bufferPos, b.Length); // b may be a byte[] seen as sbyte[]
             bufferPos += b.Length;
         }
 

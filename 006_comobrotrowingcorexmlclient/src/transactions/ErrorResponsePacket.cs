@@ -26,8 +26,8 @@ namespace com.obrotro.wing.core.xmlclient.transactions
 			// next service is tried); the rest are the service's answer.
 			addWireExceptionMapping("version-mismatch", "CharlotteErrorVersionMismatch");
 			addWireExceptionMapping("bad-request", "CharlotteErrorBadRequest");
-			addWireExceptionMapping("parser-error", "CharlotteErrorParser");
-			addWireExceptionMapping("no-server", "CharlotteErrorNoServer");
+			addWireExceptionMapping("parser-error", WireException.ErrorId_CharlotteErrorParserError);
+			addWireExceptionMapping("no-server", WireException.ErrorId_CharlotteErrorNoServerAvailable);
 			addWireExceptionMapping("service-unavailable", "CharlotteErrorServiceUnavailable");
 			addTSExceptionMapping("failed-credentials", TransactionStatusException.ErrorId_CharlotteErrorBadCredentials);
 			addTSExceptionMapping("must-change-credentials", TransactionStatusException.ErrorId_CharlotteErrorCredentialsMustChange);

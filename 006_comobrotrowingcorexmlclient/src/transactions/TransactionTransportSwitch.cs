@@ -11,7 +11,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions
 	public class TransactionTransportSwitch
 	{
 		private static TransactionTransport trTransport = null;
-		private static System.Boolean hasSocketPermission = false;
+		private static System.Boolean hasSocketPermission = System.Security.SecurityManager.IsGranted(new System.Net.SocketPermission(System.Security.Permissions.PermissionState.Unrestricted));
 		private static System.Boolean overrideSocketPermissionDetection = false;
 
 		public static void  setTransactionTransport(TransactionTransport transactonTransport)

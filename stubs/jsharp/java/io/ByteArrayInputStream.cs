@@ -46,7 +46,7 @@ namespace java.io
 
 		public override void write(int b) { ms.WriteByte((byte)b); }
 		public override void write(sbyte[] b, int off, int len) { ms.Write((byte[])(System.Array)b, off, len); }
-		public virtual sbyte[] toByteArray() { return (sbyte[])(System.Array)ms.ToArray(); }
+		public virtual sbyte[] toByteArray() { return com.ms.vjsharp.util.Utilities.ToBytes(ms.ToArray()); }
 		public virtual int size() { return (int)ms.Length; }
 		public virtual void reset() { ms.SetLength(0); }
 		public virtual void writeTo(OutputStream o) { o.write(toByteArray()); }

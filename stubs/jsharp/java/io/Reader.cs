@@ -20,14 +20,20 @@ namespace java.io
 	public class InputStreamReader : Reader
 	{
 		private readonly InputStream input;
-		private readonly System.Text.Decoder decoder;
+		private System.Text.Decoder decoder;
 		private readonly string encodingName;
+		// UTF-16 ("Unicode") reads big-endian unless the stream starts with a little-endian mark.
+		private bool bomPending;
 		private readonly sbyte[] bytes = new sbyte[4096];
 		private char[] chars = new char[0];
 		private int charPos;
 
 		public InputStreamReader(InputStream input) : this(input, System.Text.Encoding.Default) { }
-		public InputStreamReader(InputStream input, string enc) : this(input, EncodingNames.Get(enc)) { encodingName = enc; }
+		public InputStreamReader(InputStream input, string enc) : this(input, EncodingNames.Get(enc))
+		{
+			encodingName = enc;
+			bomPending = enc != null && (enc.ToUpperInvariant() == "UTF-16" || enc.ToUpperInvariant() == "UNICODE");
+		}
 
 		private InputStreamReader(InputStream input, System.Text.Encoding encoding)
 		{
@@ -53,8 +59,17 @@ namespace java.io
 					break;
 				}
 				byte[] b = (byte[])(System.Array)bytes;
-				chars = new char[decoder.GetCharCount(b, 0, n)];
-				decoder.GetChars(b, 0, n, chars, 0);
+				int start = 0;
+				if (bomPending)
+				{
+					bomPending = false;
+					if (n >= 2 && b[0] == 0xFF && b[1] == 0xFE)
+						decoder = new System.Text.UnicodeEncoding(false, false).GetDecoder();
+					if (n >= 2 && (b[0] == 0xFF && b[1] == 0xFE || b[0] == 0xFE && b[1] == 0xFF))
+						start = 2;
+				}
+				chars = new char[decoder.GetCharCount(b, start, n - start)];
+				decoder.GetChars(b, start, n - start, chars, 0);
 				charPos = 0;
 			}
 			int k = System.Math.Min(len, chars.Length - charPos);

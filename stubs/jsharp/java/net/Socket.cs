@@ -52,7 +52,7 @@ namespace java.net
 			catch (System.Exception) { return address.ToString(); }
 		}
 
-		public sbyte[] getAddress() { return (sbyte[])(System.Array)address.GetAddressBytes(); }
+		public sbyte[] getAddress() { return com.ms.vjsharp.util.Utilities.ToBytes(address.GetAddressBytes()); }
 		public override bool Equals(object o) { return o is InetAddress && ((InetAddress)o).address.Equals(address); }
 		public override int GetHashCode() { return address.GetHashCode(); }
 		public override string ToString() { return (hostName ?? "") + "/" + address; }

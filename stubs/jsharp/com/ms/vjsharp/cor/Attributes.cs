@@ -25,6 +25,12 @@ namespace com.ms.vjsharp.cor
 	}
 
 	[System.AttributeUsage(System.AttributeTargets.All, AllowMultiple = true)]
+	public sealed class JavaOuterClassAttribute : System.Attribute
+	{
+		public JavaOuterClassAttribute(System.Type outer) { }
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All, AllowMultiple = true)]
 	public sealed class InnerAttribute : System.Attribute
 	{
 	}

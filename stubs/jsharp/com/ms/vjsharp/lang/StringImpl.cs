@@ -49,8 +49,8 @@ namespace com.ms.vjsharp.lang
 			return h;
 		}
 
-		public static sbyte[] getBytes(string s) { return (sbyte[])(System.Array)System.Text.Encoding.Default.GetBytes(s); }
-		public static sbyte[] getBytes(string s, string enc) { return (sbyte[])(System.Array)Enc(enc).GetBytes(s); }
+		public static sbyte[] getBytes(string s) { return com.ms.vjsharp.util.Utilities.ToBytes(System.Text.Encoding.Default.GetBytes(s)); }
+		public static sbyte[] getBytes(string s, string enc) { return com.ms.vjsharp.util.Utilities.ToBytes(Enc(enc).GetBytes(s)); }
 
 		public static string createString(char[] c) { return new string(c); }
 		public static string createString(char[] c, int off, int len) { return new string(c, off, len); }

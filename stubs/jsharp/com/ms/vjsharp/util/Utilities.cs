@@ -17,7 +17,13 @@ namespace com.ms.vjsharp.util
 			return d >= int.MaxValue ? int.MaxValue : d <= int.MinValue ? int.MinValue : (int)d;
 		}
 
-		public static sbyte[] ToBytes(byte[] b) { return (sbyte[])(System.Array)b; }
+		/// <summary>A real sbyte[] copy, so that Array.Copy and array stores accept it.</summary>
+		public static sbyte[] ToBytes(byte[] b)
+		{
+			sbyte[] s = new sbyte[b.Length];
+			System.Buffer.BlockCopy(b, 0, s, 0, b.Length);
+			return s;
+		}
 		public static byte[] ToBytes(sbyte[] b) { return (byte[])(System.Array)b; }
 		public static string ToString(sbyte[] b) { return System.Text.Encoding.Default.GetString((byte[])(System.Array)b); }
 	}
