@@ -20,7 +20,7 @@ namespace com.obrotro.wing.webpnimpl
 			public virtual int Compare(object o1, object o2)
 			{
 				ResourceInfo info2 = (ResourceInfo)o2;
-				return string.CompareOrdinal(((ResourceInfo)o1).getDisplayableName(), info2.getDisplayableName());
+				return string.CompareOrdinal(((ResourceInfo)o1).getDisplayName(), info2.getDisplayName());
 			}
 		}
 

@@ -919,7 +919,7 @@ namespace com.obrotro.wing.webpnimpl
         }
         //#endregion
 
-        static readonly bool LAUNCH_TRACING_ENABLED = Log.isEnabled(typeof(UserContextImpl));
+        static readonly bool LAUNCH_TRACING_ENABLED = Trace.enabled("Launch");
 
         bool desktopsFound = false;
         

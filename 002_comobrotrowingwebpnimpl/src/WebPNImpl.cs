@@ -27,7 +27,7 @@ namespace com.obrotro.wing.webpnimpl {
         /// Index into farms of the farm whose rejection is final in PRIMARY mode; it is always 0.
         /// </summary>
         private int PrimaryFarm;
-        private static readonly bool LAUNCH_TRACING_ENABLED;
+        private static readonly bool LAUNCH_TRACING_ENABLED = Trace.enabled("Launch");
         
         public WebPNImpl(StaticEnvironmentAdaptor env, Provider engine, Source[] farms, Map properties) {
             this.env = null;
@@ -124,6 +124,25 @@ namespace com.obrotro.wing.webpnimpl {
             }
             return v;
         } //checkAccessTokenWithExpiry
+        
+        /// <summary>
+        /// The farms' XML services tell nothing of a user beyond whether the token is good, so
+        /// nothing is added to the token; a token no farm answers for leaves the user unknown.
+        /// </summary>
+        [JavaThrownExceptions("1;com/obrotro/wing/SourceIOException;")]
+        public virtual void fillInUserIdentityInfo(SIDBasedToken token) {
+            try {
+                checkAccessTokenWithExpiry((AccessToken)token);
+            }
+            catch (SourceIOException sioe) {
+                throw new SourceUnavailableException("No farm answers for the user", sioe);
+            }
+        } //fillInUserIdentityInfo
+        
+        [JavaThrownExceptions("1;com/obrotro/wing/SourceIOException;")]
+        public virtual AccessTokenValidity checkAccessTokenWithAccountInfo(SIDBasedToken token) {
+            return checkAccessTokenWithExpiry((AccessToken)token);
+        } //checkAccessTokenWithAccountInfo
         
         [JavaThrownExceptions("1;com/obrotro/wing/SourceIOException;")]
         public virtual ChangePasswordResult changePassword(AccessToken token, string oldPassword, string newPassword) {

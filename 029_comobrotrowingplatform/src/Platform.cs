@@ -10,6 +10,31 @@ namespace com.obrotro.wing.platform
 		{
 		}
 
+		/// <summary>
+		/// Loads a class named "Assembly!Namespace.Class": the part before the exclamation mark names
+		/// the assembly (loaded from beside the running ones) and the rest the class in it.
+		/// </summary>
+		public static Class loadClass(string name)
+		{
+			int bang = name.IndexOf('!');
+			if (bang < 0)
+				return Class.forName(name);
+			string className = name.Substring(bang + 1);
+			System.Reflection.Assembly assembly;
+			try
+			{
+				assembly = System.Reflection.Assembly.Load(name.Substring(0, bang));
+			}
+			catch (System.IO.IOException)
+			{
+				throw new ClassNotFoundException(name);
+			}
+			System.Type type = assembly.GetType(className);
+			if (type == null)
+				throw new ClassNotFoundException(name);
+			return Class.FromType(type);
+		}
+
 		public static InputStream getClassResourceStream(Class clazz, string name)
 		{
 			string resourceName = name;

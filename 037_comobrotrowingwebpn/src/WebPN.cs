@@ -22,5 +22,16 @@ namespace com.obrotro.wing.webpn
 		void  setMultiFarmAuthMode(MultiFarmAuthMode authMode);
 
 		MultiFarmAuthMode getMultiFarmAuthMode();
+
+		/// <summary>
+		/// Fills in what the farms know of the user of a roaming user's token.
+		/// </summary>
+		/// <exception cref="SourceUnavailableException">if no farm answers for the token</exception>
+		void  fillInUserIdentityInfo(com.obrotro.authentication.tokens.SIDBasedToken token);
+
+		/// <summary>
+		/// Checks the token as checkAccessTokenWithExpiry does, for a roaming user.
+		/// </summary>
+		AccessTokenValidity checkAccessTokenWithAccountInfo(com.obrotro.authentication.tokens.SIDBasedToken token);
 	}
 }

@@ -39,7 +39,7 @@ namespace com.obrotro.wing.webpn
 		/// The part before the exclamation mark names the assembly and the rest names the class
 		/// that Platform.loadClass resolves.
 		/// </summary>
-		private const string IMPL_CLASS = "WebPNImpl!com.obrotro.wing.webpnimpl.WebPNBuilderImpl";
+		private const string IMPL_CLASS = "Obrotro.WebPN!com.obrotro.wing.webpnimpl.WebPNBuilderImpl";
 		
 		public  WebPNBuilder()
 		{
