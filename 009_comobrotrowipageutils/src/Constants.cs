@@ -1,10 +1,8 @@
 using System;
 using com.ms.vjsharp;
-using com.obrotro.wing.cor;
 using com.obrotro.wing.config;
 using com.obrotro.wi;
 using System.Web;
-using com.obrotro.wing.logutils;
 using com.obrotro.wing.util;
 namespace com.obrotro.wi.pageutils
 {
@@ -23,7 +21,7 @@ public class Constants
     /// copied into every calling assembly when it is compiled, so changing a const means rebuilding
     /// those callers. Changing a static readonly value does not.
     /// </summary>
-    public static readonly string PAGE_EXTENSION;
+    public static readonly string PAGE_EXTENSION = ".aspx";
     /// <summary> Private folder. Used when user selects to hide one or more
     /// resources on the hidden resources list.  It is a variable
     /// that reads the value from the webclient.conf file.
@@ -96,39 +94,39 @@ public class Constants
     /// <summary>  These constants are used wherever a jsp page link is referenced.
     /// 
     /// </summary>
-    public static readonly string PAGE_LOGIN;
+    public static readonly string PAGE_LOGIN = "login" + PAGE_EXTENSION;
     /// <summary>
     /// Page addresses that are static readonly get their values at run time. The const pages below
     /// are fixed relative paths or bare file names.
     /// </summary>
     public static readonly string PAGE_LOGIN_SETTINGS;
-    public static readonly string PAGE_LOGOUT;
-    public static readonly string PAGE_LOGGEDOUT;
-    public static readonly string PAGE_APPLIST;
-    public static readonly string PAGE_LAUNCH;
-    public static readonly string PAGE_STREAMING_LAUNCH;
-    public static readonly string PAGE_PREFERENCES;
-    public static readonly string PAGE_DISPLAY_SETTINGS;
-    public static readonly string PAGE_SESSION_SETTINGS;
-    public static readonly string PAGE_CONNECTION_SETTINGS;
+    public static readonly string PAGE_LOGOUT = "logout" + PAGE_EXTENSION;
+    public static readonly string PAGE_LOGGEDOUT = "loggedout" + PAGE_EXTENSION;
+    public static readonly string PAGE_APPLIST = "default" + PAGE_EXTENSION;
+    public static readonly string PAGE_LAUNCH = "launch" + PAGE_EXTENSION;
+    public static readonly string PAGE_STREAMING_LAUNCH = "radeLaunch" + PAGE_EXTENSION;
+    public static readonly string PAGE_PREFERENCES = "preferences" + PAGE_EXTENSION;
+    public static readonly string PAGE_DISPLAY_SETTINGS = "displaySettings" + PAGE_EXTENSION;
+    public static readonly string PAGE_SESSION_SETTINGS = "sessionSettings" + PAGE_EXTENSION;
+    public static readonly string PAGE_CONNECTION_SETTINGS = "connectionSettings" + PAGE_EXTENSION;
     public static readonly string PAGE_WSC_SETTINGS;
-    public static readonly string PAGE_ACCOUNT_SETTINGS;
-    public static readonly string PAGE_CHANGE_PASSWD;
-    public static readonly string PAGE_PASSWORD_EXPIRY_WARN;
-    public static readonly string PAGE_APPEMBED;
+    public static readonly string PAGE_ACCOUNT_SETTINGS = "accountSettings" + PAGE_EXTENSION;
+    public static readonly string PAGE_CHANGE_PASSWD = "changePassword" + PAGE_EXTENSION;
+    public static readonly string PAGE_PASSWORD_EXPIRY_WARN = "passwordExpiryWarn" + PAGE_EXTENSION;
+    public static readonly string PAGE_APPEMBED = "appembed" + PAGE_EXTENSION;
     public static readonly string PAGE_DISCONNECT;
-    public static readonly string PAGE_RECONNECT;
-    public static readonly string PAGE_RECONNECT_UI;
-    public static readonly string PAGE_CHALLENGE;
+    public static readonly string PAGE_RECONNECT = "reconnect" + PAGE_EXTENSION;
+    public static readonly string PAGE_RECONNECT_UI = "reconnectUI" + PAGE_EXTENSION;
+    public static readonly string PAGE_CHALLENGE = "challenge" + PAGE_EXTENSION;
     public static readonly string PAGE_CERTIFICATE;
     public static readonly string PAGE_CERTIFICATE_ERROR;
     public static readonly string PAGE_PRE_CERTIFICATE;
-    public static readonly string PAGE_CHANGE_PIN_WARNING;
-    public static readonly string PAGE_CHANGE_PIN_SYSTEM;
-    public static readonly string PAGE_CHANGE_PIN_USER;
-    public static readonly string PAGE_CHANGE_PIN_EITHER;
-    public static readonly string PAGE_NEXT_TOKENCODE;
-    public static readonly string PAGE_ICON;
+    public static readonly string PAGE_CHANGE_PIN_WARNING = "change_pin_warning" + PAGE_EXTENSION;
+    public static readonly string PAGE_CHANGE_PIN_SYSTEM = "change_pin_system" + PAGE_EXTENSION;
+    public static readonly string PAGE_CHANGE_PIN_USER = "change_pin_user" + PAGE_EXTENSION;
+    public static readonly string PAGE_CHANGE_PIN_EITHER = "change_pin_either" + PAGE_EXTENSION;
+    public static readonly string PAGE_NEXT_TOKENCODE = "next_tokencode" + PAGE_EXTENSION;
+    public static readonly string PAGE_ICON = "icon" + PAGE_EXTENSION;
     public static readonly string PAGE_HELP;
     public static readonly string PAGE_NOCOOKIES;
     /// <summary>
@@ -137,12 +135,12 @@ public class Constants
     /// </summary>
     public const System.String PAGE_DUMMY = "../html/dummy.html";
     public const System.String PAGE_TIMEOUT_TRIGGER = "../html/timeoutTrigger.html";
-    public static readonly string PAGE_DIRECT_LAUNCH;
-    public static readonly string PAGE_LAUNCHER;
+    public static readonly string PAGE_DIRECT_LAUNCH = "directLaunch" + PAGE_EXTENSION;
+    public static readonly string PAGE_LAUNCHER = "launcher" + PAGE_EXTENSION;
     public static readonly string PAGE_ACCOUNT_SS_ENTRY;
-    public static readonly string PAGE_ACCOUNT_SS_USER;
+    public static readonly string PAGE_ACCOUNT_SS_USER = "account_ss_user" + PAGE_EXTENSION;
     public static readonly string PAGE_ACCOUNT_SS_QBA;
-    public static readonly string PAGE_ACCOUNT_SS_UNLOCK;
+    public static readonly string PAGE_ACCOUNT_SS_UNLOCK = "account_ss_unlock" + PAGE_EXTENSION;
     public static readonly string PAGE_ACCOUNT_SS_RESET;
     public static readonly string PAGE_APP_EMBED_RDP_JAVASCRIPT;
     public static readonly string PAGE_APP_EMBED_ACTIVEX_JAVASCRIPT;
@@ -151,25 +149,25 @@ public class Constants
     public static readonly string PAGE_MESSAGES;
     public static readonly string PAGE_VIEW_STYLE_SETTINGS;
     public static readonly string PAGE_CHANGE_MODE;
-    public static readonly string PAGE_PRE_LOGIN_MESSAGE;
-    public static readonly string PAGE_SILENT_DETECTION;
-    public static readonly string PAGE_STYLE;
-    public static readonly string PAGE_JAVASCRIPT;
-    public static readonly string PAGE_DELAY_LAUNCH_TIMER;
-    public static readonly string PAGE_RETRY_POPULATOR;
-    public static readonly string PAGE_RETRY;
+    public static readonly string PAGE_PRE_LOGIN_MESSAGE = "preLoginMessage" + PAGE_EXTENSION;
+    public static readonly string PAGE_SILENT_DETECTION = "silentDetection" + PAGE_EXTENSION;
+    public static readonly string PAGE_STYLE = "style" + PAGE_EXTENSION;
+    public static readonly string PAGE_JAVASCRIPT = "javascript" + PAGE_EXTENSION;
+    public static readonly string PAGE_DELAY_LAUNCH_TIMER = "delayLaunchTimer" + PAGE_EXTENSION;
+    public static readonly string PAGE_RETRY_POPULATOR = "retryPopulator" + PAGE_EXTENSION;
+    public static readonly string PAGE_RETRY = "retry" + PAGE_EXTENSION;
     /// <summary>
     /// Static error page. It is a const, so it can still be used when run-time page setup is not
     /// available.
     /// </summary>
     public const System.String PAGE_SERVER_ERROR = "../html/serverError.html";
-    public static readonly string PAGE_RESTART_DESKTOP;
-    public static readonly string PAGE_CONFIRM_RESTART_DESKTOP;
-    public static readonly string PAGE_AGE_LOGOUT;
+    public static readonly string PAGE_RESTART_DESKTOP = "restartDesktop" + PAGE_EXTENSION;
+    public static readonly string PAGE_CONFIRM_RESTART_DESKTOP = "confirmRestartDesktop" + PAGE_EXTENSION;
+    public static readonly string PAGE_AGE_LOGOUT = "agelogout" + PAGE_EXTENSION;
     public static readonly string PAGE_WIZARD_MASTER;
     public static readonly string PAGE_WIZARD_START;
-    public static readonly string PAGE_WIZARD_OUTPUT;
-    public static readonly string PAGE_WIZARD_PRE_INPUT;
+    public static readonly string PAGE_WIZARD_OUTPUT = "clientDetectionOutputs" + PAGE_EXTENSION;
+    public static readonly string PAGE_WIZARD_PRE_INPUT = "clientDetectionInputs" + PAGE_EXTENSION;
     /// <summary>
     /// A bare file name with no folder prefix, so it resolves against the current page's own
     /// folder.
@@ -318,6 +316,51 @@ public class Constants
     public const System.String LOGON_TYPE_KEY = "CTX_LogonType";
     public const System.String COOKIE_LOGIN_CLIENT_NAME = "CTX_ClientName";
     public const System.String USER_COOKIE_NAME = "WIUser";
+    /// <summary>
+    /// Client-session keys of what client detection found out about the user's device, stored
+    /// like the COOKIE_ keys above. CWS_DETECT_STATE and CS_CLEAR_CLIENTIP are the keys the
+    /// WIClientInfo cookie carries them under.
+    /// </summary>
+    public const System.String CWS_DETECT_STATE = "cws";
+    public const System.String CS_CLEAR_CLIENTIP = "clientip";
+    public const System.String CS_BITMAP_CACHE_VERSION = "bitmapCacheVersion";
+    public const System.String CS_DISPLAY = "display";
+    public const System.String CS_SOUND = "sound";
+    public const System.String CS_CLIPBOARD = "clipboard";
+    public const System.String CS_COLOR_DEPTH = "colorDepth";
+    public const System.String CS_SERIAL_PORT = "serialPort";
+    public const System.String CS_USB_DEVICE = "usbDevice";
+    public const System.String CS_ICA30_SUPPORT = "ica30Support";
+    public const System.String CS_JAVA_ICA30_ADDRESS_SUPPORT = "javaIca30AddressSupport";
+    public const System.String CS_JAVA_ICA30_EMBEDDED_IN_SESSION_SUPPORT = "javaIca30EmbeddedInSessionSupport";
+    public const System.String CS_JAVA_CHANNELS_SUPPORT = "javaChannelsSupport";
+    public const System.String CS_MULTI_SPANNED_SUPPORT = "multiSpannedSupport";
+    public const System.String CS_MULTI_MONITOR_SUPPORT = "multiMonitorSupport";
+    public const System.String CS_ICA_30_DETECTION = "ica30Detection";
+    public const System.String CS_JAVA_ICA30_USED_BY_CLIENTS = "javaIca30UsedByClients";
+    public const System.String CS_JAVA_HTML5_USED_BY_CLIENTS = "javaHtml5UsedByClients";
+    public const System.String CS_RDP_ACTIVEX_DETECTION = "rdpActivexDetection";
+    public const System.String CS_AUDIO_STATE = "audioState";
+    public const System.String CS_CLIENT_PRINTER_STATE = "clientPrinterState";
+    public const System.String CS_USE_DEFAULT_PRINTER = "useDefaultPrinter";
+    public const System.String CS_LOCAL_PRINTERS = "localPrinters";
+    public const System.String CS_NETWORK_PRINTERS = "networkPrinters";
+    public const System.String CS_ICA30_CONNECTIONS = "ica30Connections";
+    public const System.String CS_CONNECTION_TYPE = "connectionType";
+    public const System.String CS_CONNECTION_TYPE_MISMATCH = "connectionTypeMismatch";
+    public const System.String CS_CONNECTION_TYPE_CACSNEW = "connectionTypeCacsnew";
+    public const System.String CS_CONNECTION_TYPE_CACSOLD = "connectionTypeCacsold";
+    public const System.String CS_CONNECTION_TYPE_CACTYPE = "connectionTypeCactype";
+    public const System.String CS_CONNECTION_TYPE_CACSERVER = "connectionTypeCacserver";
+    public const System.String CS_CONNECTION_TYPE_MARDETECTED = "connectionTypeMardetected";
+    public const System.String CS_CONNECTION_TYPE_MOREXINSTALLED = "connectionTypeMorexinstalled";
+    public const System.String CS_FLASH_VERSION = "flashVersion";
+    public const System.String CS_CLIENT_OS = "clientOs";
+    public const System.String CS_CLIENT_OS_DESCRIPTION = "clientOsDescription";
+    public const System.String CS_CLIENT_OS_VERSION = "clientOsVersion";
+    public const System.String CS_CLIENT_PROCESSOR = "clientProcessor";
+    public const System.String CS_CLIENT_NAME = "clientName";
+    public const System.String CS_TIMEZONE = "timezone";
     /* ------------------ Session Variables ------------------------*/
     /// <summary> IMPORTANT: Whenever a new session variable is used, a corresponding entry
     /// must be made in ContextCleanupListener class. Else, when a user's
@@ -472,12 +515,12 @@ public class Constants
     /// This one client type is a const, while the other client types are set at run time.
     /// </summary>
     public const System.String VAL_CLIENT_TYPE_AUTO = "AutoClient";
-    public static readonly string VAL_ACCESS_METHOD_STREAMING;
-    public static readonly string VAL_ACCESS_METHOD_REMOTE;
+    public static readonly string VAL_ACCESS_METHOD_STREAMING = com.obrotro.wing.types.AppAccessMethod.STREAMING.ToString();
+    public static readonly string VAL_ACCESS_METHOD_REMOTE = com.obrotro.wing.types.AppAccessMethod.REMOTE.ToString();
     /* Layout Types */
-    public static readonly string VAL_LAYOUT_TYPE_AUTO;
-    public static readonly string VAL_LAYOUT_TYPE_NORMAL;
-    public static readonly string VAL_LAYOUT_TYPE_COMPACT;
+    public static readonly string VAL_LAYOUT_TYPE_AUTO = com.obrotro.wi.types.LayoutType.AUTO.ToString();
+    public static readonly string VAL_LAYOUT_TYPE_NORMAL = com.obrotro.wi.types.LayoutType.NORMAL.ToString();
+    public static readonly string VAL_LAYOUT_TYPE_COMPACT = com.obrotro.wi.types.LayoutType.COMPACT.ToString();
     /// <summary>  Common Preference Vaues</summary>
     /// <summary> Window size options</summary>
     public const System.String VAL_WINSIZE_DEFAULT = "default";
@@ -508,9 +551,9 @@ public class Constants
     ******** call element.disabled = false for this purpose. ********
     */
     /// <summary>The rest are constants we don't pass to Capsule or the managed ICA file:</summary>
-    public static System.String VAL_KEY_PASSTHROUGH_LOCAL;
-    public static System.String VAL_KEY_PASSTHROUGH_REMOTE;
-    public static System.String VAL_KEY_PASSTHROUGH_FULLSCREENONLY;
+    public static System.String VAL_KEY_PASSTHROUGH_LOCAL = com.obrotro.wing.types.KeyPassthroughOption.LOCAL.ToString();
+    public static System.String VAL_KEY_PASSTHROUGH_REMOTE = com.obrotro.wing.types.KeyPassthroughOption.REMOTE.ToString();
+    public static System.String VAL_KEY_PASSTHROUGH_FULLSCREENONLY = com.obrotro.wing.types.KeyPassthroughOption.FULL_SCREEN_ONLY.ToString();
     /* -------------------- Input controls ------------------------- */
     /*-------------------- Account settings form paramters --------------*/
     public const System.String ID_OBROTRO_FORM = "ObrotroForm";
@@ -655,17 +698,17 @@ public class Constants
     /// <summary> Metric names for the Start|End Desktop Metrics
     /// Util and Msg Keys
     /// </summary>
-    public static readonly string METRIC_START_SCD;
+    public static readonly string METRIC_START_SCD = "StartSCD";
     /// <summary>
     /// Here the bare metric code is a const, while its start and end names are set at run time.
     /// </summary>
     public const System.String METRIC_RECD = "RECD";
-    public static readonly string METRIC_START_RECD;
-    public static readonly string METRIC_END_RECD;
+    public static readonly string METRIC_START_RECD = "Start" + METRIC_RECD;
+    public static readonly string METRIC_END_RECD = "End" + METRIC_RECD;
     public const System.String METRIC_REWD = "REWD";
-    public static readonly string METRIC_START_REWD;
-    public static readonly string METRIC_END_REWD;
-    public static readonly string METRIC_START_IFDCD;
+    public static readonly string METRIC_START_REWD = "Start" + METRIC_REWD;
+    public static readonly string METRIC_END_REWD = "End" + METRIC_REWD;
+    public static readonly string METRIC_START_IFDCD = "StartIFDCD";
     public const System.String METRIC_LPWD = "LPWD";
     public static readonly string METRIC_START_LPWD;
     public static readonly string METRIC_END_LPWD;

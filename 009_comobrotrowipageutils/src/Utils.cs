@@ -1,14 +1,10 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.ms.vj;
 using com.obrotro.wing;
-using com.obrotro.wing.audit;
-using com.obrotro.wing.tassa;
 using com.obrotro.wing.types;
 using com.obrotro.wing.util;
 using com.obrotro.wing.webpn;
-using javax.servlet.http;
 namespace com.obrotro.wi.pageutils{
 	public class Utils
 	{
@@ -192,5 +188,16 @@ namespace com.obrotro.wi.pageutils{
 			return onStateVal;
 					
 		} // end method parseOnOffPostValue  
+
+		/// <summary>
+		/// The J# cast of an object to a string: null stays null, a string is itself, anything
+		/// else is a ClassCastException.
+		/// </summary>
+		public static String genCastToString(Object obj)
+		{
+			if (obj == null || obj is String)
+				return (String) obj;
+			throw new java.lang.ClassCastException(obj.GetType().FullName);
+		}
 	} // class
 } // package

@@ -4,6 +4,7 @@ using com.obrotro.wing.util;
 using java;
 using java.util;
 using Spring.Objects;
+using Spring.Util;
 
 namespace com.obrotro.wi.mvc.asp
 {

@@ -845,6 +845,16 @@ namespace com.obrotro.wi.mvc.asp
         {
             context.Response.Write(text);
         }
+        /// <summary>
+        /// Tells the browser and any proxy not to keep the response.
+        /// </summary>
+        public override void setNoCaching()
+        {
+            context.Response.Cache.SetCacheability(HttpCacheability.NoCache);
+            context.Response.Cache.SetNoStore();
+            context.Response.AppendHeader("Pragma", "no-cache");
+            context.Response.Expires = -1;
+        }
         #endregion
 
         #region Session Related

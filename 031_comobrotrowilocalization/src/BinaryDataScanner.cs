@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using com.obrotro.wing;
-using com.obrotro.wing.logging;
 using com.obrotro.wing.util;
 
 using com.obrotro.wi;

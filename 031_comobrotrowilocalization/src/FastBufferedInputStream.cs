@@ -1,5 +1,4 @@
 using com.obrotro.wing;
-using com.obrotro.wing.logging;
 using com.obrotro.wing.util;
 
 using com.obrotro.wi;

@@ -60,7 +60,7 @@ public class LanguageRegistry : ResourceManager
     static String KEY_FRIENDLY_NAME = "FRIENDLY_NAME";
     static String KEY_VERSION = "VERSION";
     public static TokenizedPath RESOURCE_FILES_SUB_PATH = new TokenizedPath("res" + File.separatorChar + "Languages" + File.separatorChar
-                                                                                    + "ResourceFiles");
+                                                                                    + "ResourceFiles", File.separatorChar);
 
 
     //-------------------------------
@@ -128,7 +128,7 @@ public class LanguageRegistry : ResourceManager
     public virtual LanguagePack[] getLanguagePacks()
     {
         ArrayList c = new ArrayList(langPacks.values());
-        Collections.sort(c);
+        java.util.Collections.sort(c);
         return(LanguagePack[]) c.toArray(new LanguagePack[0]);
     }
 
@@ -204,6 +204,59 @@ public class LanguageRegistry : ResourceManager
         // The returned pack is not added to the registry here; the caller decides whether to store
         // it.
         return langPack;
+    }
+
+
+    //
+    // findLanguagePacks: Adds the language packs whose marker files are at the location. A pack
+    // for a locale already found (the private location is searched first) is kept; a marker file
+    // that cannot be used is logged and skipped.
+    //
+    // location: Location to search
+    //
+    public virtual void findLanguagePacks(ResourceLocation location)
+    {
+        String[] files = getFilesFromResourcePath(location, RESOURCE_FILES_SUB_PATH);
+        trace("Finding language packs in location " + location.ToString() + ": " + files.Length + " files");
+
+        for (int i = 0; i < files.Length; i++)
+        {
+            String fileName = files[i];
+            if (!fileName.EndsWith(MARKER_EXTENSION, StringComparison.OrdinalIgnoreCase))
+                continue;
+
+            InputStream stream = null;
+            try
+            {
+                stream = getStreamFromResourcePath(location, "ResourceFiles", fileName);
+                if (stream == null)
+                    continue;
+
+                LanguagePack langPack = buildLanguagePack(fileName, stream, location);
+                if (!langPacks.containsKey(langPack.getLocale()))
+                {
+                    langPacks.put(langPack.getLocale(), langPack);
+                    trace("Found language pack " + langPack.ToString());
+                }
+            }
+            catch (LanguagePackException e)
+            {
+                envAdaptor.getDiagnosticLogger().log(MessageType.WARNING, new LocalizableString(bundleFactory, e.getMessageKey(), e.getMessageArguments()));
+            }
+            catch (java.lang.IllegalArgumentException e)
+            {
+                envAdaptor.getDiagnosticLogger().log(MessageType.WARNING, new LocalizableString(bundleFactory, MSG_INVALID_MARKER, new Object[] { fileName }));
+            }
+            catch (IOException e)
+            {
+                envAdaptor.getDiagnosticLogger().log(MessageType.WARNING, new LocalizableString(bundleFactory, MSG_FOLDER_UNACCESSIBLE, fileName));
+            }
+            finally
+            {
+                if (stream != null)
+                    stream.close();
+            }
+        }
     }
 
 

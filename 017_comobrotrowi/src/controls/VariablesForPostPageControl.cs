@@ -4,7 +4,6 @@ namespace com.obrotro.wi.controls
 {
 using java.util;
 using com.obrotro.wi.types;
-using login;
 /// <summary>
 /// Holds the values a page posts on to the next page, such as client choices, redirect and logout
 /// targets, and a pending message key and type.

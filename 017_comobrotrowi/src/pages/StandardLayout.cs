@@ -40,6 +40,8 @@ public abstract class StandardLayout : StandardPage
         web.setRequestContextAttribute("searchBoxControl", searchBoxControl);
         // The attribute name is spelled as shown; the view must look it up under exactly this key.
         web.setRequestContextAttribute("autoLaunchJavaScritpControl", autoLaunchJavaScriptControl);
+        Header.populate(wiContext, headerControl);
+        Footer.populate(wiContext, footerControl);
         // Timeout alert is set up first, then switched off below for embedded mode, so this order
         // matters.
         feedbackControl.setTimeoutAlert(wiContext.getWebAbstraction());

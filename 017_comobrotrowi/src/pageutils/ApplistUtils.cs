@@ -268,5 +268,19 @@ namespace com.obrotro.wi.pageutils
 			
 			return new com.obrotro.wing.types.FolderResourceTypeFlags(rv);
 		}
+
+		/// <summary>
+		/// The whole number the string holds when it is above zero; otherwise (null, not a number,
+		/// zero or less) the default.
+		/// </summary>
+		public static int parsePositiveInteger(System.String s, int defaultValue)
+		{
+			int result;
+			if (s != null && System.Int32.TryParse(s.Trim(), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out result) && result > 0)
+			{
+				return result;
+			}
+			return defaultValue;
+		}
     }
 }

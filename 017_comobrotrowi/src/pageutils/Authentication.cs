@@ -1,7 +1,6 @@
 using System;
 
 using com.obrotro.authentication.web;
-using com.obrotro.authentication.web.sessionstate;
 using com.obrotro.wi.config;
 using com.obrotro.wi.config.auth;
 using com.obrotro.wi.controls;

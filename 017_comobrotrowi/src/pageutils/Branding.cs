@@ -1,4 +1,5 @@
 using System;
+using com.obrotro.wi.config;
 
 namespace com.obrotro.wi.pageutils
 {

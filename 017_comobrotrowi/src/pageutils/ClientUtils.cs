@@ -34,14 +34,14 @@ namespace com.obrotro.wi.pageutils
             // Starts false so that a complete table, or an empty desiredItems list, reports that
             // no detection is needed.
             bool result = false;
-            Hashtable clientSessionState = envAdaptor.ClientSessionState;
+            java.util.Map clientSessionState = envAdaptor.getClientSessionState();
 
 			for (int i = 0; i < desiredItems.Length; i++)
             {
 				// A key that is absent and a key stored as an empty string are treated alike, so
 				// either one makes detection required. The cast assumes every stored value is a
 				// string.
-				string value = (string)clientSessionState[desiredItems[i]];
+				string value = (string)clientSessionState.get(desiredItems[i]);
                 if (value == null || "" == value)
 				{
 					result = true;
@@ -57,21 +57,26 @@ namespace com.obrotro.wi.pageutils
 		public static void transferClientInformationCookie(WebAbstraction web
 			, UserEnvironmentAdaptor envAdaptor)
 		{
-			// Only the keys in transferItems are copied from the client info cookie. Any other
-			// cookie entries are ignored.
-			Hashtable cookieRes = Include.getClientInfoCookie(web);
+			// Only the keys in transferItems and desiredItems are copied from the client info
+			// cookie. Any other cookie entries are ignored.
+			java.util.Map cookieRes = Include.getClientInfoCookie(web);
 
-			Hashtable clientSessionState = envAdaptor.ClientSessionState;
-			for (int i = 0; i < transferItems.Length; ++i)
+			java.util.Map clientSessionState = envAdaptor.getClientSessionState();
+			// The detected environment (desiredItems) is copied as well, since clientDetectionRequired
+			// looks for it in the client session state.
+			string[] items = new string[transferItems.Length + desiredItems.Length];
+			transferItems.CopyTo(items, 0);
+			desiredItems.CopyTo(items, transferItems.Length);
+			for (int i = 0; i < items.Length; ++i)
 			{
-				string item = transferItems[i];
-				string value = (string)cookieRes[item];
+				string item = items[i];
+				string value = (string)cookieRes.get(item);
 				// Null or empty cookie values are skipped, so an existing session value is never
 				// overwritten with a blank. A later detection check would otherwise see that item
 				// as missing.
 				if (value != null && ! value.Equals(""))
 				{
-					clientSessionState[item] = value;
+					clientSessionState.put(item, value);
 				}
 			}
 		}		
@@ -95,8 +100,8 @@ namespace com.obrotro.wi.pageutils
 		{
 			// The authentication point decides the federated exclusion further down, so it is read
 			// before any checks run.
-			AuthPoint authPoint = wiContext.Configuration.AuthenticationConfiguration.AuthPoint;
-			ClientInfo clientInfo = wiContext.ClientInfo;
+			AuthPoint authPoint = wiContext.getConfiguration().getAuthenticationConfiguration().getAuthPoint();
+			ClientInfo clientInfo = wiContext.getClientInfo();
 
             // assume OK until shown to be not OK
 
@@ -142,8 +147,8 @@ namespace com.obrotro.wi.pageutils
 		{
 			// authPoint is dereferenced by isFederated below, so a null AuthPoint would throw
 			// here.
-			AuthPoint authPoint = wiContext.Configuration.AuthenticationConfiguration.AuthPoint;
-			ClientInfo clientInfo = wiContext.ClientInfo;
+			AuthPoint authPoint = wiContext.getConfiguration().getAuthenticationConfiguration().getAuthPoint();
+			ClientInfo clientInfo = wiContext.getClientInfo();
 
             // assume yes until shown to be false
 
@@ -166,7 +171,7 @@ namespace com.obrotro.wi.pageutils
 
             // pass-through user does not qualify for RDP support
 
-            canRun = canRun && ! Authentication.isPassthroughUser(wiContext.UserEnvironmentAdaptor);
+            canRun = canRun && ! Authentication.isPassthroughUser(wiContext.getUserEnvironmentAdaptor());
 
 			bool result = canRun;
 
@@ -182,8 +187,8 @@ namespace com.obrotro.wi.pageutils
 		{
 			// The package lookup is locale specific, so the answer can differ between users with
 			// different current locales.
-			ClientManager clientManager = Include.getClientManager(wiContext.StaticEnvironmentAdaptor);
-			ClientPackage javaClientPackage = clientManager.getClientPackage(ClientPlatform.JAVA, wiContext.CurrentLocale);
+			ClientManager clientManager = Include.getClientManager(wiContext.getStaticEnvironmentAdaptor());
+			ClientPackage javaClientPackage = clientManager.getClientPackage(ClientPlatform.JAVA, wiContext.getCurrentLocale());
 
 			bool isAvailable = javaClientPackage.isOnServer();
 
@@ -192,7 +197,7 @@ namespace com.obrotro.wi.pageutils
 
 		private static bool isUsingSecureGateway(WIContext wiContext)
 		{
-			ConnectionRoutingPolicy policy  = wiContext.Configuration.DMZRoutingPolicy;
+			ConnectionRoutingPolicy policy  = wiContext.getConfiguration().getDMZRoutingPolicy();
 
 			string clientAddress = Include.getClientAddress(wiContext);
 
@@ -208,8 +213,8 @@ namespace com.obrotro.wi.pageutils
 		}
 			
 		/// <summary>
-		/// These are the session state keys that transferClientInformationCookie copies from the
-		/// client info cookie.
+		/// These session state keys, with desiredItems, are the ones transferClientInformationCookie
+		/// copies from the client info cookie.
 		/// </summary>
 		private static readonly string[] transferItems = {
 			"su",

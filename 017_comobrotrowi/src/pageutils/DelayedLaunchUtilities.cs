@@ -86,7 +86,7 @@ namespace com.obrotro.wi.pageutils
 				// is actually expected.
 				if (isAutoLaunch && directLaunch)
 				{
-					if (UserInterfaceBranding.DESKTOPS == wiContext.Configuration.UIConfiguration.UIBranding)
+					if (UserInterfaceBranding.DESKTOPS == wiContext.getConfiguration().getUIConfiguration().getUIBranding())
 					{
 						launchText = wiContext.getString("LaunchDesktopManuallyIfDoesNotAppear", parameters);
 					}
@@ -144,7 +144,7 @@ namespace com.obrotro.wi.pageutils
 
 		public static DelayedLaunchControl getDelayedLaunchControl(WIContext wiContext)
 		{
-			DelayedLaunchControl result = (DelayedLaunchControl) wiContext.WebAbstraction.getSessionAttribute(SV_DELAYED_LAUNCH_CONTROL);
+			DelayedLaunchControl result = (DelayedLaunchControl) wiContext.getWebAbstraction().getSessionAttribute(SV_DELAYED_LAUNCH_CONTROL);
 			return result;
 		}
 
@@ -154,7 +154,7 @@ namespace com.obrotro.wi.pageutils
 			DelayedLaunchControl res = new DelayedLaunchControl(wiContext);
 			// Stored in the session, so delayed launches persist across requests for the same user
 			// session.
-			wiContext.WebAbstraction.setSessionAttribute(SV_DELAYED_LAUNCH_CONTROL, res);
+			wiContext.getWebAbstraction().setSessionAttribute(SV_DELAYED_LAUNCH_CONTROL, res);
 			return res;
 		}
 
@@ -204,7 +204,7 @@ namespace com.obrotro.wi.pageutils
 
 		public static bool isDelayedLaunchSupported(WIContext wiContext)
 		{
-			bool result = !wiContext.ClientInfo.osPocketPC();
+			bool result = !wiContext.getClientInfo().osPocketPC();
 			return result;
 		}
 
@@ -223,22 +223,22 @@ namespace com.obrotro.wi.pageutils
 			{
 				DelayedLaunchResourceControl resCtrl = null;
 
-				IconCache iconCache = (IconCache) Include.getIconCache(wiContext.StaticEnvironmentAdaptor);
+				IconCache iconCache = (IconCache) Include.getIconCache(wiContext.getStaticEnvironmentAdaptor());
 
 				string appId = resInfo.getId();
 				
 				// search already delayed for this app
 
-				ArrayList resIds = delayedLaunchControl.AwaitingResourceIds;
+				Object[] resIds = delayedLaunchControl.getAwaitingResourceIds().toArray();
 				
-				for (int i = 0; i < resIds.Count; i++)
+				for (int i = 0; i < resIds.Length; i++)
 				{
 					RetryControl retryInfo = delayedLaunchControl.getAwaitingResourceRetryControl((string)resIds[i]);
 					
 					// Only the first awaiting entry for this app is used.
-					if (retryInfo != null && retryInfo.AppId == appId)
+					if (retryInfo != null && retryInfo.getAppId() == appId)
 					{
-						resCtrl = createResourceControlFromAppId(retryInfo.AppId, wiContext, userContext, appIconSize, showDescInToolTip, iconCache);
+						resCtrl = createResourceControlFromAppId(retryInfo.getAppId(), wiContext, userContext, appIconSize, showDescInToolTip, iconCache);
 						resCtrl.retryControl = retryInfo;
 						break;
 					}

@@ -54,7 +54,7 @@ namespace com.obrotro.wi.pageutils
 		{
 			// RADE is only support in IE for now
 
-			bool result = wiContext.ClientInfo.isIE();
+			bool result = wiContext.getClientInfo().isIE();
 
 			return result;
 		}
@@ -93,14 +93,14 @@ namespace com.obrotro.wi.pageutils
 
 				// The user's size preference is honoured only when customizing settings is
 				// allowed. Otherwise the resource's own size is used.
-				if (wiContext.Configuration.AllowCustomizeSettings)
+				if (wiContext.getConfiguration().getAllowCustomizeSettings())
 				{
-					appWindowPreference = wiContext.UserPreferences.AppDisplaySize;
+					appWindowPreference = wiContext.getUserPreferences().getAppDisplaySize();
 				}
 
 				if (appWindowPreference == null && res != null)
 				{
-					appWindowPreference = res.DisplaySize;
+					appWindowPreference = res.getDisplaySize();
 				}
 
 				// The fallback is 640x480 whenever there is no preference or the screen size is

@@ -58,7 +58,7 @@ namespace com.obrotro.wi.pageutils
 			// can embed a link.
 			if (LOW_GRAPHICS_HINT.Equals(hintKey))
 			{
-				hintMessage = wiContext.getString(hintKey, WebUtilities.escapeHTML(wiContext.WebAbstraction.BaseURL));
+				hintMessage = wiContext.getString(hintKey, WebUtilities.escapeHTML(wiContext.getWebAbstraction().getBaseURL()));
 			}
 			else if (hintKey != null)
 			{
@@ -144,7 +144,7 @@ namespace com.obrotro.wi.pageutils
 			// and locale.
 			if (hintKeys == null)
 			{
-				ResourceBundleFactory rbf = (ResourceBundleFactory) wiContext.StaticEnvironmentAdaptor.getApplicationAttribute("com.obrotro.wi.ResourceBundleFactory");
+				ResourceBundleFactory rbf = (ResourceBundleFactory) wiContext.getStaticEnvironmentAdaptor().getApplicationAttribute("com.obrotro.wi.ResourceBundleFactory");
 
 				java.util.Enumeration keys = null;
 
@@ -152,7 +152,7 @@ namespace com.obrotro.wi.pageutils
 				{
 					if (rbf != null)
 					{
-						java.util.ResourceBundle rb = rbf.getResourceBundle(wiContext.Configuration.DefaultLocale);
+						java.util.ResourceBundle rb = rbf.getResourceBundle(wiContext.getConfiguration().getDefaultLocale());
 
 						// iterate over the Keys and find keys whose value starts with HINT_
 						keys = rb.getKeys();
@@ -185,7 +185,7 @@ namespace com.obrotro.wi.pageutils
 		{
 			int result;
 
-			java.lang.Integer idx = (java.lang.Integer) wiContext.WebAbstraction.getSessionAttribute(SV_LAST_HINT_INDEX);
+			java.lang.Integer idx = (java.lang.Integer) wiContext.getWebAbstraction().getSessionAttribute(SV_LAST_HINT_INDEX);
 
 			if (idx == null)
 			{
@@ -206,7 +206,7 @@ namespace com.obrotro.wi.pageutils
 
 		private static void setLastHintIndex(WIContext wiContext, int index)
 		{
-			wiContext.WebAbstraction.setSessionAttribute(SV_LAST_HINT_INDEX, new java.lang.Integer(index));
+			wiContext.getWebAbstraction().setSessionAttribute(SV_LAST_HINT_INDEX, new java.lang.Integer(index));
 		}
 
 		private static bool canShow(WIContext wiContext, string currentTab, string hintKey)
@@ -214,9 +214,9 @@ namespace com.obrotro.wi.pageutils
             // Hints not listed below are always allowed.
             bool result = true;
 
-            UserPreferences userPref = wiContext.UserPreferences;
-			WIConfiguration wiConfig = wiContext.Configuration;
-			UIConfiguration uiConfig = wiConfig.UIConfiguration;
+            UserPreferences userPref = wiContext.getUserPreferences();
+			WIConfiguration wiConfig = wiContext.getConfiguration();
+			UIConfiguration uiConfig = wiConfig.getUIConfiguration();
 
 			if (DISCONNECT_HINT.Equals(hintKey))
 			{
@@ -228,7 +228,7 @@ namespace com.obrotro.wi.pageutils
 			}
 			else if (DRAG_DROP_HINT.Equals(hintKey))
 			{
-				result = wiConfig.EnablePassthroughURLs;
+				result = wiConfig.getEnablePassthroughURLs();
 			}
 			else if (CHANGE_PASSWORD_DIRECT_HINT.Equals(hintKey))
 			{
@@ -238,11 +238,11 @@ namespace com.obrotro.wi.pageutils
 			{
 				// Only an explicit FALSE hides the search hint, so a null preference still shows
 				// it.
-				result = !java.lang.Boolean.FALSE.Equals(userPref.ShowSearch) && !"Search".Equals(currentTab);
+				result = !java.lang.Boolean.FALSE.Equals(userPref.getShowSearch()) && !"Search".Equals(currentTab);
 			}
 			else if (REMEMBER_LAST_FOLDER_HINT.Equals(hintKey))
 			{
-				result = (wiConfig.AllowCustomizeSettings && wiConfig.UIConfiguration.AllowCustomizePersistFolderLocation && !"Search".Equals(currentTab));
+				result = (wiConfig.getAllowCustomizeSettings() && wiConfig.getUIConfiguration().getAllowCustomizePersistFolderLocation() && !"Search".Equals(currentTab));
 			}
 			else if (CHANGE_VIEW_HINT.Equals(hintKey))
 			{
@@ -250,13 +250,13 @@ namespace com.obrotro.wi.pageutils
 			}
 			else if (LOW_GRAPHICS_HINT.Equals(hintKey))
 			{
-				result = (uiConfig.AllowCustomizeLayout && !AGEUtilities.isAGEIntegrationEnabled(wiContext));
+				result = (uiConfig.getAllowCustomizeLayout() && !AGEUtilities.isAGEIntegrationEnabled(wiContext));
 			}
 			else if (SPECIAL_FOLDER_REDIRECTION_HINT.Equals(hintKey))
 			{
 				// Shown only when redirection is explicitly off. A null preference hides this
 				// hint.
-				result = (wiConfig.ClientConnectionConfiguration.AllowCustomizeSpecialFolderRedirection && java.lang.Boolean.FALSE.Equals(userPref.SpecialFolderRedirectionEnabled) && (wiConfig.AllowCustomizeSettings));
+				result = (wiConfig.getClientConnectionConfiguration().getAllowCustomizeSpecialFolderRedirection() && java.lang.Boolean.FALSE.Equals(userPref.getSpecialFolderRedirectionEnabled()) && (wiConfig.getAllowCustomizeSettings()));
 			}
 
 			return result;
@@ -268,7 +268,7 @@ namespace com.obrotro.wi.pageutils
 
 			// When users can customize settings, the direct change-password hint is suppressed
 			// even if password change is always allowed.
-			if (config.AllowCustomizeSettings)
+			if (config.getAllowCustomizeSettings())
 			{
 				result = false;
 			}

@@ -23,7 +23,7 @@ namespace com.obrotro.wi.pageutils
 
 			// The chosen name may be adjusted for the client, unlike the favicon, which is
 			// returned unchanged.
-			string logonImageFinal = ClientInfoUtilities.getImageName(wiContext.ClientInfo, logonImage);
+			string logonImageFinal = ClientInfoUtilities.getImageName(wiContext.getClientInfo(), logonImage);
 
 			return logonImageFinal;
 		}

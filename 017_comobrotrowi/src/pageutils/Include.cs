@@ -3,19 +3,15 @@ using System.Text;
 
 using com.obrotro.authentication.web;
 using com.obrotro.wi.clientdetect;
-using com.obrotro.wi.clientdetect.clientComponent;
 using com.obrotro.wi.clientdetect.type;
 using com.obrotro.wi.config;
 using com.obrotro.wi.localization;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils.clientdetection;
-using com.obrotro.wi.pageutils.wipn;
 using com.obrotro.wi.types;
 using com.obrotro.wi.util;
-using com.obrotro.wing.AccessTokens;
 using com.obrotro.wing.types;
 using com.obrotro.wing.webpn;
-using com.obrotro.wing.webpn.support;
 using com.obrotro.wing;
 using com.obrotro.wing.util;
 
@@ -307,7 +303,7 @@ namespace com.obrotro.wi.pageutils
         /// locale saved in the session, then the site default. The result is written back to
         /// preferences unless embedded.
         /// </summary>
-        private static java.util.Locale getCurrentLocale(UserPreferences userPrefs, WIConfiguration wiConfig, UserEnvironmentAdaptor userAdaptor, StaticEnvironmentAdaptor staticAdaptor, WebAbstraction web)
+        public static java.util.Locale getCurrentLocale(UserPreferences userPrefs, WIConfiguration wiConfig, UserEnvironmentAdaptor userAdaptor, StaticEnvironmentAdaptor staticAdaptor, WebAbstraction web)
         {
             java.util.Locale locale = null;
 

@@ -14,13 +14,13 @@ namespace com.obrotro.wi.pageutils
 {
 public class Install
 {
-	private static String NONE;
-	private static String UPGRADE;
-	private static String JAVA;
+	private static String NONE = "None";
+	private static String UPGRADE = "Upgrade";
+	private static String JAVA = "Java";
 
-	private static String DUAL;
-	private static String SINGLE;
-	private static String ONE;
+	private static String DUAL = "Dual";
+	private static String SINGLE = "Single";
+	private static String ONE = "One";
 
 	public static MessageScreenMessage[] getMessages(WIContext wiContext)
 	{

@@ -6,10 +6,7 @@ using com.obrotro.wi.controlutils;
 using com.obrotro.wi.mvc;
 using com.obrotro.wing.webpn;
 using com.obrotro.wi.types;
-using com.obrotro.wi.state;
-using com.obrotro.wi.userinterface;
 using com.obrotro.wi.pageutils.clientdetection;
-using com.obrotro.wi.adaptors;
 
 namespace com.obrotro.wi.pageutils
 {

@@ -7,8 +7,8 @@ namespace com.obrotro.wi.pageutils
   public class PageLocation 
   {
     private static readonly System.Collections.ArrayList ALL_INSTANCES = new System.Collections.ArrayList();
-    public static readonly PageLocation AUTH = new PageLocation("AUTH");
-    public static readonly PageLocation SITE = new PageLocation("SITE");
+    public static readonly PageLocation AUTH = new PageLocation("auth");
+    public static readonly PageLocation SITE = new PageLocation("site");
 
     private System.String location = null;
 

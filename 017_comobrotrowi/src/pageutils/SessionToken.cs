@@ -6,7 +6,7 @@ namespace com.obrotro.wi.pageutils {
 
     public const System.String ID_FORM = "SESSION_TOKEN";
 
-    public const System.String QSTR_TOKENNAME = "GALRETIA_Token";
+    public const System.String QSTR_TOKENNAME = "CTX_Token";
 
     //sessionid stored on the server, used to prevent cross site request forgery
 

@@ -210,7 +210,7 @@ namespace com.obrotro.wi.pageutils {
                 }
             }
 
-            clientDevice.setDetectedAddress(Include.getClientAddress(wiContext));
+            clientDevice.setDetectedAddress(new com.obrotro.wing.types.Address(Include.getClientAddress(wiContext)));
             clientDevice.setClientName(clientName);
 
             // Screen resolution as stored in the cookie

@@ -64,8 +64,6 @@ namespace com.obrotro.wi.pageutils
 				}
 			}
 
-			// This passes strings to a method that takes Int32 arguments, so it depends on a
-			// string-taking overload or conversion that is not among the shown members.
 			return validateClientWindowSize(width, height);
 		}
 

@@ -31,7 +31,7 @@ public class PerformanceMetrics
 	/// Never assigned in the code shown, so it stays at the default false and trace output remains
 	/// off.
 	/// </summary>
-	private static readonly bool EUEM_TRACING_ENABLED;
+	private static readonly bool EUEM_TRACING_ENABLED = Trace.enabled("EUEM");
 	
 	/// <summary>A map of the recorded metrics
 	/// </summary>

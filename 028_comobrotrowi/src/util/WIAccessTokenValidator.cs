@@ -236,6 +236,27 @@ public class WIAccessTokenValidator : AccessTokenValidator
     return new AccessTokenValidity(accessTokenResult);
   }
 
+  /// <summary> Checks a roaming user's token as checkAccessTokenWithExpiry does; after the
+  /// local checks a chained WebPN checks it with the user's account information.
+  /// </summary>
+  public virtual AccessTokenValidity checkAccessTokenWithAccountInfo(com.obrotro.authentication.tokens.SIDBasedToken token)
+	{
+    AccessToken accessToken = (AccessToken) token;
+    if (chained == null)
+		{
+      throw new java.lang.IllegalStateException("Must have a chained validator for explicit tokens");
+    }
+
+    var accessTokenResult = checkAccessTokenImpl(accessToken);
+
+    if (accessTokenResult.isSuccess())
+		{
+      return (chained is com.obrotro.wing.webpn.WebPN) ? ((com.obrotro.wing.webpn.WebPN) chained).checkAccessTokenWithAccountInfo(token) : chained.checkAccessTokenWithExpiry(accessToken);
+    }
+
+    return new AccessTokenValidity(accessTokenResult);
+  }
+
   /// <summary> Checks the validity of the access token and returns the result. The
   /// checking is done based on the authentication configuration that
   /// sets this up.

@@ -39,7 +39,7 @@ namespace com.obrotro.wi.util
 		
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override System.Object MemberwiseClone()  {
+		new public virtual System.Object MemberwiseClone()  {
 			return com.ms.vjsharp.lang.ObjectImpl.clone(this);
 		}
 		[JavaFlags(4227073)]

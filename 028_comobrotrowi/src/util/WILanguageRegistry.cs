@@ -9,9 +9,9 @@ namespace com.obrotro.wi.util
 {
 	public class WILanguageRegistry : LanguageRegistry
 	{
-		private static string KEY_COMMON_LANGUAGES;
+		private static string KEY_COMMON_LANGUAGES = "COMMON_LANGUAGES_PATH";
 		
-		private static string RESBUNDLE;
+		private static string RESBUNDLE = "common_strings";
 		
 		/// <summary>
 		/// Language packs are found during construction, so a registry is complete as soon as it
@@ -33,7 +33,7 @@ namespace com.obrotro.wi.util
 		
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
-		public override System.Object MemberwiseClone()  {
+		new public virtual System.Object MemberwiseClone()  {
 			return com.ms.vjsharp.lang.ObjectImpl.clone(this);
 		}
 		[JavaFlags(4227073)]

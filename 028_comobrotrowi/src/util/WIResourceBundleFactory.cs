@@ -164,7 +164,7 @@ namespace com.obrotro.wi.util
 			
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			[JavaFlags(4227077)]
-			public override System.Object MemberwiseClone()  {
+			new public virtual System.Object MemberwiseClone()  {
 				return com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			}
 			[JavaFlags(4227073)]

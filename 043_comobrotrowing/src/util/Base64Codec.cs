@@ -11,7 +11,7 @@ namespace com.obrotro.wing.util
 
 		public static string encode(sbyte[] bytes)
 		{
-			return ObrotroCodec.base64Encode(bytes);
+			return new string(ObrotroCodec.base64Encode(bytes));
 		}
 
 		/// <exception cref="java.lang.IllegalArgumentException">if the text is not base 64</exception>

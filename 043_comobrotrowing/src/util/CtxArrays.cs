@@ -52,6 +52,29 @@ namespace com.obrotro.wing.util
 		}
 
 		/// <summary>
+		/// Equal elements in the same order, or both null.
+		/// </summary>
+		public static bool equals(object[] a, object[] b)
+		{
+			if (a == null || b == null)
+			{
+				return a == b;
+			}
+			if (a.Length != b.Length)
+			{
+				return false;
+			}
+			for (int i = 0; i < a.Length; i++)
+			{
+				if (!Objects.equals(a[i], b[i]))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// The array cut into pieces of size elements, the last one shorter when needed.
 		/// </summary>
 		public static string[][] chunk(string[] array, int size)

@@ -59,9 +59,9 @@ namespace com.obrotro.wing.util
 			return bytes;
 		}
 
-		public static string base64Encode(sbyte[] bytes)
+		public static char[] base64Encode(sbyte[] bytes)
 		{
-			return System.Convert.ToBase64String((byte[]) (System.Array) bytes);
+			return System.Convert.ToBase64String((byte[]) (System.Array) bytes).ToCharArray();
 		}
 
 		/// <exception cref="java.lang.IllegalArgumentException">if the text is not base 64</exception>

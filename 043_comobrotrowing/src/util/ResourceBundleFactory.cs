@@ -22,6 +22,31 @@ namespace com.obrotro.wing.util
 		/// <exception cref="java.util.MissingResourceException">if there is no bundle</exception>
 		public abstract java.util.ResourceBundle getResourceBundle(java.util.Locale locale);
 
+		/// <summary>
+		/// A hash (SHA-1, as hex) of the locale's bundle, its keys in order with their strings, so
+		/// that anything built from the bundle can be told apart when the bundle changes.
+		/// </summary>
+		public virtual string getResourceBundleCryptoHash(java.util.Locale locale)
+		{
+			java.util.ResourceBundle bundle = getResourceBundle(locale);
+			System.Collections.Generic.List<string> keys = new System.Collections.Generic.List<string>();
+			for (java.util.Enumeration e = bundle.getKeys(); e.hasMoreElements(); )
+			{
+				keys.Add((string) e.nextElement());
+			}
+			keys.Sort(System.StringComparer.Ordinal);
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (string key in keys)
+			{
+				sb.Append(key).Append('=').Append(bundle.getObject(key)).Append('\n');
+			}
+			using (System.Security.Cryptography.SHA1 sha = System.Security.Cryptography.SHA1.Create())
+			{
+				byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(sb.ToString()));
+				return System.BitConverter.ToString(hash).Replace("-", "");
+			}
+		}
+
 		public new virtual object MemberwiseClone()
 		{
 			return base.MemberwiseClone();

@@ -20,7 +20,7 @@ namespace com.obrotro.wi.pages.auth
         /// Returns whether the logon form is shown; a failed pre-check skips performInternal
         /// entirely and shows no form.
         /// </summary>
-        protected internal override bool performImp()
+        public override bool performImp()
         {
             bool isLogonForm;
             if (!prePerformChecks())
@@ -48,7 +48,7 @@ namespace com.obrotro.wi.pages.auth
             bool shouldContinue = true;
             return (shouldContinue);
         }
-        protected internal abstract ActionState performInternal();
+        public abstract ActionState performInternal();
 
         protected internal virtual void handleStatusMessage(StatusMessage statusMessage)
         {

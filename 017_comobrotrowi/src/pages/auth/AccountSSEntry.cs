@@ -28,7 +28,7 @@ namespace com.obrotro.wi.pages.auth
             return;
         }
 
-        protected internal override ActionState performInternal()
+        public override ActionState performInternal()
         {
             WebAbstraction wa = getWebAbstraction();
             bool unlockEnabled = AccountSelfService.isAccountUnlockEnabled(wiContext.getConfiguration());

@@ -1,16 +1,12 @@
 using System;
 using System.Collections;
 
-using Obrotro.Authenticators;
-using Obrotro.Authentication.Tokens;
-using Obrotro.Authentication.Web;
-using Obrotro.Wing;
-using Obrotro.Wing.Debug;
-using Obrotro.Wing.Logging;
-using Obrotro.Wing.Native.UserEnvironment.Ica;
-using Obrotro.Wing.Types;
-using Obrotro.Wing.WebPn;
-using Obrotro.WinSock;
+using com.obrotro.authenticators;
+using com.obrotro.authentication.tokens;
+using com.obrotro.authentication.web;
+using com.obrotro.wing;
+using com.obrotro.wing.types;
+using com.obrotro.wing.webpn;
 
 using com.obrotro.wi.config;
 using com.obrotro.wi.config.auth;
@@ -50,21 +46,21 @@ namespace com.obrotro.wi.pages.auth
 
 		/*protected*/ public override AccessToken getCredentials()
 		{
-			Hashtable h = (Hashtable)Authentication.getAuthenticationState(wiContext.getWebAbstraction()).getParameters();
+			java.util.Map h = (java.util.Map) Authentication.getAuthenticationState(wiContext.getWebAbstraction()).getParameters();
 
 			// Put here by the explicit login page; the cast fails if the entry holds another type,
 			// and a missing entry yields null.
-			AccessToken credentials = (AccessToken) h["AccessToken"];
+			AccessToken credentials = (AccessToken) h.get("AccessToken");
 			return credentials;
 		}
 		
 		/*protected*/ public override void changePassword(WebAbstraction web, AccessToken credentials, String passwordOld, String passwordNew)
 		{
-			Hashtable h = (Hashtable)Authentication.getAuthenticationState(wiContext.getWebAbstraction()).getParameters();
+			java.util.Map h = (java.util.Map) Authentication.getAuthenticationState(wiContext.getWebAbstraction()).getParameters();
 
 			// The WebPN that answered the login is reused so the change goes to the same server
 			// that reported the expiry.
-			WebPN webPN = (WebPN) h["WebPN"];
+			WebPN webPN = (WebPN) h.get("WebPN");
 
 			try
 			{
@@ -82,10 +78,10 @@ namespace com.obrotro.wi.pages.auth
 		{
             if (wiContext.getConfiguration().isRoamingUserEnabled())
             {
-                System.Collections.IList walist = DisasterRecoveryUtils.getWebPNs(wiContext);
+                java.util.List walist = DisasterRecoveryUtils.getWebPNs(wiContext);
                 // Account-info validation is only done against the first WebPN in the list,
                 // matching the roaming-user check made at login.
-                if (walist.IndexOf(webPN) == 0)
+                if (walist.indexOf(webPN) == 0)
                 {
                     try
                     {
@@ -110,13 +106,13 @@ namespace com.obrotro.wi.pages.auth
                 }
 			}
 
-			Hashtable h = (Hashtable)Authentication.getAuthenticationState(wiContext.getWebAbstraction()).getParameters();
+			java.util.Map h = (java.util.Map) Authentication.getAuthenticationState(wiContext.getWebAbstraction()).getParameters();
 			if (TwoFactorAuth.isPasswordIntegrationEnabled(wiContext.getConfiguration()))
 			{
 				// When no password cache is present, the failure is turned into the same exception
 				// so both cases only log a warning and the change still completes.
-				PasswordCache passwordAuthenticator = (PasswordCache)h["authenticator"];
-				String userName = (String)h["User"];
+				PasswordCache passwordAuthenticator = (PasswordCache)h.get("authenticator");
+				String userName = (String)h.get("user");
 				try
 				{
 					if (passwordAuthenticator != null)

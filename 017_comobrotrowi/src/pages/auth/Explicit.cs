@@ -1,13 +1,12 @@
 using System;
 using System.Collections;
 
-using Obrotro.Authenticators;
-using Obrotro.Authentication;
-using Obrotro.Authentication.Tokens;
-using Obrotro.Authentication.Web;
-using Obrotro.Wing;
-using Obrotro.Wing.Types;
-using Obrotro.Wing.WebPn;
+using com.obrotro.authenticators;
+using com.obrotro.authentication.tokens;
+using com.obrotro.authentication.web;
+using com.obrotro.wing;
+using com.obrotro.wing.types;
+using com.obrotro.wing.webpn;
 
 using com.obrotro.wi.config;
 using com.obrotro.wi.config.auth;
@@ -66,18 +65,18 @@ namespace com.obrotro.wi.pages.auth
                 // Send an error.
                 return new StatusMessage(MessageType.ERROR, "NoExplicitLogin");
             }
-            Hashtable h = (Hashtable) Authentication.getAuthenticationState(wiContext.getWebAbstraction()).getParameters();
-            AccessToken credentials = (AccessToken) h["AccessToken"];
+            java.util.Map h = (java.util.Map) Authentication.getAuthenticationState(wiContext.getWebAbstraction()).getParameters();
+            AccessToken credentials = (AccessToken) h.get("AccessToken");
          
-            ExplicitAuth explicitauth = (ExplicitAuth) h["ExplicitAuth"];
-            String userName = (String) h["user"];
+            ExplicitAuth explicitauth = (ExplicitAuth) h.get("ExplicitAuth");
+            String userName = (String) h.get("user");
 
             // If in Password Integration mode, we need to intercept the password
             // that was entered on the Challenge page
-            string challengePassword = (string)h["passwordFromChallenge"];
+            string challengePassword = (string)h.get("passwordFromChallenge");
             // The challenge password is removed straight away so it is used for at most one login
             // attempt, even if validation fails.
-            h.Remove("passwordFromChallenge");
+            h.remove("passwordFromChallenge");
                     if (TwoFactorAuth.isPasswordIntegrationEnabled(wiContext.getConfiguration()) && challengePassword != null)
             {
                 // A token of another type makes the cast throw InvalidCastException; the
@@ -93,7 +92,7 @@ namespace com.obrotro.wi.pages.auth
                 }
             }
 
-			IList webPNList = DisasterRecoveryUtils.getWebPNs(wiContext);
+			java.util.List webPNList = DisasterRecoveryUtils.getWebPNs(wiContext);
 			AccessTokenValidity validity = null;
 			WIConfiguration c = wiContext.getConfiguration();
             WebPN webPN = null;
@@ -101,9 +100,9 @@ namespace com.obrotro.wi.pages.auth
 			// Try each WebPN in order. An unavailable source moves on to the next one, an I/O
 			// error ends the login, and any result stops the loop. If every source is unavailable,
 			// validity stays null.
-			for (int i = 0; i < webPNList.Count; i++)
+			for (int i = 0; i < webPNList.size(); i++)
 			{
-				webPN = (WebPN) webPNList[i];
+				webPN = (WebPN) webPNList.get(i);
 
 				try
 				{
@@ -154,7 +153,7 @@ namespace com.obrotro.wi.pages.auth
 					//If in Password Integration mode, set the new user password that was entered on the Challenge page
 					if (TwoFactorAuth.isPasswordIntegrationEnabled(wiContext.getConfiguration()) && challengePassword != null)
 					{
-						PasswordCache passwordAuthenticator = (PasswordCache) h["authenticator"];
+						PasswordCache passwordAuthenticator = (PasswordCache) h.get("authenticator");
 						try
 						{
 							if (passwordAuthenticator != null)
@@ -187,9 +186,9 @@ namespace com.obrotro.wi.pages.auth
 					}
 
 					//Cleanup
-					if (h["authenticator"] is ISecurIDAuthenticator)
+					if (h.get("authenticator") is ISecurIDAuthenticator)
 					{
-						ISecurIDAuthenticator securId = (ISecurIDAuthenticator) h["authenticator"];
+						ISecurIDAuthenticator securId = (ISecurIDAuthenticator) h.get("authenticator");
 						if (securId != null)
 						{
 							securId.Dispose();
@@ -209,7 +208,7 @@ namespace com.obrotro.wi.pages.auth
 					{
                         PageHistory.addToPostLoginPages(wiContext.getWebAbstraction(), Constants.PAGE_PASSWORD_EXPIRY_WARN);
                         PasswordExpiryWarningUtils.setDaysUntilExpiry(wiContext, validity.getDaysUntilPasswordExpiry());
-                        wiContext.getWebAbstraction().setSessionAttribute("CTX_ReconnectAtLogin", false);
+                        wiContext.getWebAbstraction().setSessionAttribute("CTX_ReconnectAtLogin", java.lang.Boolean.FALSE);
 					}
 					wiContext.getWebAbstraction().clientRedirectToUrl(Authentication.getAuthenticationState(wiContext.getWebAbstraction()).getCurrentPage());
 				}
@@ -223,7 +222,7 @@ namespace com.obrotro.wi.pages.auth
 						if (doTheChange)
 						{
 							// Add details needed by the password change page
-							h["WebPN"] = webPN;
+							h.put("WebPN", webPN);
 							// The change password page reads this WebPN to send the change to the
 							// server that reported the expiry.
 							Authentication.addPageToQueueHead(wiContext, "changepassword", h);

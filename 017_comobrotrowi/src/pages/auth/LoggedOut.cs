@@ -1,6 +1,6 @@
 using System;
 
-using Obrotro.Wing;
+using com.obrotro.wing;
 
 using com.obrotro.wi.config;
 using com.obrotro.wi.controlutils;
@@ -32,8 +32,8 @@ namespace com.obrotro.wi.pages.auth
             Authentication.setUntrustedLogonType(null,uea);
             // These flags come from client session state; a missing value gives null, which
             // compares as false.
-            bool shownAsLoggedOut = "On".Equals((String)uea.getClientSessionState()["CTXSMCLoggedOut"],StringComparison.CurrentCultureIgnoreCase);
-            bool shownAsAgeLoggedOut = "On".Equals((String)uea.getClientSessionState()["ObrotroAGELoggedOut"],StringComparison.CurrentCultureIgnoreCase);
+            bool shownAsLoggedOut = "On".Equals((String)uea.getClientSessionState().get("CTXSMCLoggedOut"),StringComparison.CurrentCultureIgnoreCase);
+            bool shownAsAgeLoggedOut = "On".Equals((String)uea.getClientSessionState().get("ObrotroAGELoggedOut"),StringComparison.CurrentCultureIgnoreCase);
 			if (shownAsAgeLoggedOut) 
 			{
 				//This cannot be done in SetCleanExit in helpers.cs as it does not have context object.
@@ -44,7 +44,7 @@ namespace com.obrotro.wi.pages.auth
 
             LaunchUtilities.clearClientSessionLaunchData(wiContext);
             LaunchUtilities.clearSessionLaunchData(wiContext);
-            Obrotro.Authentication.Web.AuthenticationState authState = Authentication.getAuthenticationState(wiContext.getWebAbstraction());
+            com.obrotro.authentication.web.AuthenticationState authState = Authentication.getAuthenticationState(wiContext.getWebAbstraction());
             // Clearing the initial URL keeps the next login from going back to a page from the
             // previous session.
             authState.setInitialURL(null);

@@ -5,18 +5,14 @@ using java.util;
 using com.obrotro;
 using com.obrotro.authenticators;
 using com.obrotro.wi;
-using com.obrotro.wi.auth;
 using com.obrotro.wi.controls;
 using com.obrotro.wi.controlutils;
 using com.obrotro.wi.config;
 using com.obrotro.wi.localization;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
-using com.obrotro.wi.soap;
-using com.obrotro.wi.shared;
 using com.obrotro.wi.types;
 using com.obrotro.wing;
-using com.obrotro.wing.common;
 using com.obrotro.wing.types;
 using com.obrotro.wing.util;
 
@@ -63,7 +59,7 @@ namespace com.obrotro.wi.pages.auth
 
             this.recordCurrentPageURL();
 
-            WIWebAbstraction webCtx = this.wiContext.getWebAbstraction();
+            WebAbstraction webCtx = this.wiContext.getWebAbstraction();
             string statusQueryStr = "";
 
             if (webCtx.isPostRequest())

@@ -9,11 +9,7 @@ using com.obrotro.wi.controls;
 using com.obrotro.wi.localization;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
-using com.obrotro.wi.soap;
-using com.obrotro.wi.shared;
 using com.obrotro.wing;
-using com.obrotro.wing.application.software;
-using com.obrotro.wing.common;
 using com.obrotro.wing.util;
 
 namespace com.obrotro.wi.pages.auth

@@ -7,11 +7,7 @@ using com.obrotro.wi.config;
 using com.obrotro.wi.localization;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
-using com.obrotro.wi.soap;
-using com.obrotro.wi.shared;
 using com.obrotro.wing;
-using com.obrotro.wing.application.software;
-using com.obrotro.wing.common;
 
 namespace com.obrotro.wi.pages.auth
 {

@@ -6,9 +6,6 @@ using com.obrotro.wi;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
 using com.obrotro.wing;
-using com.obrotro.wing.application.software;
-using com.obrotro.wing.common;
-using com.obrotro.wing.localization;
 using com.obrotro.wing.util;
 
 namespace com.obrotro.wi.pages.auth

@@ -1,8 +1,5 @@
 using com.obrotro.wi.controls;
 using com.obrotro.wing;
-using com.obrotro.wing.application.software;
-using com.obrotro.wing.common;
-using com.obrotro.wing.localization;
 
 using com.obrotro.wi.clientdetect;
 using com.obrotro.wi.localization;
@@ -36,7 +33,7 @@ namespace com.obrotro.wi.pages.auth
 
         public override bool performImp()
         {
-            WIWebAbstraction webAbstraction = this.wiContext.getWebAbstraction();
+            WebAbstraction webAbstraction = this.wiContext.getWebAbstraction();
             UserEnvironmentAdaptor userEnv = this.wiContext.getUserEnvironmentAdaptor();
 
 			// The client information cookie is moved into the user environment first, because the

@@ -2,15 +2,12 @@ namespace com.obrotro.wi.pages.site
 {
 	using System;
 	using JavaCOREException = com.ms.vjsharp.cor.JavaCOREException;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
-	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
+	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
 	using StringClass = com.ms.vjsharp.lang.StringImpl;
 	using AppLaunchInfo = com.obrotro.wing.AppLaunchInfo;
 	using AppLaunchParams = com.obrotro.wing.AppLaunchParams;
-	using ApplicationInformation = com.obrotro.wing.ApplicationInformation;
 	using ClientParams = com.obrotro.wing.ClientParams;
-	using ContentRedirectionParams = com.obrotro.wing.ContentRedirectionParams;
-	using InvalidArgumentException = com.obrotro.wing.InvalidArgumentException;
 	using LaunchConversionException = com.obrotro.wing.LaunchConversionException;
 	using NoSuchResourceException = com.obrotro.wing.NoSuchResourceException;
 	using MessageType = com.obrotro.wing.MessageType;
@@ -25,7 +22,6 @@ namespace com.obrotro.wi.pages.site
 	using ClientPlatform = com.obrotro.wi.types.ClientPlatform;
 	using JavaPackage = com.obrotro.wi.types.JavaPackage;
 	using LaunchUtilities = com.obrotro.wi.pageutils.LaunchUtilities;
-	using WinAppUtilities = com.obrotro.wi.pageutils.WinAppUtilities;
 	using DelayedLaunchUtilities = com.obrotro.wi.pageutils.DelayedLaunchUtilities;
 	using ResourceEnumerationUtils = com.obrotro.wi.pageutils.ResourceEnumerationUtils;
 	using SessionToken = com.obrotro.wi.pageutils.SessionToken;
@@ -60,8 +56,8 @@ namespace com.obrotro.wi.pages.site
 		[JavaFlags(4)]
 		new public AppEmbedControl viewControl;
 		private const System.String AUTH_COOKIE = "WIAuthId";
-		private static readonly System.String SESSION_COOKIE;
-		private static readonly System.String[] JAVA_CLIENT_COOKIES;
+		private static readonly System.String SESSION_COOKIE = "ASP.NET_SessionId";
+		private static readonly System.String[] JAVA_CLIENT_COOKIES = { SESSION_COOKIE, AUTH_COOKIE, "WIUser", "WINGSession", "WINGDevice" };
 		
 		public AppEmbed(WIContext wiContext):base(wiContext)
 		{

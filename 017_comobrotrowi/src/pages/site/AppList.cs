@@ -4,7 +4,6 @@ using com.obrotro.wi;
 using com.obrotro.wi.config;
 using com.obrotro.wi.controlutils;
 using com.obrotro.wi.controls;
-using com.obrotro.wi.http;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
 using com.obrotro.wi.pageutils.clientdetection;
@@ -15,7 +14,6 @@ using com.obrotro.wing;
 using com.obrotro.wing.types;
 using com.obrotro.wing.util;
 using com.obrotro.wing.webpn;
-using com.obrotro.wing.webpn.util;
 using FolderResourceTypeFlags = com.obrotro.wing.types.FolderResourceTypeFlags;
 using Strings = com.obrotro.wing.util.Strings;
 
@@ -246,7 +244,7 @@ namespace com.obrotro.wi.pages.site
 		
 		private ClientType getClientType()
 		{
-			JavascriptClient scriptClient = Embed.getScriptedHostedAppLaunchClient(wiContext);
+			string scriptClient = Embed.getScriptedHostedAppLaunchClient(wiContext);
 			return Embed.toWingClientType(scriptClient);
 		}
 		

@@ -28,7 +28,7 @@ namespace com.obrotro.wi.pages.site
 			wiContext.getWebAbstraction().setRequestContextAttribute("viewControl", viewControl);
 		}
 
-		protected internal override bool performImp()
+		public override bool performImp()
 		{
 			WebAbstraction web = wiContext.getWebAbstraction();
 
@@ -132,7 +132,7 @@ namespace com.obrotro.wi.pages.site
 			}
 		}
 
-		protected internal virtual void changePassword(WebAbstraction web, AccessToken credentials, string passwordOld, string passwordNew)
+		public virtual void changePassword(WebAbstraction web, AccessToken credentials, string passwordOld, string passwordNew)
 		{
 			WebPN webPN = DisasterRecoveryUtils.getWebPN(wiContext);
 			try
@@ -150,12 +150,12 @@ namespace com.obrotro.wi.pages.site
 			}
 		}
 
-		protected internal override string getBrowserPageTitleKey()
+		public override string getBrowserPageTitleKey()
 		{
 			return "BrowserTitleChangePassword";
 		}
 
-		protected internal virtual void redirectToNextPage()
+		public virtual void redirectToNextPage()
 		{
 			WebAbstraction web = wiContext.getWebAbstraction();
 
@@ -179,7 +179,7 @@ namespace com.obrotro.wi.pages.site
 			}
 		}
 
-		protected internal virtual bool checkUserAllowedToChangePassword()
+		public virtual bool checkUserAllowedToChangePassword()
 		{
 			WebAbstraction web = wiContext.getWebAbstraction();
 			AuthenticationConfiguration authenticationConfiguration = wiContext.getConfiguration().getAuthenticationConfiguration();
@@ -237,7 +237,7 @@ namespace com.obrotro.wi.pages.site
 			return true;
 		}
 
-		protected internal virtual AccessToken getCredentials()
+		public virtual AccessToken getCredentials()
 		{
 			AccessToken accessToken = Authentication.getPrimaryAccessToken(wiContext.getWebAbstraction());
 			return accessToken;
@@ -283,7 +283,7 @@ namespace com.obrotro.wi.pages.site
 			return result;
 		}
 
-		protected internal virtual bool redirectOnSuccess(WIContext wiContext, AccessToken credentials, string passwordNew, WebPN webPN)
+		public virtual bool redirectOnSuccess(WIContext wiContext, AccessToken credentials, string passwordNew, WebPN webPN)
 		{
 			WebAbstraction web = wiContext.getWebAbstraction();
 

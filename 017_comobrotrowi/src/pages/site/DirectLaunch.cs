@@ -5,7 +5,6 @@ using System.Text;
 using com.obrotro.wi.config;
 using com.obrotro.wi.controlutils;
 using com.obrotro.wi.controls;
-using com.obrotro.wi.externs;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
 using com.obrotro.wi.pageutils.clientdetection;
@@ -71,7 +70,7 @@ namespace com.obrotro.wi.pages.site
         /// Get the browser page title resource key
         /// </summary>
         /// <returns> title </returns>
-      	protected override String getBrowserPageTitleKey()
+      	public override String getBrowserPageTitleKey()
         {
             return null;
         }
@@ -83,7 +82,7 @@ namespace com.obrotro.wi.pages.site
         ///    <c>false</c> when direct launch mode is not in use and the client is
         ///    redirected to the application list, otherwise <c>true</c>.
         /// </returns>
-        protected override bool performImp()
+        public override bool performImp()
         {
             // Outside direct launch mode this page has nothing to show, so the client goes to the
             // application list and no user context is checked out or returned.

@@ -36,7 +36,7 @@ namespace com.obrotro.wi.pages.site
         /// <returns>
         ///     <c>true</c> when the query token check fails, otherwise <c>false</c>.
         /// </returns>
-        protected override bool performImp()
+        public override bool performImp()
         {
             // If query token check fails, simply go to the logout page and return. The server session
             // itself is not cleared.  This is done in order not to log user out of other web sites
@@ -53,13 +53,13 @@ namespace com.obrotro.wi.pages.site
             {
                 try
                 {
-                    SearchStatus status = userContext.disconnectClientSessions();
+                    SearchStatus searchStatus = userContext.disconnectClientSessions();
                     // A partial result is reported as an error, with separate messages for
                     // temporary and persistent partial outcomes; a full success leaves the message
                     // null.
-                    if (status == SearchStatus.PARTIAL_TEMP)
+                    if (searchStatus == SearchStatus.PARTIAL_TEMP)
                         message = new FeedbackMessage(MessageType.ERROR, "WorkspaceControlDisconnectPartialTemp");
-                    else if (status == SearchStatus.PARTIAL_PERSISTENT)
+                    else if (searchStatus == SearchStatus.PARTIAL_PERSISTENT)
                         message = new FeedbackMessage(MessageType.ERROR, "WorkspaceControlDisconnectPartialPersist");
                 }
                 catch (AccessTokenException ex)
@@ -78,7 +78,7 @@ namespace com.obrotro.wi.pages.site
                 // message.
                 message = new FeedbackMessage(MessageType.ERROR, "DisconnectError");
 
-                int eventId = wiContext.log(MessageType.ERROR, "DisconnectInternalError");
+                String eventId = wiContext.log(MessageType.ERROR, "DisconnectInternalError");
                 message.setLogEventId(eventId);
             }
 

@@ -6,6 +6,7 @@ using com.obrotro.wi.mvc;
 using com.obrotro.wi.config;
 using com.obrotro.wi.pageutils;
 using com.obrotro.wi.controlutils;
+using com.obrotro.wing;
 using com.obrotro.wing.webpn;
 using com.obrotro.wing.util;
 
@@ -102,7 +103,7 @@ namespace com.obrotro.wi.pages.site
         /// <returns>
         ///    <c>false</c> when the launch result is a redirect, otherwise <c>true</c>.
         /// </returns>
-        protected override bool performImp()
+        public override bool performImp()
         {            
             bool performMeta = true;            
             WebAbstraction web = wiContext.getWebAbstraction();

@@ -5,7 +5,6 @@ using java.util;
 using com.obrotro.wing;
 using com.obrotro.wing.util;
 using com.obrotro.wing.webpn;
-using UPConstants = com.obrotro.wi.pageutils.UPConstants;
 using SessionUtils = com.obrotro.wi.pageutils.SessionUtils;
 using SessionToken = com.obrotro.wi.pageutils.SessionToken;
 using PageHistory = com.obrotro.wi.pageutils.PageHistory;

@@ -16,13 +16,13 @@ namespace com.obrotro.wi.pages.site
         /// <summary>
         /// Only retitles the welcome control; always returns true.
         /// </summary>
-        protected internal override bool performImp()
+        public override bool performImp()
 	    {
 	        welcomeControl.setTitle(wiContext.getString("ReturnToApplistTitle"));
 	        return true;
 	    }
 
-        protected internal override string getBrowserPageTitleKey()
+        public override string getBrowserPageTitleKey()
         {
             return "BrowserTitleReconnectPage";
         }

@@ -16,7 +16,7 @@ namespace com.obrotro.wi.pages.site
         /// <summary>
         /// Always returns false because every path ends with a client redirect.
         /// </summary>
-        protected internal override bool performImp()
+        public override bool performImp()
         {   
             // Verify the system-generated CSRF token attached to request come from original and trusted user
             if (!SessionToken.verifyCsrfSafe(wiContext))

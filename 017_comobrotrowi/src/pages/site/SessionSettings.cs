@@ -5,9 +5,7 @@ using com.obrotro.wi.pageutils;
 using com.obrotro.wi.pages;
 using com.obrotro.wi.pages.site;
 using com.obrotro.wing.types;
-using config;
 using java.lang;
-using webinterface.localization;
 using StringBuffer=System.Text.StringBuilder;
 
 namespace com.obrotro.wi.pages.site

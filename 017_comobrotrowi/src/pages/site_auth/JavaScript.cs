@@ -6,7 +6,6 @@ using com.obrotro.wi.controls;
 using com.obrotro.wi.controlutils;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
-using com.obrotro.wi.support;
 using com.obrotro.wi.types;
 
 namespace com.obrotro.wi.pages.site_auth

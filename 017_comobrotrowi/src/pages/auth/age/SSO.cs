@@ -138,11 +138,11 @@ namespace com.obrotro.wi.pages.auth.age
         private static void saveHeaderParamsToAuthState(WebAbstraction web, HeaderParameters headerParams, AccessToken accessToken)
         {
             // These keys are read by later login steps, so they must keep these exact names.
-            Hashtable stateParameters = Authentication.getAuthenticationState(web).getParameters();
-            stateParameters["username"] = headerParams.getUsername();
-            stateParameters["domain"] = headerParams.getDomain();
-            stateParameters["AGESessionId"] = headerParams.getAgeSessionId();
-            stateParameters["access_token"] = accessToken;
+            java.util.Map stateParameters = (java.util.Map) Authentication.getAuthenticationState(web).getParameters();
+            stateParameters.put("username", headerParams.getUsername());
+            stateParameters.put("domain", headerParams.getDomain());
+            stateParameters.put("AGESessionId", headerParams.getAgeSessionId());
+            stateParameters.put("access_token", accessToken);
         }
 
         private static bool isSmartCardAuthEnabled(AGAuthenticationMethod authMethod)

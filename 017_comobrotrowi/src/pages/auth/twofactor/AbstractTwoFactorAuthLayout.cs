@@ -5,6 +5,7 @@ using com.obrotro.authenticators;
 using com.obrotro.wi;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
+using com.obrotro.wing;
 
 namespace com.obrotro.wi.pages.auth.twofactor
 {

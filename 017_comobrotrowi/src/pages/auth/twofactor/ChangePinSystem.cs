@@ -1,13 +1,7 @@
 using com.ms.vjsharp.cor;
 using System;
 using System.IO;
-using com.obrotro.xmldata;
-using com.obrotro.xmldata.web;
-using com.obrotro.util;
 using com.obrotro.wing;
-using com.obrotro.wing.xmldata;
-using com.obrotro.wing.xmldata.web;
-using com.obrotro.wing.xmldata.util;
 using com.obrotro.wi.controls;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;

@@ -8,9 +8,6 @@ using com.obrotro.wing;
 using com.obrotro.wi;
 using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
-using com.obrotro.wing.xmldata;
-using com.obrotro.wing.xmldata.web;
-using com.obrotro.wing.xmldata.util;
 
 namespace com.obrotro.wi.pages.auth.twofactor
 {

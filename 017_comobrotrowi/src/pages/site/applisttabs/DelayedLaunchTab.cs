@@ -6,7 +6,6 @@ using com.obrotro.wi.types;
 using com.obrotro.wi.mvc;
 using com.obrotro.wing.webpn;
 using com.obrotro.wing;
-using com.obrotro.wing.utils;
 using java.util;
 
 namespace com.obrotro.wi.pages.site.applisttabs

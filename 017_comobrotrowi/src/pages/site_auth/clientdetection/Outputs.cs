@@ -11,7 +11,6 @@ using com.obrotro.wi.mvc;
 using com.obrotro.wi.pageutils;
 using com.obrotro.wi.pageutils.clientdetection;
 using com.obrotro.wi.pages.site;
-using com.obrotro.wi.support;
 using com.obrotro.wi.types;
 using com.obrotro.wi.util;
 

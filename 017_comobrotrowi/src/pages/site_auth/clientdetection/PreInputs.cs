@@ -11,7 +11,6 @@ using com.obrotro.wi.pageutils;
 using com.obrotro.wi.pageutils.clientdetection;
 using com.obrotro.wi.pages;
 using com.obrotro.wi.pages.site;
-using com.obrotro.wi.support;
 using com.obrotro.wi.types;
 
 namespace com.obrotro.wi.pages.site_auth.clientdetection

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Text;
+using com.ms.vjsharp.util;
 using com.obrotro.wing.util;
 
 namespace com.obrotro.wi.pages.auth.age.types

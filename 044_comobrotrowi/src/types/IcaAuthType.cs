@@ -1,0 +1,42 @@
+namespace com.obrotro.wi.types
+{
+	/// <summary>
+	/// How a launched session authenticates to the server. The instances are unique, so they can be compared by reference.
+	/// </summary>
+	public sealed class IcaAuthType
+	{
+		public static readonly IcaAuthType PASSTHROUGH = new IcaAuthType("Passthrough");
+		public static readonly IcaAuthType SMARTCARD = new IcaAuthType("Smartcard");
+		public static readonly IcaAuthType SMARTCARD_PASSTHROUGH = new IcaAuthType("SmartcardPassthrough");
+		public static readonly IcaAuthType KERBEROS_PASSTHROUGH = new IcaAuthType("KerberosPassthrough");
+
+		private static readonly IcaAuthType[] VALUES = { PASSTHROUGH, SMARTCARD, SMARTCARD_PASSTHROUGH, KERBEROS_PASSTHROUGH };
+
+		private string name;
+
+		private IcaAuthType(string name)
+		{
+			this.name = name;
+		}
+
+		public override string ToString()
+		{
+			return name;
+		}
+
+		/// <summary>
+		/// The inverse of ToString, ignoring case; null or an unknown name gives null.
+		/// </summary>
+		public static IcaAuthType fromString(string value)
+		{
+			for (int i = 0; i < VALUES.Length; i++)
+			{
+				if (System.String.Equals(VALUES[i].name, value, System.StringComparison.OrdinalIgnoreCase))
+				{
+					return VALUES[i];
+				}
+			}
+			return null;
+		}
+	}
+}
