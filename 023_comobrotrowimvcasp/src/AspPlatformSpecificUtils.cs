@@ -73,13 +73,9 @@ namespace com.obrotro.wi.mvc.asp
             return AuthUtilities.addAuthCookie(context.Request, context.Response, authCookieName);
         }
 
-        /// <summary>
-        /// None: account self-service needs the password-manager services' client, which the
-        /// site does not have.
-        /// </summary>
         public virtual com.obrotro.wi.accountselfservice.ContextFactory getAccountSSContextFactory()
         {
-            return null;
+            return new com.obrotro.wi.accountselfservice.ContextFactoryImpl();
         }
 
         public virtual ASClientFactory getASClientFactory()

@@ -202,8 +202,7 @@ namespace com.obrotro.wi.mvc.asp
         public override void clientRedirectToContextUrl(String url)
         {
             // The URL must start with "/"; with an application path of "/app" and url "/home" the
-            // result is "/app/home". For a root application the path is "/", so the result starts
-            // with "//".
+            // result is "/app/home".
             clientRedirectToUrl(getApplicationPath() + url);
         }
 
@@ -277,11 +276,12 @@ namespace com.obrotro.wi.mvc.asp
         /// this is the virtual root in IIS.
         /// </summary>
         /// <returns>
-        /// The virtual root as Ex: /basictemplates/templates/
+        /// The virtual root as Ex: /basictemplates/templates, "" for the site root (callers
+        /// append paths that start with "/")
         /// </returns>
         public override String getApplicationPath()
         {
-            return Context.Request.ApplicationPath;
+            return Context.Request.ApplicationPath.TrimEnd('/');
         }
 
         #endregion

@@ -44,6 +44,49 @@ namespace com.obrotro.wi.accountselfservice
 		/// </summary>
 		private const System.String ATTEMPTS_REMAINING_MARKER = "AttemptsRemaining=";
 
+		/// <summary> Converts what a call to the service at url threw. A SOAP fault naming one of the
+		/// exceptions above becomes its Java exception; any other fault is an unknown service error,
+		/// and a failure without a fault (no connection, no such page, no SOAP reply) a communication
+		/// error that is most likely due to a bad URL.
+		/// </summary>
+		public static WIException convert(System.Exception e, System.String url)
+		{
+			System.Web.Services.Protocols.SoapException fault = e as System.Web.Services.Protocols.SoapException;
+			if (fault == null)
+			{
+				return new ServiceCommunicationException(Context.MSGKEY_CPM_SERVICE_BAD_URL, new Object[] { url, e.Message });
+			}
+			System.String text = fault.Message;
+			if (text.IndexOf(INVALID_ANSWER_EXCEPTION) >= 0)
+			{
+				// The count follows the marker; without one no attempts are left.
+				System.Text.RegularExpressions.Match count = System.Text.RegularExpressions.Regex.Match(text, ATTEMPTS_REMAINING_MARKER + "(\\d+)");
+				int attempts = count.Success ? System.Int32.Parse(count.Groups[1].Value) : 0;
+				return new IncorrectAnswerException(attempts);
+			}
+			if (text.IndexOf(ANSWER_LOCKOUT_EXCEPTION) >= 0 || text.IndexOf(SSAU_LOCKOUT_EXCEPTION) >= 0)
+			{
+				return new UserLockedOutException(text);
+			}
+			if (text.IndexOf(BAD_PASSWORD_EXCEPTION) >= 0)
+			{
+				return new InvalidNewPasswordException(text);
+			}
+			if (text.IndexOf(UKR_REG_EXCEPTION) >= 0)
+			{
+				return new UKRNotRegisteredException();
+			}
+			System.String[] denied = new System.String[] { NOT_REGISTERED_EXCEPTION, USER_NOT_FOUND_EXCEPTION, DOMAIN_NOT_FOUND_EXCEPTION, NO_USER_CONFIG_EXCEPTION, TASK_NOT_ALLOWED_EXCEPTION, DISABLED_ACCOUNT_EXCEPTION, AUTH_TOKEN_EXPIRED_EXCEPTION, CANNOT_RESOLVE_DOMAIN_NAME_EXCEPTION };
+			for (int i = 0; i < denied.Length; i++)
+			{
+				if (text.IndexOf(denied[i]) >= 0)
+				{
+					return new TaskDeniedException(text);
+				}
+			}
+			return new ServiceCommunicationException(Context.MSGKEY_CPM_SERVICE_UNKNOWN_ERROR, new Object[] { url, text });
+		}
+
 		/// <summary> Classes which subclass the <code>Object</code> class should override the
 		/// <code>clone</code> method to provide semantics appropriate for the object via
 		/// {@link Cloneable}
