@@ -35,7 +35,7 @@ namespace com.obrotro.authenticators
 					{
 						// Throws through the catch below if the ProgID is not registered, because
 						// a null type cannot be instantiated.
-						safewordWebAgentType = Type.GetTypeFromProgID(SAFEWORD_PROGID);
+						safewordWebAgentType = getTypeFromProgID(SAFEWORD_PROGID);
 					}
 				}
 				// Any failure here turns into SafewordDLLProblem and leaves the agent null.
@@ -48,6 +48,46 @@ namespace com.obrotro.authenticators
 				safewordWebAgent = null;
 				throw new AuthenticatorInitializationException("SafewordDLLProblem");
 			}
+		}
+
+		/// <summary>
+		/// The registered COM class of the ProgID; without COM (Mono, where GetTypeFromProgID is not
+		/// implemented) a loaded class that declares the ProgID.
+		/// </summary>
+		private static Type getTypeFromProgID(String progId)
+		{
+			try
+			{
+				Type type = Type.GetTypeFromProgID(progId);
+				if (type != null)
+				{
+					return type;
+				}
+			}
+			catch (NotImplementedException)
+			{
+			}
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try
+				{
+					types = assembly.GetTypes();
+				}
+				catch (Exception)
+				{
+					continue;
+				}
+				foreach (Type type in types)
+				{
+					System.Runtime.InteropServices.ProgIdAttribute attribute = (System.Runtime.InteropServices.ProgIdAttribute)Attribute.GetCustomAttribute(type, typeof(System.Runtime.InteropServices.ProgIdAttribute));
+					if (attribute != null && attribute.Value == progId)
+					{
+						return type;
+					}
+				}
+			}
+			return null;
 		}
 
 		/// <summary>

@@ -8,7 +8,7 @@ using java.util;
 
 namespace com.obrotro.wi.pages.auth.twofactor {
     public class Safeword : StandardPage {
-        private static readonly StatusMessage SAFEWORD_ERROR_STATUS;
+        private static readonly StatusMessage SAFEWORD_ERROR_STATUS = new StatusMessage(MessageType.ERROR, "SAFEWORD_FAILED");
         public Safeword(WIContext wiContext) : base(wiContext) {
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]

@@ -8,7 +8,7 @@ using java.util;
 
 namespace com.obrotro.wi.pages.auth.twofactor {
     public class SecurID : StandardPage {
-        private static readonly StatusMessage SECURID_ERROR_STATUS;
+        private static readonly StatusMessage SECURID_ERROR_STATUS = new StatusMessage(MessageType.ERROR, "SECURID_FAILED");
         public SecurID(WIContext wiContext) : base(wiContext) {
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
