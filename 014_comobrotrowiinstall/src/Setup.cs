@@ -240,7 +240,7 @@ namespace com.obrotro.wi.install
 					// customisation tasks
 					// Actually, before passing the msi file to the
 					// InstallerWrapper, set the msi file.
-					installerW.setMsiFile(startupPath + "\\" + WEB_INTERFACE_MSI);
+					installerW.setMsiFile(startupPath + System.IO.Path.DirectorySeparatorChar + WEB_INTERFACE_MSI);
 					// Tells the package it was started by this setup and not opened directly.
 					installerW.addProperty("RUN_FROM_WEBINTERFACESETUP", "1");
 					
@@ -284,11 +284,17 @@ namespace com.obrotro.wi.install
 						setupActEnv.getProgress().crossProgressPoint(SILENT_FINISHING_UP_COMPLETE);
 					}
 					
+					// pleaseWait is null when no UI is shown. In interactive mode install and
+					// repairOrUninstall have closed the first dialog and put a finishing-up one in
+					// as the progress sink, which is the one shown now.
+					if (pleaseWait != null)
+					{
+						pleaseWait = (PleaseWait) setupActEnv.getProgress();
+					}
+
 					// Create sites
 					returnCode = processSites(setupActEnv, pleaseWait);
 					
-					// pleaseWait is null when no UI is shown. In interactive mode it still refers
-					// to the first dialog, which install or repairOrUninstall has already closed.
 					if (pleaseWait != null)
 					{
 						pleaseWait.closeDialog();
@@ -722,7 +728,7 @@ namespace com.obrotro.wi.install
 				if (mostRecentCommonPath != null)
 				{
 					// Strip off the right most path
-					mostRecentCommonPath = mostRecentCommonPath.Substring(0, (mostRecentCommonPath.LastIndexOf((System.Char) '\\')+1 - 1));
+					mostRecentCommonPath = mostRecentCommonPath.Substring(0, (mostRecentCommonPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 - 1));
 					installerW.addProperty("CTX_SITEMGR_LOCATION", mostRecentCommonPath);
 				}
 			}
@@ -798,6 +804,11 @@ namespace com.obrotro.wi.install
 			// The dialog runs on its own thread so setup can keep working and update progress
 			// while it is shown.
 			pleaseWaitThread.start();
+			// Calls on the dialog are passed to its thread, which needs its window for that.
+			while (!pleaseWaitDialog.IsHandleCreated && !pleaseWaitDialog.IsDisposed)
+			{
+				System.Threading.Thread.Sleep(10);
+			}
 			return pleaseWaitDialog;
 		}
 		
@@ -809,8 +820,8 @@ namespace com.obrotro.wi.install
 		///	<exception cref="SiteLibException">If an error occurs while customizing the language descriptor file</exception>
 		private void  customiseInstallLangConf(SetupActionEnvironment setupActEnv, System.String commonFilesPath)
 		{
-			System.String template = commonFilesPath + "\\InstallLanguage.conf.default";
-			System.String customised = commonFilesPath + "\\InstallLanguage.conf";
+			System.String template = commonFilesPath + System.IO.Path.DirectorySeparatorChar + "InstallLanguage.conf.default";
+			System.String customised = commonFilesPath + System.IO.Path.DirectorySeparatorChar + "InstallLanguage.conf";
 			System.String templateEncoding = "UTF8";
 			System.String customisedEncoding = "UTF8";
 			
@@ -827,7 +838,7 @@ namespace com.obrotro.wi.install
 			{
 				// Throw an site lib exception so the error can be handled in the outer most try catch
 				
-				throw new SiteLibException(SiteLibException.CUSTOMIZATION_FAILED, commonFilesPath + "\\InstallLanguage.conf", e.Message);
+				throw new SiteLibException(SiteLibException.CUSTOMIZATION_FAILED, commonFilesPath + System.IO.Path.DirectorySeparatorChar + "InstallLanguage.conf", e.Message);
 			}
 		}
 		
@@ -883,8 +894,8 @@ namespace com.obrotro.wi.install
 			}
 			else
 			{
-				// In interactive mode a new finishing-up dialog replaces the progress sink. The
-				// reassigned parameter does not reach the caller's pleaseWait.
+				// In interactive mode a new finishing-up dialog replaces the progress sink, where
+				// doSetup finds it again.
 				pleaseWaitDialog = displayPleaseWaitDialog(setupActEnv, PLEASE_WAIT_FINISHING_UP);
 				setupActEnv.setProgress(pleaseWaitDialog);
 			}
@@ -1024,9 +1035,9 @@ namespace com.obrotro.wi.install
 			// The common files root is secured as a Program Files location. These three subfolders
 			// get web-site permissions.
 			DirectorySecurity.secureFilesInProgramFiles(commonFilesPath);
-			DirectorySecurity.secureFilesAuthWebSite(commonFilesPath + "\\Clients");
-			DirectorySecurity.secureFilesAuthWebSite(commonFilesPath + "\\languages");
-			DirectorySecurity.secureFilesAuthWebSite(commonFilesPath + "\\clientDetection");
+			DirectorySecurity.secureFilesAuthWebSite(commonFilesPath + System.IO.Path.DirectorySeparatorChar + "Clients");
+			DirectorySecurity.secureFilesAuthWebSite(commonFilesPath + System.IO.Path.DirectorySeparatorChar + "languages");
+			DirectorySecurity.secureFilesAuthWebSite(commonFilesPath + System.IO.Path.DirectorySeparatorChar + "clientDetection");
 		}
 		
 		///	<summary> 

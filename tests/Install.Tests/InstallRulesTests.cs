@@ -34,7 +34,7 @@ namespace Install.Tests
         public void OptionsKeepTheOnlyOptionRuleAndTakeTheirParameters()
         {
             PlainEnvironment env = new PlainEnvironment();
-            Assert.Equal("Info, Quiet", new Options(new[] { "/i", "-q" }, env).ToString());
+            Assert.Equal("Info, Quiet", new Options(new[] { "-i", "-q" }, env).ToString());
             Assert.Equal(SiteLibException.MUST_HAVE_SINGLE_OPTION.errorNum, CodeOf(() => new Options(new[] { "-i", "-u" }, env)));
             Assert.Equal(SiteLibException.INVALID_OPTION.errorNum, CodeOf(() => new Options(new[] { "-r" }, env)));
             Assert.Equal(SiteLibException.INVALID_OPTION.errorNum, CodeOf(() => new Options(new[] { "-I" }, env)));

@@ -17,14 +17,28 @@ namespace com.obrotro.wi.install.gui
 			get { return m_foregroundWindow; }
 		}
 
-		[DllImport("user32.dll")]
-		private static extern IntPtr GetForegroundWindow();
-
 		IntPtr IWin32Window.Handle
 		{
-			// The handle is read each time it is requested, not when the object is created. It can
-			// be zero if no window is in the foreground.
-			get { return GetForegroundWindow(); }
+			// The handle is read each time it is requested, not when the object is created: the
+			// program's active form, through Windows Forms (user32's GetForegroundWindow isn't
+			// there on every platform); with none active, a hidden top-most form, so the dialog
+			// still comes up on top.
+			get
+			{
+				Form active = Form.ActiveForm;
+				if (active == null)
+				{
+					if (topMost == null)
+					{
+						topMost = new Form();
+						topMost.TopMost = true;
+					}
+					active = topMost;
+				}
+				return active.Handle;
+			}
 		}
+
+		private static Form topMost;
 	}
 }

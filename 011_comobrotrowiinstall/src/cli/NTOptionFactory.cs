@@ -39,7 +39,8 @@ namespace com.obrotro.wi.install.cli
 		
 		public NTOptionFactory() : base()
 		{
-			flagPrefixes = new String[]{"-","/"};
+			// '/' starts a flag only where it doesn't start a path.
+			flagPrefixes = System.IO.Path.DirectorySeparatorChar == '/' ? new String[]{"-"} : new String[]{"-","/"};
 		}
 
 		/// <summary>

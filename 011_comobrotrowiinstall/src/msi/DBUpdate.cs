@@ -79,6 +79,26 @@ namespace com.obrotro.wi.install.msi
            }
        }
 
+       /// <summary> Adds a text value given by a locator "&lt;table,keyval,...,column&gt;", as the
+       /// msi text file of a language pack gives it: the key values of the row, then the name of
+       /// the column that takes the text.
+       /// </summary>
+	   /// <exception cref="com.obrotro.wi.install.SiteLibException">
+	   /// </exception>
+       public virtual void  addTextUpdate(System.String locator, System.String text)
+       {
+           java.util.StringTokenizer tokens = this.tokenizeLocator(locator);
+           System.String table = tokens.nextToken();
+           System.String[] keyValues = new System.String[tokens.countTokens() - 1];
+           for (int i = 0; i < keyValues.Length; i++)
+           {
+               keyValues[i] = tokens.nextToken();
+           }
+           Update finalUpdate = new NamedColumnUpdate();
+           addTableUpdates(table, keyValues, finalUpdate);
+           finalUpdate.put(tokens.nextToken(), text);
+       }
+
        /// <summary> Adds a positional update.  A string in the format
        /// "&lt;table,keycol,keyval&gt;X Y Width Height" will add that value into the
        /// referenced table.
@@ -280,7 +300,7 @@ namespace com.obrotro.wi.install.msi
            // and only the last error is then raised.
            if (lastException != null)
            {
-               throw new NTSiteLibException(com.obrotro.wi.install.msi.NTSiteLibException.MSI_INSTALLATION_FAILED, lastException.Message, lastException.StackTrace, "");
+               throw new NTSiteLibException(com.obrotro.wi.install.NTSiteLibException.MSI_INSTALLATION_FAILED, lastException.Message, lastException.StackTrace, "");
            }
        }
        

@@ -48,7 +48,7 @@ namespace com.obrotro.wi.install.msi
 
         private string langPackTempPath = null;
         private string productCode = null, upgradeCode = null;
-        private WindowsInstaller.Installer installerObj = (WindowsInstaller.Installer)new Installer();
+        private WindowsInstaller.Installer installerObj = (WindowsInstaller.Installer)new WindowsInstaller.InstallerClass();
         private string msiFilePath;
         private string msiFile;
         private Map properties = new HashMap();
@@ -73,7 +73,7 @@ namespace com.obrotro.wi.install.msi
             this.msiFilePath = msiFilePath;
             // Keeps only the file name after the last backslash. A path with no backslash is kept
             // whole.
-            msiFile = msiFilePath.Substring(msiFilePath.LastIndexOf('\\')+1);
+            msiFile = msiFilePath.Substring(msiFilePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
         }
 
         public virtual List getUpgradeableInstallations()
@@ -333,7 +333,7 @@ namespace com.obrotro.wi.install.msi
 
             try
             {
-                string langfreeFile = Util.getUtil().generateUniqueFilename(tempPath + "\\localized", ".msi");
+                string langfreeFile = Util.getUtil().generateUniqueFilename(tempPath + System.IO.Path.DirectorySeparatorChar + "localized", ".msi");
                 //uses CopyFile on w32..
                 System.IO.File.Copy(msiFilePath, langfreeFile, true);
 
@@ -347,7 +347,7 @@ namespace com.obrotro.wi.install.msi
                 if (actEnv.getLanguage().StartsWith("ja", System.StringComparison.Ordinal))
                 {
                     string filename =
-                            Util.getUtil().generateUniqueFilename(tempPath + "\\codepage", ".idt");
+                            Util.getUtil().generateUniqueFilename(tempPath + System.IO.Path.DirectorySeparatorChar + "codepage", ".idt");
                     System.IO.TextWriter writer = null;
 
                     try
@@ -404,7 +404,7 @@ namespace com.obrotro.wi.install.msi
                 database.Commit();
                 database = null;
 
-                string finalFile = Util.getUtil().generateUniqueFilename(tempPath + "\\final", ".msi");
+                string finalFile = Util.getUtil().generateUniqueFilename(tempPath + System.IO.Path.DirectorySeparatorChar + "final", ".msi");
                 //uses CopyFile on w32..
                 System.IO.File.Copy(langfreeFile, finalFile, true);
                 // From here on, runInstaller uses the localized copy.
@@ -586,7 +586,7 @@ namespace com.obrotro.wi.install.msi
                 {
                     if (langPackTempPath == null) // do this only once the first time we construct a lp temp dir
                     {
-                        langPackTempPath = Util.getUtil().generateUniqueFilename(tempPath + "\\WILangPackTemp", "");
+                        langPackTempPath = Util.getUtil().generateUniqueFilename(tempPath + System.IO.Path.DirectorySeparatorChar + "WILangPackTemp", "");
                     }
                     rootDir = new File(langPackTempPath + File.separator + lp.getLanguage());
 
@@ -669,7 +669,7 @@ namespace com.obrotro.wi.install.msi
 
                 if (lpRootDir != null)
                 {
-                    File imageDir = new File(lpRootDir.getAbsolutePath() + "\\install\\" + candidate + "\\msi\\images");
+                    File imageDir = new File(lpRootDir.getAbsolutePath() + System.IO.Path.DirectorySeparatorChar + "install" + System.IO.Path.DirectorySeparatorChar + candidate + System.IO.Path.DirectorySeparatorChar + "msi" + System.IO.Path.DirectorySeparatorChar + "images");
                     if (imageDir.isDirectory())
                     {
                         string[] imageFilenames = imageDir.list();
@@ -727,8 +727,8 @@ namespace com.obrotro.wi.install.msi
         }
         public virtual void runInstaller(bool interactive, ActionEnvironment actEnv, string tempPath)
         {
-            string logFile = Util.getUtil().generateUniqueFilename(tempPath + "\\MsiLog", ".log");
-            string siteToolLogFile = Util.getUtil().generateUniqueFilename(tempPath + "\\SiteToolLog", ".log");
+            string logFile = Util.getUtil().generateUniqueFilename(tempPath + System.IO.Path.DirectorySeparatorChar + "MsiLog", ".log");
+            string siteToolLogFile = Util.getUtil().generateUniqueFilename(tempPath + System.IO.Path.DirectorySeparatorChar + "SiteToolLog", ".log");
             string extraOptions = null;
 
             string paramString = "/i \"" + msiFilePath + "\"";

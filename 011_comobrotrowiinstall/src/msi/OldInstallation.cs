@@ -116,7 +116,7 @@ namespace com.obrotro.wi.install.msi
                 // The name joins the temp path, the concrete type name and the product code, then
                 // is made unique so several old installations can stage copies side by side.
                 tempLocation = Util.getUtil().generateUniqueFilename(
-                    Path.GetTempPath() + "\\" + this.GetType().FullName + "_" + productCode, "");
+                    Path.GetTempPath() + System.IO.Path.DirectorySeparatorChar + this.GetType().FullName + "_" + productCode, "");
                 Directory.CreateDirectory(tempLocation);
             }
             catch (System.Exception e)

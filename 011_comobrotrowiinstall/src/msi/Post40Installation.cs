@@ -6,7 +6,7 @@ namespace com.obrotro.wi.install.msi
 {
    public class Post40Installation : OldInstallation
    {
-       public static readonly System.String[] wiComponentsToWipe;
+       public static readonly System.String[] wiComponentsToWipe = { InstallerWrapper.SITE_MGMT_TOOL_COMPONENT };
 
        /// <exception cref="com.obrotro.wi.install.SiteLibException">
        /// </exception>
@@ -37,7 +37,7 @@ namespace com.obrotro.wi.install.msi
                {
                    com.obrotro.wi.install.remote.SiteLibInvocationException ex = ex2;
                    com.obrotro.wi.install.logging.Logger.getLogger().log(this, "Failed to invoke site tool for version " + ex.getVersion() + "; Problem loading " + ex.getPath() + ". Upgrade of this version of Web Interface will not continue.", com.obrotro.wi.install.logging.MessageSeverity.ERROR);
-                   Warner.getWarner().warn(actEnv, com.obrotro.wi.install.msi.NTWarner.PRODUCT_UPGRADE_FAILED, version.ToString(), productName);
+                   Warner.getWarner().warn(actEnv, com.obrotro.wi.install.NTWarner.PRODUCT_UPGRADE_FAILED, version.ToString(), productName);
                    break;
                }
                catch (SiteLibException ex2)
@@ -106,6 +106,48 @@ namespace com.obrotro.wi.install.msi
                }
            }
            return foundRemoteSites;
+       }
+
+       /// <summary>
+       /// Builds the definition that recreates a site of this installation at the same place under
+       /// this version. The site's configuration files are copied aside for the new site to take
+       /// over, and its registration under the old version is removed, so the old product's
+       /// uninstall leaves the recreated site's files alone.
+       /// </summary>
+       private Map buildUpgDefMap(com.obrotro.wi.install.registry.RegisteredSite site)
+       {
+           System.String prefix = site.getSiteType();
+           com.obrotro.wi.install.iis.IISLocation loc = site.getLocation();
+           System.String confPath = com.obrotro.wi.install.iis.IISUtil.getWebappFSPath(loc) + System.IO.Path.DirectorySeparatorChar + "conf";
+           System.String backup = Util.getUtil().generateUniqueFilename(tempLocation + System.IO.Path.DirectorySeparatorChar + prefix, "");
+           try
+           {
+               System.IO.Directory.CreateDirectory(backup);
+               foreach (System.String file in System.IO.Directory.GetFiles(confPath))
+               {
+                   System.IO.File.Copy(file, System.IO.Path.Combine(backup, System.IO.Path.GetFileName(file)));
+               }
+           }
+           catch (System.Exception e)
+           {
+               throw new NTSiteLibException(NTSiteLibException.CONF_BACKUP_FAILED, e.Message);
+           }
+           Map upgDefMap = new HashMap();
+           upgDefMap.put(prefix + "Dest", loc);
+           upgDefMap.put(prefix + "OldBootstrapConfPath", backup);
+           upgDefMap.put(prefix + "OldConfPath", backup);
+           if (site.isPNA())
+           {
+               upgDefMap.put("OldPNAConfPath", backup);
+           }
+           if (site.isWI() && site.isDefaultSite())
+           {
+               upgDefMap.put("WIDefaultSite", java.lang.Boolean.TRUE);
+           }
+           upgDefMap.put("UpgradeFromVersionMajor", new java.lang.Integer(version.getComponent(0)));
+           upgDefMap.put("UpgradeFromVersionMinor", new java.lang.Integer(version.getComponent(1)));
+           site.remove();
+           return upgDefMap;
        }
 
         /// <summary>

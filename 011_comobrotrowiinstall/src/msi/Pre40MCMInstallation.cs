@@ -1,6 +1,5 @@
 using java.util;
 using System;
-using com.obrotro.wi.util.xml;
 using com.obrotro.wi.install;
 using com.obrotro.wi.install.iis;
 using com.obrotro.wi.install.logging;
@@ -40,9 +39,9 @@ namespace com.obrotro.wi.install.msi
 
             // Strips the last path element, e.g. C:\Inetpub\MCM\default.aspx becomes
             // C:\Inetpub\MCM.
-            if (StringImpl.lastIndexOf(mcmPath, "\\") != -1)
+            if (StringImpl.lastIndexOf(mcmPath, java.io.File.separator) != -1)
             {
-                mcmPath = StringImpl.substring(mcmPath, 0, StringImpl.lastIndexOf(mcmPath, "\\"));
+                mcmPath = StringImpl.substring(mcmPath, 0, StringImpl.lastIndexOf(mcmPath, java.io.File.separator));
             }
 
             return IISUtil.getIISAppLocationFromFSPath(actEnv, mcmPath);

@@ -1,6 +1,5 @@
 using java.util;
 using System;
-using com.obrotro.wi.util.xml;
 using com.obrotro.wi.install;
 using com.obrotro.wi.install.iis;
 using com.obrotro.wi.install.logging;
@@ -54,14 +53,14 @@ namespace com.obrotro.wi.install.msi
                 throw new NTSiteLibException(NTSiteLibException.CANNOT_LOCATE_OLD_SITE);
             }
             // Strips the last path element so the lookup uses the containing directory.
-            if (StringImpl.lastIndexOf(wiPath, "\\") != -1)
+            if (StringImpl.lastIndexOf(wiPath, java.io.File.separator) != -1)
             {
-                wiPath = StringImpl.substring(wiPath, 0, StringImpl.lastIndexOf(wiPath, "\\"));
+                wiPath = StringImpl.substring(wiPath, 0, StringImpl.lastIndexOf(wiPath, java.io.File.separator));
             }
             IISLocation ret = IISUtil.getIISAppLocationFromFSPath(actEnv, wiPath);
             if (ret == null)
             {
-                ret = IISUtil.getIISAppLocationFromFSPath(actEnv, wiPath + "\\site");
+                ret = IISUtil.getIISAppLocationFromFSPath(actEnv, wiPath + System.IO.Path.DirectorySeparatorChar + "site");
                 if (ret != null)
                 {
                     if (ret.hasParent())
@@ -94,7 +93,7 @@ namespace com.obrotro.wi.install.msi
         public override void prepareConfUpgrade(ActionEnvironment actEnv, Map upgDefMap)
         {
             // WI
-            System.String wiOldConfPath = tempLocation + "\\" + "WI";
+            System.String wiOldConfPath = tempLocation + System.IO.Path.DirectorySeparatorChar + "WI";
             try
             {
                 System.IO.Directory.CreateDirectory(wiOldConfPath);
@@ -114,13 +113,13 @@ namespace com.obrotro.wi.install.msi
                 // holding NFuse.conf.
                 if (!StringImpl.endsWith(StringImpl.toLowerCase(wiConfPath), ".conf"))
                 {
-                    wiConfPath = wiConfPath + "\\NFuse.conf";
+                    wiConfPath = wiConfPath + System.IO.Path.DirectorySeparatorChar + "NFuse.conf";
                 }
                 if (System.IO.File.Exists(wiConfPath))
                 {
                     try
                     {
-                        System.IO.File.Copy(wiConfPath, wiOldConfPath + "\\WebInterface.conf");
+                        System.IO.File.Copy(wiConfPath, wiOldConfPath + System.IO.Path.DirectorySeparatorChar + "WebInterface.conf");
                     }
                     catch (System.Exception e)
                     {
@@ -137,7 +136,7 @@ namespace com.obrotro.wi.install.msi
             }
 
             // PNA
-            System.String pnaOldConfPath = tempLocation + "\\" + "PNA";
+            System.String pnaOldConfPath = tempLocation + System.IO.Path.DirectorySeparatorChar + "PNA";
             try
             {
                 System.IO.Directory.CreateDirectory(pnaOldConfPath);
@@ -149,7 +148,7 @@ namespace com.obrotro.wi.install.msi
             System.String pnaConfPath = installerW.getComponentPath(productCode, "{0A1664E6-7504-4D54-B327-F3E5FBA98763}");
             if (pnaConfPath != null)
             {
-                System.String pnaConfDir = StringImpl.substring(pnaConfPath, 0, StringImpl.lastIndexOf(pnaConfPath, "\\"));
+                System.String pnaConfDir = StringImpl.substring(pnaConfPath, 0, StringImpl.lastIndexOf(pnaConfPath, java.io.File.separator));
                 if (System.IO.Directory.Exists(pnaConfDir))
                 {
                     try
@@ -160,7 +159,7 @@ namespace com.obrotro.wi.install.msi
                             // Keeps each file's name, including its leading backslash, e.g.
                             // D:\x\config.xml is copied to PNA\config.xml. File.Copy without
                             // overwrite fails if the target already exists.
-                            System.IO.File.Copy(fileList[i], pnaOldConfPath + fileList[i].Substring(fileList[i].LastIndexOf(@"\")));
+                            System.IO.File.Copy(fileList[i], pnaOldConfPath + fileList[i].Substring(fileList[i].LastIndexOf(System.IO.Path.DirectorySeparatorChar)));
                         }
                         upgDefMap.put("OldPNAConfPath", pnaOldConfPath);
                     }

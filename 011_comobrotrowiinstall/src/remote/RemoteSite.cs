@@ -21,7 +21,7 @@ public class RemoteSite
 	private static readonly System.String NL = System.Environment.NewLine;
 
 	/// <summary> map of all remote sites to their config source and availability</summary>
-	private static java.util.Map sites;
+	private static java.util.Map sites = new java.util.HashMap();
 
 	/// <summary>
 	/// Hide public constructor to ensure no instance can be created
@@ -181,7 +181,7 @@ public class RemoteSite
 			try
 			{
 				// File.Create overwrites any existing file of that name.
-				System.IO.FileStream outputStream = System.IO.File.Create(path + "\\" + filename);
+				System.IO.FileStream outputStream = System.IO.File.Create(path + System.IO.Path.DirectorySeparatorChar + filename);
 
 				writer = new System.IO.StreamWriter(outputStream);
 

@@ -39,15 +39,15 @@ namespace com.obrotro.wi.install.remote
 			{
 				if (version.Equals(version41))
 				{
-					siteMgrPath = commonFilesPath + "\\" + SITEMGR41_EXE;
+					siteMgrPath = commonFilesPath + System.IO.Path.DirectorySeparatorChar + SITEMGR41_EXE;
 				}
 				else if (version.Equals(version42))
 				{
-					siteMgrPath = commonFilesPath + "\\" + SITEMGR42_EXE;
+					siteMgrPath = commonFilesPath + System.IO.Path.DirectorySeparatorChar + SITEMGR42_EXE;
 				}
 			}
 			if (siteMgrPath == null)
-				siteMgrPath = commonFilesPath + "\\" + DEFAULT_SITEMGR_EXE;
+				siteMgrPath = commonFilesPath + System.IO.Path.DirectorySeparatorChar + DEFAULT_SITEMGR_EXE;
 			Logger.getLogger().log(this, "Using remote site management tool at " + siteMgrPath, MessageSeverity.INFO);
 		}
 		

@@ -7,7 +7,8 @@ namespace com.obrotro.wi.install.gui
 {
 	/// <summary>
 	/// Progress dialog whose public methods may be called from any thread; off the UI thread they
-	/// are queued with BeginInvoke and return at once.
+	/// are queued with BeginInvoke and return at once. As on .NET, a dialog that has no window
+	/// (not shown yet, or closed) is used directly.
 	/// </summary>
 	public class PleaseWait : Form, ProgressPoints
 	{
@@ -34,7 +35,7 @@ namespace com.obrotro.wi.install.gui
 
 		public virtual void setMessageText(string messageKey)
 		{
-			if (label1.InvokeRequired)
+			if (label1.InvokeRequired && label1.IsHandleCreated)
 			{
 				SetMessageTextDelegate ssd = new SetMessageTextDelegate(setMessageText);
 				// BeginInvoke does not wait, so the label may still show the old text when this
@@ -50,7 +51,7 @@ namespace com.obrotro.wi.install.gui
 
 		public virtual void insertProgressPoints(int points)
 		{
-			if (progressBar1.InvokeRequired)
+			if (progressBar1.InvokeRequired && progressBar1.IsHandleCreated)
 			{
 				ProgressPointsDelegate ssd = new ProgressPointsDelegate(insertProgressPoints);
 				progressBar1.BeginInvoke(ssd, new object[]{ points });
@@ -75,7 +76,7 @@ namespace com.obrotro.wi.install.gui
 
 		public virtual void crossProgressPoint(int point)
 		{
-			if (progressBar1.InvokeRequired)
+			if (progressBar1.InvokeRequired && progressBar1.IsHandleCreated)
 			{
 				ProgressPointsDelegate ssd = new ProgressPointsDelegate(crossProgressPoint);
 				progressBar1.BeginInvoke(ssd, new object[]{ point });
@@ -101,7 +102,7 @@ namespace com.obrotro.wi.install.gui
 
 		public virtual void closeDialog()
 		{
-			if (InvokeRequired)
+			if (InvokeRequired && IsHandleCreated)
 			{
 				// Close must run on the dialog's own thread, so it is queued there.
 				SimpleDelegate sd = new SimpleDelegate(Close);

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" %><% com.obrotro.pnagent.site.PNAgentSite.processRequest(Context, "desktopControl", true); %>

@@ -1,0 +1,45 @@
+<%@ Application Language="C#" %>
+<%@ Import Namespace="com.obrotro.wi.aspnetenvironment" %>
+<%@ Import Namespace="com.obrotro.wi.config" %>
+<%@ Import Namespace="com.obrotro.wi.localization" %>
+<%@ Import Namespace="com.obrotro.wi.util" %>
+<%@ Import Namespace="com.obrotro.wing.config" %>
+<%@ Import Namespace="com.obrotro.wing.util" %>
+<%@ Import Namespace="com.obrotro.wing.webpn" %>
+<script runat="server">
+/// The site's start. The application's attributes get the static adaptor, the configuration
+/// provider of conf/WebInterface.conf, the site's resource bundles, the language and client
+/// managers, the WebPN builder and "WebPNs", the WebPN over the configured farms. Without a usable
+/// configuration only the first two are set, and the pages send the browser to the
+/// no-configuration page.
+void Application_Start(object sender, EventArgs e)
+{
+	WIASPNetStaticAdaptor staticAdaptor = new WIASPNetStaticAdaptor(this);
+	Application[AppAttributeKey.STATIC_ADAPTOR] = staticAdaptor;
+	ConfigurationProvider provider = new ConfigurationProvider(Server.MapPath("~/conf/WebInterface.conf"));
+	Application[AppAttributeKey.CONFIGURATION_PROVIDER] = provider;
+	WIConfiguration config = provider.getWIConfiguration();
+	if (config == null)
+	{
+		return;
+	}
+	staticAdaptor.setDiagnosticLoggerConfiguration(config.getDiagnosticLoggerConfiguration());
+
+	Application[AppAttributeKey.RESOURCE_BUNDLE_FACTORY] = new CachedChainedResourceBundleFactory(new ResourceBundleFactory[] {
+		staticAdaptor.getResourceBundleFactory("wi_strings"), staticAdaptor.getResourceBundleFactory("common_strings") });
+	Application[AppAttributeKey.LANGUAGE_MANAGER] = new WILanguageManager(staticAdaptor, config.getDefaultLocale());
+	Application[AppAttributeKey.CLIENT_MANAGER] = new ClientManager(staticAdaptor, config.getClientDeploymentConfiguration());
+
+	// The farm sources route clients as the configuration's client address map says, through
+	// their own proxy settings.
+	WebPNBuilder builder = WebPNBuilder.getInstance();
+	java.util.Map policies = new java.util.HashMap();
+	policies.put("ConnectionRoutingPolicy", config.getDMZRoutingPolicy());
+	policies.put("ClientProxyPolicy", new ClientProxyPolicy(new ProxySpecification("Auto", null)));
+	builder.setProperty(WebPNBuilder.PROP_MPSSOURCE_FACTORY_PARAMS, policies);
+	Application[AppAttributeKey.WEBPN_BUILDER] = builder;
+	java.util.List webPNs = new java.util.ArrayList();
+	webPNs.add(builder.createWebPN(config, staticAdaptor));
+	Application["WebPNs"] = webPNs;
+}
+</script>

@@ -1,0 +1,239 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using Xunit;
+
+namespace Setup.Tests
+{
+    /// <summary>
+    /// One Xvfb display for the tests' Setup runs (Setup -q still shows its progress window).
+    /// </summary>
+    public sealed class Display : IDisposable
+    {
+        public readonly string Name;
+        private readonly Process xvfb;
+
+        public Display()
+        {
+            for (int n = 90; xvfb == null; n++)
+            {
+                if (File.Exists("/tmp/.X" + n + "-lock")) continue;
+                Name = ":" + n;
+                xvfb = Process.Start(new ProcessStartInfo("Xvfb", Name + " -nolisten tcp") { UseShellExecute = false, RedirectStandardError = true });
+            }
+            for (int i = 0; i < 50 && !File.Exists("/tmp/.X11-unix/X" + Name.Substring(1)); i++) System.Threading.Thread.Sleep(100);
+        }
+
+        public void Dispose()
+        {
+            xvfb.Kill();
+            xvfb.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// A machine in a temp folder: Mono's registry (IIS 7 with ASP.NET and the metabase layer), the
+    /// IIS stand-in's store, the Windows Installer stand-in's cache, and the installation media
+    /// (Setup.exe with WebInterface-IIS.msi and the English language pack) in setup/. The product
+    /// installs into "Web Interface" here (-p). Programs run under mono as child processes.
+    /// </summary>
+    internal sealed class Machine : IDisposable
+    {
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "setup-" + Guid.NewGuid().ToString("N"));
+        private readonly string display;
+
+        public Machine(Display display)
+        {
+            this.display = display.Name;
+            Value(@"software\microsoft\inetstp", "<value name=\"MajorVersion\" type=\"int\">7</value>");
+            Value(@"software\microsoft\inetstp\components", "<value name=\"ASPNET\" type=\"int\">1</value><value name=\"Metabase\" type=\"int\">1</value>");
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.CreateDirectory(Media(""));
+            foreach (string f in Directory.GetFiles(bin)) File.Copy(f, Media(Path.GetFileName(f)));
+            Process.Start("cp", "-r \"" + Path.Combine(bin, "en") + "\" \"" + Media("") + "\"").WaitForExit();
+        }
+
+        public string Media(string relative) { return Path.Combine(Dir, "setup", relative); }
+
+        public string Common(string relative) { return Path.Combine(Dir, "Web Interface", "5.1.1.0", relative); }
+
+        public string Site(string relative) { return Path.Combine(Dir, "iis", "wwwroot", relative); }
+
+        public string Key(string key) { return Path.Combine(Dir, "reg", "LocalMachine", key.ToLowerInvariant().Replace('\\', '/')); }
+
+        public void Value(string key, string values)
+        {
+            Directory.CreateDirectory(Key(key));
+            File.WriteAllText(Path.Combine(Key(key), "values.xml"), "<values>" + values + "</values>");
+        }
+
+        /// <summary>Runs Setup as an administrator would, installing under this machine's folder.</summary>
+        public (int code, string output, string error) Install(params string[] args)
+        {
+            string[] all = new string[args.Length + 2];
+            all[0] = "-p";
+            all[1] = Path.Combine(Dir, "Web Interface");
+            args.CopyTo(all, 2);
+            return Run(Media("Setup.exe"), all);
+        }
+
+        public (int code, string output, string error) Run(string exe, params string[] args)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            psi.RedirectStandardError = true;
+            psi.WorkingDirectory = Dir;
+            psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Dir, "reg");
+            psi.EnvironmentVariables["IIS_STANDIN_STORE"] = Path.Combine(Dir, "iis", "iis.xml");
+            psi.EnvironmentVariables["MSI_STANDIN_CACHE"] = Path.Combine(Dir, "msicache");
+            psi.EnvironmentVariables["PATH"] = Media("") + ":" + Environment.GetEnvironmentVariable("PATH");
+            psi.EnvironmentVariables["DISPLAY"] = display;
+            using (Process p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                string error = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                return (p.ExitCode, output, error);
+            }
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+    }
+
+    public class SetupJobsTests : IClassFixture<Display>
+    {
+        private readonly Display display;
+
+        public SetupJobsTests(Display display) { this.display = display; }
+
+        [Fact]
+        public void SilentInstallPutsTheProductInPlaceAndCreatesTheSite()
+        {
+            using (Machine m = new Machine(display))
+            {
+                var run = m.Install("-q", "-noasc", "-c", "WIDest=1:/Obrotro/farm,FarmName=Test");
+                Assert.True(run.code == 0, run.error);
+
+                Assert.True(File.Exists(m.Common("WI/conf/WebInterface.conf.default")));
+                Assert.True(File.Exists(m.Common("languages/en.lang")));
+                Assert.Contains("Language=en", File.ReadAllText(m.Common("InstallLanguage.conf")));
+                Assert.Contains(m.Common("").TrimEnd('/'), File.ReadAllText(Path.Combine(m.Key(@"software\obrotro\web interface\5.1.1.0"), "values.xml")));
+                Assert.Contains("Name:Test", File.ReadAllText(m.Site("Obrotro/farm/conf/WebInterface.conf")));
+                Assert.Contains("1:/obrotro/farm\tWI", m.Run(m.Media("SiteMgr.exe"), "-i").output);
+
+                // the package was localized from the language pack before it ran
+                using (ZipArchive cached = ZipFile.OpenRead(Path.Combine(m.Dir, "msicache", "{2189FEE8-7DFD-44CD-801A-A9234E946900}.msi")))
+                using (StreamReader control = new StreamReader(cached.GetEntry("Control.idt").Open()))
+                {
+                    string table = control.ReadToEnd();
+                    Assert.Contains("license agreement for this product", table);
+                    Assert.Contains("Please read the license agreement", table);
+                }
+            }
+        }
+
+        [Fact]
+        public void UpgradeMovesTheSitesOfAnOlderInstallation()
+        {
+            using (Machine m = new Machine(display))
+            {
+                // an older version (5.0), installed from its own package, with a site made by its site tool
+                string old = Path.Combine(m.Dir, "old.msi");
+                using (ZipArchive src = ZipFile.OpenRead(m.Media("WebInterface-IIS.msi")))
+                using (ZipArchive dst = ZipFile.Open(old, ZipArchiveMode.Create))
+                {
+                    foreach (ZipArchiveEntry e in src.Entries)
+                    {
+                        string text = new StreamReader(e.Open()).ReadToEnd();
+                        if (e.Name.EndsWith(".idt"))
+                            text = text.Replace("{2189FEE8-7DFD-44CD-801A-A9234E946900}", "{1C0D5F6E-0000-4000-8000-000000000050}").Replace("5.1.1.0", "5.0.0");
+                        using (StreamWriter w = new StreamWriter(dst.CreateEntry(e.FullName).Open())) w.Write(text);
+                    }
+                    foreach (string f in Directory.GetFiles(m.Media("en"), "*", SearchOption.AllDirectories))
+                        dst.CreateEntryFromFile(f, "Files/WebInterfaceFolder/" + f.Substring(m.Media("en").Length + 1));
+                }
+                Assert.Equal(0, m.Run(m.Media("MsiStandIn.exe"), "/i", old, "/qn", "CTX_SITEMGR_LOCATION=" + Path.Combine(m.Dir, "Web Interface")).code);
+                string oldKey = m.Key(@"software\obrotro\web interface\5.0.0"), newKey = m.Key(@"software\obrotro\web interface\5.1.1.0");
+                Directory.CreateDirectory(newKey);
+                File.Copy(Path.Combine(oldKey, "values.xml"), Path.Combine(newKey, "values.xml"));
+                Assert.Equal(0, m.Run(m.Media("SiteMgr.exe"), "-c", "WIDest=1:/Obrotro/farm,FarmName=OldFarm").code);
+                Directory.Move(Path.Combine(newKey, "sites"), Path.Combine(oldKey, "sites"));
+                Directory.Delete(newKey, true);
+
+                var run = m.Install("-q", "-noasc");
+                Assert.True(run.code == 0, run.error);
+
+                Assert.Contains("1:/obrotro/farm\tWI", m.Run(m.Media("SiteMgr.exe"), "-i").output);
+                Assert.Contains("Name:OldFarm", File.ReadAllText(m.Site("Obrotro/farm/conf/WebInterface.conf")));
+                Assert.False(Directory.Exists(oldKey));
+                Assert.False(Directory.Exists(Path.Combine(m.Dir, "Web Interface", "5.0.0")));
+                Assert.False(Directory.Exists(m.Key(@"software\microsoft\windows\currentversion\uninstall\{1C0D5F6E-0000-4000-8000-000000000050}")));
+            }
+        }
+
+        [Fact]
+        public void LanguagePackInstallsItsLanguage()
+        {
+            using (Machine m = new Machine(display))
+            {
+                Process.Start("cp", "-r \"" + m.Media("en") + "\" \"" + m.Media("de") + "\"").WaitForExit();
+                File.Move(m.Media("de/languages/en.lang"), m.Media("de/languages/de.lang"));
+                File.WriteAllText(m.Media("de/languages/de.lang"), "Deutsch\n");
+                Directory.Move(m.Media("de/install/en"), m.Media("de/install/de"));
+
+                var run = m.Install("-q", "-noasc", "-l", "de", "-c", "WIDest=1:/Obrotro/farm");
+                Assert.True(run.code == 0, run.error);
+
+                Assert.Equal("Deutsch", File.ReadAllText(m.Common("languages/de.lang")).Trim());
+                Assert.True(File.Exists(m.Common("install/de/properties/sitelib.properties")));
+                Assert.Contains("Language=de", File.ReadAllText(m.Common("InstallLanguage.conf")));
+                Assert.Contains("DefaultLocale=de", File.ReadAllText(m.Site("Obrotro/farm/conf/bootstrap.conf")));
+            }
+        }
+
+        [Fact]
+        public void BadOptionsPrintTheUsageErrorAndInstallNothing()
+        {
+            using (Machine m = new Machine(display))
+            {
+                var bad = m.Install("-c", "WIDest=1:/Obrotro/farm", "-x");
+                Assert.NotEqual(0, bad.code);
+                Assert.Contains("Invalid option: -x. Use -h for help.", bad.error);
+
+                // the Administration Console is looked for unless -noasc says not to
+                var noConsole = m.Install("-q", "-c", "WIDest=1:/Obrotro/farm");
+                Assert.NotEqual(0, noConsole.code);
+                Assert.Contains("Administration console not found", noConsole.error);
+                Assert.False(Directory.Exists(m.Common("")));
+            }
+        }
+
+        [Fact]
+        public void SetupRepairsAnInstallationAndUninstallsItWithItsSites()
+        {
+            using (Machine m = new Machine(display))
+            {
+                m.Value(@"software\obrotro\asc\webinterface", "<value name=\"Version\" type=\"string\">5.0.2</value>");
+                Assert.Equal(0, m.Install("-q", "-c", "WIDest=1:/Obrotro/farm").code);
+                File.Delete(m.Common("WI/web.config.default"));
+
+                Assert.Equal(0, m.Run(m.Media("Setup.exe"), "-q").code);
+                Assert.True(File.Exists(m.Common("WI/web.config.default")));
+
+                var run = m.Run(m.Media("Setup.exe"), "-q", "-u");
+                Assert.True(run.code == 0, run.error);
+                Assert.False(Directory.Exists(m.Site("Obrotro/farm")));
+                Assert.False(File.Exists(m.Common("WI/web.config.default")));
+                Assert.False(File.Exists(m.Common("InstallLanguage.conf")));
+                Assert.DoesNotContain("Common Files Location", File.ReadAllText(Path.Combine(m.Key(@"software\obrotro\web interface\5.1.1.0"), "values.xml")));
+                Assert.Equal("", m.Run(m.Media("SiteMgr.exe"), "-i").output);
+            }
+        }
+    }
+}
