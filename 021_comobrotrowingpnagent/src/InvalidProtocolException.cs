@@ -14,7 +14,7 @@ namespace com.obrotro.wing.pnagent
 		}
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(0x408005)]
-		public override object MemberwiseClone()
+		public new virtual object MemberwiseClone()
 		{
 			// Runs the Java clone checks before the shallow copy, so CloneNotSupportedException
 			// comes from there.

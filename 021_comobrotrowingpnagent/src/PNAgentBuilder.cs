@@ -15,7 +15,7 @@ namespace com.obrotro.wing.pnagent
 		/// Assembly name and class name are separated by '!' as the loader expects; renaming either
 		/// breaks getInstance.
 		/// </summary>
-		private const string IMPL_CLASS = "PNAgentImpl!com.obrotro.wing.pnagentimpl.PNAgentBuilderImpl";
+		private const string IMPL_CLASS = "Obrotro.PNAgent!com.obrotro.wing.pnagentimpl.PNAgentBuilderImpl";
 		[JavaThrownExceptions("1;com/obrotro/wing/config/ConfigurationException;")]
 		public abstract PNAgentService createService(com.obrotro.wing.config.Configuration config, StaticEnvironmentAdaptor adaptor);
 		public abstract void setProperty(string name, object value);

@@ -2,11 +2,9 @@ using com.obrotro.wing;
 using com.obrotro.wing.core.xmlclient.util;
 using com.obrotro.wing.pnagent;
 using com.obrotro.wing.types;
-using com.obrotro.wing.types.admin.ws;
 using com.obrotro.xml.AdminProtocol;
 using com.ms.vjsharp.lang;
 using java.lang;
-using com.ms.vsit;
 
 
 
@@ -45,7 +43,7 @@ namespace com.obrotro.wing.pnagentimpl
 			{
 				// The token is built from the old password, so it still identifies the user even
 				// when that password has expired; it is created once and reused.
-				token = com.obrotro.wing.core.xmlclient.util.AccessTokenConverter.credentialsToAccessToken(rcp.UserName, rcp.Domain.Domain, rcp.OldPassword, rcp.Domain.type);
+				token = com.obrotro.wing.core.xmlclient.util.AccessTokenConverter.credentialsToAccessToken(rcp.UserName, rcp.Domain.content, rcp.OldPassword, rcp.Domain.type);
 			}
 			return token;
 		}
@@ -53,13 +51,13 @@ namespace com.obrotro.wing.pnagentimpl
 		
 		/// <exception cref="com.obrotro.wing.SourceIOException"></exception>
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/obrotro/wing/SourceIOException;")]
-		private com.obrotro.wing.pnagentimpl.AccessTokenValidity getAccessTokenValidity()
+		private com.obrotro.wing.AccessTokenValidity getAccessTokenValidity()
 		{
 			// Validity is cached after the first lookup, so later calls never query the farms
 			// again; a null result is not cached and is looked up again on the next call.
 			if (tokenValidity == null)
 			{
-				com.obrotro.wing.pnagentimpl.AccessTokenValidity res = null;
+				com.obrotro.wing.AccessTokenValidity res = null;
 				com.obrotro.authentication.tokens.AccessToken token = getAccessToken();
 				if (token != null)
 				{
@@ -69,7 +67,7 @@ namespace com.obrotro.wing.pnagentimpl
 					for (int i = 0; i < farms.Length && res == null; i++)
 					{
 						// Every farm must be an AccessTokenValidator, or this cast throws.
-						res = ((com.obrotro.wing.pnagentimpl.AccessTokenValidator)farms[i]).checkAccessTokenWithExpiry(token);
+						res = ((com.obrotro.wing.AccessTokenValidator)farms[i]).checkAccessTokenWithExpiry(token);
 					}
 				}
 				tokenValidity = res;
@@ -83,7 +81,7 @@ namespace com.obrotro.wing.pnagentimpl
 		public virtual bool isAccessTokenExpired()
 		{
 			bool res = false;
-			com.obrotro.wing.pnagentimpl.AccessTokenValidity validity = getAccessTokenValidity();
+			com.obrotro.wing.AccessTokenValidity validity = getAccessTokenValidity();
 			if (validity != null)
 			{
 				// Treated as expired when the password has zero days left, has already expired, or
@@ -102,7 +100,7 @@ namespace com.obrotro.wing.pnagentimpl
 		public virtual bool isAccessTokenValid()
 		{
 			bool res = false;
-			com.obrotro.wing.pnagentimpl.AccessTokenValidity validity = getAccessTokenValidity();
+			com.obrotro.wing.AccessTokenValidity validity = getAccessTokenValidity();
 			if (validity != null)
 			{
 				// The access token is valid
@@ -133,7 +131,7 @@ namespace com.obrotro.wing.pnagentimpl
 			for (int i = 0; i < farms.Length && res == com.obrotro.wing.types.ChangePasswordResult.NOT_SUPPORTED; i++)
 			{
 				// Every farm must be a PasswordChanger, or this cast throws.
-				res = ((com.obrotro.wing.pnagentimpl.PasswordChanger)farms[i]).changePassword(token, rcp.OldPassword, rcp.NewPassword);
+				res = ((com.obrotro.wing.PasswordChanger)farms[i]).changePassword(token, rcp.OldPassword, rcp.NewPassword);
 			}
 			return res;
 		}
@@ -153,7 +151,7 @@ namespace com.obrotro.wing.pnagentimpl
 		
 		private com.obrotro.authentication.tokens.AccessToken token;
 		
-		private com.obrotro.wing.pnagentimpl.AccessTokenValidity tokenValidity;
+		private com.obrotro.wing.AccessTokenValidity tokenValidity;
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

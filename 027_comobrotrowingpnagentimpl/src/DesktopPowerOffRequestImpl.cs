@@ -8,12 +8,10 @@ using com.obrotro.wing.facadesupport;
 using com.obrotro.wing.pnagent;
 using com.obrotro.wing.util;
 using com.obrotro.wing.webpn;
-using com.obrotro.wing.xmlcontract.webserviceobjects;
 using com.obrotro.xml;
 using com.obrotro.xml.MachineControlProtocol;
 using com.ms.vjsharp.lang;
 using java.lang;
-using com.ms.vsit;
 
 
 

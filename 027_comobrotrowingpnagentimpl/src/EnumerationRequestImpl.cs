@@ -6,7 +6,6 @@ using com.obrotro.wing.core;
 using com.obrotro.wing.facadesupport;
 using com.obrotro.wing.pnagent;
 using com.obrotro.wing.types;
-using com.obrotro.wing.types.admin.ws;
 using com.obrotro.wing.util;
 using com.obrotro.wing.webpn;
 using com.obrotro.xml;
@@ -16,7 +15,6 @@ using com.ms.vjsharp.lang;
 using com.ms.vjsharp.util;
 using java.lang;
 using java.util;
-using com.ms.vsit;
 
 
 
@@ -96,7 +94,7 @@ namespace com.obrotro.wing.pnagentimpl
 			}
 			// The address is only taken when it consists of hex digits, ':' and '.', which covers
 			// IPv4 and IPv6 text; anything else leaves the device address unset.
-			if (requestAppData.ClientAddress != null && com.obrotro.wing.util.Strings.isValidString(requestAppData.ClientAddress.ClientAddress, false, false, false, "0123456789abcdefABCDEF:."))
+			if (requestAppData.ClientAddress != null && com.obrotro.wing.util.Strings.isValidString(requestAppData.ClientAddress.content, false, false, false, "0123456789abcdefABCDEF:."))
 			{
 				com.obrotro.wing.types.Address addr = com.obrotro.wing.facadesupport.Support.nfuseClientAddressToAddress(requestAppData.ClientAddress);
 				requestContext.getClientDevice().setSuppliedAddress(addr);
@@ -283,6 +281,17 @@ namespace com.obrotro.wing.pnagentimpl
 			java.util.Set allBuiltin = new java.util.HashSet(10);
 			java.util.Set unwantedOptional = new java.util.HashSet(10);
 			bool allWanted = false;
+			// These attributes we always transfer
+			allBuiltin.add("Obrotro.Id");
+			allBuiltin.add("Obrotro.DisplayName");
+			allBuiltin.add("Obrotro.Description");
+			allBuiltin.add("Obrotro.NameOfSource");
+			allBuiltin.add("Obrotro.IdAtSource");
+			allBuiltin.add("Obrotro.ResourceType");
+			allBuiltin.add("Obrotro.MPS.AccessClient");
+			// The icons are kept here so filterIconData can cut them down to the wanted
+			// formats afterwards.
+			allBuiltin.add("Obrotro.MultiImageIcon");	// Keep the MultiIcons, drop others later
 			// step 1: scan the desiredDetails and add filters as needed
 			if (desiredDetails != null)
 			{
@@ -294,17 +303,6 @@ namespace com.obrotro.wing.pnagentimpl
 						continue;
 					}
 					
-					// These attributes we always transfer
-					allBuiltin.add("Obrotro.Id");
-					allBuiltin.add("Obrotro.DisplayName");
-					allBuiltin.add("Obrotro.Description");
-					allBuiltin.add("Obrotro.NameOfSource");
-					allBuiltin.add("Obrotro.IdAtSource");
-					allBuiltin.add("Obrotro.ResourceType");
-					allBuiltin.add("Obrotro.MPS.AccessClient");
-					// The icons are kept here so filterIconData can cut them down to the wanted
-					// formats afterwards.
-					allBuiltin.add("Obrotro.MultiImageIcon");	// Keep the MultiIcons, drop others later
 					if (com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase("icon", item))
 					{
 						allBuiltin.add("Obrotro.DisplayIcon");

@@ -1,8 +1,8 @@
 namespace com.obrotro.wing.pnagentimpl
 {
 	using System;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
-	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
+	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
 	using com.obrotro.wing.pnagent;
 	using com.obrotro.wing.util;
 	using com.obrotro.wing.config;

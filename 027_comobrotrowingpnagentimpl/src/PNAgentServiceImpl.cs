@@ -324,7 +324,7 @@ namespace com.obrotro.wing.pnagentimpl
 					ds.ClientCookie[j] = new com.obrotro.xml.NFuseProtocol.ClientCookie();
 					ds.ClientCookie[j].name = cookies[j].getName();
 					ds.ClientCookie[j].target = cookies[j].getTarget();
-					ds.ClientCookie[j].ClientCookie = cookies[j].getValue();
+					ds.ClientCookie[j].u = cookies[j].getValue();
 				}
 				ds.RadeLicenseType = dse.getRadeLicenseType();
 				java.util.List data = (java.util.List) appDataSets.@get(dse);
@@ -419,7 +419,7 @@ namespace com.obrotro.wing.pnagentimpl
 					ad.IconData[i].size = mii[i].getSize();
 					ad.IconData[i].bpp = mii[i].getColorDepth();
 					ad.IconData[i].format = "raw";
-					ad.IconData[i].IconData = StringImpl.createString(ObrotroCodec.base64Encode(mii[i].getRawBytes()));
+					ad.IconData[i].Value = StringImpl.createString(ObrotroCodec.base64Encode(mii[i].getRawBytes()));
 				}
 			}
 			
@@ -484,7 +484,7 @@ namespace com.obrotro.wing.pnagentimpl
 				s.AppOnDesktop.value = ai.getShowOnDesktop();
 				s.AppInStartmenu = new com.obrotro.xml.NFuseProtocol.AppInStartmenu();
 				s.AppInStartmenu.value = ai.getShowOnStartMenu();
-				s.AppInStartmenu.AppInStartmenu = ai.getStartMenuPath();
+				s.AppInStartmenu.content = ai.getStartMenuPath();
 				s.AppInStartmenu.root = ai.getStartMenuRoot();
 				
 				s.appisdesktop = ai is com.obrotro.wing.webpn.DesktopInfo;
@@ -544,12 +544,12 @@ namespace com.obrotro.wing.pnagentimpl
 					s.SoundType.minimum = false;
 					// Any audio quality other than OFF is reported as "basic", so finer quality
 					// levels are not distinguished.
-					s.SoundType.SoundType = sound != AudioQuality.OFF ? "basic" : "none";
+					s.SoundType.Text = sound != AudioQuality.OFF ? "basic" : "none";
 				}
 				// Video is always sent as "none", whatever the application settings.
 				s.VideoType = new com.obrotro.xml.NFuseProtocol.VideoType();
 				s.VideoType.minimum = false;
-				s.VideoType.VideoType = "none";
+				s.VideoType.Text = "none";
 				EncryptionLevel encryption = ai.getEncryptionLevel();
 				// An encryption level outside the five mapped below throws, which aborts the whole
 				// enumeration reply.
@@ -559,23 +559,23 @@ namespace com.obrotro.wing.pnagentimpl
 					s.Encryption.minimum = false;
 					if (encryption == EncryptionLevel.BASIC)
 					{
-						s.Encryption.Encryption = "basic";
+						s.Encryption.x = "basic";
 					}
 					else if (encryption == EncryptionLevel.RC5_128)
 					{
-						s.Encryption.Encryption = "rc5-128";
+						s.Encryption.x = "rc5-128";
 					}
 					else if (encryption == EncryptionLevel.RC5_40)
 					{
-						s.Encryption.Encryption = "rc5-40";
+						s.Encryption.x = "rc5-40";
 					}
 					else if (encryption == EncryptionLevel.RC5_56)
 					{
-						s.Encryption.Encryption = "rc5-56";
+						s.Encryption.x = "rc5-56";
 					}
 					else if (encryption == EncryptionLevel.RC5_LOGIN)
 					{
-						s.Encryption.Encryption = "rc5-login";
+						s.Encryption.x = "rc5-login";
 					}
 					else
 					{
@@ -605,7 +605,7 @@ namespace com.obrotro.wing.pnagentimpl
 				cs.AppOnDesktop.value = di.getShowOnDesktop();
 				cs.AppInStartmenu = new com.obrotro.xml.NFuseProtocol.AppInStartmenu();
 				cs.AppInStartmenu.value = di.getShowOnStartMenu();
-				cs.AppInStartmenu.AppInStartmenu = di.getStartMenuPath();
+				cs.AppInStartmenu.content = di.getStartMenuPath();
 				cs.AppInStartmenu.root = di.getStartMenuRoot();
 				
 				cs.Description = ri.getDescription();
@@ -673,7 +673,7 @@ namespace com.obrotro.wing.pnagentimpl
 				ad.ClientType[0] = "ica30";
 				ad.ServerType = session.getServerType();
 				ad.HostId = new com.obrotro.xml.NFuseProtocol.HostId();
-				ad.HostId.HostId = session.getHostId();
+				ad.HostId.Value = session.getHostId();
 				ad.HostId.type = session.getHostIdType();
 				ad.SessionId = session.getSessionId();
 			}

@@ -43,9 +43,13 @@ namespace com.obrotro.wing.facadesupport
 			return resource.getBooleanAttribute("Obrotro.MPS.SSLEnabled", false);
 		}
 
+		/// <summary>
+		/// The cookies the farm sends with the application; none is an empty array.
+		/// </summary>
 		public virtual ClientCookie[] getClientCookies()
 		{
-			return (ClientCookie[]) resource.getAttribute("Obrotro.MPS.Cookies");
+			ClientCookie[] cookies = (ClientCookie[]) resource.getAttribute("Obrotro.MPS.Cookies");
+			return cookies == null ? new ClientCookie[0] : cookies;
 		}
 
 		public virtual FileType[] getFileTypes()

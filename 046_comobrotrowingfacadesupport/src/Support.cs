@@ -237,6 +237,139 @@ namespace com.obrotro.wing.facadesupport
 			return query;
 		}
 
+		/// <summary>
+		/// The resource with the given id (the first, should sources share it).
+		/// </summary>
+		/// <exception cref="NoSuchResourceException">if no source has it</exception>
+		public static Resource getCoreResource(string id, Provider engine, Context context)
+		{
+			return firstResource(engine.findResources(buildResourceIdQuery(id), context), id);
+		}
+
+		/// <summary>
+		/// The application or desktop published as appName by the farm farmName (by any farm
+		/// when farmName is null).
+		/// </summary>
+		/// <exception cref="NoSuchResourceException">if there is none</exception>
+		public static Resource getCoreResource(string appName, string farmName, Provider engine, Context context)
+		{
+			Query query = new Query();
+			query.addRule(typeRule("Obrotro.MPS.Application"));
+			query.addRule(typeRule("Obrotro.MPS.Desktop"));
+			query.addRule(new QueryRule("Obrotro.IdAtSource", QueryOperator.HAS_VALUE, appName));
+			if (farmName != null)
+			{
+				query.addRule(new QueryRule("Obrotro.NameOfSource", QueryOperator.HAS_VALUE, farmName));
+			}
+			return firstResource(engine.findResources(query, context), farmName == null ? appName : farmName + ":" + appName);
+		}
+
+		private static Resource firstResource(QueryResult result, string name)
+		{
+			Resource[] found = result.getResources();
+			if (found.Length == 0)
+			{
+				throw new NoSuchResourceException("No such resource", name);
+			}
+			return found[0];
+		}
+
+		/// <summary>
+		/// A client agent's name of an application, "farm:app" or (with one farm) "app".
+		/// </summary>
+		public sealed class AppAndFarm
+		{
+			public string appName;
+			public string farmName;
+		}
+
+		/// <summary>
+		/// Splits "farm:app" at its first colon; a name without one has no farm.
+		/// </summary>
+		public static AppAndFarm extractAppAndFarm(string name)
+		{
+			AppAndFarm result = new AppAndFarm();
+			int colon = name.IndexOf(':');
+			result.appName = colon < 0 ? name : name.Substring(colon + 1);
+			result.farmName = colon < 0 ? null : name.Substring(0, colon);
+			return result;
+		}
+
+		// ---- client agent request values
+
+		public static Address nfuseClientAddressToAddress(com.obrotro.xml.NFuseProtocol.ClientAddress address)
+		{
+			return new Address(address.content);
+		}
+
+		/// <summary>
+		/// Whether the session types asked for include active sessions (else only the
+		/// disconnected ones are wanted).
+		/// </summary>
+		public static bool nfuseSessionTypeToIncludeActive(string[] sessionTypes)
+		{
+			return sessionTypes != null && System.Array.Exists(sessionTypes, t => "active".Equals(t, System.StringComparison.OrdinalIgnoreCase));
+		}
+
+		/// <summary>
+		/// The window of a DisplaySize value: its Percent, its Dimension (Width, Height) or its
+		/// Mode ("fullscreen" or "seamless"); null when it names none.
+		/// </summary>
+		public static AppDisplaySize pnaDisplaySizeToAppDisplaySize(com.obrotro.xml.PNAgentProtocol.DisplaySize size)
+		{
+			com.obrotro.xml.PNAgentProtocol.Value value = size == null ? null : size.Value;
+			if (value == null)
+			{
+				return null;
+			}
+			if (value.Percent != null)
+			{
+				return AppDisplaySize.fromString(value.Percent.Trim() + "%");
+			}
+			if (value.Dimension != null)
+			{
+				return AppDisplaySize.fromString(value.Dimension.Width + "x" + value.Dimension.Height);
+			}
+			return AppDisplaySize.fromString(value.Mode);
+		}
+
+		public static bool pnaDisplaySizeToSeamlessFlag(com.obrotro.xml.PNAgentProtocol.DisplaySize size)
+		{
+			return size != null && size.Value != null && "seamless".Equals(size.Value.Mode, System.StringComparison.OrdinalIgnoreCase);
+		}
+
+		/// <summary>
+		/// The sound of an Audio value: "off", "low", "medium" or "high"; null for none.
+		/// </summary>
+		public static AudioQuality pnaAudioToAudioQuality(com.obrotro.xml.PNAgentProtocol.Audio audio)
+		{
+			return audio == null ? null : AudioQuality.fromString(audio.Value);
+		}
+
+		/// <summary>
+		/// The colours of a ColorDepth value: "16", "256", "high" or "true"; null for none.
+		/// </summary>
+		public static ColorDepth pnaColorDepthToColorDepth(com.obrotro.xml.PNAgentProtocol.ColorDepth depth)
+		{
+			foreach (ColorDepth d in new ColorDepth[] { ColorDepth.COLOR_16, ColorDepth.COLOR_256, ColorDepth.COLOR_HIGH, ColorDepth.COLOR_TRUE })
+			{
+				if (depth != null && d.ToString().Equals(depth.Value, System.StringComparison.OrdinalIgnoreCase))
+				{
+					return d;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Where Windows keys go, from a TransparentKeyPassthrough value: "Local", "Remote" or
+		/// "FullScreenOnly"; null for none.
+		/// </summary>
+		public static KeyPassthroughOption pnaKeyPassthroughToKeyPassthroughOption(com.obrotro.xml.PNAgentProtocol.TransparentKeyPassthrough passthrough)
+		{
+			return passthrough == null ? null : KeyPassthroughOption.fromString(passthrough.Value);
+		}
+
 		// ---- results
 
 		/// <summary>

@@ -46,7 +46,16 @@ namespace com.obrotro.wing.util
 			{
 				return key;
 			}
-			string pattern = factory.getResourceBundle(locale).getString(key);
+			java.util.ResourceBundle bundle;
+			try
+			{
+				bundle = factory.getResourceBundle(locale);
+			}
+			catch (java.io.IOException e)
+			{
+				throw new java.util.MissingResourceException(e.getMessage(), null, key);
+			}
+			string pattern = bundle.getString(key);
 			object[] shown = new object[args.Length];
 			for (int i = 0; i < args.Length; i++)
 			{

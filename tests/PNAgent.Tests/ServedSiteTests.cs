@@ -1,0 +1,96 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml.Linq;
+using Xunit;
+
+namespace PNAgent.Tests
+{
+	/// <summary>
+	/// The site as scripts/serve-pnagent serves it (fastcgi-mono-server4 behind nginx, the farm
+	/// stand-in beside) from the assemblies this test was built with, on free ports and in a run
+	/// folder of its own.
+	/// </summary>
+	public class ServedSiteTests
+	{
+		private readonly string root = AppDomain.CurrentDomain.BaseDirectory;
+
+		public ServedSiteTests()
+		{
+			while (!File.Exists(Path.Combine(root, "scripts", "serve-pnagent")))
+			{
+				root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+			}
+		}
+
+		/// <summary>The pages config.xml sends client agents to are the site's.</summary>
+		[Fact]
+		public void ConfigXml_NamesTheSitesPages()
+		{
+			string site = Path.Combine(root, "014_comobrotrowiinstall", "package", "Files", "WebInterfaceFolder", "PNA");
+			string[] pages = XDocument.Load(Path.Combine(site, "config.xml")).Descendants().SelectMany(e => e.Attributes().Select(a => a.Value).Concat(new[] { e.Value }))
+				.Where(v => v.EndsWith(".aspx")).ToArray();
+			Assert.Equal(13, pages.Length);
+			Assert.All(pages, page => Assert.True(File.Exists(Path.Combine(site, page)), page));
+		}
+
+		[Fact]
+		public void EnumerationPostedToTheServedSite_IsAnswered()
+		{
+			string run = Path.Combine(Path.GetTempPath(), "pnagent-" + Guid.NewGuid().ToString("N"));
+			int port = FreePort();
+			ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(root, "scripts", "serve-pnagent")) { UseShellExecute = false };
+			start.EnvironmentVariables["PNAGENT_RUN"] = run;
+			start.EnvironmentVariables["PNAGENT_PORT"] = port.ToString();
+			start.EnvironmentVariables["PNAGENT_FASTCGI_PORT"] = FreePort().ToString();
+			start.EnvironmentVariables["PNAGENT_FARM_PORT"] = FreePort().ToString();
+			start.EnvironmentVariables["PNAGENT_NO_BUILD"] = "1";
+			try
+			{
+				Assert.Equal(0, Run(start));
+				HttpWebRequest request = (HttpWebRequest) WebRequest.Create("http://127.0.0.1:" + port + "/enum.aspx");
+				request.Method = "POST";
+				request.ContentType = "text/xml";
+				byte[] body = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?><NFuseProtocol version=\"5.1\"><RequestAppData>"
+					+ "<ServerType>all</ServerType><ClientType>ica30</ClientType><Credentials><UserName>alice</UserName>"
+					+ "<Password encoding=\"cleartext\">alice-pw1</Password><Domain type=\"NT\">TESTDOM</Domain></Credentials></RequestAppData></NFuseProtocol>");
+				using (Stream s = request.GetRequestStream())
+				{
+					s.Write(body, 0, body.Length);
+				}
+				using (StreamReader reply = new StreamReader(request.GetResponse().GetResponseStream()))
+				{
+					Assert.Contains("<InName>Notepad</InName>", reply.ReadToEnd());
+				}
+			}
+			finally
+			{
+				start.Arguments += " stop";
+				Run(start);
+				Directory.Delete(run, true);
+			}
+		}
+
+		private static int Run(ProcessStartInfo start)
+		{
+			using (Process p = Process.Start(start))
+			{
+				Assert.True(p.WaitForExit(50000), "serve-pnagent took too long");
+				return p.ExitCode;
+			}
+		}
+
+		private static int FreePort()
+		{
+			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			int port = ((IPEndPoint) l.LocalEndpoint).Port;
+			l.Stop();
+			return port;
+		}
+	}
+}
