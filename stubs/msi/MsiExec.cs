@@ -1,7 +1,8 @@
 // Stand-in for Windows Installer's msiexec:
 //   msiexec /i <package> [/l*[v] <log>] [/qn | /qf] [PROPERTY=value ...]
 // installs the package (or repairs it when its ProductCode is installed; REMOVE=ALL uninstalls
-// it). Properties come from the Property table, then the command line. Directories are resolved
+// it). Properties come from the Property table, then the command line; Installed is set when the
+// product is installed already. Directories are resolved
 // from the Directory table (a directory whose key is also a property set on the command line
 // goes where that property says; ProgramFilesFolder is the system's, else /opt; a repair keeps the
 // folders of the installed product). The install
@@ -64,6 +65,7 @@ namespace WindowsInstaller
                     if (!props.ContainsKey((string)row[0])) props[(string)row[0]] = (string)row[1] ?? "";
                 props["UILevel"] = ui ? "5" : "2";
                 string product = props["ProductCode"];
+                if (Products.getValue(product, "DisplayName") != null) props["Installed"] = "1";
                 write("Product " + product + " (" + props["ProductName"] + " " + props["ProductVersion"] + ") from " + packagePath);
                 if (get("REMOVE") == "ALL")
                 {

@@ -790,6 +790,8 @@ namespace com.obrotro.wi.install.msi
                         if (extraOptions != null)
                         {
                             Options options = new Options(extraOptions, actEnv);
+                            // Options handed over by the installer (its default site) leave the run as interactive as it was
+                            actEnv.setInteractive(interactive);
                             Logger.getLogger().log(this, "Extra options added by this MSI run were:", MessageSeverity.INFO);
                             Logger.getLogger().log(this, options.ToString(), MessageSeverity.INFO);
                             options.actOn(actEnv);
