@@ -1,10 +1,13 @@
 # Hosting on 127.0.0.1 shared by the serve-* scripts (sourced, not run): an ASP.NET site folder under
-# fastcgi-mono-server4 behind nginx, and the farm XML service stand-in. Each function takes the run
-# folder first and keeps its pid files, nginx.conf and logs/ there.
+# fastcgi-mono-server4 behind nginx, the farm XML service stand-in and the other stand-ins. Each
+# function takes the run folder first and keeps its pid files, nginx.conf and logs/ there.
 #   host_stop RUN                              stop what an earlier start left running
 #   host_build RUN PROJECT...                  dotnet build (output in RUN.build.log, shown on failure)
 #   host_start_farm RUN PORT DATA              the farm stand-in on 127.0.0.1:PORT with the data file
-#   host_start_site RUN SITE PORT FCGI_PORT    SITE (the folder) as the root application at 127.0.0.1:PORT
+#   host_start_standin RUN NAME PROGRAM ARG... another stand-in (NAME: passwordmanager, gatewayauth, radius)
+#   host_start_site RUN SITE PORT FCGI_PORT [tls]
+#                                              SITE (the folder) as the root application at 127.0.0.1:PORT
+#                                              (with tls: https, with a self-signed certificate made in RUN)
 #   host_wait RUN URL                          wait until the site answers URL, whatever the status
 #                                              (the first request starts the site)
 
@@ -14,7 +17,7 @@ host_stop() {
 		pids=$(cat "$run/nginx.pid")
 		nginx -p "$run" -c "$run/nginx.conf" -s stop 2>/dev/null || true
 	fi
-	for name in fastcgi farm; do
+	for name in fastcgi farm passwordmanager gatewayauth radius; do
 		if [ -f "$run/$name.pid" ]; then
 			pids="$pids $(cat "$run/$name.pid")"
 			kill "$(cat "$run/$name.pid")" 2>/dev/null || true
@@ -47,9 +50,21 @@ host_start_farm() {
 	echo $! >"$run/farm.pid"
 }
 
+host_start_standin() {
+	local run=$1 name=$2 program=$3
+	shift 3
+	mkdir -p "$run/logs"
+	mono "$program" "$@" >"$run/logs/$name.log" 2>&1 &
+	echo $! >"$run/$name.pid"
+}
+
 host_start_site() {
-	local run=$1 site=$2 port=$3 fcgi_port=$4
+	local run=$1 site=$2 port=$3 fcgi_port=$4 listen="127.0.0.1:$3"
 	mkdir -p "$run/logs" "$run/tmp"
+	if [ "${5:-}" = tls ]; then
+		openssl req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN=127.0.0.1 -keyout "$run/site.key" -out "$run/site.crt" 2>/dev/null
+		listen="$listen ssl; ssl_certificate $run/site.crt; ssl_certificate_key $run/site.key"
+	fi
 	fastcgi-mono-server4 /applications=/:"$site/" /socket=tcp:127.0.0.1:"$fcgi_port" >"$run/logs/fastcgi.log" 2>&1 &
 	echo $! >"$run/fastcgi.pid"
 	cat >"$run/nginx.conf" <<EOF
@@ -64,7 +79,7 @@ http {
 	uwsgi_temp_path $run/tmp/uwsgi;
 	scgi_temp_path $run/tmp/scgi;
 	server {
-		listen 127.0.0.1:$port;
+		listen $listen;
 		root $site;
 		location / {
 			fastcgi_pass 127.0.0.1:$fcgi_port;
@@ -81,7 +96,7 @@ EOF
 host_wait() {
 	local run=$1 url=$2 code
 	for _ in $(seq 1 240); do
-		code=$(curl -s -o /dev/null -w '%{http_code}' "$url")
+		code=$(curl -s -k -o /dev/null -w '%{http_code}' "$url")
 		if [ "$code" != 000 ] && [ "$code" != 502 ]; then
 			return 0
 		fi

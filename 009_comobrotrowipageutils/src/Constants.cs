@@ -111,10 +111,10 @@ public class Constants
     public static readonly string PAGE_CONNECTION_SETTINGS = "connectionSettings" + PAGE_EXTENSION;
     public static readonly string PAGE_WSC_SETTINGS;
     public static readonly string PAGE_ACCOUNT_SETTINGS = "accountSettings" + PAGE_EXTENSION;
-    public static readonly string PAGE_CHANGE_PASSWD = "changePassword" + PAGE_EXTENSION;
+    public static readonly string PAGE_CHANGE_PASSWD = "changepassword" + PAGE_EXTENSION;
     public static readonly string PAGE_PASSWORD_EXPIRY_WARN = "passwordExpiryWarn" + PAGE_EXTENSION;
     public static readonly string PAGE_APPEMBED = "appembed" + PAGE_EXTENSION;
-    public static readonly string PAGE_DISCONNECT;
+    public static readonly string PAGE_DISCONNECT = "disconnect" + PAGE_EXTENSION;
     public static readonly string PAGE_RECONNECT = "reconnect" + PAGE_EXTENSION;
     public static readonly string PAGE_RECONNECT_UI = "reconnectUI" + PAGE_EXTENSION;
     public static readonly string PAGE_CHALLENGE = "challenge" + PAGE_EXTENSION;
@@ -147,7 +147,7 @@ public class Constants
     public static readonly string PAGE_APP_EMBED_JICA_JAVASCRIPT;
     public static readonly string PAGE_EXPLICIT;
     public static readonly string PAGE_MESSAGES;
-    public static readonly string PAGE_VIEW_STYLE_SETTINGS;
+    public static readonly string PAGE_VIEW_STYLE_SETTINGS = "viewStyleSettings" + PAGE_EXTENSION;
     public static readonly string PAGE_CHANGE_MODE;
     public static readonly string PAGE_PRE_LOGIN_MESSAGE = "preLoginMessage" + PAGE_EXTENSION;
     public static readonly string PAGE_SILENT_DETECTION = "silentDetection" + PAGE_EXTENSION;

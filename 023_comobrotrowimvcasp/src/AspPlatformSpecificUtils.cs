@@ -41,14 +41,15 @@ namespace com.obrotro.wi.mvc.asp
 
         /// <summary>
         /// True (and the session is ended and the browser sent to AUTH:SESSION_ERROR_URL) when the
-        /// browser's account self-service cookie is not the one this session issued.
+        /// browser's account self-service cookie is not the one this session issued (none once the
+        /// self-service task is done and the cookie expired).
         /// </summary>
         public virtual bool checkForSessionFixation(WIContext wiContext)
         {
             HttpContext context = getContext(wiContext);
             String issued = (String)wiContext.getWebAbstraction().getSessionAttribute(ACCOUNT_SS_AUTH_ID);
             String sent = AuthUtilities.readAuthCookie(context.Request, ACCOUNT_SS_AUTH_COOKIE);
-            if (issued != null && issued == sent)
+            if ((issued == null ? "" : issued) == sent)
             {
                 return false;
             }
@@ -62,6 +63,10 @@ namespace com.obrotro.wi.mvc.asp
         {
             HttpContext context = getContext(wiContext);
             AuthUtilities.expireAuthCookie(context.Request, context.Response, authCookieName);
+            if (authCookieName == ACCOUNT_SS_AUTH_COOKIE)
+            {
+                wiContext.getWebAbstraction().setSessionAttribute(ACCOUNT_SS_AUTH_ID, null);
+            }
         }
 
         /// <summary>
@@ -141,7 +146,9 @@ namespace com.obrotro.wi.mvc.asp
                 }
                 agLogoutSessions.Remove(logoutTicket);
             }
-            session.Abandon();
+            // The session is another request's: abandoning it there does nothing once that request
+            // has ended, so its contents (the logon among them) are dropped instead.
+            session.Clear();
         }
     }
 }

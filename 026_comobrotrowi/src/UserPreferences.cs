@@ -187,6 +187,10 @@ namespace com.obrotro.wi
 			accessPrefs.setKeyPassthroughOption(getKeyPassthrough());
 			accessPrefs.setSeamless(getUseSeamless());
 			accessPrefs.setSpecialFolderRedirectionEnabled(getSpecialFolderRedirectionEnabled());
+			accessPrefs.setBandwidthProfile(getBandwidth());
+			accessPrefs.setPrinterEnabled(getPrinterEnabled());
+			accessPrefs.setVirtualCOMPortEnabled(getVirtualCOMPortEnabled());
+			accessPrefs.setLocale(getLocale());
 		}
 
 		private static String format(String name, Object value)

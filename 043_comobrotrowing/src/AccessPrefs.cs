@@ -16,6 +16,8 @@ namespace com.obrotro.wing
 
 		java.lang.Boolean getPrinterEnabled();
 
+		void setPrinterEnabled(java.lang.Boolean value);
+
 		java.lang.Boolean getSpecialFolderRedirectionEnabled();
 
 		void setSpecialFolderRedirectionEnabled(java.lang.Boolean value);
@@ -23,6 +25,8 @@ namespace com.obrotro.wing
 		java.lang.Boolean getCOMPortEnabled();
 
 		java.lang.Boolean getVirtualCOMPortEnabled();
+
+		void setVirtualCOMPortEnabled(java.lang.Boolean value);
 
 		java.lang.Boolean getSmartCardAuth();
 
@@ -54,6 +58,10 @@ namespace com.obrotro.wing
 
 		java.util.Locale getLocale();
 
+		void setLocale(java.util.Locale value);
+
 		BandwidthProfile getBandwidthProfile();
+
+		void setBandwidthProfile(BandwidthProfile value);
 	}
 }

@@ -26,10 +26,12 @@ namespace com.obrotro.wing.facadesupport
 		public virtual void setSeamless(java.lang.Boolean value) { prefs.put("Seamless", value); }
 		public virtual java.lang.Boolean getAllowClearTypeRemoting() { return (java.lang.Boolean) prefs.get("AllowClearTypeRemoting"); }
 		public virtual java.lang.Boolean getPrinterEnabled() { return (java.lang.Boolean) prefs.get("PrinterEnabled"); }
+		public virtual void setPrinterEnabled(java.lang.Boolean value) { prefs.put("PrinterEnabled", value); }
 		public virtual java.lang.Boolean getSpecialFolderRedirectionEnabled() { return (java.lang.Boolean) prefs.get("SpecialFolderRedirectionEnabled"); }
 		public virtual void setSpecialFolderRedirectionEnabled(java.lang.Boolean value) { prefs.put("SpecialFolderRedirectionEnabled", value); }
 		public virtual java.lang.Boolean getCOMPortEnabled() { return (java.lang.Boolean) prefs.get("COMPortEnabled"); }
 		public virtual java.lang.Boolean getVirtualCOMPortEnabled() { return (java.lang.Boolean) prefs.get("VirtualCOMPortEnabled"); }
+		public virtual void setVirtualCOMPortEnabled(java.lang.Boolean value) { prefs.put("VirtualCOMPortEnabled", value); }
 		public virtual java.lang.Boolean getSmartCardAuth() { return (java.lang.Boolean) prefs.get("SmartCardAuth"); }
 		public virtual void setSmartCardAuth(java.lang.Boolean value) { prefs.put("SmartCardAuth", value); }
 		public virtual java.lang.Boolean getPassthroughAuth() { return (java.lang.Boolean) prefs.get("PassthroughAuth"); }
@@ -45,7 +47,9 @@ namespace com.obrotro.wing.facadesupport
 		public virtual KeyPassthroughOption getKeyPassthroughOption() { return (KeyPassthroughOption) prefs.get("KeyPassthroughOption"); }
 		public virtual void setKeyPassthroughOption(KeyPassthroughOption value) { prefs.put("KeyPassthroughOption", value); }
 		public virtual java.util.Locale getLocale() { return (java.util.Locale) prefs.get("Locale"); }
+		public virtual void setLocale(java.util.Locale value) { prefs.put("Locale", value); }
 		public virtual BandwidthProfile getBandwidthProfile() { return (BandwidthProfile) prefs.get("BandwidthProfile"); }
+		public virtual void setBandwidthProfile(BandwidthProfile value) { prefs.put("BandwidthProfile", value); }
 
 		/// <summary>
 		/// Saves a copy of the preferences in the state map.

@@ -19,10 +19,12 @@ namespace com.obrotro.wing.facadesupport
 		public virtual void setSeamless(java.lang.Boolean value) { throw readOnly(); }
 		public virtual java.lang.Boolean getAllowClearTypeRemoting() { return prefs.getAllowClearTypeRemoting(); }
 		public virtual java.lang.Boolean getPrinterEnabled() { return prefs.getPrinterEnabled(); }
+		public virtual void setPrinterEnabled(java.lang.Boolean value) { throw readOnly(); }
 		public virtual java.lang.Boolean getSpecialFolderRedirectionEnabled() { return prefs.getSpecialFolderRedirectionEnabled(); }
 		public virtual void setSpecialFolderRedirectionEnabled(java.lang.Boolean value) { throw readOnly(); }
 		public virtual java.lang.Boolean getCOMPortEnabled() { return prefs.getCOMPortEnabled(); }
 		public virtual java.lang.Boolean getVirtualCOMPortEnabled() { return prefs.getVirtualCOMPortEnabled(); }
+		public virtual void setVirtualCOMPortEnabled(java.lang.Boolean value) { throw readOnly(); }
 		public virtual java.lang.Boolean getSmartCardAuth() { return prefs.getSmartCardAuth(); }
 		public virtual void setSmartCardAuth(java.lang.Boolean value) { throw readOnly(); }
 		public virtual java.lang.Boolean getPassthroughAuth() { return prefs.getPassthroughAuth(); }
@@ -38,7 +40,9 @@ namespace com.obrotro.wing.facadesupport
 		public virtual KeyPassthroughOption getKeyPassthroughOption() { return prefs.getKeyPassthroughOption(); }
 		public virtual void setKeyPassthroughOption(KeyPassthroughOption value) { throw readOnly(); }
 		public virtual java.util.Locale getLocale() { return prefs.getLocale(); }
+		public virtual void setLocale(java.util.Locale value) { throw readOnly(); }
 		public virtual BandwidthProfile getBandwidthProfile() { return prefs.getBandwidthProfile(); }
+		public virtual void setBandwidthProfile(BandwidthProfile value) { throw readOnly(); }
 
 		private static java.lang.UnsupportedOperationException readOnly()
 		{

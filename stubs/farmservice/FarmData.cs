@@ -15,7 +15,9 @@ namespace StandIn.Farm
 	///                expires-in="days" (warn of expiry).
 	///   App, Desktop name, title, folder (back-slashed path), description, servers (names,
 	///                space-separated), users, disabled="true"; a Desktop with poweroff="true" may
-	///                be powered off by its users. Icon children: size, bpp, base64 raw data.
+	///                be powered off by its users; one with starting="N" is still starting: its
+	///                next N launches (and N after each power-off) are asked to retry after
+	///                retry-delay="seconds" (default 1). Icon children: size, bpp, base64 raw data.
 	///                An App with package (its streaming profile's address) is streamed too.
 	///   Document     name, title, folder, description, users, content (its address), Icon children.
 	///   Session      user (DOMAIN\name), app, server, state (active|disconnected): running at start.
@@ -67,6 +69,7 @@ namespace StandIn.Farm
 			public string Name, Title, Folder, Description, Content, Package;
 			public string[] Servers, Users;
 			public bool Disabled, PowerOff;
+			public int Starting, StartingLaunches, RetryDelay;
 			public List<Icon> Icons = new List<Icon>();
 		}
 
@@ -105,6 +108,8 @@ namespace StandIn.Farm
 						r.Users = split((string) e.Attribute("users"));
 						r.Disabled = (bool?) e.Attribute("disabled") ?? false;
 						r.PowerOff = (bool?) e.Attribute("poweroff") ?? false;
+						r.Starting = r.StartingLaunches = (int?) e.Attribute("starting") ?? 0;
+						r.RetryDelay = (int?) e.Attribute("retry-delay") ?? 1;
 						foreach (XElement i in e.Elements("Icon"))
 						{
 							r.Icons.Add(new Icon { Size = (int) i.Attribute("size"), Bpp = (int) i.Attribute("bpp"), Data = string.Concat(i.Value.Where(c => !char.IsWhiteSpace(c))) });

@@ -17,7 +17,7 @@ namespace StandIn.Farm
 
 		/// <summary>
 		/// The machine is a published desktop the caller may see, marked poweroff; powering it
-		/// off ends its sessions.
+		/// off ends its sessions, and one that takes time to start is starting again.
 		/// </summary>
 		public XmlMessage Answer(XmlMessage request, string[] basic)
 		{
@@ -49,6 +49,7 @@ namespace StandIn.Farm
 				throw new FarmError("not-permitted");
 			}
 			farm.LogOff(farm.Sessions.Where(s => s.Resource == desktop).ToList());
+			desktop.Starting = desktop.StartingLaunches;
 			return new ResponsePowerOffMachine();
 		}
 

@@ -170,7 +170,8 @@ namespace StandIn.Farm
 
 		/// <summary>
 		/// A server for a published application or desktop (the least loaded of its servers), or
-		/// the server of the caller's session to reconnect; the ticket tag names the launch.
+		/// the server of the caller's session to reconnect; the ticket tag names the launch. A
+		/// desktop that is still starting asks for the launch to be retried.
 		/// </summary>
 		private ResponseAddress address(RequestAddress r, string[] basic)
 		{
@@ -202,6 +203,11 @@ namespace StandIn.Farm
 				if (launch.Resource.Disabled)
 				{
 					throw new FarmError("disallowed");
+				}
+				if (launch.Resource.Starting > 0)
+				{
+					launch.Resource.Starting--;
+					return new ResponseAddress { ErrorId = "retry-required", RetryDelayHint = launch.Resource.RetryDelay, RetryReason = launch.Resource.Title + " is starting" };
 				}
 				launch.Server = farm.ChooseServer(launch.Resource);
 			}

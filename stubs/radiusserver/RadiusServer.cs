@@ -18,8 +18,9 @@ namespace StandIn.Radius
 	///   next T     challenge NEXT_TOKENCODE; the answer must be T.
 	///   newpin     challenge CHANGE_PIN_USER; the answer is the new PIN (4 to 8 letters or digits).
 	///   either P   challenge CHANGE_PIN_EITHER; "n" leads to CHANGE_PIN_USER, "y" to the system PIN P.
-	///   system P   challenge SYSTEM_PIN_READY; "y" gets the challenge text P, then "y" takes P as
-	///              the PIN; "n" at either step refuses.
+	///   system P   challenge SYSTEM_PIN_READY; "y" gets the challenge text CHANGE_PIN_SYSTEM_[P], then
+	///              "y" takes P as the PIN; "n" at either step refuses.
+	///   challenge A  a challenge with a prompt of the server's own; the answer must be A.
 	/// A request is dropped unless its Message-Authenticator checks out; a repeat of a request
 	/// (same sender, identifier and request authenticator) gets the reply already sent.
 	/// </summary>
@@ -170,6 +171,7 @@ namespace StandIn.Radius
 					case "newpin": message = "CHANGE_PIN_USER"; break;
 					case "either": message = "CHANGE_PIN_EITHER"; break;
 					case "system": message = "SYSTEM_PIN_READY"; break;
+					case "challenge": message = "Enter the response code."; return Challenge(user, "CHALLENGE");
 					default: return ACCESS_ACCEPT;
 				}
 				return Challenge(user, message);
@@ -196,8 +198,10 @@ namespace StandIn.Radius
 				case "SYSTEM_PIN_READY":
 					if (answer != "y")
 						return ACCESS_REJECT;
-					message = user.Value;
+					message = "CHANGE_PIN_SYSTEM_[" + user.Value + "]";
 					return Challenge(user, "SYSTEM_PIN");
+				case "CHALLENGE":
+					return answer == user.Value ? ACCESS_ACCEPT : ACCESS_REJECT;
 				case "SYSTEM_PIN":
 					if (answer != "y")
 						return ACCESS_REJECT;

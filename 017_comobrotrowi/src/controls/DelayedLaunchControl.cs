@@ -359,6 +359,27 @@ namespace com.obrotro.wi.controls
             return restartingResources.contains(appId);
         }
 
+        /// <summary>
+        /// The ids of the desktops awaiting launch.
+        /// </summary>
+        public virtual Enumeration getAwaitingDesktopKeys()
+        {
+            return Collections.enumeration(awaitingDesktops.keySet());
+        }
+
+        public virtual RetryControl getAwaitingDesktopRetryControl(String appId)
+        {
+            return (RetryControl)awaitingDesktops.get(appId);
+        }
+
+        /// <summary>
+        /// The ids in the delayed launch history, oldest first.
+        /// </summary>
+        public virtual String[] getDelayedLaunchHistoryDesktopKeys()
+        {
+            return (String[])delayedLaunchHistory.toArray(new String[delayedLaunchHistory.size()]);
+        }
+
         /// does not keep history
         public virtual void clear()
         {

@@ -34,6 +34,12 @@ namespace com.obrotro.wi.controls
         public String launchHtmlLink;
         public bool startInProgress;
         public RetryControl retryControl;
+        // the delayed launch tab's entries: a ready resource's wording, why it waits, and the
+        // links that stop its waiting or drop it from the history
+        public bool showReadyToLaunchStr;
+        public String delayReasonLocalizedStr;
+        public String cancelHtmlLink;
+        public String removeHtmlLink;
 
         /// <summary>
         /// Overrides this method in <code>ResourceControl</code> to get the content or serverdesktop

@@ -74,7 +74,7 @@ namespace com.obrotro.wi.pages.auth
 					// The unlock is complete, so the cookie issued when the user page started self
 					// service is expired.
 					expireAuthCookie();
-					ret = new ActionState(false);
+					ret = new ActionState(true);
 				}
 			}
 			return ret;

@@ -6,6 +6,8 @@ using DesktopInfo = com.obrotro.wing.webpn.DesktopInfo;
 using UserContext = com.obrotro.wing.webpn.UserContext;
 using ClientType = com.obrotro.wing.types.ClientType;
 using RetryRequiredException = com.obrotro.wing.RetryRequiredException;
+using DelayedLaunchControl = com.obrotro.wi.controls.DelayedLaunchControl;
+using DelayedLaunchUtilities = com.obrotro.wi.pageutils.DelayedLaunchUtilities;
 using Embed = com.obrotro.wi.pageutils.Embed;
 using LaunchUtilities = com.obrotro.wi.pageutils.LaunchUtilities;
 
@@ -17,14 +19,15 @@ namespace com.obrotro.wi.pages.site
 	    /// A desktop may have to be started before it can be used, so it is launched here first:
 	    /// when the farm says to retry later the launch becomes a delayed launch; when it
 	    /// succeeds, the launch information is kept in the session for the launch page, which
-	    /// then uses it instead of launching again. Other resources are launched by the launch
-	    /// page alone.
+	    /// then uses it instead of launching again. Other resources, and a desktop that a retry
+	    /// has already started, are launched by the launch page alone.
 	    /// </summary>
 	    protected internal virtual LaunchResult tryDelayedLaunch(UserContext userContext)
 	    {
 	        LaunchResult result = new LaunchResult();
 	        result.resultCode = LaunchResult.SUCCESS;
-	        if (!(resInfo is DesktopInfo))
+	        DelayedLaunchControl control = DelayedLaunchUtilities.getDelayedLaunchControl(wiContext);
+	        if (!(resInfo is DesktopInfo) || (control != null && control.hasReadyToLaunchResource(appID)))
 	        {
 	            return result;
 	        }

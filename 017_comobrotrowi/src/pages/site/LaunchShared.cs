@@ -237,7 +237,7 @@ namespace com.obrotro.wi.pages.site {
       } 
     }
     
-    private AppLaunchInfo getDesktopLaunchInfo(String appId, UserContext userContext) {
+    protected AppLaunchInfo getDesktopLaunchInfo(String appId, UserContext userContext) {
       // A cached launch info is used once and then removed, so it takes priority over delayed
       // launches.
       AppLaunchInfo launchInfo = LaunchUtilities.getCachedLaunchInfo(wiContext, appId);

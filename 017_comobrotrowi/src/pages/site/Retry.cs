@@ -15,7 +15,7 @@ namespace com.obrotro.wi.pages.site
     /// Handles delayed application launches. Each outcome sets a redirect on the view, and whether
     /// it goes to the main window.
     /// </summary>
-    public class Retry : StandardPage
+    public partial class Retry : StandardPage
     {
         DelayedLaunchControl delayedLaunchControl;
         RetryPageViewControl viewControl;

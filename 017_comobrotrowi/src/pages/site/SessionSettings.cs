@@ -183,11 +183,8 @@ namespace com.obrotro.wi.pages.site
 					bPrinterMapping = string.Compare("On", this.web.getFormParameter("chkPrinter"), true) == 0;
 				}
 
-				if (this.bCustomizeWinSize)
+				if (allValid && this.bCustomizeWinSize)
 				{
-					// Unlike the checks around it, this step does not test allValid first, so it
-					// overwrites the result of the colour and audio checks. A bad colour followed
-					// by a valid window size still saves.
 					allValid = validateWinSize(winSize, desiredHRES, desiredVRES, screenPercent);
 				}
 
@@ -416,7 +413,7 @@ namespace com.obrotro.wi.pages.site
 				if (bCustomizeAudio)
 				{
 					AudioQuality audioQual = userPrefs.getAudioQuality();
-					audio = audioQual != null ? audioQual.ToString() : "";
+					audio = audioQual != null ? "Audio" + audioQual.ToString() : "";
 				}
 				
 				if (bCustomizePrinterMapping)
@@ -663,7 +660,7 @@ namespace com.obrotro.wi.pages.site
 				
 				if (this.bCustomizeAudio)
 				{
-					prefs.setAudioQuality(AudioQuality.fromString(audio));
+					prefs.setAudioQuality(AudioQuality.fromString(audio.Substring("Audio".Length)));
 				}
 
 				if (bCustomizePrinterMapping)

@@ -1,7 +1,9 @@
 <%@ Application Language="C#" %>
 <%@ Import Namespace="com.obrotro.wi.aspnetenvironment" %>
 <%@ Import Namespace="com.obrotro.wi.config" %>
+<%@ Import Namespace="com.obrotro.wi.config.auth" %>
 <%@ Import Namespace="com.obrotro.wi.localization" %>
+<%@ Import Namespace="com.obrotro.wi.pageutils" %>
 <%@ Import Namespace="com.obrotro.wi.util" %>
 <%@ Import Namespace="com.obrotro.wing.config" %>
 <%@ Import Namespace="com.obrotro.wing.util" %>
@@ -41,5 +43,27 @@ void Application_Start(object sender, EventArgs e)
 	java.util.List webPNs = new java.util.ArrayList();
 	webPNs.add(builder.createWebPN(config, staticAdaptor));
 	Application["WebPNs"] = webPNs;
+	updateRadius(config);
+}
+
+/// The RADIUS authenticator factory of the two-factor logon pages, made from the configuration's
+/// RADIUS servers and web.config's RADIUS settings; made again when WebInterface.conf changes.
+static WIConfiguration radiusConfiguration;
+
+void Application_BeginRequest(object sender, EventArgs e)
+{
+	ConfigurationProvider provider = (ConfigurationProvider) Application[AppAttributeKey.CONFIGURATION_PROVIDER];
+	WIConfiguration config = provider == null ? null : provider.getWIConfiguration();
+	if (config != null && config != radiusConfiguration)
+	{
+		updateRadius(config);
+	}
+}
+
+void updateRadius(WIConfiguration config)
+{
+	radiusConfiguration = config;
+	RadiusConfig.updateAuthFactory(config.getAuthenticationConfiguration().getAuthPoint() as WIAuthPoint,
+		(ResourceBundleFactory) Application[AppAttributeKey.RESOURCE_BUNDLE_FACTORY], (com.obrotro.wing.StaticEnvironmentAdaptor) Application[AppAttributeKey.STATIC_ADAPTOR], HttpRuntime.AppDomainAppPath);
 }
 </script>

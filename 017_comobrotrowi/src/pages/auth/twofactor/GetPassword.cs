@@ -81,6 +81,7 @@ namespace com.obrotro.wi.pages.auth.twofactor
 							// queued challenge is not followed by this page again.
 							state.pageCompleted();
 							ia.clientRedirectToUrl(state.getCurrentPage() + UIUtils.getMessageQueryStr(msgType2, messageKey));
+							return false;
 						}
 						else
 						{
@@ -98,8 +99,7 @@ namespace com.obrotro.wi.pages.auth.twofactor
 				{
 					throw new java.lang.IllegalArgumentException("get_password.aspx requires a PasswordBasedToken.");
 				}
-				// This runs after the challenge redirect as well; the effect of the two redirects
-				// together depends on the web abstraction.
+				// The password is known now (the challenge redirect has returned above).
 				Authentication.redirectToNextAuthPage(wiContext);
 			}
 			else

@@ -28,6 +28,7 @@ string option(WIAuthType type, string key)
 <body class="loginPage">
 <%= layoutTop() %>
 <form id="loginForm" method="post" action="login.aspx" autocomplete="off">
+<input type="hidden" name="<%= com.obrotro.wi.pageutils.SessionToken.ID_FORM %>" value="<%= com.obrotro.wi.pageutils.SessionToken.get(wiContext) %>">
 <% if (viewControl.getShowLoginTypeOptions()) { %>
 <p><label for="LoginType"><%= html(text("LoginType")) %></label>
 <select id="LoginType" name="LoginType" onchange="onLoginTypeChange(this)">
@@ -62,6 +63,9 @@ string option(WIAuthType type, string key)
 <% } %>
 <p><input type="submit" id="loginButton" value="<%= html(text("LoginButton")) %>" <%= viewControl.getAllUIDisabledStr() %>></p>
 </form>
+<% if (viewControl.getShowAccountSelfService()) { %>
+<p><a id="accountSSLink" href="login.aspx?CTX_StartSelfService=On"><%= html(text(viewControl.getAccountSelfServiceLinkTextKey())) %></a></p>
+<% } %>
 <%= layoutBottom() %>
 </body>
 </html>

@@ -1,0 +1,69 @@
+<%@ Page Language="C#" %>
+<%@ Import Namespace="com.obrotro.wi.controls" %>
+<!-- #include virtual="~/App_Data/serverscripts/include.aspxf" -->
+<script runat="server">
+// An embedded launch (CTX_Application, CTX_WindowWidth and CTX_WindowHeight, Title): the page
+// holding the client, which takes the launch file from launch.aspx (or, for the embedded remote
+// desktop client, its connection settings).
+AppEmbedControl viewControl;
+
+void Page_Load(object sender, EventArgs e)
+{
+	runPage(c => new com.obrotro.wi.pages.site.AppEmbed(c));
+	viewControl = (AppEmbedControl) control("viewControl");
+}
+
+/// The embedded remote desktop client's settings, as script setting the object's properties.
+string rdpParams()
+{
+	System.Text.StringBuilder sb = new System.Text.StringBuilder();
+	foreach (string name in new string[] { "Server", "Domain", "Username", "DesktopWidth", "DesktopHeight", "ColorDepth", "FullScreen", "FullScreenTitle" })
+	{
+		string value = viewControl.rdpParams.getParam(name);
+		if (value != null)
+		{
+			sb.Append("rdpClient.").Append(name).Append(" = ").Append(value).Append(";\n");
+		}
+	}
+	return sb.ToString();
+}
+</script>
+<!DOCTYPE html>
+<html lang="<%= wiContext.getCurrentLocale().getLanguage() %>">
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+<title><%= html(Request.QueryString["Title"]) %></title>
+<script type="text/javascript">
+<% if (viewControl.redirectUrl != null) { %>
+top.location.replace("<%= viewControl.redirectUrl %>");
+<% } %>
+</script>
+</head>
+<body class="appEmbedPage" <%= viewControl.initTag %>>
+<% if (viewControl.redirectUrl == null) { %>
+<% if (viewControl.client == "ICA-JavaClient") { %>
+<applet id="javaClient" code="<%= html(viewControl.jicaCode) %>" codebase="<%= html(viewControl.clientPath) %>" archive="<%= html(viewControl.jicaPackages) %>" <%= viewControl.appSizeString %>>
+<param name="Address" value="launch.aspx?<%= html(viewControl.QS) %>">
+<param name="Language" value="<%= html(viewControl.jicaLang) %>">
+<param name="EndSessionTimeout" value="1">
+<param name="EndSessionURL" value="<%= html(viewControl.closeURL) %>">
+<%= viewControl.JICACookie %>
+</applet>
+<% } else if (viewControl.client == "RDP-ActiveX") { %>
+<% if (viewControl.rdpParams != null) { %>
+<object id="rdpClient" classid="clsid:<%= html(viewControl.rdpClientClassID) %>" <%= viewControl.appSizeString %>></object>
+<script type="text/javascript">
+<%= rdpParams() %>rdpClient.Connect();
+</script>
+<% } else { %>
+<p id="feedback"><%= html(text(viewControl.rdpLaunchErrorKey)) %></p>
+<% } %>
+<% } else { %>
+<object id="icaClient" classid="clsid:<%= html(viewControl.icaClientClassID) %>" <%= viewControl.appSizeString %>>
+<param name="ICAFile" value="launch.aspx?<%= html(viewControl.QS) %>">
+</object>
+<% } %>
+<p><a id="homeLink" href="<%= html(viewControl.homePage) %>"><%= html(text("NavApplications")) %></a></p>
+<% } %>
+</body>
+</html>
