@@ -114,7 +114,7 @@ public class Constants
     public static readonly string PAGE_CHANGE_PASSWD = "changepassword" + PAGE_EXTENSION;
     public static readonly string PAGE_PASSWORD_EXPIRY_WARN = "passwordExpiryWarn" + PAGE_EXTENSION;
     public static readonly string PAGE_APPEMBED = "appembed" + PAGE_EXTENSION;
-    public static readonly string PAGE_DISCONNECT = "disconnect" + PAGE_EXTENSION;
+    public static readonly string PAGE_DISCONNECT;
     public static readonly string PAGE_RECONNECT = "reconnect" + PAGE_EXTENSION;
     public static readonly string PAGE_RECONNECT_UI = "reconnectUI" + PAGE_EXTENSION;
     public static readonly string PAGE_CHALLENGE = "challenge" + PAGE_EXTENSION;

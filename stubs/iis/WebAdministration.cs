@@ -184,7 +184,7 @@ namespace Microsoft.Web.Administration
             return GetSection(sectionPath, "");
         }
 
-        /// <summary>The section as set at a location such as "Default Web Site/Citrix/app"; it is kept
+        /// <summary>The section as set at a location such as "Default Web Site/Obrotro/app"; it is kept
         /// in the file once something is written to it.</summary>
         public ConfigurationSection GetSection(string sectionPath, string locationPath)
         {

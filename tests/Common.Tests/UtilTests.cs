@@ -12,9 +12,9 @@ namespace Common.Tests
         {
             TokenizedPath site = new TokenizedPath("/Sites//Default/", '/');
             Assert.Equal("Sites/Default", site.ToString());
-            PathAncestry a = new TokenizedPath("sites/default/Citrix/App", '/').getAncestry(site);
+            PathAncestry a = new TokenizedPath("sites/default/Obrotro/App", '/').getAncestry(site);
             Assert.True(a.isDescendant());
-            Assert.Equal("Citrix/App", a.getSeparatingPath().ToString());
+            Assert.Equal("Obrotro/App", a.getSeparatingPath().ToString());
             Assert.True(site.getAncestry(new TokenizedPath("Sites/Default/x", '/')).isAncestor());
             Assert.Null(site.getAncestry(new TokenizedPath("Other/Default", '/')));
             Assert.Throws<InvalidPathException>(() => new TokenizedPath("a/ b", '/', true));

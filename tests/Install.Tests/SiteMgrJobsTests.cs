@@ -103,7 +103,7 @@ namespace Install.Tests
                 Assert.Contains("SiteIDRoot=", File.ReadAllText(m.Site("Obrotro/farm/conf/bootstrap.conf")));
                 Assert.Contains("<title>Log on</title>", File.ReadAllText(m.Site("Obrotro/farm/auth/default.htm")));
                 Assert.Contains("Name:Farm1,XMLPort:80", File.ReadAllText(m.Site("Obrotro/PNAgent/conf/WebInterface.conf")));
-                Assert.Contains("XenApp Services", File.ReadAllText(m.Site("Obrotro/PNAgent/web.config")));
+                Assert.Contains(com.obrotro.wi.install.component.NTPNAComponentProcessor.EVENT_SOURCE_NAME, File.ReadAllText(m.Site("Obrotro/PNAgent/web.config")));
 
                 XmlElement app = m.IisNode(FARM_ADS);
                 Assert.Equal("IIsWebVirtualDir", app.GetAttribute("class"));

@@ -5,8 +5,8 @@ namespace com.obrotro.wi.types
 	/// </summary>
 	public sealed class ProductType
 	{
-		public static readonly ProductType XEN_APP = new ProductType("XenApp");
-		public static readonly ProductType XEN_DESKTOP = new ProductType("XenDesktop");
+		public static readonly ProductType XEN_APP = new ProductType("App");
+		public static readonly ProductType XEN_DESKTOP = new ProductType("Desktop");
 
 		private static readonly ProductType[] VALUES = { XEN_APP, XEN_DESKTOP };
 

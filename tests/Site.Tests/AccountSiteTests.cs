@@ -1,0 +1,222 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Site.Tests
+{
+	/// <summary>
+	/// The jobs of a site that allows account self-service and password changes (scripts/serve-site
+	/// with SITE_SELF_SERVICE=On, in its full layout): unlock an account and reset a password at the
+	/// password manager (stubs/passwordmanager/site-users.xml: alice's account is locked, bob may
+	/// reset his password), change an expired password at logon (bob) and a password in the site
+	/// (alice), the expiry warning (carol's password expires in 3 days), the messages before and
+	/// after logon, and the language chosen before logon.
+	/// </summary>
+	public class AccountSiteTests : IClassFixture<AccountSiteTests.Site>
+	{
+		public sealed class Site : IDisposable
+		{
+			public readonly ServedSite Served;
+
+			public Site()
+			{
+				// the site's own self-signed certificate
+				ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
+				Served = new ServedSite("SITE_SELF_SERVICE=On", "SITE_PASSWORD_MANAGER_PORT=" + ServedSite.FreePort());
+				File.AppendAllText(Served.ConfFile, "UserInterfaceMode=Advanced\n");
+			}
+
+			public void Dispose()
+			{
+				Served.Dispose();
+			}
+		}
+
+		private readonly ServedSite site;
+
+		public AccountSiteTests(Site site)
+		{
+			this.site = site.Served;
+		}
+
+		/// <summary> Posts the page's form (with its session token) to its own address.</summary>
+		private static Browser Submit(Browser b, string form)
+		{
+			return b.Post(b.Url.AbsolutePath, "SESSION_TOKEN=" + b.Field("SESSION_TOKEN") + "&" + form);
+		}
+
+		private Browser LogOn(string user, string password)
+		{
+			return Submit(new Browser(site).Get("/auth/login.aspx"), "LoginType=Explicit&user=" + user + "&password=" + password + "&domain=TESTDOM");
+		}
+
+		private static string Feedback(Browser b)
+		{
+			return Regex.Match(b.Text, "id=\"feedback\"[^>]*>([^<]*)").Groups[1].Value;
+		}
+
+		/// <summary> From the logon page's self-service link to the security questions of the task.</summary>
+		private Browser StartSelfService(string task, string user)
+		{
+			Browser b = new Browser(site).Get("/auth/login.aspx").Follow("accountSSLink");
+			Assert.Equal("/auth/account_ss_entry.aspx", b.Url.AbsolutePath);
+			Submit(b, "taskselection=" + task + "&submitMode=ok");
+			Submit(b, "user=" + user + "&domain=TESTDOM&submitMode=ok");
+			Assert.Equal("/auth/account_ss_qba.aspx", b.Url.AbsolutePath);
+			return b;
+		}
+
+		[Fact]
+		public void UnlockAccount_AfterAnsweringTheSecurityQuestion()
+		{
+			Browser b = StartSelfService("AccountUnlock", "alice");
+			Assert.Contains("<p id=\"question\">What was the name of your first pet?</p>", b.Text);
+			Submit(b, "answer=rex&submitMode=ok");
+			Assert.Equal("/auth/account_ss_unlock.aspx", b.Url.AbsolutePath);
+			Assert.Contains("Your account has been unlocked.", b.Text);
+			Submit(b, "submitMode=ok");
+			Assert.Equal("/auth/login.aspx", b.Url.AbsolutePath);
+		}
+
+		[Fact]
+		public void ResetPassword_AfterAnsweringTheSecurityQuestions_AWrongAnswerIsRefused()
+		{
+			Browser b = StartSelfService("AccountPasswordReset", "bob");
+			Submit(b, "answer=red&submitMode=ok");
+			Assert.Equal("The answer is wrong. Try again.", Feedback(b));
+			Assert.Contains("Question 1 of 2", b.Text);
+			Submit(b, "answer=Blue&submitMode=ok");
+			Submit(b, "answer=smith&submitMode=ok");
+			Assert.Equal("/auth/account_ss_reset.aspx", b.Url.AbsolutePath);
+			Submit(b, "passwordNew=New-pass22&passwordConfirm=New-pass22&submitMode=ok");
+			Assert.Contains("Your password has been reset.", b.Text);
+			Assert.Equal("/auth/login.aspx", b.Follow("btnFinish").Url.AbsolutePath);
+		}
+
+		[Fact]
+		public void ExpiredPassword_ChangedAtLogon_NewPasswordsThatDifferAreRefused()
+		{
+			Browser b = LogOn("bob", "bob-pw1");
+			Assert.Equal("/auth/changepassword.aspx", b.Url.AbsolutePath);
+			Submit(b, "password=bob-pw1&passwordNew=bob-pw2&passwordConfirm=bob-pw3&submitMode=ok");
+			Assert.Equal("The new passwords differ. Type them again.", Feedback(b));
+			Submit(b, "password=bob-pw1&passwordNew=bob-pw2&passwordConfirm=bob-pw2&submitMode=ok");
+			Assert.Equal("/site/changepassword.aspx", b.Url.AbsolutePath);
+			Assert.Contains("Your password has been changed.", b.Text);
+			Submit(b, "submitMode=confirm");
+			Assert.Contains("Logged on as: bob", b.Text);
+		}
+
+		[Fact]
+		public void ChangePassword_InTheSite()
+		{
+			Browser b = LogOn("alice", "alice-pw1").Follow("navChangePassword");
+			Submit(b, "password=alice-pw1&passwordNew=alice-pw2&passwordConfirm=alice-pw2&submitMode=ok");
+			Assert.Contains("Your password has been changed.", b.Text);
+			Assert.Equal("/site/default.aspx", Submit(b, "submitMode=confirm").Url.AbsolutePath);
+			Assert.Contains("Logged on as: alice", LogOn("alice", "alice-pw2").Text);
+		}
+
+		[Fact]
+		public void ExpiryWarning_AfterLogon_LeadsToThePasswordChange()
+		{
+			Browser b = LogOn("carol", "carol-pw1");
+			Assert.Equal("/site/passwordExpiryWarn.aspx", b.Url.AbsolutePath);
+			Assert.Contains("Your password expires in 3 days. Change it now?", b.Text);
+			Assert.Equal("/site/changepassword.aspx", Submit(b, "submitMode=ok").Url.AbsolutePath);
+		}
+
+		[Fact]
+		public void MessagesBeforeAndAfterLogon()
+		{
+			string conf = File.ReadAllText(site.ConfFile);
+			File.WriteAllText(site.ConfFile, conf + "PreLoginMessageTitle=Notice\nPreLoginMessageText=Authorised users only.\nPreLoginMessageButton=I agree\n");
+			try
+			{
+				Browser b = new Browser(site).Get("/auth/login.aspx");
+				Assert.Equal("/auth/preLoginMessage.aspx", b.Url.AbsolutePath);
+				Assert.Contains("<p id=\"preLoginMessageText\">Authorised users only.</p>", b.Text);
+				Assert.Contains("id=\"loginForm\"", Submit(b, "").Text);
+				Assert.Contains("<li class=\"message Warning\"><p>No client to start your applications with was found on this device.</p></li>", b.Follow("navMessages").Text);
+
+				b = Submit(b.Get("login.aspx"), "LoginType=Explicit&user=carol&password=carol-pw1&domain=TESTDOM");
+				b = Submit(b, "submitMode=cancel").Follow("navMessages");
+				Assert.Equal("/site/messages.aspx", b.Url.AbsolutePath);
+				Assert.Contains("<li class=\"message Warning\">Your password expires in 3 days. <a id=\"chgPwdLink\"", b.Text);
+			}
+			finally
+			{
+				File.WriteAllText(site.ConfFile, conf);
+			}
+		}
+
+		[Fact]
+		public void LanguageChosenBeforeLogon()
+		{
+			Browser b = new Browser(site).Get("/auth/login.aspx").Follow("navLoginSettings");
+			Assert.Contains(">Deutsch</option>", b.Text);
+			Submit(b, "slLanguage=de&submitMode=ok");
+			Assert.Equal("/auth/login.aspx", b.Url.AbsolutePath);
+			Assert.Contains("<html lang=\"de\">", b.Text);
+			Assert.Contains("value=\"Anmelden\"", b.Text);
+		}
+	}
+
+	/// <summary>
+	/// Logon through the gateway (scripts/serve-site with SITE_AUTH_POINT=AccessGateway; the
+	/// gateway's authentication service stand-in with stubs/gatewayauth/site-sessions.xml, where
+	/// alice has the gateway session AGSESSION-SITE1), and logoff from the gateway and from the site.
+	/// </summary>
+	public class GatewaySiteTests : IClassFixture<GatewaySiteTests.Site>
+	{
+		public sealed class Site : IDisposable
+		{
+			public readonly ServedSite Served = new ServedSite("SITE_AUTH_POINT=AccessGateway", "SITE_GATEWAY_PORT=" + ServedSite.FreePort());
+
+			public void Dispose()
+			{
+				Served.Dispose();
+			}
+		}
+
+		private readonly ServedSite site;
+
+		public GatewaySiteTests(Site site)
+		{
+			this.site = site.Served;
+		}
+
+		private static string Param(string name, string value)
+		{
+			return name + "=\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes(value)) + "\"";
+		}
+
+		[Fact]
+		public void SingleSignOnThroughTheGateway_AndItsLogoff()
+		{
+			Browser b = new Browser(site).Get("/auth/login.aspx");
+			Assert.Equal("/auth/agesso.aspx", b.Url.AbsolutePath);
+			Match challenge = Regex.Match(b.Headers["WWW-Authenticate"], "^ObrotroAGBasic password_required=\"yes\";logout_url=\"(agelogout.aspx\\?ticket=\\w+)\"$");
+			Assert.True(challenge.Success, b.Headers["WWW-Authenticate"]);
+
+			// the gateway answers with the user's credentials and its session
+			string credentials = "ObrotroAGBasic " + Param("username", "alice") + ";" + Param("domain", "TESTDOM") + ";"
+				+ Param("password", "alice-pw1") + ";" + Param("AGESessionId", "AGSESSION-SITE1");
+			b.Authorization = credentials;
+			Assert.Contains("Logged on as: alice", b.Get("agesso.aspx").Text);
+			// the user logs off at the gateway: the gateway calls the logout address without the user's cookies
+			new Browser(site).Get("/auth/" + challenge.Groups[1].Value);
+			b.Authorization = null;
+			Assert.Equal("/auth/agesso.aspx", b.Get("/site/default.aspx").Url.AbsolutePath);
+
+			// logging off in the site ends the gateway session too: the gateway may not sign on with it again
+			b.Authorization = credentials;
+			Assert.Contains("Logged on as: alice", b.Get("agesso.aspx").Text);
+			Assert.Contains("id=\"closeWindow\"", b.Follow("navLogout").Text);
+			Assert.Equal("You could not be logged on through the gateway.", b.Get("/auth/login.aspx").Text);
+		}
+	}
+}
