@@ -1,6 +1,5 @@
 // Stand-in for the password manager's self-service web services: command-line start.
-using System;
-using System.IO;
+using StandIn.Soap;
 
 namespace StandIn.PasswordManager
 {
@@ -13,28 +12,12 @@ namespace StandIn.PasswordManager
 	{
 		public static int Main(string[] args)
 		{
-			string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users.xml");
-			int port = 8090;
-			for (int i = 0; i + 1 < args.Length; i += 2)
+			return SoapProgram.run(args, "PasswordManager.exe", "users.xml", 8090, (data, port) =>
 			{
-				switch (args[i])
-				{
-					case "--data": data = args[i + 1]; break;
-					case "--port": port = int.Parse(args[i + 1]); break;
-					default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
-				}
-			}
-			if (args.Length % 2 != 0)
-			{
-				Console.Error.WriteLine("usage: PasswordManager.exe [--data FILE] [--port N]");
-				return 2;
-			}
-			PasswordManagerService service = new PasswordManagerService(data, port);
-			service.Start();
-			Console.WriteLine("Password manager services stand-in (" + data + ") listening on http://127.0.0.1:" + service.Port + "/PasswordManager/ (AuthSvc.asmx, PwdResetSvc.asmx, KeyRecoverySvc.asmx under any path)");
-			Console.Out.Flush();
-			System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
-			return 0;
+				PasswordManagerService service = new PasswordManagerService(data, port);
+				service.Start();
+				return service.Port;
+			}, "Password manager services stand-in", "/PasswordManager/ (AuthSvc.asmx, PwdResetSvc.asmx, KeyRecoverySvc.asmx under any path)");
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Xml;
+using TestSupport;
 using Xunit;
 
 namespace Install.Tests
@@ -11,11 +11,9 @@ namespace Install.Tests
     /// common files location), the IIS stand-in's store, and common files holding an English
     /// language pack and tiny Web and PNAgent site folders. SiteMgr runs under mono as a child process.
     /// </summary>
-    internal sealed class SiteMgrMachine : IDisposable
+    internal sealed class SiteMgrMachine : InstallMachine
     {
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "sitemgr-" + Guid.NewGuid().ToString("N"));
-
-        public SiteMgrMachine()
+        public SiteMgrMachine() : base("sitemgr")
         {
             // Mono keeps each HKLM key as a folder holding a values.xml.
             Value(@"software\microsoft\inetstp", "MajorVersion", "int", "7");
@@ -37,8 +35,6 @@ namespace Install.Tests
 
         public string Common(string relative) { return Path.Combine(Dir, "common", relative); }
 
-        public string Site(string relative) { return Path.Combine(Dir, "iis", "wwwroot", relative); }
-
         private void File(string relative, string text)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Common(relative)));
@@ -55,21 +51,7 @@ namespace Install.Tests
         /// <summary>Runs SiteMgr with the arguments; returns its exit code, output and errors.</summary>
         public (int code, string output, string error) Run(params string[] args)
         {
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SiteMgr.exe");
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            psi.RedirectStandardError = true;
-            psi.WorkingDirectory = Dir;
-            psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Dir, "reg");
-            psi.EnvironmentVariables["IIS_STANDIN_STORE"] = Path.Combine(Dir, "iis", "iis.xml");
-            using (Process p = Process.Start(psi))
-            {
-                string output = p.StandardOutput.ReadToEnd();
-                string error = p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                return (p.ExitCode, output, error);
-            }
+            return base.Run(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SiteMgr.exe"), args);
         }
 
         /// <summary>The IIS stand-in's node at an IIS:// path, or null.</summary>
@@ -78,11 +60,6 @@ namespace Install.Tests
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(Dir, "iis", "iis.xml"));
             return (XmlElement)doc.SelectSingleNode("/iis/node[@path='" + adsPath + "']");
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(Dir, true); } catch (IOException) { }
         }
     }
 

@@ -1,11 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
 using com.obrotro.pnagent.site;
-using com.obrotro.wing;
 using com.obrotro.wing.pnagent;
-using com.obrotro.wing.util;
 using StandIn.Farm;
+using TestSupport;
 using Xunit;
 
 namespace PNAgent.Tests
@@ -18,16 +16,15 @@ namespace PNAgent.Tests
 	public class PNAgentJobsTests : IDisposable
 	{
 		private const string Alice = "<Credentials><UserName>alice</UserName><Password encoding=\"cleartext\">alice-pw1</Password><Domain type=\"NT\">TESTDOM</Domain></Credentials>";
-		private readonly FarmService farm = new FarmService(FarmData.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pnagent-farm.xml")), 0, -1, null);
+		private readonly FarmService farm = FarmTestSupport.StartFarm("pnagent-farm.xml");
 		private readonly PNAgentService service;
 
 		public PNAgentJobsTests()
 		{
-			farm.Start();
 			java.util.Map settings = new java.util.HashMap();
 			settings.put("Farm1", "127.0.0.1,Name:Farm1,XMLPort:" + farm.Port + ",Transport:HTTP");
 			settings.put("ApplicationAccessMethods", "Remote,Streaming");
-			service = PNAgentSite.createService(PNAgentBuilder.getInstance(), new com.obrotro.wi.config.Configuration(settings), new Env());
+			service = PNAgentSite.createService(PNAgentBuilder.getInstance(), new com.obrotro.wi.config.Configuration(settings), new TestSite());
 		}
 
 		public void Dispose()
@@ -49,7 +46,7 @@ namespace PNAgent.Tests
 
 		private string Launch(string resource, string clientType, out string contentType, string options = "")
 		{
-			return PNAgentSite.launch(service, new Env(), "<?xml version=\"1.0\" encoding=\"UTF-8\"?><PNAgentResourceRequest><Resource>" + resource
+			return PNAgentSite.launch(service, new TestSite(), "<?xml version=\"1.0\" encoding=\"UTF-8\"?><PNAgentResourceRequest><Resource>" + resource
 				+ "</Resource><ClientType>" + clientType + "</ClientType>" + Alice + "<ClientName>client1</ClientName>" + options + "</PNAgentResourceRequest>", null, out contentType);
 		}
 
@@ -125,37 +122,6 @@ namespace PNAgent.Tests
 				+ "<MachineName>Farm1:AliceDesktop</MachineName>" + Alice + "</RequestPowerOffMachine></MachineControlProtocol>", null);
 			Assert.Contains("<ResponsePowerOffMachine />", reply);
 			Assert.DoesNotContain(farm.Farm.Sessions, s => s.Resource.Name == "AliceDesktop");
-		}
-
-		/// <summary>The site's application: no resource files, a logger that keeps nothing.</summary>
-		private sealed class Env : StaticEnvironmentAdaptor, Logger
-		{
-			private readonly java.util.Map attributes = new java.util.HashMap();
-			public java.io.InputStream getResourceStream(string root, string path) => null;
-			public string[] listResourcePath(string root, string path) => new string[0];
-			public string getConfigurationValue(string key) => null;
-			public ResourceBundleFactory getResourceBundleFactory(string bundleName) => null;
-			public object getApplicationAttribute(string name) => attributes.get(name);
-			public void setApplicationAttribute(string name, object value) => attributes.put(name, value);
-			public java.util.Locale getSystemLocale() => java.util.Locale.getDefault();
-			public void overrideSystemLocale(java.util.Locale locale) { }
-			public Logger getDiagnosticLogger() => this;
-			public string log(MessageType severity, string msg) => msg;
-			public string log(MessageType severity, LocalizableString msg) => msg.ToString();
-			public string log(MessageType severity, string msg, java.lang.Throwable t) => msg;
-			public string log(MessageType severity, LocalizableString msg, java.lang.Throwable t) => msg.ToString();
-			public string log(Message msg) => "";
-			public string log(Component component, MessageType severity, string msg) => msg;
-			public string log(Component component, MessageType severity, LocalizableString msg) => msg.ToString();
-			public string log(Component component, MessageType severity, string msg, java.lang.Throwable t) => msg;
-			public string log(Component component, MessageType severity, LocalizableString msg, java.lang.Throwable t) => msg.ToString();
-			public string log(Component component, Message msg) => "";
-			public string getComponentDescription() => "test site";
-			public int getComponentVersionMajor() => 1;
-			public int getComponentVersionMinor() => 0;
-			public long getComponentRevision() => 0;
-			public string getComponentVendor() => "test";
-			public Component[] getChildComponents() => new Component[0];
 		}
 	}
 }

@@ -3,9 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Xml.Linq;
+using TestSupport;
 using Xunit;
 
 namespace PNAgent.Tests
@@ -42,12 +42,12 @@ namespace PNAgent.Tests
 		public void EnumerationPostedToTheServedSite_IsAnswered()
 		{
 			string run = Path.Combine(Path.GetTempPath(), "pnagent-" + Guid.NewGuid().ToString("N"));
-			int port = FreePort();
+			int port = FarmTestSupport.FreePort();
 			ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(root, "scripts", "serve-pnagent")) { UseShellExecute = false };
 			start.EnvironmentVariables["PNAGENT_RUN"] = run;
 			start.EnvironmentVariables["PNAGENT_PORT"] = port.ToString();
-			start.EnvironmentVariables["PNAGENT_FASTCGI_PORT"] = FreePort().ToString();
-			start.EnvironmentVariables["PNAGENT_FARM_PORT"] = FreePort().ToString();
+			start.EnvironmentVariables["PNAGENT_FASTCGI_PORT"] = FarmTestSupport.FreePort().ToString();
+			start.EnvironmentVariables["PNAGENT_FARM_PORT"] = FarmTestSupport.FreePort().ToString();
 			start.EnvironmentVariables["PNAGENT_NO_BUILD"] = "1";
 			try
 			{
@@ -82,15 +82,6 @@ namespace PNAgent.Tests
 				Assert.True(p.WaitForExit(50000), "serve-pnagent took too long");
 				return p.ExitCode;
 			}
-		}
-
-		private static int FreePort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint) l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
 		}
 	}
 }

@@ -6,25 +6,19 @@ using System.Text;
 using com.obrotro.sdk.security;
 using com.obrotro.sdk.security.exceptions;
 using com.obrotro.sdk.security.ssl;
+using TestSupport;
 using Xunit;
 
 namespace Security.Tests
 {
 	public class SecuritySocketTests : IDisposable
 	{
-		private static readonly X509Certificate2 Trusted = TestServer.SelfSigned();
-		private readonly X509Store root = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-
-		public SecuritySocketTests()
-		{
-			root.Open(OpenFlags.ReadWrite);
-			root.Add(new X509Certificate2(Trusted.RawData));
-		}
+		private static readonly X509Certificate2 Trusted = TrustedRoot.SelfSigned();
+		private readonly TrustedRoot trust = new TrustedRoot(Trusted);
 
 		public void Dispose()
 		{
-			root.Remove(new X509Certificate2(Trusted.RawData));
-			root.Close();
+			trust.Dispose();
 		}
 
 		private static string Exchange(java.net.Socket socket, string text)
@@ -58,7 +52,7 @@ namespace Security.Tests
 		[Fact]
 		public void UntrustedCertificateIsRefusedWithItsCode()
 		{
-			using (TestServer echo = new TestServer(TestServer.SelfSigned(), false))
+			using (TestServer echo = new TestServer(TrustedRoot.SelfSigned(), false))
 			{
 				SslException e = Assert.Throws<SslException>(() => SocketFactory.createSslSocket("localhost", echo.Port, new ConnectionModel()));
 				Assert.Equal("CERTIFICATE_NOT_TRUSTED", e.getErrorMessageCode());

@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Authentication;
-using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Threading.Tasks;
@@ -32,24 +31,6 @@ namespace Security.Tests
 		public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
 
 		public void Dispose() { listener.Stop(); }
-
-		/// <summary>A self-signed server certificate for CN=localhost, with its private key (Mono's builder: Mono has no CertificateRequest).</summary>
-		public static X509Certificate2 SelfSigned()
-		{
-			RSA rsa = new RSACryptoServiceProvider(2048);
-			Mono.Security.X509.X509CertificateBuilder builder = new Mono.Security.X509.X509CertificateBuilder(3);
-			builder.SerialNumber = Guid.NewGuid().ToByteArray();
-			builder.IssuerName = builder.SubjectName = "CN=localhost";
-			builder.NotBefore = DateTime.Now.AddDays(-1);
-			builder.NotAfter = DateTime.Now.AddDays(1);
-			builder.SubjectPublicKey = rsa;
-			builder.Hash = "SHA256";
-			Mono.Security.X509.PKCS12 p12 = new Mono.Security.X509.PKCS12();
-			p12.Password = "x";
-			p12.AddCertificate(new Mono.Security.X509.X509Certificate(builder.Sign(rsa)));
-			p12.AddPkcs8ShroudedKeyBag(rsa);
-			return new X509Certificate2(p12.GetBytes(), "x");
-		}
 
 		private void Accept()
 		{

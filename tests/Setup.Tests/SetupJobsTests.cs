@@ -2,7 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Collections.Specialized;
 using System.Text;
+using TestSupport;
 using Xunit;
 
 namespace Setup.Tests
@@ -39,12 +41,11 @@ namespace Setup.Tests
     /// (Setup.exe with WebInterface-IIS.msi and the English language pack) in setup/. The product
     /// installs into "Web Interface" here (-p). Programs run under mono as child processes.
     /// </summary>
-    internal sealed class Machine : IDisposable
+    internal sealed class Machine : InstallMachine
     {
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "setup-" + Guid.NewGuid().ToString("N"));
         private readonly string display;
 
-        public Machine(Display display)
+        public Machine(Display display) : base("setup")
         {
             this.display = display.Name;
             Value(@"software\microsoft\inetstp", "<value name=\"MajorVersion\" type=\"int\">7</value>");
@@ -58,8 +59,6 @@ namespace Setup.Tests
         public string Media(string relative) { return Path.Combine(Dir, "setup", relative); }
 
         public string Common(string relative) { return Path.Combine(Dir, "Web Interface", "5.1.1.0", relative); }
-
-        public string Site(string relative) { return Path.Combine(Dir, "iis", "wwwroot", relative); }
 
         public string Key(string key) { return Path.Combine(Dir, "reg", "LocalMachine", key.ToLowerInvariant().Replace('\\', '/')); }
 
@@ -79,30 +78,11 @@ namespace Setup.Tests
             return Run(Media("Setup.exe"), all);
         }
 
-        public (int code, string output, string error) Run(string exe, params string[] args)
+        protected override void SetEnvironment(StringDictionary variables)
         {
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            psi.RedirectStandardError = true;
-            psi.WorkingDirectory = Dir;
-            psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Dir, "reg");
-            psi.EnvironmentVariables["IIS_STANDIN_STORE"] = Path.Combine(Dir, "iis", "iis.xml");
-            psi.EnvironmentVariables["MSI_STANDIN_CACHE"] = Path.Combine(Dir, "msicache");
-            psi.EnvironmentVariables["PATH"] = Media("") + ":" + Environment.GetEnvironmentVariable("PATH");
-            psi.EnvironmentVariables["DISPLAY"] = display;
-            using (Process p = Process.Start(psi))
-            {
-                string output = p.StandardOutput.ReadToEnd();
-                string error = p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                return (p.ExitCode, output, error);
-            }
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(Dir, true); } catch (IOException) { }
+            variables["MSI_STANDIN_CACHE"] = Path.Combine(Dir, "msicache");
+            variables["PATH"] = Media("") + ":" + Environment.GetEnvironmentVariable("PATH");
+            variables["DISPLAY"] = display;
         }
     }
 

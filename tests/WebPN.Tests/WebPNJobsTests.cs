@@ -1,15 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using com.obrotro.authentication.tokens;
 using com.obrotro.wing;
 using com.obrotro.wing.config;
 using com.obrotro.wing.types;
-using com.obrotro.wing.util;
 using com.obrotro.wing.webpn;
 using StandIn.Farm;
+using TestSupport;
 using Xunit;
 
 namespace WebPN.Tests
@@ -23,16 +21,14 @@ namespace WebPN.Tests
 	{
 		private static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
 		private static readonly AccessToken Alice = new UserDomainPasswordCredentials("alice", "TESTDOM", "alice-pw1");
-		private readonly FarmService farm1 = new FarmService(FarmData.Load(Path.Combine(Dir, "farm1.xml")), 0, -1, null);
-		private readonly FarmService farm2 = new FarmService(FarmData.Load(Path.Combine(Dir, "farm2.xml")), 0, -1, null);
+		private readonly FarmService farm1 = FarmTestSupport.StartFarm("farm1.xml");
+		private readonly FarmService farm2 = FarmTestSupport.StartFarm("farm2.xml");
 		private readonly WebPNBuilder builder = WebPNBuilder.getInstance();
-		private readonly UserEnv userEnv = new UserEnv();
+		private readonly TestUser userEnv = new TestUser();
 		private readonly com.obrotro.wing.webpn.WebPN webPN;
 
 		public WebPNJobsTests()
 		{
-			farm1.Start();
-			farm2.Start();
 			webPN = Build(Path.Combine(Dir, "conf"), farm1.Port, farm2.Port);
 		}
 
@@ -59,7 +55,7 @@ namespace WebPN.Tests
 			policies.put("ConnectionRoutingPolicy", routing);
 			policies.put("ClientProxyPolicy", proxy);
 			builder.setProperty(WebPNBuilder.PROP_MPSSOURCE_FACTORY_PARAMS, policies);
-			return builder.createWebPN(new Config(first, Farm("Farm2", port2)), new Env(confDir));
+			return builder.createWebPN(new Config(first, Farm("Farm2", port2)), new TestSite(confDir));
 		}
 
 		private static MPSFarmConfig Farm(string name, int port)
@@ -176,23 +172,14 @@ namespace WebPN.Tests
 		[Fact]
 		public void FarmDown_MaskedWhileTheOtherAnswers()
 		{
-			com.obrotro.wing.webpn.WebPN oneDown = Build(Path.Combine(Dir, "no-conf"), ClosedPort(), farm2.Port);
+			com.obrotro.wing.webpn.WebPN oneDown = Build(Path.Combine(Dir, "no-conf"), FarmTestSupport.FreePort(), farm2.Port);
 			ResourceInfoSet found = User(oneDown).findAllVisibleResources();
 			Assert.Equal(new[] { "Paint" }, Names(found.getResources()));
 			Assert.Same(SearchStatus.PARTIAL_TEMP, found.getStatus());
 			Assert.Same(AccessTokenValidationResult.SUCCESS, oneDown.checkAccessTokenWithExpiry(Alice).getValidationResult());
 		}
 
-		private static int ClosedPort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint) l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
-
-		// ---- what a site gives the engine: its configuration and environment
+		// ---- what a site gives the engine: its configuration
 
 		private sealed class Config : Configuration
 		{
@@ -200,59 +187,6 @@ namespace WebPN.Tests
 			public Config(params MPSFarmConfig[] farms) { this.farms = java.util.Arrays.asList((object[]) farms); }
 			public java.util.List getMPSFarmConfigs() => farms;
 			public GlobalConfiguration getGlobalConfig() => new GlobalConfiguration();
-		}
-
-		/// <summary>The site's application: its "Config" resources are the files of confDir.</summary>
-		private sealed class Env : StaticEnvironmentAdaptor, Logger
-		{
-			private readonly string confDir;
-			private readonly java.util.Map attributes = new java.util.HashMap();
-			public Env(string confDir) { this.confDir = confDir; }
-			public java.io.InputStream getResourceStream(string root, string path) => new java.io.FileInputStream(Path.Combine(confDir, path.TrimStart('/')));
-			public string[] listResourcePath(string root, string path) => new string[0];
-			public string getConfigurationValue(string key) => null;
-			public ResourceBundleFactory getResourceBundleFactory(string bundleName) => null;
-			public object getApplicationAttribute(string name) => attributes.get(name);
-			public void setApplicationAttribute(string name, object value) => attributes.put(name, value);
-			public java.util.Locale getSystemLocale() => java.util.Locale.getDefault();
-			public void overrideSystemLocale(java.util.Locale locale) { }
-			public Logger getDiagnosticLogger() => this;
-			public string log(MessageType severity, string msg) => msg;
-			public string log(MessageType severity, LocalizableString msg) => msg.ToString();
-			public string log(MessageType severity, string msg, java.lang.Throwable t) => msg;
-			public string log(MessageType severity, LocalizableString msg, java.lang.Throwable t) => msg.ToString();
-			public string log(Message msg) => "";
-			public string log(Component component, MessageType severity, string msg) => msg;
-			public string log(Component component, MessageType severity, LocalizableString msg) => msg.ToString();
-			public string log(Component component, MessageType severity, string msg, java.lang.Throwable t) => msg;
-			public string log(Component component, MessageType severity, LocalizableString msg, java.lang.Throwable t) => msg.ToString();
-			public string log(Component component, Message msg) => "";
-			public string getComponentDescription() => "test site";
-			public int getComponentVersionMajor() => 1;
-			public int getComponentVersionMinor() => 0;
-			public long getComponentRevision() => 0;
-			public string getComponentVendor() => "test";
-			public Component[] getChildComponents() => new Component[0];
-		}
-
-		/// <summary>The user's web session: state maps that outlive the page requests.</summary>
-		private sealed class UserEnv : UserEnvironmentAdaptor
-		{
-			private readonly java.util.Map cache = new java.util.HashMap(), state = new java.util.HashMap();
-			public java.util.Map getSessionCache() => cache;
-			public java.util.Map getSessionState() => state;
-			public java.util.Map getClientSessionState() => state;
-			public java.util.Map getUserState() => state;
-			public java.util.Map getDeviceState() => state;
-			public void commitState() { }
-			public bool isCommitted() => false;
-			public void destroy() { }
-			public string getComponentDescription() => "test user";
-			public int getComponentVersionMajor() => 1;
-			public int getComponentVersionMinor() => 0;
-			public long getComponentRevision() => 0;
-			public string getComponentVendor() => "test";
-			public Component[] getChildComponents() => new Component[0];
 		}
 	}
 }

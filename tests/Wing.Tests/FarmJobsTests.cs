@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using com.obrotro.authentication.tokens;
 using com.obrotro.wing;
@@ -15,8 +11,8 @@ using com.obrotro.wing.core.xmlclient;
 using com.obrotro.wing.core.xmlclient.transactions.nfuse;
 using com.obrotro.wing.core.xmlclient.types;
 using com.obrotro.wing.types;
-using com.obrotro.wing.util;
 using StandIn.Farm;
+using TestSupport;
 using Xunit;
 
 namespace Wing.Tests
@@ -27,23 +23,15 @@ namespace Wing.Tests
 	/// </summary>
 	public class FarmJobsTests : IDisposable
 	{
-		private static readonly X509Certificate2 Cert = SelfSigned();
-		private readonly FarmService farm = new FarmService(FarmData.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "farm.xml")), 0, 0, Cert);
-		private readonly X509Store root = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-		private readonly Env env = new Env();
-
-		public FarmJobsTests()
-		{
-			farm.Start();
-			root.Open(OpenFlags.ReadWrite);
-			root.Add(new X509Certificate2(Cert.RawData));
-		}
+		private static readonly X509Certificate2 Cert = TrustedRoot.SelfSigned();
+		private readonly FarmService farm = FarmTestSupport.StartFarm("farm.xml", Cert);
+		private readonly TrustedRoot trust = new TrustedRoot(Cert);
+		private readonly TestSite env = new TestSite();
 
 		public void Dispose()
 		{
 			farm.Stop();
-			root.Remove(new X509Certificate2(Cert.RawData));
-			root.Close();
+			trust.Dispose();
 		}
 
 		private static readonly AccessToken Alice = new UserDomainPasswordCredentials("alice", "TESTDOM", "alice-pw1");
@@ -97,7 +85,7 @@ namespace Wing.Tests
 		{
 			IOConfig io = new IOConfig(10000, 1, false, 0, env);
 			STAGroup group = new STAGroup(java.util.Arrays.asList(new object[] {
-				"http://127.0.0.1:" + ClosedPort() + "/scripts/ctxsta.dll", "http://127.0.0.1:" + farm.Port + "/scripts/ctxsta.dll" }));
+				"http://127.0.0.1:" + FarmTestSupport.FreePort() + "/scripts/ctxsta.dll", "http://127.0.0.1:" + farm.Port + "/scripts/ctxsta.dll" }));
 			string ticket = new STAClientImpl(io, env).getTicket(group, new ServiceAddress("127.0.0.1", 1494), null, null, null, Alice, "Notepad", false).ToString();
 			Assert.Matches("^STA01;[0-9A-F]{32}$", ticket);
 		}
@@ -183,7 +171,7 @@ namespace Wing.Tests
 		[Fact]
 		public void FailOver_ToTheSecondServerWhenTheFirstIsDown()
 		{
-			MPSConnectionConfig down = new MPSConnectionConfig("http", "127.0.0.1", ClosedPort());
+			MPSConnectionConfig down = new MPSConnectionConfig("http", "127.0.0.1", FarmTestSupport.FreePort());
 			Assert.Same(AccessTokenValidationResult.SUCCESS, Source(down, Xml()).checkAccessTokenWithExpiry(Alice).getValidationResult());
 			Assert.Throws<SourceIOException>(() => Source(down).checkAccessTokenWithExpiry(Alice));
 		}
@@ -193,68 +181,10 @@ namespace Wing.Tests
 			return ((MPSLaunch) One(source, ctx, id).getBehavior(MPSBehaviorName.LAUNCH)).launch(null, ctx, new AppLaunchParams(ClientType.ICA_30));
 		}
 
-		private static int ClosedPort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint) l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
-
-		/// <summary>A self-signed certificate for CN=localhost with its key (Mono's builder).</summary>
-		private static X509Certificate2 SelfSigned()
-		{
-			RSA rsa = new RSACryptoServiceProvider(2048);
-			Mono.Security.X509.X509CertificateBuilder b = new Mono.Security.X509.X509CertificateBuilder(3);
-			b.SerialNumber = Guid.NewGuid().ToByteArray();
-			b.IssuerName = b.SubjectName = "CN=localhost";
-			b.NotBefore = DateTime.Now.AddDays(-1);
-			b.NotAfter = DateTime.Now.AddDays(1);
-			b.SubjectPublicKey = rsa;
-			b.Hash = "SHA256";
-			Mono.Security.X509.PKCS12 p12 = new Mono.Security.X509.PKCS12 { Password = "x" };
-			p12.AddCertificate(new Mono.Security.X509.X509Certificate(b.Sign(rsa)));
-			p12.AddPkcs8ShroudedKeyBag(rsa);
-			return new X509Certificate2(p12.GetBytes(), "x");
-		}
-
-		// ---- the environment a web site gives the engine, as plain maps
-
-		private sealed class Env : StaticEnvironmentAdaptor, Logger
-		{
-			private readonly java.util.Map attributes = new java.util.HashMap();
-			public string getComponentDescription() => "test";
-			public int getComponentVersionMajor() => 1;
-			public int getComponentVersionMinor() => 0;
-			public long getComponentRevision() => 0;
-			public string getComponentVendor() => "test";
-			public Component[] getChildComponents() => new Component[0];
-			public string[] listResourcePath(string root, string path) => new string[0];
-			public java.io.InputStream getResourceStream(string root, string path) => null;
-			public string getConfigurationValue(string key) => null;
-			public ResourceBundleFactory getResourceBundleFactory(string bundleName) => null;
-			public object getApplicationAttribute(string name) => attributes.get(name);
-			public void setApplicationAttribute(string name, object value) => attributes.put(name, value);
-			public java.util.Locale getSystemLocale() => java.util.Locale.getDefault();
-			public void overrideSystemLocale(java.util.Locale locale) { }
-			public Logger getDiagnosticLogger() => this;
-			public string log(MessageType severity, string msg) => msg;
-			public string log(MessageType severity, LocalizableString msg) => msg.ToString();
-			public string log(MessageType severity, string msg, java.lang.Throwable t) => msg;
-			public string log(MessageType severity, LocalizableString msg, java.lang.Throwable t) => msg.ToString();
-			public string log(Message msg) => "";
-			public string log(Component component, MessageType severity, string msg) => msg;
-			public string log(Component component, MessageType severity, LocalizableString msg) => msg.ToString();
-			public string log(Component component, MessageType severity, string msg, java.lang.Throwable t) => msg;
-			public string log(Component component, MessageType severity, LocalizableString msg, java.lang.Throwable t) => msg.ToString();
-			public string log(Component component, Message msg) => "";
-		}
-
 		/// <summary>One request of a user: the token, a device named "client1", caches as maps.</summary>
-		private sealed class Ctx : Context, DeviceInfo, UserEnvironmentAdaptor
+		private sealed class Ctx : TestUser, Context, DeviceInfo
 		{
-			private readonly java.util.Map cache = new java.util.HashMap(), screen = new java.util.HashMap(), session = new java.util.HashMap();
+			private readonly java.util.Map cache = new java.util.HashMap(), screen = new java.util.HashMap();
 			private readonly AccessToken token;
 			public Ctx(AccessToken token) { this.token = token; }
 			public AccessToken getAccessToken(string sourceName) => token;
@@ -274,20 +204,6 @@ namespace Wing.Tests
 			public void setDisplayWidth(long width) { }
 			public long getDisplayHeight() => 768;
 			public void setDisplayHeight(long height) { }
-			public java.util.Map getSessionCache() => session;
-			public java.util.Map getSessionState() => session;
-			public java.util.Map getClientSessionState() => session;
-			public java.util.Map getUserState() => session;
-			public java.util.Map getDeviceState() => session;
-			public void commitState() { }
-			public bool isCommitted() => false;
-			public void destroy() { }
-			public string getComponentDescription() => "test";
-			public int getComponentVersionMajor() => 1;
-			public int getComponentVersionMinor() => 0;
-			public long getComponentRevision() => 0;
-			public string getComponentVendor() => "test";
-			public Component[] getChildComponents() => new Component[0];
 		}
 	}
 }
