@@ -106,6 +106,8 @@ namespace Setup.Tests
                 Assert.Contains(m.Common("").TrimEnd('/'), File.ReadAllText(Path.Combine(m.Key(@"software\obrotro\web interface\5.1.1.0"), "values.xml")));
                 Assert.Contains("Name:Test", File.ReadAllText(m.Site("Obrotro/farm/conf/WebInterface.conf")));
                 Assert.Contains("1:/obrotro/farm\tWI", m.Run(m.Media("SiteMgr.exe"), "-i").output);
+                // the installed site can be moved: its bootstrap.conf gives the site tool its auth point
+                Assert.Equal(0, m.Run(m.Media("SiteMgr.exe"), "-m", "WICurrent=1:/Obrotro/farm,WIDest=1:/Obrotro/apps").code);
 
                 // the package was localized from the language pack before it ran
                 using (ZipArchive cached = ZipFile.OpenRead(Path.Combine(m.Dir, "msicache", "{2189FEE8-7DFD-44CD-801A-A9234E946900}.msi")))
