@@ -15,8 +15,6 @@ namespace com.obrotro.authentication.web
 
     void addPageToQueueHead(string pageName, Object parameters);
 
-    void addPageToQueueTail(string pageName, Object parameters);
-
     Object getParameters();
 
     String getCurrentPage();
@@ -26,8 +24,6 @@ namespace com.obrotro.authentication.web
     bool isAuthenticated();
 
     AccessToken getAccessToken();
-
-    void destroy();
 
     void setInitialURL(String url);
 

@@ -332,7 +332,6 @@ namespace com.obrotro.wi
 		public virtual java.util.HashMap getCurrentFolders() { return (java.util.HashMap)values.get(CURRENT_FOLDERS); }
 		public virtual void setCurrentFolders(java.util.HashMap value) { set(CURRENT_FOLDERS, value); }
 		public virtual String getCurrentTab() { return (String)values.get(CURRENT_TAB); }
-		public virtual void setCurrentTab(String value) { set(CURRENT_TAB, value); }
 		/// <summary> Whether the user chose the client (true) rather than detection (false).</summary>
 		public virtual java.lang.Boolean getForcedClient() { return (java.lang.Boolean)values.get(FORCED_CLIENT); }
 		public virtual void setForcedClient(java.lang.Boolean value) { set(FORCED_CLIENT, value); }

@@ -226,11 +226,6 @@ namespace com.obrotro.wing
 			mPSConnectionUsed = value;
 		}
 
-		public virtual string getNameOfSource()
-		{
-			return nameOfSource;
-		}
-
 		public virtual void setNameOfSource(string value)
 		{
 			nameOfSource = value;
@@ -316,11 +311,6 @@ namespace com.obrotro.wing
 			serverAddress = value;
 		}
 
-		public virtual java.lang.Boolean getSpecialFolderRedirectionEnabled()
-		{
-			return specialFolderRedirectionEnabled;
-		}
-
 		public virtual void setSpecialFolderRedirectionEnabled(java.lang.Boolean value)
 		{
 			specialFolderRedirectionEnabled = value;
@@ -354,11 +344,6 @@ namespace com.obrotro.wing
 		public virtual void setUseSmartCardAuth(bool value)
 		{
 			useSmartCardAuth = value;
-		}
-
-		public virtual bool getVirtualCOMPortEnabled()
-		{
-			return virtualCOMPortEnabled;
 		}
 
 		public virtual void setVirtualCOMPortEnabled(bool value)

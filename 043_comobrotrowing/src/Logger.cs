@@ -7,24 +7,10 @@ namespace com.obrotro.wing
 	/// </summary>
 	public interface Logger
 	{
-		string log(MessageType severity, string msg);
-
 		string log(MessageType severity, LocalizableString msg);
-
-		string log(MessageType severity, string msg, java.lang.Throwable t);
 
 		string log(MessageType severity, LocalizableString msg, java.lang.Throwable t);
 
-		string log(Message msg);
-
-		string log(Component component, MessageType severity, string msg);
-
 		string log(Component component, MessageType severity, LocalizableString msg);
-
-		string log(Component component, MessageType severity, string msg, java.lang.Throwable t);
-
-		string log(Component component, MessageType severity, LocalizableString msg, java.lang.Throwable t);
-
-		string log(Component component, Message msg);
 	}
 }

@@ -8,7 +8,5 @@ namespace com.obrotro.wing
 	public interface ResolvableException
 	{
 		ErrorResolution[] getSuggestedResolutions();
-
-		bool hasSuggestedResolution(ErrorResolution resolution);
 	}
 }

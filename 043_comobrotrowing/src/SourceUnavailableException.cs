@@ -5,8 +5,6 @@ namespace com.obrotro.wing
 	/// </summary>
 	public class SourceUnavailableException : SourceIOException
 	{
-		public SourceUnavailableException() { }
-		public SourceUnavailableException(string message) : base(message) { }
 		public SourceUnavailableException(string message, System.Exception cause) : base(message, cause) { }
 	}
 }

@@ -25,10 +25,6 @@ namespace com.obrotro.wing
 
 		void setApplicationAttribute(string name, object value);
 
-		java.util.Locale getSystemLocale();
-
-		void overrideSystemLocale(java.util.Locale locale);
-
 		Logger getDiagnosticLogger();
 	}
 }

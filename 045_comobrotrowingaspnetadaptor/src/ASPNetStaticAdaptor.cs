@@ -21,9 +21,6 @@ namespace com.obrotro.wing.aspnetadaptor
 		/// <summary> The prefix of the settings that place the resource roots.</summary>
 		public const string RESOURCE_ROOT_PREFIX = "RESOURCE-ROOT:";
 
-		[ThreadStatic]
-		private static java.util.Locale threadLocale;
-
 		private HttpApplicationState application;
 		private string siteDirectory;
 
@@ -117,15 +114,9 @@ namespace com.obrotro.wing.aspnetadaptor
 			}
 		}
 
-		/// <summary> The locale set for this thread by overrideSystemLocale, else the default.</summary>
-		public virtual java.util.Locale getSystemLocale()
-		{
-			return (threadLocale != null) ? threadLocale : java.util.Locale.getDefault();
-		}
-
+		/// <summary> The base keeps no locale of its own; a subclass gives it to its logger.</summary>
 		public virtual void overrideSystemLocale(java.util.Locale locale)
 		{
-			threadLocale = locale;
 		}
 
 		public virtual string getComponentDescription()

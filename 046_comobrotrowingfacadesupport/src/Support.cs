@@ -437,15 +437,7 @@ namespace com.obrotro.wing.facadesupport
 		/// </summary>
 		public static string getSessionSharingKeyHash(string sessionSharingKey)
 		{
-			if (sessionSharingKey == null)
-			{
-				return null;
-			}
-			using (System.Security.Cryptography.SHA1 sha = System.Security.Cryptography.SHA1.Create())
-			{
-				byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(sessionSharingKey));
-				return System.BitConverter.ToString(hash).Replace("-", "");
-			}
+			return sessionSharingKey == null ? null : Strings.toSHA1Hex(sessionSharingKey);
 		}
 
 		/// <summary>

@@ -40,17 +40,16 @@ namespace WebPN.Tests
 
 		/// <summary>
 		/// Clients in 10.0.0.0/8 reach the servers through the gateway at 127.0.0.1:443, with
-		/// tickets from Farm1's ticket authority, and use a SOCKS proxy; others connect directly.
+		/// tickets from Farm1's ticket authority; others connect directly. Every client uses a SOCKS proxy.
 		/// </summary>
 		private com.obrotro.wing.webpn.WebPN Build(string confDir, int port1, int port2)
 		{
 			MPSFarmConfig first = Farm("Farm1", port1);
-			first.setClientTypes(java.util.Arrays.asList(new object[] { ClientType.ICA_30, ClientType.RADE }));
+			first.getClientTypes().add(ClientType.RADE);
 			ConnectionRoutingPolicy routing = new ConnectionRoutingPolicy(new SimpleConnectionRoute(false));
 			STAGroup sta = new STAGroup(java.util.Arrays.asList(new object[] { "http://127.0.0.1:" + port1 + "/scripts/ctxsta.dll" }));
 			routing.addRoute("10.0.0.0", "255.0.0.0", new SGConnectionRoute(new SimpleConnectionRoute(false), "127.0.0.1", 443, sta, false));
-			ClientProxyPolicy proxy = new ClientProxyPolicy(new ProxySpecification("Auto", null));
-			proxy.addProxy("10.0.0.0", "255.0.0.0", new ProxySpecification("SOCKS", "127.0.0.1:1080"));
+			ClientProxyPolicy proxy = new ClientProxyPolicy(new ProxySpecification("SOCKS", "127.0.0.1:1080"));
 			java.util.Map policies = new java.util.HashMap();
 			policies.put("ConnectionRoutingPolicy", routing);
 			policies.put("ClientProxyPolicy", proxy);

@@ -6,15 +6,11 @@ namespace com.obrotro.xml.rt
 	/// </summary>
 	public interface XmlMessage
 	{
-		string[] getXmlTag();
-		int[] getXmlType();
-		int[] getFieldType();
 		bool setField(string fieldName, bool value);
 		bool setField(string fieldName, int value);
 		bool setField(string fieldName, object value);
 		bool getBooleanField(string fieldName);
 		int getIntField(string fieldName);
-		int[] getIntArrayField(string fieldName);
 		object getObjectField(string fieldName);
 	}
 }

@@ -3,15 +3,12 @@ using System;
 namespace com.obrotro.wi.mvc
 {
     /// <summary>
-    /// The per-request controller: the request's web abstraction and the platform's populator.
+    /// The per-request controller of a web abstraction, made with the platform's populator.
     /// One controller is kept per web abstraction, as a request attribute.
     /// </summary>
     public abstract class MVCController
     {
         private const String CONTROLLER_KEY = "com.obrotro.wi.mvc.MVCController";
-
-        private WebAbstraction web;
-        private Populator populator;
 
         protected MVCController(WebAbstraction web, Populator populator)
         {
@@ -19,18 +16,6 @@ namespace com.obrotro.wi.mvc
             {
                 throw new java.lang.IllegalArgumentException("A controller needs a web abstraction and a populator");
             }
-            this.web = web;
-            this.populator = populator;
-        }
-
-        public virtual WebAbstraction getWebAbstraction()
-        {
-            return web;
-        }
-
-        public virtual Populator getPopulator()
-        {
-            return populator;
         }
 
         protected static MVCController getCachedController(WebAbstraction web)

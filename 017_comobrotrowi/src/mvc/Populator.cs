@@ -9,12 +9,5 @@ namespace com.obrotro.wi.mvc
     /// </summary>
     public interface Populator
     {
-        object createInstance(java.lang.Class modelClass);
-
-        object createInstance(String typeName);
-
-        void populate(object target, Map properties);
-
-        Map extract(object target);
     }
 }

@@ -118,11 +118,6 @@ namespace com.obrotro.wi.util
 			return any ? v : 0;
 		}
 
-		public virtual String getUserAgent()
-		{
-			return userAgent;
-		}
-
 		/// <summary> "IE", "Firefox", "Netscape", "Safari", "Mozilla" or "Unknown".</summary>
 		public virtual String getBrowser()
 		{

@@ -1,17 +1,12 @@
 namespace com.obrotro.wing.config
 {
 	/// <summary>
-	/// The proxy for each client subnet.
+	/// The proxy that clients use: the default one, as no subnet is given one of its own.
 	/// </summary>
 	public class ClientProxyPolicy : AddressPolicy
 	{
 		public ClientProxyPolicy(ProxySpecification defaultProxy) : base(defaultProxy)
 		{
-		}
-
-		public virtual void addProxy(string subnetAddress, string subnetMask, ProxySpecification proxy)
-		{
-			add(subnetAddress, subnetMask, proxy);
 		}
 
 		public virtual ProxySpecification evaluate(string clientAddress)

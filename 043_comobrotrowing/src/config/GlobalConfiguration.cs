@@ -41,11 +41,6 @@ namespace com.obrotro.wing.config
 			return trustClientSuppliedAddresses;
 		}
 
-		public virtual void setTrustClientSuppliedAddresses(bool value)
-		{
-			trustClientSuppliedAddresses = value;
-		}
-
 		/// <summary>
 		/// Whether launches name the client device (so sessions are matched by client name).
 		/// </summary>
@@ -64,11 +59,6 @@ namespace com.obrotro.wing.config
 			return overlayAutologonCredsWithTicket;
 		}
 
-		public virtual void setOverlayAutologonCredsWithTicket(bool value)
-		{
-			overlayAutologonCredsWithTicket = value;
-		}
-
 		public virtual bool getRequireLaunchReference()
 		{
 			return requireLaunchReference;
@@ -84,19 +74,9 @@ namespace com.obrotro.wing.config
 			return noLoadBias;
 		}
 
-		public virtual void setNoLoadBias(bool value)
-		{
-			noLoadBias = value;
-		}
-
 		public virtual bool getSocketPooling()
 		{
 			return socketPooling;
-		}
-
-		public virtual void setSocketPooling(bool value)
-		{
-			socketPooling = value;
 		}
 
 		public virtual long getNetworkTimeoutMillis()
@@ -114,19 +94,9 @@ namespace com.obrotro.wing.config
 			return networkRetries;
 		}
 
-		public virtual void setNetworkRetries(int value)
-		{
-			networkRetries = value;
-		}
-
 		public virtual int getNumberOfPooledSockets()
 		{
 			return numberOfPooledSockets;
-		}
-
-		public virtual void setNumberOfPooledSockets(int value)
-		{
-			numberOfPooledSockets = value;
 		}
 
 		/// <summary>
@@ -147,19 +117,9 @@ namespace com.obrotro.wing.config
 			return mpsAddressResolutionType;
 		}
 
-		public virtual void setMPSAddressResolutionType(MPSAddressingType value)
-		{
-			mpsAddressResolutionType = value;
-		}
-
 		public virtual HighColorIcons getRequestedHighColorIconSizes()
 		{
 			return requestedHighColorIconSizes;
-		}
-
-		public virtual void setRequestedHighColorIconSizes(HighColorIcons value)
-		{
-			requestedHighColorIconSizes = value;
 		}
 	}
 }

@@ -56,29 +56,14 @@ namespace com.obrotro.wing.config
 			return pnPath;
 		}
 
-		public virtual void setPNPath(string value)
-		{
-			pnPath = value;
-		}
-
 		public virtual string getIntegratedPNPath()
 		{
 			return integratedPNPath;
 		}
 
-		public virtual void setIntegratedPNPath(string value)
-		{
-			integratedPNPath = value;
-		}
-
 		public virtual bool getIntegratedAuthentication()
 		{
 			return integratedAuthentication;
-		}
-
-		public virtual void setIntegratedAuthentication(bool value)
-		{
-			integratedAuthentication = value;
 		}
 	}
 }

@@ -48,11 +48,6 @@ namespace com.obrotro.wing.config
 			return clientTypes;
 		}
 
-		public virtual void setClientTypes(java.util.List value)
-		{
-			clientTypes = value;
-		}
-
 		/// <summary>
 		/// Whether documents are opened by the published applications that play their types.
 		/// </summary>
@@ -61,19 +56,9 @@ namespace com.obrotro.wing.config
 			return ftaEnabled;
 		}
 
-		public virtual void setFTAEnabled(bool value)
-		{
-			ftaEnabled = value;
-		}
-
 		public virtual bool getUseTicketing()
 		{
 			return useTicketing;
-		}
-
-		public virtual void setUseTicketing(bool value)
-		{
-			useTicketing = value;
 		}
 
 		/// <summary>
@@ -82,11 +67,6 @@ namespace com.obrotro.wing.config
 		public virtual bool getAllowSessionTransactions()
 		{
 			return allowSessionTransactions;
-		}
-
-		public virtual void setAllowSessionTransactions(bool value)
-		{
-			allowSessionTransactions = value;
 		}
 
 		/// <summary>

@@ -27,8 +27,6 @@ namespace com.obrotro.wing.core
 		/// </summary>
 		java.util.Map getCache(CacheType type);
 
-		java.util.Map getOperationCache();
-
 		java.util.Map getScreenCache();
 	}
 }

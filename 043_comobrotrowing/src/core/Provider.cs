@@ -9,10 +9,5 @@ namespace com.obrotro.wing.core
 		/// <exception cref="SourceIOException">if a source cannot be reached</exception>
 		/// <exception cref="AccessTokenException">if a source refuses the user's token</exception>
 		QueryResult findResources(Query query, Context env);
-
-		/// <summary>
-		/// Frees what the provider holds; it is not used afterwards.
-		/// </summary>
-		void dispose();
 	}
 }

@@ -5,8 +5,5 @@ namespace com.obrotro.wing.core
 	/// </summary>
 	public interface Transformer : Provider
 	{
-		Provider getSource();
-
-		void setSource(Provider value);
 	}
 }

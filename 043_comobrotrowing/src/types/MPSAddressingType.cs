@@ -6,10 +6,7 @@ namespace com.obrotro.wing.types
 	/// </summary>
 	public sealed class MPSAddressingType
 	{
-		public static readonly MPSAddressingType DNS = new MPSAddressingType("dns");
 		public static readonly MPSAddressingType DNS_PORT = new MPSAddressingType("dns-port");
-		public static readonly MPSAddressingType IPv4 = new MPSAddressingType("dot");
-		public static readonly MPSAddressingType IPv4_PORT = new MPSAddressingType("dot-port");
 		public static readonly MPSAddressingType URI = new MPSAddressingType("uri");
 
 		private string name;

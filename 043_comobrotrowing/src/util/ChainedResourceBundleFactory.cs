@@ -8,10 +8,6 @@ namespace com.obrotro.wing.util
 	{
 		private ResourceBundleFactory[] factories;
 
-		public ChainedResourceBundleFactory(ResourceBundleFactory[] factories) : this(factories, false)
-		{
-		}
-
 		public ChainedResourceBundleFactory(ResourceBundleFactory[] factories, bool cacheBundles) : base(cacheBundles)
 		{
 			if (factories == null)

@@ -40,11 +40,7 @@ namespace com.obrotro.wing.util
 			{
 				sb.Append(key).Append('=').Append(bundle.getObject(key)).Append('\n');
 			}
-			using (System.Security.Cryptography.SHA1 sha = System.Security.Cryptography.SHA1.Create())
-			{
-				byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(sb.ToString()));
-				return System.BitConverter.ToString(hash).Replace("-", "");
-			}
+			return Strings.toSHA1Hex(sb.ToString());
 		}
 
 		public new virtual object MemberwiseClone()

@@ -23,6 +23,17 @@ namespace com.obrotro.wing.util
 		}
 
 		/// <summary>
+		/// The SHA-1 hash of the string's UTF-8 bytes, as hex.
+		/// </summary>
+		public static string toSHA1Hex(string s)
+		{
+			using (System.Security.Cryptography.SHA1 sha = System.Security.Cryptography.SHA1.Create())
+			{
+				return System.BitConverter.ToString(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(s))).Replace("-", "");
+			}
+		}
+
+		/// <summary>
 		/// Null or "".
 		/// </summary>
 		public static bool isEmpty(string s)

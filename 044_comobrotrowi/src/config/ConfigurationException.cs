@@ -8,10 +8,6 @@ namespace com.obrotro.wi.config
 	/// </summary>
 	public class ConfigurationException : com.obrotro.wi.WIException
 	{
-		public ConfigurationException(String messageKey) : base(messageKey)
-		{
-		}
-
 		public ConfigurationException(String messageKey, Object[] args) : base(messageKey, args)
 		{
 		}

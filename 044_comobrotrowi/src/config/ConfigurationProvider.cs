@@ -26,26 +26,11 @@ namespace com.obrotro.wi.config
 			this.confFilePath = confFilePath;
 		}
 
-		public virtual String getConfigurationFilePath()
-		{
-			return confFilePath;
-		}
-
 		/// <summary> Records the site the configuration is asked for from: its base URL and path.</summary>
 		public virtual void setSiteInfo(String baseURL, String applicationPath)
 		{
 			siteBaseURL = baseURL;
 			siteApplicationPath = applicationPath;
-		}
-
-		public virtual String getSiteBaseURL()
-		{
-			return siteBaseURL;
-		}
-
-		public virtual String getSiteApplicationPath()
-		{
-			return siteApplicationPath;
 		}
 
 		/// <summary>

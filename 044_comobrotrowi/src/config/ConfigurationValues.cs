@@ -147,11 +147,7 @@ namespace com.obrotro.wi.config
 				String name = (String)it.next();
 				sb.Append(name).Append('=').Append(values.get(name)).Append('\n');
 			}
-			using (System.Security.Cryptography.SHA1 sha = System.Security.Cryptography.SHA1.Create())
-			{
-				byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(sb.ToString()));
-				return BitConverter.ToString(hash).Replace("-", "");
-			}
+			return com.obrotro.wing.util.Strings.toSHA1Hex(sb.ToString());
 		}
 	}
 }

@@ -12,8 +12,6 @@ namespace com.obrotro.wi.types
 		public static readonly ClientPlatform JAVA = new ClientPlatform("Java");
 		public static readonly ClientPlatform STREAMING_WIN32 = new ClientPlatform("StreamingWin32");
 
-		private static readonly ClientPlatform[] VALUES = { WIN32, WIN64, WINCE, MAC, JAVA, STREAMING_WIN32 };
-
 		private string name;
 
 		private ClientPlatform(string name)
@@ -24,21 +22,6 @@ namespace com.obrotro.wi.types
 		public override string ToString()
 		{
 			return name;
-		}
-
-		/// <summary>
-		/// The inverse of ToString, ignoring case; null or an unknown name gives null.
-		/// </summary>
-		public static ClientPlatform fromString(string value)
-		{
-			for (int i = 0; i < VALUES.Length; i++)
-			{
-				if (System.String.Equals(VALUES[i].name, value, System.StringComparison.OrdinalIgnoreCase))
-				{
-					return VALUES[i];
-				}
-			}
-			return null;
 		}
 	}
 }

@@ -10,8 +10,6 @@ namespace com.obrotro.wi.types
 		public static readonly IcaAuthType SMARTCARD_PASSTHROUGH = new IcaAuthType("SmartcardPassthrough");
 		public static readonly IcaAuthType KERBEROS_PASSTHROUGH = new IcaAuthType("KerberosPassthrough");
 
-		private static readonly IcaAuthType[] VALUES = { PASSTHROUGH, SMARTCARD, SMARTCARD_PASSTHROUGH, KERBEROS_PASSTHROUGH };
-
 		private string name;
 
 		private IcaAuthType(string name)
@@ -22,21 +20,6 @@ namespace com.obrotro.wi.types
 		public override string ToString()
 		{
 			return name;
-		}
-
-		/// <summary>
-		/// The inverse of ToString, ignoring case; null or an unknown name gives null.
-		/// </summary>
-		public static IcaAuthType fromString(string value)
-		{
-			for (int i = 0; i < VALUES.Length; i++)
-			{
-				if (System.String.Equals(VALUES[i].name, value, System.StringComparison.OrdinalIgnoreCase))
-				{
-					return VALUES[i];
-				}
-			}
-			return null;
 		}
 	}
 }

@@ -8,8 +8,6 @@ namespace com.obrotro.wi.types
 		public static readonly ProductType XEN_APP = new ProductType("App");
 		public static readonly ProductType XEN_DESKTOP = new ProductType("Desktop");
 
-		private static readonly ProductType[] VALUES = { XEN_APP, XEN_DESKTOP };
-
 		private string name;
 
 		private ProductType(string name)
@@ -20,21 +18,6 @@ namespace com.obrotro.wi.types
 		public override string ToString()
 		{
 			return name;
-		}
-
-		/// <summary>
-		/// The inverse of ToString, ignoring case; null or an unknown name gives null.
-		/// </summary>
-		public static ProductType fromString(string value)
-		{
-			for (int i = 0; i < VALUES.Length; i++)
-			{
-				if (System.String.Equals(VALUES[i].name, value, System.StringComparison.OrdinalIgnoreCase))
-				{
-					return VALUES[i];
-				}
-			}
-			return null;
 		}
 	}
 }

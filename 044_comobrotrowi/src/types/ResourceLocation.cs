@@ -8,8 +8,6 @@ namespace com.obrotro.wi.types
 		public static readonly ResourceLocation PRIVATE = new ResourceLocation("Private");
 		public static readonly ResourceLocation CENTRAL = new ResourceLocation("Central");
 
-		private static readonly ResourceLocation[] VALUES = { PRIVATE, CENTRAL };
-
 		private string name;
 
 		private ResourceLocation(string name)
@@ -20,21 +18,6 @@ namespace com.obrotro.wi.types
 		public override string ToString()
 		{
 			return name;
-		}
-
-		/// <summary>
-		/// The inverse of ToString, ignoring case; null or an unknown name gives null.
-		/// </summary>
-		public static ResourceLocation fromString(string value)
-		{
-			for (int i = 0; i < VALUES.Length; i++)
-			{
-				if (System.String.Equals(VALUES[i].name, value, System.StringComparison.OrdinalIgnoreCase))
-				{
-					return VALUES[i];
-				}
-			}
-			return null;
 		}
 	}
 }

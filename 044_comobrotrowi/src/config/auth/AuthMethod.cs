@@ -34,11 +34,6 @@ namespace com.obrotro.wi.config.auth
 				&& type != WIAuthType.EXPLICIT) ? MPSAuthType.KERBEROS_PASSTHROUGH : MPSAuthType.PASSWORD;
 		}
 
-		public virtual WIAuthType getType()
-		{
-			return type;
-		}
-
 		public virtual CredentialFormat getCredentialFormat()
 		{
 			return credentialFormat;

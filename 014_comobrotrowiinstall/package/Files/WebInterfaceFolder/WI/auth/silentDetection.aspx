@@ -74,5 +74,20 @@ location.replace("<%= com.obrotro.wi.pageutils.PageHistory.getCurrentPageURL(wiC
 <% } %>
 </script>
 </head>
-<body></body>
+<body>
+<% if (viewControl.detectClients) { %>
+<!-- The clients step: a browser without a native client finds none of the clients to look for
+     (no remote or streaming client, no client scripting object), and reports that to the
+     results page, which keeps it and comes back here. -->
+<form method="post" action="clientDetectionOutputs.aspx">
+<input type="hidden" name="RemoteClient" value="">
+<input type="hidden" name="StreamingClient" value="">
+<input type="hidden" name="IcoStatus" value="<%= com.obrotro.wi.clientdetect.IcoStatus.NOT_PRESENT %>">
+<input type="hidden" name="<%= com.obrotro.wi.pageutils.SessionToken.ID_FORM %>" value="<%= com.obrotro.wi.pageutils.SessionToken.get(wiContext) %>">
+</form>
+<script type="text/javascript">
+document.forms[0].submit();
+</script>
+<% } %>
+</body>
 </html>
