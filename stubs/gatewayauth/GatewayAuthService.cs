@@ -1,4 +1,4 @@
-// Stand-in for the Access Gateway's authentication service (SOAP namespace
+// Stand-in for the gateway's authentication service (SOAP namespace
 // http://obrotro.com/SecureAccessManager/AuthenticationService/V3.0: GetAccessInformation and
 // Logout) on 127.0.0.1, over a data file of the gateway's sessions.
 using System;

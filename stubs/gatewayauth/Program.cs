@@ -1,4 +1,4 @@
-// Stand-in for the Access Gateway's authentication service: command-line start.
+// Stand-in for the gateway's authentication service: command-line start.
 using StandIn.Soap;
 
 namespace StandIn.GatewayAuth

@@ -44,21 +44,6 @@ namespace Microsoft.Web.Administration
 
     public class SiteCollection : IEnumerable<Site>
     {
-        public Site this[string name]
-        {
-            get
-            {
-                foreach (Site s in this)
-                {
-                    if (s.Name.Equals(name, StringComparison.OrdinalIgnoreCase))
-                    {
-                        return s;
-                    }
-                }
-                return null;
-            }
-        }
-
         public IEnumerator<Site> GetEnumerator()
         {
             List<Site> sites = new List<Site>();
@@ -120,7 +105,7 @@ namespace Microsoft.Web.Administration
             {
                 foreach (object b in raw)
                 {
-                    bindings.Add(new Binding(protocol, b.ToString()));
+                    bindings.Add(new Binding(protocol));
                 }
             }
         }
@@ -133,15 +118,12 @@ namespace Microsoft.Web.Administration
 
     public class Binding
     {
-        internal Binding(string protocol, string bindingInformation)
+        internal Binding(string protocol)
         {
             Protocol = protocol;
-            BindingInformation = bindingInformation;
         }
 
         public string Protocol { get; private set; }
-
-        public string BindingInformation { get; private set; }
     }
 
     public class ApplicationPoolCollection
@@ -163,11 +145,6 @@ namespace Microsoft.Web.Administration
         internal ApplicationPool(MetabaseNode node)
         {
             this.node = node;
-        }
-
-        public string Name
-        {
-            get { return node.getName(); }
         }
 
         public void SetAttributeValue(string attributeName, object value)

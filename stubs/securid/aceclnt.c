@@ -1,6 +1,6 @@
-/* Stand-in for the RSA SecurID (ACE) agent library aceclnt: the entry points 039's
+/* Stand-in for the SecurID agent library aceclnt: the entry points 039's
  * SecurIDAuthenticator and PasswordCachingSecurIDAuthenticator call, checking passcodes against a
- * data file of token users instead of an ACE/Server.
+ * data file of token users instead of an authentication server.
  *
  * Data file: $ACECLNT_USERS, else aceclnt.users beside this library. One user a line:
  *   name pin tokencode [mode [value]] [password]

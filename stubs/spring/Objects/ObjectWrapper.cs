@@ -20,11 +20,6 @@ namespace Spring.Objects
             this.target = target;
         }
 
-        public object WrappedInstance
-        {
-            get { return target; }
-        }
-
         public PropertyInfo[] GetPropertyInfos()
         {
             return target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);

@@ -1,4 +1,4 @@
-// Stand-in for the J# runtime (vjslib): java.io.ByteArrayInputStream, ByteArrayOutputStream, BufferedInputStream, BufferedOutputStream.
+// Stand-in for the J# runtime (vjslib): java.io.ByteArrayInputStream, ByteArrayOutputStream, BufferedInputStream.
 namespace java.io
 {
 	public class ByteArrayInputStream : InputStream
@@ -42,15 +42,11 @@ namespace java.io
 		private readonly global::System.IO.MemoryStream ms;
 
 		public ByteArrayOutputStream() { ms = new global::System.IO.MemoryStream(); }
-		public ByteArrayOutputStream(int size) { ms = new global::System.IO.MemoryStream(size); }
 
 		public override void write(int b) { ms.WriteByte((byte)b); }
 		public override void write(sbyte[] b, int off, int len) { ms.Write((byte[])(System.Array)b, off, len); }
 		public virtual sbyte[] toByteArray() { return com.ms.vjsharp.util.Utilities.ToBytes(ms.ToArray()); }
-		public virtual int size() { return (int)ms.Length; }
 		public virtual void reset() { ms.SetLength(0); }
-		public virtual void writeTo(OutputStream o) { o.write(toByteArray()); }
-		public virtual string toString(string enc) { return EncodingNames.Get(enc).GetString(ms.ToArray()); }
 		public override string ToString() { return System.Text.Encoding.Default.GetString(ms.ToArray()); }
 	}
 
@@ -114,20 +110,6 @@ namespace java.io
 		public override void mark(int limit) { markPos = pos; }
 		public override void reset() { if (markPos < 0) throw new IOException("Resetting to invalid mark"); pos = markPos; }
 		public override void close() { input.close(); }
-	}
-
-	public class BufferedOutputStream : OutputStream
-	{
-		private readonly OutputStream output;
-		private readonly ByteArrayOutputStream buf = new ByteArrayOutputStream();
-
-		public BufferedOutputStream(OutputStream output) { this.output = output; }
-		public BufferedOutputStream(OutputStream output, int size) { this.output = output; }
-
-		public override void write(int b) { buf.write(b); }
-		public override void write(sbyte[] b, int off, int len) { buf.write(b, off, len); }
-		public override void flush() { output.write(buf.toByteArray()); buf.reset(); output.flush(); }
-		public override void close() { flush(); output.close(); }
 	}
 
 	/// <summary>Java encoding names to .NET encodings; UTF-8 without a byte-order mark.</summary>

@@ -20,7 +20,6 @@ namespace java.io
 		public static readonly char separatorChar = System.IO.Path.DirectorySeparatorChar;
 		public static readonly string separator = System.IO.Path.DirectorySeparatorChar.ToString();
 		public static readonly char pathSeparatorChar = System.IO.Path.PathSeparator;
-		public static readonly string pathSeparator = System.IO.Path.PathSeparator.ToString();
 
 		private readonly string path;
 
@@ -41,10 +40,12 @@ namespace java.io
 			return parent.EndsWith(separator) ? parent + child : parent + separator + child;
 		}
 
-		/// <summary>Both separators are taken, and a trailing one dropped, as on Windows.</summary>
+		/// <summary>Both separators are taken, a doubled one made single and a trailing one dropped, as Java does.</summary>
 		private static string Normalize(string p)
 		{
 			p = p.Replace('\\', separatorChar).Replace('/', separatorChar);
+			while (p.Contains(separator + separator))
+				p = p.Replace(separator + separator, separator);
 			while (p.Length > 1 && p.EndsWith(separator))
 				p = p.Substring(0, p.Length - 1);
 			return p;
@@ -63,17 +64,11 @@ namespace java.io
 
 		public File getParentFile() { string p = getParent(); return p == null ? null : new File(p); }
 		public string getAbsolutePath() { return System.IO.Path.GetFullPath(path.Length == 0 ? "." : path); }
-		public File getAbsoluteFile() { return new File(getAbsolutePath()); }
 		public string getCanonicalPath() { return getAbsolutePath(); }
-		public File getCanonicalFile() { return new File(getCanonicalPath()); }
-		public bool isAbsolute() { return System.IO.Path.IsPathRooted(path); }
 		public bool exists() { return System.IO.File.Exists(path) || System.IO.Directory.Exists(path); }
 		public bool isDirectory() { return System.IO.Directory.Exists(path); }
 		public bool isFile() { return System.IO.File.Exists(path); }
-		public bool canRead() { return exists(); }
-		public bool canWrite() { return exists() && (isDirectory() || (System.IO.File.GetAttributes(path) & System.IO.FileAttributes.ReadOnly) == 0); }
 		public long length() { return isFile() ? new System.IO.FileInfo(path).Length : 0; }
-		public long lastModified() { return exists() ? (System.IO.File.GetLastWriteTimeUtc(path).Ticks - 621355968000000000L) / 10000 : 0; }
 
 		public bool delete()
 		{
@@ -93,44 +88,12 @@ namespace java.io
 			}
 		}
 
-		public bool mkdir()
-		{
-			if (exists() || getParentFile() != null && !getParentFile().isDirectory())
-				return false;
-			System.IO.Directory.CreateDirectory(path);
-			return true;
-		}
-
 		public bool mkdirs()
 		{
 			if (exists())
 				return false;
 			try { System.IO.Directory.CreateDirectory(path); return true; }
 			catch (global::System.Exception) { return false; }
-		}
-
-		public bool createNewFile()
-		{
-			if (exists())
-				return false;
-			System.IO.File.Create(path).Close();
-			return true;
-		}
-
-		public bool renameTo(File dest)
-		{
-			try
-			{
-				if (isDirectory())
-					System.IO.Directory.Move(path, dest.path);
-				else
-					System.IO.File.Move(path, dest.path);
-				return true;
-			}
-			catch (global::System.Exception)
-			{
-				return false;
-			}
 		}
 
 		public string[] list()
@@ -154,12 +117,6 @@ namespace java.io
 		public File[] listFiles()
 		{
 			string[] names = list();
-			return names == null ? null : System.Array.ConvertAll(names, n => new File(this, n));
-		}
-
-		public File[] listFiles(FilenameFilter filter)
-		{
-			string[] names = list(filter);
 			return names == null ? null : System.Array.ConvertAll(names, n => new File(this, n));
 		}
 

@@ -25,7 +25,6 @@ namespace java.io
 	{
 		public FileOutputStream(string name) : this(name, false) { }
 		public FileOutputStream(File file) : this(file.getPath(), false) { }
-		public FileOutputStream(File file, bool append) : this(file.getPath(), append) { }
 		public FileOutputStream(string name, bool append) : base(Open(name, append)) { }
 
 		private static global::System.IO.Stream Open(string name, bool append)

@@ -6,6 +6,5 @@ namespace java.io
 		public IOException() { }
 		public IOException(string message) : base(message) { }
 		public IOException(string message, global::System.Exception cause) : base(message, cause) { }
-		public IOException(global::System.Exception cause) : base(cause) { }
 	}
 }

@@ -3,7 +3,6 @@ namespace java.io
 {
 	public class InterruptedIOException : IOException
 	{
-		public InterruptedIOException() { }
 		public InterruptedIOException(string message) : base(message) { }
 	}
 }

@@ -21,7 +21,6 @@ namespace java.io
 	{
 		private readonly InputStream input;
 		private System.Text.Decoder decoder;
-		private readonly string encodingName;
 		// UTF-16 ("Unicode") reads big-endian unless the stream starts with a little-endian mark.
 		private bool bomPending;
 		private readonly sbyte[] bytes = new sbyte[4096];
@@ -31,7 +30,6 @@ namespace java.io
 		public InputStreamReader(InputStream input) : this(input, System.Text.Encoding.Default) { }
 		public InputStreamReader(InputStream input, string enc) : this(input, EncodingNames.Get(enc))
 		{
-			encodingName = enc;
 			bomPending = enc != null && (enc.ToUpperInvariant() == "UTF-16" || enc.ToUpperInvariant() == "UNICODE");
 		}
 
@@ -39,10 +37,7 @@ namespace java.io
 		{
 			this.input = input;
 			decoder = encoding.GetDecoder();
-			encodingName = encoding.WebName;
 		}
-
-		public virtual string getEncoding() { return encodingName; }
 
 		public override int read(char[] cbuf, int off, int len)
 		{
@@ -110,7 +105,6 @@ namespace java.io
 		private bool skipLF;
 
 		public BufferedReader(Reader input) { this.input = input; }
-		public BufferedReader(Reader input, int size) { this.input = input; }
 
 		private bool Fill()
 		{
@@ -168,8 +162,6 @@ namespace java.io
 	public abstract class Writer
 	{
 		public abstract void write(char[] cbuf, int off, int len);
-		public virtual void write(char[] cbuf) { write(cbuf, 0, cbuf.Length); }
-		public virtual void write(int c) { write(new char[] { (char)c }, 0, 1); }
 		public virtual void write(string s) { write(s.ToCharArray(), 0, s.Length); }
 		public virtual void write(string s, int off, int len) { write(s.ToCharArray(off, len), 0, len); }
 		public virtual void flush() { }
@@ -180,19 +172,15 @@ namespace java.io
 	{
 		private readonly OutputStream output;
 		private readonly System.Text.Encoder encoder;
-		private readonly string encodingName;
 
 		public OutputStreamWriter(OutputStream output) : this(output, System.Text.Encoding.Default) { }
-		public OutputStreamWriter(OutputStream output, string enc) : this(output, EncodingNames.Get(enc)) { encodingName = enc; }
+		public OutputStreamWriter(OutputStream output, string enc) : this(output, EncodingNames.Get(enc)) { }
 
 		private OutputStreamWriter(OutputStream output, System.Text.Encoding encoding)
 		{
 			this.output = output;
 			encoder = encoding.GetEncoder();
-			encodingName = encoding.WebName;
 		}
-
-		public virtual string getEncoding() { return encodingName; }
 
 		public override void write(char[] cbuf, int off, int len)
 		{
@@ -223,31 +211,16 @@ namespace java.io
 		public override string ToString() { return sb.ToString(); }
 	}
 
-	public class BufferedWriter : Writer
-	{
-		private readonly Writer output;
-
-		public BufferedWriter(Writer output) { this.output = output; }
-
-		public override void write(char[] cbuf, int off, int len) { output.write(cbuf, off, len); }
-		public virtual void newLine() { output.write(java.lang.System.getProperty("line.separator")); }
-		public override void flush() { output.flush(); }
-		public override void close() { output.close(); }
-	}
-
 	public class PrintWriter : Writer
 	{
 		private readonly Writer output;
 		private readonly bool autoFlush;
 		private bool error;
 
-		public PrintWriter(Writer output) { this.output = output; }
 		public PrintWriter(Writer output, bool autoFlush) { this.output = output; this.autoFlush = autoFlush; }
-		public PrintWriter(OutputStream output) { this.output = new OutputStreamWriter(output); }
 
 		public override void write(char[] cbuf, int off, int len) { output.write(cbuf, off, len); }
 		public virtual void print(string s) { output.write(s ?? "null"); }
-		public virtual void print(object o) { print(o == null ? "null" : o.ToString()); }
 		public virtual void println() { output.write(java.lang.System.getProperty("line.separator")); if (autoFlush) output.flush(); }
 		/// <summary>Flushes, and tells whether writing or flushing has failed.</summary>
 		public virtual bool checkError()
@@ -257,7 +230,6 @@ namespace java.io
 			return error;
 		}
 		public virtual void println(string s) { print(s); println(); }
-		public virtual void println(object o) { print(o); println(); }
 		public override void flush() { output.flush(); }
 		public override void close() { output.close(); }
 	}
@@ -265,35 +237,15 @@ namespace java.io
 	public class PrintStream : OutputStream
 	{
 		private readonly System.IO.TextWriter writer;
-		private readonly OutputStream output;
 
 		public PrintStream(System.IO.TextWriter writer) { this.writer = writer; }
-		public PrintStream(OutputStream output) { this.output = output; }
 
-		public override void write(int b)
-		{
-			if (output != null)
-				output.write(b);
-			else
-				writer.Write((char)(b & 0xff));
-		}
+		public override void write(int b) { writer.Write((char)(b & 0xff)); }
+		public virtual void print(string s) { writer.Write(s ?? "null"); }
 
-		public virtual void print(string s)
-		{
-			if (output != null)
-			{
-				sbyte[] b = (sbyte[])(System.Array)System.Text.Encoding.Default.GetBytes(s ?? "null");
-				output.write(b, 0, b.Length);
-			}
-			else
-				writer.Write(s ?? "null");
-		}
-
-		public virtual void print(object o) { print(o == null ? "null" : o.ToString()); }
 		public virtual void println() { print(System.Environment.NewLine); }
 		public virtual void println(string s) { print(s); println(); }
-		public virtual void println(object o) { print(o); println(); }
-		public override void flush() { if (output != null) output.flush(); else writer.Flush(); }
+		public override void flush() { writer.Flush(); }
 	}
 }
 
@@ -301,14 +253,6 @@ namespace java.io
 {
 	public class FileReader : InputStreamReader
 	{
-		public FileReader(string name) : base(new FileInputStream(name)) { }
 		public FileReader(File file) : base(new FileInputStream(file)) { }
-	}
-
-	public class FileWriter : OutputStreamWriter
-	{
-		public FileWriter(string name) : base(new FileOutputStream(name)) { }
-		public FileWriter(string name, bool append) : base(new FileOutputStream(name, append)) { }
-		public FileWriter(File file) : base(new FileOutputStream(file)) { }
 	}
 }

@@ -8,12 +8,8 @@ namespace java.lang
 		private readonly bool value;
 
 		public Boolean(bool value) { this.value = value; }
-		public Boolean(string s) { value = parseBoolean(s); }
 
 		public bool booleanValue() { return value; }
-		public static bool parseBoolean(string s) { return s != null && s.Equals("true", global::System.StringComparison.OrdinalIgnoreCase); }
-		public static Boolean valueOf(bool b) { return b ? TRUE : FALSE; }
-		public static Boolean valueOf(string s) { return parseBoolean(s) ? TRUE : FALSE; }
 		public static string toString(bool b) { return b ? "true" : "false"; }
 		public override bool Equals(object o) { return o is Boolean && ((Boolean)o).value == value; }
 		public override int GetHashCode() { return value ? 1231 : 1237; }

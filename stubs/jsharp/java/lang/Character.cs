@@ -5,12 +5,7 @@ namespace java.lang
 	{
 		public const int CONTROL = 15;
 
-		public static bool isDigit(char c) { return char.IsDigit(c); }
-		public static bool isLetter(char c) { return char.IsLetter(c); }
 		public static bool isLetterOrDigit(char c) { return char.IsLetterOrDigit(c); }
-		public static bool isWhitespace(char c) { return char.IsWhiteSpace(c); }
-		public static char toLowerCase(char c) { return char.ToLowerInvariant(c); }
-		public static char toUpperCase(char c) { return char.ToUpperInvariant(c); }
 
 		/// <summary>Java's general category numbers for the categories the callers test.</summary>
 		public static int getType(char c)

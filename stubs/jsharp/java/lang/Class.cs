@@ -12,8 +12,6 @@ namespace java.lang
 
 		public string getName() { return type.FullName; }
 
-		public string getSimpleName() { return type.Name; }
-
 		/// <summary>Finds the named class in the assemblies loaded so far, then in those beside this one.</summary>
 		public static Class forName(string name)
 		{
@@ -53,7 +51,6 @@ namespace java.lang
 		}
 
 		public bool isInstance(object o) { return o != null && type.IsInstanceOfType(o); }
-		public bool isAssignableFrom(Class other) { return type.IsAssignableFrom(other.type); }
 		public override bool Equals(object o) { return o is Class && ((Class)o).type == type; }
 		public override int GetHashCode() { return type.GetHashCode(); }
 		public override string ToString() { return (type.IsInterface ? "interface " : "class ") + getName(); }

@@ -5,7 +5,5 @@ namespace java.lang
 	{
 		public ClassCastException() { }
 		public ClassCastException(string message) : base(message) { }
-		public ClassCastException(string message, global::System.Exception cause) : base(message, cause) { }
-		public ClassCastException(global::System.Exception cause) : base(cause) { }
 	}
 }

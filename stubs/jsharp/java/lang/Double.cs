@@ -6,20 +6,9 @@ namespace java.lang
 		private readonly double value;
 
 		public Double(double value) { this.value = value; }
-		public Double(string s) { value = parseDouble(s); }
 
-		public double doubleValue() { return value; }
 		public int intValue() { return (int)value; }
 
-		public static double parseDouble(string s)
-		{
-			double d;
-			if (s == null || !double.TryParse(s.Trim(), global::System.Globalization.NumberStyles.Float, global::System.Globalization.CultureInfo.InvariantCulture, out d))
-				throw new NumberFormatException("For input string: \"" + s + "\"");
-			return d;
-		}
-
-		public static Double valueOf(string s) { return new Double(parseDouble(s)); }
 		public static string toString(double d) { return d.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture); }
 		public int compareTo(object o) { return value.CompareTo(((Double)o).value); }
 		public override bool Equals(object o) { return o is Double && ((Double)o).value.Equals(value); }

@@ -5,7 +5,5 @@ namespace java.lang
 	{
 		public IndexOutOfBoundsException() { }
 		public IndexOutOfBoundsException(string message) : base(message) { }
-		public IndexOutOfBoundsException(string message, global::System.Exception cause) : base(message, cause) { }
-		public IndexOutOfBoundsException(global::System.Exception cause) : base(cause) { }
 	}
 }

@@ -3,15 +3,12 @@ namespace java.lang
 {
 	public sealed class Integer : Comparable
 	{
-		public const int MAX_VALUE = int.MaxValue;
-		public const int MIN_VALUE = int.MinValue;
 		private readonly int value;
 
 		public Integer(int value) { this.value = value; }
 		public Integer(string s) { value = parseInt(s); }
 
 		public int intValue() { return value; }
-		public long longValue() { return value; }
 
 		public static int parseInt(string s) { return parseInt(s, 10); }
 
@@ -23,8 +20,6 @@ namespace java.lang
 			return (int)l;
 		}
 
-		public static Integer valueOf(string s) { return new Integer(parseInt(s)); }
-		public static Integer valueOf(int i) { return new Integer(i); }
 		public static string toString(int i) { return i.ToString(global::System.Globalization.CultureInfo.InvariantCulture); }
 
 		/// <summary>Digits 0-9 then a-z, with a leading '-' for negatives, e.g. toString(-255, 16) is "-ff".</summary>

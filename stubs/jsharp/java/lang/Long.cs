@@ -3,17 +3,12 @@ namespace java.lang
 {
 	public sealed class Long : Comparable
 	{
-		public const long MAX_VALUE = long.MaxValue;
-		public const long MIN_VALUE = long.MinValue;
 		private readonly long value;
 
 		public Long(long value) { this.value = value; }
-		public Long(string s) { value = parseLong(s); }
 
 		public long longValue() { return value; }
 		public int intValue() { return (int)value; }
-
-		public static long parseLong(string s) { return parseLong(s, 10); }
 
 		/// <summary>Java's rules: an optional sign, then at least one digit of the radix, nothing else.</summary>
 		public static long parseLong(string s, int radix)
@@ -46,8 +41,6 @@ namespace java.lang
 			return (long)result;
 		}
 
-		public static Long valueOf(long l) { return new Long(l); }
-		public static Long valueOf(string s) { return new Long(parseLong(s)); }
 		public static string toString(long l) { return l.ToString(global::System.Globalization.CultureInfo.InvariantCulture); }
 		public int compareTo(object o) { long other = ((Long)o).value; return value < other ? -1 : (value == other ? 0 : 1); }
 		public override bool Equals(object o) { return o is Long && ((Long)o).value == value; }

@@ -4,8 +4,5 @@ namespace java.lang
 	public class NegativeArraySizeException : RuntimeException
 	{
 		public NegativeArraySizeException() { }
-		public NegativeArraySizeException(string message) : base(message) { }
-		public NegativeArraySizeException(string message, global::System.Exception cause) : base(message, cause) { }
-		public NegativeArraySizeException(global::System.Exception cause) : base(cause) { }
 	}
 }

@@ -5,7 +5,5 @@ namespace java.lang
 	{
 		public NullPointerException() { }
 		public NullPointerException(string message) : base(message) { }
-		public NullPointerException(string message, global::System.Exception cause) : base(message, cause) { }
-		public NullPointerException(global::System.Exception cause) : base(cause) { }
 	}
 }

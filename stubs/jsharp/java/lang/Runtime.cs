@@ -7,14 +7,6 @@ namespace java.lang
 
 		public static Runtime getRuntime() { return runtime; }
 
-		public Process exec(string command)
-		{
-			string[] parts = command.Split(new char[] { ' ' }, 2);
-			global::System.Diagnostics.ProcessStartInfo info = new global::System.Diagnostics.ProcessStartInfo(parts[0], parts.Length > 1 ? parts[1] : "");
-			info.UseShellExecute = false;
-			return new Process(global::System.Diagnostics.Process.Start(info));
-		}
-
 		/// <summary>Runs cmdarray[0] with each further element as one argument.</summary>
 		public Process exec(string[] cmdarray)
 		{

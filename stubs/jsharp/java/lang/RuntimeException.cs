@@ -5,7 +5,6 @@ namespace java.lang
 	{
 		public RuntimeException() { }
 		public RuntimeException(string message) : base(message) { }
-		public RuntimeException(string message, global::System.Exception cause) : base(message, cause) { }
 		public RuntimeException(global::System.Exception cause) : base(cause) { }
 	}
 }

@@ -48,24 +48,9 @@ namespace java.lang
 			}
 		}
 
-		public static string getProperty(string key, string def)
-		{
-			return getProperty(key) ?? def;
-		}
-
-		public static string getenv(string name)
-		{
-			return global::System.Environment.GetEnvironmentVariable(name);
-		}
-
 		public static void exit(int status)
 		{
 			global::System.Environment.Exit(status);
-		}
-
-		public static int identityHashCode(object o)
-		{
-			return global::System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o);
 		}
 	}
 }

@@ -9,7 +9,6 @@ namespace java.lang
 		private string name;
 
 		public Thread() { }
-		public Thread(Runnable target) { this.target = target; }
 		public Thread(Runnable target, string name) { this.target = target; this.name = name; }
 
 		public virtual void run()

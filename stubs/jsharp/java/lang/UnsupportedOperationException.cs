@@ -5,7 +5,5 @@ namespace java.lang
 	{
 		public UnsupportedOperationException() { }
 		public UnsupportedOperationException(string message) : base(message) { }
-		public UnsupportedOperationException(string message, global::System.Exception cause) : base(message, cause) { }
-		public UnsupportedOperationException(global::System.Exception cause) : base(cause) { }
 	}
 }

@@ -52,7 +52,6 @@ namespace java.net
 			catch (System.Exception) { return address.ToString(); }
 		}
 
-		public sbyte[] getAddress() { return com.ms.vjsharp.util.Utilities.ToBytes(address.GetAddressBytes()); }
 		public override bool Equals(object o) { return o is InetAddress && ((InetAddress)o).address.Equals(address); }
 		public override int GetHashCode() { return address.GetHashCode(); }
 		public override string ToString() { return (hostName ?? "") + "/" + address; }
@@ -100,8 +99,6 @@ namespace java.net
 			}
 		}
 
-		public System.Net.Sockets.Socket getDotNetSocket() { return client.Client; }
-
 		public virtual java.io.InputStream getInputStream()
 		{
 			if (input == null)
@@ -124,9 +121,6 @@ namespace java.net
 		/// <summary>Linger time in seconds when on; getSoLinger is -1 when off.</summary>
 		public virtual void setSoLinger(bool on, int linger) { client.LingerState = new System.Net.Sockets.LingerOption(on, linger); }
 		public virtual int getSoLinger() { return client.LingerState.Enabled ? client.LingerState.LingerTime : -1; }
-		public void setKeepAlive(bool on) { client.Client.SetSocketOption(System.Net.Sockets.SocketOptionLevel.Socket, System.Net.Sockets.SocketOptionName.KeepAlive, on); }
-		public bool isConnected() { return client.Client != null && client.Connected; }
-		public bool isClosed() { return client.Client == null; }
 		public virtual InetAddress getInetAddress() { return new InetAddress(((System.Net.IPEndPoint)client.Client.RemoteEndPoint).Address, null); }
 		public virtual int getPort() { return ((System.Net.IPEndPoint)client.Client.RemoteEndPoint).Port; }
 		public virtual int getLocalPort() { return ((System.Net.IPEndPoint)client.Client.LocalEndPoint).Port; }

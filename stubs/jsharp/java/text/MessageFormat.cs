@@ -3,12 +3,6 @@ namespace java.text
 {
 	public class MessageFormat
 	{
-		private readonly string pattern;
-
-		public MessageFormat(string pattern) { this.pattern = pattern; }
-
-		public string format(object[] args) { return format(pattern, args); }
-
 		/// <summary>
 		/// Replaces {n} (and {n,type,...}, formatted as plain text) with the arguments; text between
 		/// single quotes is literal and '' is one quote.
@@ -79,7 +73,7 @@ namespace java.text
 
 		public string format(java.util.Date date)
 		{
-			return new System.DateTime(621355968000000000L + date.getTime() * 10000, System.DateTimeKind.Utc).ToLocalTime().ToString(netPattern, System.Globalization.CultureInfo.InvariantCulture);
+			return date.ToDateTime().ToString(netPattern, System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 }

@@ -61,20 +61,6 @@ namespace java.util
 			return changed;
 		}
 
-		public virtual bool retainAll(Collection c)
-		{
-			bool changed = false;
-			for (Iterator i = iterator(); i.hasNext(); )
-			{
-				if (!c.contains(i.next()))
-				{
-					i.remove();
-					changed = true;
-				}
-			}
-			return changed;
-		}
-
 		public virtual void clear()
 		{
 			for (Iterator i = iterator(); i.hasNext(); )

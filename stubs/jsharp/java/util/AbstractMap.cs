@@ -61,7 +61,6 @@ namespace java.util
 
 		public virtual Set keySet() { return new View(this, 0); }
 		public virtual Collection values() { return new View(this, 1); }
-		public virtual Set entrySet() { return new View(this, 2); }
 
 		public override bool Equals(object o)
 		{
@@ -99,7 +98,7 @@ namespace java.util
 			return sb.append("}").ToString();
 		}
 
-		/// <summary>The keys, values or entries, seen live: removing through it removes from the map.</summary>
+		/// <summary>The keys or values, seen live: removing through it removes from the map.</summary>
 		private sealed class View : AbstractCollection, Set
 		{
 			private readonly AbstractMap map;
@@ -152,8 +151,7 @@ namespace java.util
 					switch (view.kind)
 					{
 						case 0: return Unwrap(k);
-						case 1: return view.map.dict[k];
-						default: return new Entry(view.map, Unwrap(k));
+						default: return view.map.dict[k];
 					}
 				}
 
@@ -164,19 +162,6 @@ namespace java.util
 					view.map.dict.Remove(keys[cursor - 1]);
 				}
 			}
-		}
-
-		private sealed class Entry : MapEntry
-		{
-			private readonly AbstractMap map;
-			private readonly object key;
-
-			internal Entry(AbstractMap map, object key) { this.map = map; this.key = key; }
-
-			public object getKey() { return key; }
-			public object getValue() { return map.get(key); }
-			public object setValue(object value) { return map.put(key, value); }
-			public override string ToString() { return key + "=" + getValue(); }
 		}
 	}
 }

@@ -40,25 +40,9 @@ namespace java.util
 			return a.Length > 0;
 		}
 
-		public virtual bool addAll(int index, Collection c)
-		{
-			Check(index, items.Count);
-			object[] a = c.toArray();
-			items.InsertRange(index, a);
-			return a.Length > 0;
-		}
-
 		public virtual int indexOf(object o)
 		{
 			for (int i = 0; i < items.Count; i++)
-				if (Eq(o, items[i]))
-					return i;
-			return -1;
-		}
-
-		public virtual int lastIndexOf(object o)
-		{
-			for (int i = items.Count - 1; i >= 0; i--)
 				if (Eq(o, items[i]))
 					return i;
 			return -1;
@@ -76,17 +60,6 @@ namespace java.util
 
 		public override Iterator iterator() { return new ListItr(this, 0); }
 		public virtual ListIterator listIterator() { return new ListItr(this, 0); }
-		public virtual ListIterator listIterator(int index) { return new ListItr(this, index); }
-
-		public virtual void ensureCapacity(int capacity) { if (items.Capacity < capacity) items.Capacity = capacity; }
-		public virtual void trimToSize() { items.TrimExcess(); }
-
-		public virtual object clone()
-		{
-			ArrayList l = (ArrayList)MemberwiseClone();
-			l.items = new global::System.Collections.Generic.List<object>(items);
-			return l;
-		}
 
 		public override bool Equals(object o)
 		{
@@ -133,18 +106,6 @@ namespace java.util
 				return list.items[cursor++];
 			}
 
-			public bool hasPrevious() { return cursor > 0; }
-
-			public object previous()
-			{
-				if (cursor <= 0)
-					throw new NoSuchElementException();
-				last = --cursor;
-				return list.items[cursor];
-			}
-
-			public int nextIndex() { return cursor; }
-
 			public void remove()
 			{
 				if (last < 0)
@@ -152,19 +113,6 @@ namespace java.util
 				list.items.RemoveAt(last);
 				if (last < cursor)
 					cursor--;
-				last = -1;
-			}
-
-			public void set(object o)
-			{
-				if (last < 0)
-					throw new java.lang.IllegalStateException();
-				list.items[last] = o;
-			}
-
-			public void add(object o)
-			{
-				list.items.Insert(cursor++, o);
 				last = -1;
 			}
 		}

@@ -12,34 +12,11 @@ namespace java.util
 			return l;
 		}
 
-		public static void sort(object[] a) { sort(a, null); }
-
 		public static void sort(object[] a, Comparator c)
 		{
 			// A stable merge: Java's object sort keeps equal elements in order, Array.Sort doesn't.
 			object[] sorted = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.OrderBy(a, x => x, new Cmp(c)));
 			global::System.Array.Copy(sorted, a, a.Length);
-		}
-
-		public static void sort(int[] a) { global::System.Array.Sort(a); }
-
-		public static bool equals(object[] a, object[] b)
-		{
-			if (a == b)
-				return true;
-			if (a == null || b == null || a.Length != b.Length)
-				return false;
-			for (int i = 0; i < a.Length; i++)
-				if (!AbstractCollection.Eq(a[i], b[i]))
-					return false;
-			return true;
-		}
-
-		public static bool equals(sbyte[] a, sbyte[] b)
-		{
-			if (a == b)
-				return true;
-			return a != null && b != null && global::System.Linq.Enumerable.SequenceEqual(a, b);
 		}
 
 		private sealed class Cmp : global::System.Collections.Generic.IComparer<object>

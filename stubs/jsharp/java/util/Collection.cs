@@ -10,11 +10,6 @@ namespace java.util
 
 	public interface ListIterator : Iterator
 	{
-		bool hasPrevious();
-		object previous();
-		int nextIndex();
-		void set(object o);
-		void add(object o);
 	}
 
 	public interface Enumeration
@@ -33,12 +28,10 @@ namespace java.util
 		int size();
 		bool isEmpty();
 		bool contains(object o);
-		bool containsAll(Collection c);
 		bool add(object o);
 		bool remove(object o);
 		bool addAll(Collection c);
 		bool removeAll(Collection c);
-		bool retainAll(Collection c);
 		void clear();
 		Iterator iterator();
 		object[] toArray();
@@ -52,10 +45,7 @@ namespace java.util
 		void add(int index, object o);
 		object remove(int index);
 		int indexOf(object o);
-		int lastIndexOf(object o);
 		List subList(int from, int to);
-		ListIterator listIterator();
-		bool addAll(int index, Collection c);
 	}
 
 	public interface Set : Collection
@@ -67,7 +57,6 @@ namespace java.util
 		int size();
 		bool isEmpty();
 		bool containsKey(object key);
-		bool containsValue(object value);
 		object get(object key);
 		object put(object key, object value);
 		object remove(object key);
@@ -75,21 +64,9 @@ namespace java.util
 		void clear();
 		Set keySet();
 		Collection values();
-		Set entrySet();
 	}
 
 	public interface SortedMap : Map
 	{
-		object firstKey();
-		object lastKey();
-		Comparator comparator();
-	}
-
-	/// <summary>One key-value pair of a map (Map.Entry).</summary>
-	public interface MapEntry
-	{
-		object getKey();
-		object getValue();
-		object setValue(object value);
 	}
 }

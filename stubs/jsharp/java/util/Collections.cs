@@ -3,12 +3,6 @@ namespace java.util
 {
 	public sealed class Collections
 	{
-		public static readonly List EMPTY_LIST = new ReadOnlyList(new ArrayList());
-		public static readonly Map EMPTY_MAP = new ReadOnlyMap(new HashMap());
-		public static readonly Set EMPTY_SET = new HashSet();
-
-		public static List emptyList() { return EMPTY_LIST; }
-
 		/// <summary>Stable sort, by the elements' natural order (Comparable, or ordinal for strings).</summary>
 		public static void sort(List list) { sort(list, null); }
 
@@ -28,10 +22,7 @@ namespace java.util
 				list.set(i, a[i]);
 		}
 
-		public static List unmodifiableList(List list) { return new ReadOnlyList(list); }
-		public static Map unmodifiableMap(Map map) { return new ReadOnlyMap(map); }
 		public static Map synchronizedMap(Map map) { return new SyncMap(map); }
-		public static List synchronizedList(List list) { return list; }
 
 		public static Enumeration enumeration(Collection c) { return new IteratorEnumeration(c.iterator()); }
 
@@ -58,36 +49,6 @@ namespace java.util
 			public object nextElement() { return i.next(); }
 		}
 
-		private sealed class ReadOnlyList : AbstractCollection, List
-		{
-			private readonly List list;
-			internal ReadOnlyList(List list) { this.list = list; }
-			public override int size() { return list.size(); }
-			public override Iterator iterator() { return new ReadOnlyIterator(list.iterator()); }
-			public object get(int index) { return list.get(index); }
-			public object set(int index, object o) { throw new java.lang.UnsupportedOperationException(); }
-			public void add(int index, object o) { throw new java.lang.UnsupportedOperationException(); }
-			public object remove(int index) { throw new java.lang.UnsupportedOperationException(); }
-			public override bool remove(object o) { throw new java.lang.UnsupportedOperationException(); }
-			public override void clear() { throw new java.lang.UnsupportedOperationException(); }
-			public int indexOf(object o) { return list.indexOf(o); }
-			public int lastIndexOf(object o) { return list.lastIndexOf(o); }
-			public List subList(int from, int to) { return new ReadOnlyList(list.subList(from, to)); }
-			public ListIterator listIterator() { throw new java.lang.UnsupportedOperationException(); }
-			public bool addAll(int index, Collection c) { throw new java.lang.UnsupportedOperationException(); }
-			public override bool Equals(object o) { return list.Equals(o); }
-			public override int GetHashCode() { return list.GetHashCode(); }
-		}
-
-		private sealed class ReadOnlyIterator : Iterator
-		{
-			private readonly Iterator i;
-			internal ReadOnlyIterator(Iterator i) { this.i = i; }
-			public bool hasNext() { return i.hasNext(); }
-			public object next() { return i.next(); }
-			public void remove() { throw new java.lang.UnsupportedOperationException(); }
-		}
-
 		private class WrappedMap : Map
 		{
 			protected readonly Map map;
@@ -95,7 +56,6 @@ namespace java.util
 			public virtual int size() { return map.size(); }
 			public virtual bool isEmpty() { return map.isEmpty(); }
 			public virtual bool containsKey(object key) { return map.containsKey(key); }
-			public virtual bool containsValue(object value) { return map.containsValue(value); }
 			public virtual object get(object key) { return map.get(key); }
 			public virtual object put(object key, object value) { return map.put(key, value); }
 			public virtual object remove(object key) { return map.remove(key); }
@@ -103,19 +63,9 @@ namespace java.util
 			public virtual void clear() { map.clear(); }
 			public virtual Set keySet() { return map.keySet(); }
 			public virtual Collection values() { return map.values(); }
-			public virtual Set entrySet() { return map.entrySet(); }
 			public override bool Equals(object o) { return map.Equals(o); }
 			public override int GetHashCode() { return map.GetHashCode(); }
 			public override string ToString() { return map.ToString(); }
-		}
-
-		private sealed class ReadOnlyMap : WrappedMap
-		{
-			internal ReadOnlyMap(Map map) : base(map) { }
-			public override object put(object key, object value) { throw new java.lang.UnsupportedOperationException(); }
-			public override object remove(object key) { throw new java.lang.UnsupportedOperationException(); }
-			public override void putAll(Map m) { throw new java.lang.UnsupportedOperationException(); }
-			public override void clear() { throw new java.lang.UnsupportedOperationException(); }
 		}
 
 		/// <summary>Each call holds the map's lock.</summary>

@@ -9,8 +9,6 @@ namespace java.util
 		public Date(long millis) { this.millis = millis; }
 
 		public long getTime() { return millis; }
-		public bool before(Date d) { return millis < d.millis; }
-		public bool after(Date d) { return millis > d.millis; }
 		public int compareTo(object o) { return millis.CompareTo(((Date)o).millis); }
 		public override bool Equals(object o) { return o is Date && ((Date)o).millis == millis; }
 		public override int GetHashCode() { return (int)(millis ^ (millis >> 32)); }
@@ -25,28 +23,15 @@ namespace java.util
 		private readonly global::System.Random random;
 
 		public Random() { random = new global::System.Random(); }
-		public Random(long seed) { random = new global::System.Random((int)(seed ^ (seed >> 32))); }
 
 		public virtual int nextInt() { return random.Next(int.MinValue, int.MaxValue); }
 		public virtual int nextInt(int n) { if (n <= 0) throw new java.lang.IllegalArgumentException("n must be positive"); return random.Next(n); }
-		public virtual long nextLong() { return ((long)nextInt() << 32) | (uint)nextInt(); }
-		public virtual double nextDouble() { return random.NextDouble(); }
-		public virtual bool nextBoolean() { return random.Next(2) == 1; }
-
-		public virtual void nextBytes(sbyte[] bytes)
-		{
-			byte[] b = new byte[bytes.Length];
-			random.NextBytes(b);
-			global::System.Buffer.BlockCopy(b, 0, bytes, 0, b.Length);
-		}
 	}
 
 	/// <summary>A local date and time; months count from zero.</summary>
 	public class GregorianCalendar
 	{
 		private readonly global::System.DateTime time;
-
-		public GregorianCalendar() { time = global::System.DateTime.Now; }
 
 		public GregorianCalendar(int year, int month, int day, int hour, int minute, int second)
 		{

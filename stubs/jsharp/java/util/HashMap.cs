@@ -1,4 +1,4 @@
-// Stand-in for the J# runtime (vjslib): java.util.HashMap, WeakHashMap, LinkedHashMap.
+// Stand-in for the J# runtime (vjslib): java.util.HashMap and WeakHashMap.
 namespace java.util
 {
 	public class HashMap : AbstractMap
@@ -7,21 +7,10 @@ namespace java.util
 		public HashMap(int capacity) : base(new global::System.Collections.Generic.Dictionary<object, object>(capacity)) { }
 		public HashMap(int capacity, float loadFactor) : this(capacity) { }
 		public HashMap(Map m) : this() { putAll(m); }
-
-		public virtual object clone()
-		{
-			HashMap copy = (HashMap)MemberwiseClone();
-			copy.dict = new global::System.Collections.Generic.Dictionary<object, object>(dict);
-			return copy;
-		}
 	}
 
 	/// <summary>Keeps its keys strongly: entries go only when removed.</summary>
 	public class WeakHashMap : HashMap
-	{
-	}
-
-	public class LinkedHashMap : HashMap
 	{
 	}
 }

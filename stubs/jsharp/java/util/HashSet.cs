@@ -1,4 +1,4 @@
-// Stand-in for the J# runtime (vjslib): java.util.HashSet and TreeSet, over their maps.
+// Stand-in for the J# runtime (vjslib): java.util.HashSet, over a HashMap.
 namespace java.util
 {
 	public class HashSet : AbstractCollection, Set, java.lang.Cloneable
@@ -8,7 +8,6 @@ namespace java.util
 		public HashSet() { map = new HashMap(); }
 		public HashSet(int capacity) { map = new HashMap(capacity); }
 		public HashSet(Collection c) : this() { addAll(c); }
-		protected HashSet(AbstractMap map) { this.map = map; }
 
 		public override int size() { return map.size(); }
 		public override bool contains(object o) { return map.containsKey(o); }
@@ -31,8 +30,6 @@ namespace java.util
 			return true;
 		}
 
-		public virtual object clone() { return new HashSet(this); }
-
 		public override bool Equals(object o)
 		{
 			Set other = o as Set;
@@ -49,12 +46,5 @@ namespace java.util
 			}
 			return h;
 		}
-	}
-
-	public class TreeSet : HashSet
-	{
-		public TreeSet() : base(new TreeMap()) { }
-		public TreeSet(Comparator c) : base(new TreeMap(c)) { }
-		public TreeSet(Collection c) : this() { addAll(c); }
 	}
 }

@@ -6,7 +6,6 @@ namespace java.util
 		public Hashtable() { }
 		public Hashtable(int capacity) : base(capacity) { }
 		public Hashtable(int capacity, float loadFactor) : base(capacity, loadFactor) { }
-		public Hashtable(Map m) : base(m) { }
 
 		public override object put(object key, object value)
 		{
@@ -22,11 +21,6 @@ namespace java.util
 
 	public class Properties : Hashtable
 	{
-		public virtual string getProperty(string key) { return get(key) as string; }
-		public virtual string getProperty(string key, string def) { return getProperty(key) ?? def; }
-		public virtual object setProperty(string key, string value) { return put(key, value); }
-		public virtual Enumeration propertyNames() { return keys(); }
-
 		/// <summary>Reads key=value lines in ISO 8859-1, as the .properties format has it.</summary>
 		public virtual void load(java.io.InputStream input)
 		{

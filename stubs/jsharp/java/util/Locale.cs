@@ -4,14 +4,12 @@ namespace java.util
 	public sealed class Locale
 	{
 		public static readonly Locale ENGLISH = new Locale("en", "");
-		public static readonly Locale US = new Locale("en", "US");
 		private static Locale defaultLocale;
 
 		private readonly string language;
 		private readonly string country;
 		private readonly string variant;
 
-		public Locale(string language) : this(language, "", "") { }
 		public Locale(string language, string country) : this(language, country, "") { }
 
 		public Locale(string language, string country, string variant)
@@ -36,20 +34,6 @@ namespace java.util
 				defaultLocale = parts[0].Length == 0 ? ENGLISH : new Locale(parts[0], parts.Length > 1 ? parts[parts.Length - 1] : "");
 			}
 			return defaultLocale;
-		}
-
-		public static void setDefault(Locale locale) { defaultLocale = locale; }
-
-		public string getDisplayName()
-		{
-			try
-			{
-				return global::System.Globalization.CultureInfo.GetCultureInfo(country.Length > 0 ? language + "-" + country : language).DisplayName;
-			}
-			catch (global::System.ArgumentException)
-			{
-				return ToString();
-			}
 		}
 
 		public override bool Equals(object o)

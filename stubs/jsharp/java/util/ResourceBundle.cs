@@ -24,8 +24,6 @@ namespace java.util
 
 		public string getString(string key) { return (string)getObject(key); }
 
-		public static ResourceBundle getBundle(string baseName) { return getBundle(baseName, Locale.getDefault()); }
-
 		/// <summary>
 		/// Loads baseName[_lang[_COUNTRY]].properties, each more specific file the child of the less
 		/// specific one, from the loaded assemblies' resources or from files beside the program; the

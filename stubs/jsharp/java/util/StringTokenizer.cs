@@ -8,7 +8,6 @@ namespace java.util
 		private readonly bool returnDelims;
 		private int pos;
 
-		public StringTokenizer(string str) : this(str, " \t\n\r\f", false) { }
 		public StringTokenizer(string str, string delims) : this(str, delims, false) { }
 
 		public StringTokenizer(string str, string delims, bool returnDelims)
@@ -43,12 +42,6 @@ namespace java.util
 			while (pos < str.Length && !IsDelim(str[pos]))
 				pos++;
 			return str.Substring(start, pos - start);
-		}
-
-		public string nextToken(string delims)
-		{
-			this.delims = delims;
-			return nextToken();
 		}
 
 		public int countTokens()

@@ -3,34 +3,8 @@ namespace java.util
 {
 	public class TreeMap : AbstractMap, SortedMap
 	{
-		private readonly Comparator cmp;
-
 		public TreeMap() : this((Comparator)null) { }
-		public TreeMap(Comparator c) : base(new global::System.Collections.Generic.SortedDictionary<object, object>(new KeyComparer(c))) { cmp = c; }
-		public TreeMap(Map m) : this((Comparator)null) { putAll(m); }
-
-		public virtual Comparator comparator() { return cmp; }
-
-		public virtual object firstKey()
-		{
-			foreach (object k in dict.Keys)
-				return Unwrap(k);
-			throw new NoSuchElementException();
-		}
-
-		public virtual object lastKey()
-		{
-			object last = null;
-			bool any = false;
-			foreach (object k in dict.Keys)
-			{
-				last = k;
-				any = true;
-			}
-			if (!any)
-				throw new NoSuchElementException();
-			return Unwrap(last);
-		}
+		public TreeMap(Comparator c) : base(new global::System.Collections.Generic.SortedDictionary<object, object>(new KeyComparer(c))) { }
 
 		internal sealed class KeyComparer : global::System.Collections.Generic.IComparer<object>
 		{

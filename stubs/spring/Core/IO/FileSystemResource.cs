@@ -14,16 +14,6 @@ namespace Spring.Core.IO
             this.path = path;
         }
 
-        public bool Exists
-        {
-            get { return System.IO.File.Exists(path); }
-        }
-
-        public string Description
-        {
-            get { return "file [" + path + "]"; }
-        }
-
         /// <summary>A new stream on each read; the caller closes it.</summary>
         public System.IO.Stream InputStream
         {

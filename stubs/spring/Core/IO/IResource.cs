@@ -3,10 +3,6 @@ namespace Spring.Core.IO
 {
     public interface IResource
     {
-        bool Exists { get; }
-
-        string Description { get; }
-
         System.IO.Stream InputStream { get; }
     }
 }

@@ -6,23 +6,19 @@ namespace java.util.zip
 		private readonly string name;
 		internal readonly System.IO.Compression.ZipArchiveEntry entry;
 
-		public ZipEntry(string name) { this.name = name; }
 		internal ZipEntry(System.IO.Compression.ZipArchiveEntry entry) { this.entry = entry; name = entry.FullName; }
 
 		public string getName() { return name; }
 		public bool isDirectory() { return name.EndsWith("/"); }
-		public long getSize() { return entry == null ? -1 : entry.Length; }
 		public override string ToString() { return name; }
 	}
 
 	public class ZipFile
 	{
 		private readonly System.IO.Compression.ZipArchive archive;
-		private readonly string name;
 
 		public ZipFile(string name)
 		{
-			this.name = name;
 			try
 			{
 				archive = new System.IO.Compression.ZipArchive(System.IO.File.OpenRead(name), System.IO.Compression.ZipArchiveMode.Read);
@@ -42,9 +38,6 @@ namespace java.util.zip
 		}
 
 		public ZipFile(java.io.File file) : this(file.getPath()) { }
-
-		public string getName() { return name; }
-		public int size() { return archive.Entries.Count; }
 
 		public ZipEntry getEntry(string entryName)
 		{

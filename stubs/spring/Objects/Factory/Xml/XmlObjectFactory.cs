@@ -38,11 +38,6 @@ namespace Spring.Objects.Factory.Xml
             }
         }
 
-        public bool ContainsObject(string name)
-        {
-            return definitions.ContainsKey(name);
-        }
-
         public object GetObject(string name)
         {
             XmlElement def;

@@ -38,7 +38,6 @@ namespace com.ms.vjsharp.cor
 	/// <summary>The J# runtime's wrapper of a non-Java exception.</summary>
 	public class JavaCOREException : java.lang.RuntimeException
 	{
-		public JavaCOREException(string message) : base(message) { }
 		public JavaCOREException(System.Exception cause) : base(cause) { }
 	}
 }

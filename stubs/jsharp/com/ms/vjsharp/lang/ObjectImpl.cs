@@ -22,8 +22,6 @@ namespace com.ms.vjsharp.lang
 		public static java.lang.Class getClass(object o) { return java.lang.Class.FromType(o.GetType()); }
 
 		public static int hashCode(object o) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o); }
-
-		public static bool equals(object a, object b) { return a == b; }
 	}
 
 	/// <summary>The cast to String that the J# compiler generated.</summary>

@@ -20,14 +20,10 @@ namespace com.ms.vjsharp.lang
 		public static bool endsWith(string s, string suffix) { return s.EndsWith(suffix, System.StringComparison.Ordinal); }
 		public static int indexOf(string s, string o) { return s.IndexOf(o, System.StringComparison.Ordinal); }
 		public static int indexOf(string s, char c) { return s.IndexOf(c); }
-		public static int indexOf(string s, string o, int from) { return from >= s.Length ? (o.Length == 0 ? s.Length : -1) : s.IndexOf(o, System.Math.Max(0, from), System.StringComparison.Ordinal); }
 		public static int lastIndexOf(string s, string o) { return s.LastIndexOf(o, System.StringComparison.Ordinal); }
-		public static int lastIndexOf(string s, char c) { return s.LastIndexOf(c); }
 		public static string toLowerCase(string s) { return s.ToLowerInvariant(); }
-		public static string toUpperCase(string s) { return s.ToUpperInvariant(); }
 		public static char[] toCharArray(string s) { return s.ToCharArray(); }
 		public static string replace(string s, char a, char b) { return s.Replace(a, b); }
-		public static int compareTo(string s, string o) { return string.CompareOrdinal(s, o); }
 
 		/// <summary>Java's trim: drops every character up to and including the space from both ends.</summary>
 		public static string trim(string s)
@@ -53,30 +49,9 @@ namespace com.ms.vjsharp.lang
 		public static sbyte[] getBytes(string s, string enc) { return com.ms.vjsharp.util.Utilities.ToBytes(Enc(enc).GetBytes(s)); }
 
 		public static string createString(char[] c) { return new string(c); }
-		public static string createString(char[] c, int off, int len) { return new string(c, off, len); }
 		public static string createString(sbyte[] b) { return System.Text.Encoding.Default.GetString((byte[])(System.Array)b); }
 		public static string createString(sbyte[] b, string enc) { return Enc(enc).GetString((byte[])(System.Array)b); }
-		public static string createString(sbyte[] b, int off, int len, string enc) { return Enc(enc).GetString((byte[])(System.Array)b, off, len); }
 
-		private static System.Text.Encoding Enc(string name)
-		{
-			switch (name.ToUpperInvariant().Replace("_", "-"))
-			{
-				case "UTF8":
-				case "UTF-8": return new System.Text.UTF8Encoding(false);
-				case "ISO8859-1":
-				case "ISO-8859-1": return System.Text.Encoding.GetEncoding(28591);
-				case "UTF-16LE": return new System.Text.UnicodeEncoding(false, false);
-				case "UTF-16BE": return new System.Text.UnicodeEncoding(true, false);
-			}
-			try
-			{
-				return System.Text.Encoding.GetEncoding(name);
-			}
-			catch (System.ArgumentException)
-			{
-				throw new java.io.UnsupportedEncodingException(name);
-			}
-		}
+		private static System.Text.Encoding Enc(string name) { return java.io.EncodingNames.Get(name); }
 	}
 }
