@@ -28,7 +28,10 @@ namespace Install.Tests
                 File(site + "/conf/WebInterface.conf.default", "Farm1=[XML_SERVICE],Name:[FARM_NAME],XMLPort:[XML_SERVICE_PORT]\n");
                 File(site + "/web.config.default", "<configuration source=\"[EVENT_SOURCE]\"/>");
             }
-            File("WI/auth/default.htm.default", "<title>[TITLE]</title>");
+            foreach (string page in new[] { "default.htm", "loading.htm", "compactLoading.htm", "auth/default.htm" })
+            {
+                File("WI/" + page + ".default", "<title>[TITLE]</title>");
+            }
             File("WI/auth/login.aspx", "<html/>");
             File("PNA/config.xml", "<PNAgent/>");
         }

@@ -362,11 +362,6 @@ namespace com.obrotro.wi.install.component
 			
 			FileCustomization[] custTokenFiles;
 			FileCustomizer custom;
-			// A site folder without this page has nothing to localize.
-			if (!new java.io.File(htmlDefaultFile).isFile())
-			{
-				return;
-			}
 			try
 			{
 				// Each HTML file uses the htmlToken.txt file from the selected language pack. The
