@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Xml;
 using TestSupport;
 using Xunit;
@@ -9,7 +10,7 @@ namespace Install.Tests
     /// <summary>
     /// A machine for SiteMgr.exe in a temp folder: Mono's registry (IIS 7 with ASP.NET, the product's
     /// common files location), the IIS stand-in's store, and common files holding an English
-    /// language pack and tiny Web and PNAgent site folders. SiteMgr runs under mono as a child process.
+    /// language pack and tiny Web and PNAgent site zips. SiteMgr runs under mono as a child process.
     /// </summary>
     internal sealed class SiteMgrMachine : InstallMachine
     {
@@ -34,6 +35,13 @@ namespace Install.Tests
             }
             File("WI/auth/login.aspx", "<html/>");
             File("PNA/config.xml", "<PNAgent/>");
+            // The site files go in as the product installs them: common.zip (empty), WI.zip and PNA.zip.
+            Directory.CreateDirectory(Common("common"));
+            foreach (string site in new[] { "common", "WI", "PNA" })
+            {
+                ZipFile.CreateFromDirectory(Common(site), Common(site + ".zip"));
+                Directory.Delete(Common(site), true);
+            }
         }
 
         public string Common(string relative) { return Path.Combine(Dir, "common", relative); }
@@ -72,7 +80,7 @@ namespace Install.Tests
         private const string FARM_ADS = "IIS://localhost/W3SVC/1/ROOT/Obrotro/farm";
 
         [Fact]
-        public void CreatesWebAndPNAgentSitesFromTheSiteFolders()
+        public void CreatesWebAndPNAgentSitesFromTheSiteZips()
         {
             using (SiteMgrMachine m = new SiteMgrMachine())
             {

@@ -100,7 +100,7 @@ namespace Setup.Tests
                 var run = m.Install("-q", "-noasc", "-c", "WIDest=1:/Obrotro/farm,FarmName=Test");
                 Assert.True(run.code == 0, run.error);
 
-                Assert.True(File.Exists(m.Common("WI/conf/WebInterface.conf.default")));
+                Assert.True(File.Exists(m.Common("WI.zip")));
                 Assert.True(File.Exists(m.Common("languages/en.lang")));
                 Assert.Contains("Language=en", File.ReadAllText(m.Common("InstallLanguage.conf")));
                 Assert.Contains(m.Common("").TrimEnd('/'), File.ReadAllText(Path.Combine(m.Key(@"software\obrotro\web interface\5.1.1.0"), "values.xml")));
@@ -132,10 +132,13 @@ namespace Setup.Tests
                 {
                     foreach (ZipArchiveEntry e in src.Entries)
                     {
-                        string text = new StreamReader(e.Open()).ReadToEnd();
-                        if (e.Name.EndsWith(".idt"))
+                        using (Stream from = e.Open(), to = dst.CreateEntry(e.FullName).Open())
+                        {
+                            if (!e.Name.EndsWith(".idt")) { from.CopyTo(to); continue; }
+                            string text = new StreamReader(from).ReadToEnd();
                             text = text.Replace("{2189FEE8-7DFD-44CD-801A-A9234E946900}", "{1C0D5F6E-0000-4000-8000-000000000050}").Replace("5.1.1.0", "5.0.0");
-                        using (StreamWriter w = new StreamWriter(dst.CreateEntry(e.FullName).Open())) w.Write(text);
+                            using (StreamWriter w = new StreamWriter(to)) w.Write(text);
+                        }
                     }
                     foreach (string f in Directory.GetFiles(m.Media("en"), "*", SearchOption.AllDirectories))
                         dst.CreateEntryFromFile(f, "Files/WebInterfaceFolder/" + f.Substring(m.Media("en").Length + 1));
@@ -203,15 +206,15 @@ namespace Setup.Tests
             {
                 m.Value(@"software\obrotro\asc\webinterface", "<value name=\"Version\" type=\"string\">5.0.2</value>");
                 Assert.Equal(0, m.Install("-q", "-c", "WIDest=1:/Obrotro/farm").code);
-                File.Delete(m.Common("WI/web.config.default"));
+                File.Delete(m.Common("WI.zip"));
 
                 Assert.Equal(0, m.Run(m.Media("Setup.exe"), "-q").code);
-                Assert.True(File.Exists(m.Common("WI/web.config.default")));
+                Assert.True(File.Exists(m.Common("WI.zip")));
 
                 var run = m.Run(m.Media("Setup.exe"), "-q", "-u");
                 Assert.True(run.code == 0, run.error);
                 Assert.False(Directory.Exists(m.Site("Obrotro/farm")));
-                Assert.False(File.Exists(m.Common("WI/web.config.default")));
+                Assert.False(File.Exists(m.Common("WI.zip")));
                 Assert.False(File.Exists(m.Common("InstallLanguage.conf")));
                 Assert.DoesNotContain("Common Files Location", File.ReadAllText(Path.Combine(m.Key(@"software\obrotro\web interface\5.1.1.0"), "values.xml")));
                 Assert.Equal("", m.Run(m.Media("SiteMgr.exe"), "-i").output);

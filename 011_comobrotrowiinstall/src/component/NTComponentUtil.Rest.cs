@@ -38,40 +38,6 @@ namespace com.obrotro.wi.install.component
 			}
 		}
 
-		/// <summary> Copies the site files of a folder into the destination directory, with the
-		/// same rules as expandZip uses for the entries of a zip file. A folder that is not there
-		/// has nothing to copy.
-		/// </summary>
-		/// <throws>  SiteLibException </throws>
-		private static void copySiteFolder(String destPath, String srcDir, bool overwrite, java.util.List fileWhitelist, java.util.List fileBlacklist)
-		{
-			if (!System.IO.Directory.Exists(srcDir))
-			{
-				Logger.getLogger().log(java.lang.Class.FromType(typeof(NTComponentUtil)), "No site files at " + srcDir + "(.zip); nothing to unpack", MessageSeverity.INFO);
-				return;
-			}
-			try
-			{
-				foreach (String src in System.IO.Directory.GetFiles(srcDir, "*", System.IO.SearchOption.AllDirectories))
-				{
-					// The name relative to the folder, with '/' like a zip entry name.
-					String entry = src.Substring(srcDir.Length + 1).Replace(System.IO.Path.DirectorySeparatorChar, '/');
-					String dst = System.IO.Path.Combine(destPath, entry.Replace('/', System.IO.Path.DirectorySeparatorChar));
-					if (!isFileExtractAllowed(entry, fileWhitelist, fileBlacklist) || (System.IO.File.Exists(dst) && !overwrite))
-					{
-						continue;
-					}
-					System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(dst));
-					System.IO.File.Copy(src, dst, true);
-				}
-			}
-			catch (System.Exception e)
-			{
-				Logger.getLogger().log(java.lang.Class.FromType(typeof(NTComponentUtil)), "Error while copying site files from " + srcDir + ": " + e.Message, MessageSeverity.ERROR);
-				throw new com.obrotro.wi.install.NTSiteLibException(com.obrotro.wi.install.NTSiteLibException.SITE_CREATION_FAILED, e.Message);
-			}
-		}
-
 		/// <summary> Adds an IIS HttpErrors entry ("code,subcode,type,target") to the map under its
 		/// code and sub-code, replacing an entry already there for the same pair.
 		/// </summary>

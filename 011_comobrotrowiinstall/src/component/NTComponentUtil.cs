@@ -1577,13 +1577,6 @@ namespace com.obrotro.wi.install.component
 		public static void  expandZip(System.String destPath, System.String zipFileLocation, bool overwrite, 
 								      java.util.List fileWhitelist, java.util.List fileBlacklist)
 		{
-			// Site files kept as a folder named like the zip without ".zip" (e.g. "WI" beside
-			// where "WI.zip" would be) are copied the same way instead.
-			if (!new File(zipFileLocation).exists())
-			{
-				copySiteFolder(destPath, zipFileLocation.Substring(0, zipFileLocation.Length - ".zip".Length), overwrite, fileWhitelist, fileBlacklist);
-				return;
-			}
 			java.util.zip.ZipFile zf = null;
 			try
 			{
