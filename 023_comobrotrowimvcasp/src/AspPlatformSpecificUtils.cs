@@ -29,7 +29,7 @@ namespace com.obrotro.wi.mvc.asp
         private const String ACCOUNT_SS_AUTH_ID = "CTX_AccountSSAuthId";
 
         /// <summary>
-        /// Sessions by the logout ticket given to the Access Gateway, so that the gateway's
+        /// Sessions by the logout ticket given to the gateway, so that the gateway's
         /// logout request (which comes without the user's session) can end the right one.
         /// </summary>
         private static readonly Dictionary<String, HttpSessionState> agLogoutSessions = new Dictionary<String, HttpSessionState>();

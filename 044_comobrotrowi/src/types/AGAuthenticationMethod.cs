@@ -1,7 +1,7 @@
 namespace com.obrotro.wi.types
 {
 	/// <summary>
-	/// How the Access Gateway authenticated the user before handing over to the site. The instances are unique, so they can be compared by reference.
+	/// How the gateway authenticated the user before handing over to the site. The instances are unique, so they can be compared by reference.
 	/// </summary>
 	public sealed class AGAuthenticationMethod
 	{

@@ -1,7 +1,7 @@
 namespace com.obrotro.wi.types
 {
 	/// <summary>
-	/// How the Access Gateway presents the site: directly, embedded in its portal, or indirectly. The instances are unique, so they can be compared by reference.
+	/// How the gateway presents the site: directly, embedded in its portal, or indirectly. The instances are unique, so they can be compared by reference.
 	/// </summary>
 	public sealed class AGEAccessMode
 	{

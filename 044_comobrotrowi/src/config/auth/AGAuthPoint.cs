@@ -4,7 +4,7 @@ using com.obrotro.wi.types;
 namespace com.obrotro.wi.config.auth
 {
 	/// <summary>
-	/// Users authenticate at the Access Gateway, which hands them to the site. Settings:
+	/// Users authenticate at the gateway, which hands them to the site. Settings:
 	/// AGAuthenticationMethod (Explicit, SmartCard or SmartCardKerberos), AGEWebServiceURL (the
 	/// gateway's authentication service) and AGPromptPassword (Off).
 	/// </summary>

@@ -3,7 +3,7 @@ using System;
 namespace com.obrotro.wi.config.auth
 {
 	/// <summary>
-	/// Where users authenticate: at the site itself, at the Access Gateway, at the web server,
+	/// Where users authenticate: at the site itself, at the gateway, at the web server,
 	/// or at a federation service. Set by the setting AuthenticationPoint (WebInterface,
 	/// AccessGateway, WebServer, ADFS or 3rdParty).
 	/// </summary>
