@@ -161,6 +161,10 @@ namespace com.obrotro.wing
 			{
 				file.setValue(app, "UseLocalUserAndPassword", "On");
 			}
+			if (info.getUseSmartCardAuth())
+			{
+				file.setValue(app, "UseSmartCard", "On");
+			}
 
 			file.setValue(app, "TWIMode", info.getSeamless() ? "On" : "Off");
 			AppDisplaySize size = info.getDisplaySize();

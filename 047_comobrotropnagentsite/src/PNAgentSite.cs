@@ -58,7 +58,7 @@ namespace com.obrotro.pnagent.site
 		/// <summary>
 		/// The service over the configured farms, which launch on servers (and stream, where the
 		/// site offers it); clients connect as the site's client address map routes them, through
-		/// their own proxy settings. Tokens are checked against the site's logon methods.
+		/// the site's client proxy. Tokens are checked against the site's logon methods.
 		/// </summary>
 		public static PNAgentService createService(PNAgentBuilder builder, WIConfiguration config, StaticEnvironmentAdaptor env)
 		{
@@ -76,7 +76,7 @@ namespace com.obrotro.pnagent.site
 			}
 			java.util.Map policies = new java.util.HashMap();
 			policies.put("ConnectionRoutingPolicy", config.getDMZRoutingPolicy());
-			policies.put("ClientProxyPolicy", new ClientProxyPolicy(new ProxySpecification("Auto", null)));
+			policies.put("ClientProxyPolicy", config.getClientProxyPolicy());
 			builder.setProperty(PNAgentBuilder.PROP_MPSSOURCE_FACTORY_PARAMS, policies);
 			PNAgentService service = builder.createService(config, env);
 			service.setAccessTokenValidator(new PNAAccessTokenValidator(config.getAuthenticationConfiguration()));

@@ -17,14 +17,24 @@ namespace PNAgent.Tests
 	{
 		private const string Alice = "<Credentials><UserName>alice</UserName><Password encoding=\"cleartext\">alice-pw1</Password><Domain type=\"NT\">TESTDOM</Domain></Credentials>";
 		private readonly FarmService farm = FarmTestSupport.StartFarm("pnagent-farm.xml");
-		private readonly PNAgentService service;
+		private PNAgentService service;
 
 		public PNAgentJobsTests()
+		{
+			service = CreateService();
+		}
+
+		/// <summary> The service of a site with the farm and streaming, and more settings (name, value, ...).</summary>
+		private PNAgentService CreateService(params string[] more)
 		{
 			java.util.Map settings = new java.util.HashMap();
 			settings.put("Farm1", "127.0.0.1,Name:Farm1,XMLPort:" + farm.Port + ",Transport:HTTP");
 			settings.put("ApplicationAccessMethods", "Remote,Streaming");
-			service = PNAgentSite.createService(PNAgentBuilder.getInstance(), new com.obrotro.wi.config.Configuration(settings), new TestSite());
+			for (int i = 0; i < more.Length; i += 2)
+			{
+				settings.put(more[i], more[i + 1]);
+			}
+			return PNAgentSite.createService(PNAgentBuilder.getInstance(), new com.obrotro.wi.config.Configuration(settings), new TestSite());
 		}
 
 		public void Dispose()
@@ -83,6 +93,20 @@ namespace PNAgent.Tests
 			Assert.Contains("\r\nTransparentKeyPassthrough=Remote\r\n", ica);
 			Assert.Contains("\r\nAddress=localhost:1494\r\n", ica);
 			Assert.Matches("\r\nLaunchReference=[A-Z0-9]{32}\r\n", ica);
+		}
+
+		[Fact]
+		public void LaunchWithAClientProxySetting_NamesTheProxyInTheIcaFile()
+		{
+			service = CreateService("ClientProxy", "10.0.0.0/255.0.0.0,None,-,*,SOCKS,socks.example.net:1080");
+			Assert.Contains("\r\nProxyType=SOCKS\r\nProxyHost=socks.example.net:1080\r\n", Launch("Notepad", "ica30", out _));
+		}
+
+		[Fact]
+		public void LaunchOnATranslatedRoute_GivesTheExternalAddress()
+		{
+			service = CreateService("ClientAddressMap", "*,Translated", "CSG_AddressTranslation", "localhost:1494,ica.example.net:11494");
+			Assert.Contains("\r\nAddress=ica.example.net:11494\r\n", Launch("Notepad", "ica30", out _));
 		}
 
 		[Fact]

@@ -41,6 +41,23 @@ namespace PNAgent.Tests
 		[Fact]
 		public void EnumerationPostedToTheServedSite_IsAnswered()
 		{
+			Serve(port => Assert.Contains("<InName>Notepad</InName>", Post(port, "enum.aspx", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><NFuseProtocol version=\"5.1\"><RequestAppData>"
+				+ "<ServerType>all</ServerType><ClientType>ica30</ClientType>" + Alice + "</RequestAppData></NFuseProtocol>")));
+		}
+
+		/// <summary>A client agent on a smart card logon launches through the smartcard_ page with that logon method.</summary>
+		[Fact]
+		public void SmartCardLaunch_GivesTheSmartCardLogonInTheIcaFile()
+		{
+			Serve(port => Assert.Contains("\r\nUseSmartCard=On\r\n", Post(port, "smartcard_launch.aspx", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><PNAgentResourceRequest>"
+				+ "<Resource>Notepad</Resource><ClientType>ica30</ClientType>" + Alice + "<LogonMethod>smartcard_prompt</LogonMethod></PNAgentResourceRequest>")));
+		}
+
+		private const string Alice = "<Credentials><UserName>alice</UserName><Password encoding=\"cleartext\">alice-pw1</Password><Domain type=\"NT\">TESTDOM</Domain></Credentials>";
+
+		/// <summary> Runs the test on the site served on a free port, stopped after.</summary>
+		private void Serve(Action<int> test)
+		{
 			string run = Path.Combine(Path.GetTempPath(), "pnagent-" + Guid.NewGuid().ToString("N"));
 			int port = FarmTestSupport.FreePort();
 			ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(root, "scripts", "serve-pnagent")) { UseShellExecute = false };
@@ -52,26 +69,29 @@ namespace PNAgent.Tests
 			try
 			{
 				Assert.Equal(0, Run(start));
-				HttpWebRequest request = (HttpWebRequest) WebRequest.Create("http://127.0.0.1:" + port + "/enum.aspx");
-				request.Method = "POST";
-				request.ContentType = "text/xml";
-				byte[] body = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?><NFuseProtocol version=\"5.1\"><RequestAppData>"
-					+ "<ServerType>all</ServerType><ClientType>ica30</ClientType><Credentials><UserName>alice</UserName>"
-					+ "<Password encoding=\"cleartext\">alice-pw1</Password><Domain type=\"NT\">TESTDOM</Domain></Credentials></RequestAppData></NFuseProtocol>");
-				using (Stream s = request.GetRequestStream())
-				{
-					s.Write(body, 0, body.Length);
-				}
-				using (StreamReader reply = new StreamReader(request.GetResponse().GetResponseStream()))
-				{
-					Assert.Contains("<InName>Notepad</InName>", reply.ReadToEnd());
-				}
+				test(port);
 			}
 			finally
 			{
 				start.Arguments += " stop";
 				Run(start);
 				Directory.Delete(run, true);
+			}
+		}
+
+		private static string Post(int port, string page, string xml)
+		{
+			HttpWebRequest request = (HttpWebRequest) WebRequest.Create("http://127.0.0.1:" + port + "/" + page);
+			request.Method = "POST";
+			request.ContentType = "text/xml";
+			byte[] body = Encoding.UTF8.GetBytes(xml);
+			using (Stream s = request.GetRequestStream())
+			{
+				s.Write(body, 0, body.Length);
+			}
+			using (StreamReader reply = new StreamReader(request.GetResponse().GetResponseStream()))
+			{
+				return reply.ReadToEnd();
 			}
 		}
 

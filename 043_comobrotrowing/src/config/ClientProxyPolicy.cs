@@ -1,12 +1,17 @@
 namespace com.obrotro.wing.config
 {
 	/// <summary>
-	/// The proxy that clients use: the default one, as no subnet is given one of its own.
+	/// The proxy for each client subnet.
 	/// </summary>
 	public class ClientProxyPolicy : AddressPolicy
 	{
 		public ClientProxyPolicy(ProxySpecification defaultProxy) : base(defaultProxy)
 		{
+		}
+
+		public virtual void addProxy(string subnetAddress, string subnetMask, ProxySpecification proxy)
+		{
+			add(subnetAddress, subnetMask, proxy);
 		}
 
 		public virtual ProxySpecification evaluate(string clientAddress)

@@ -15,8 +15,12 @@ namespace com.obrotro.wi.config
 	/// OverrideIcaClientname (Off), RequireLaunchReference (Off), RequestICAClientSecureChannel,
 	/// NetworkTimeout (seconds, 60), and ClientAddressMap for the routing of client connections:
 	/// pairs "subnet/mask,route" ("*" for any other address) where the route is Normal,
-	/// Alternate, SG or SGAlternate; the gateway routes use CSG_Server, CSG_ServerPort,
-	/// CSG_STA_URL1, CSG_STA_URL2, ... and CSG_EnableSessionReliability.
+	/// Alternate, Translated, SG, SGAlternate or SGTranslated; the gateway routes use CSG_Server,
+	/// CSG_ServerPort, CSG_STA_URL1, CSG_STA_URL2, ... and CSG_EnableSessionReliability, the
+	/// translated ones CSG_AddressTranslation: pairs "internal host:port,external host:port".
+	/// ClientProxy names the proxy clients use: triples "subnet/mask,type,address" ("*" for any
+	/// other address) where the type is None, Auto, Client or SOCKS and the address "-" for none;
+	/// Auto with no address where none is given.
 	/// </summary>
 	public class Configuration : WIConfiguration
 	{
@@ -24,6 +28,7 @@ namespace com.obrotro.wi.config
 		private java.util.List farmConfigs;
 		private GlobalConfiguration globalConfig;
 		private ConnectionRoutingPolicy dmzRoutingPolicy;
+		private ClientProxyPolicy clientProxyPolicy;
 		private AuthenticationConfiguration authenticationConfig;
 		private AppAccessMethodConfiguration appAccessMethodConfig;
 		private ClientDeploymentConfiguration clientDeploymentConfig;
@@ -51,6 +56,7 @@ namespace com.obrotro.wi.config
 			farmConfigs = readFarms(values);
 			globalConfig = readGlobal(values);
 			dmzRoutingPolicy = readRoutingPolicy(values);
+			clientProxyPolicy = readClientProxyPolicy(values);
 			authenticationConfig = new AuthenticationConfiguration(values);
 			appAccessMethodConfig = new AppAccessMethodConfiguration(values);
 			clientDeploymentConfig = new ClientDeploymentConfiguration(values);
@@ -142,35 +148,50 @@ namespace com.obrotro.wi.config
 		private static ConnectionRoutingPolicy readRoutingPolicy(ConfigurationValues values)
 		{
 			java.util.List items = values.getList("ClientAddressMap");
-			ConnectionRoute defaultRoute = new SimpleConnectionRoute(false);
-			java.util.List subnets = new java.util.ArrayList();
+			int any = findAnyAddress(items, 2);
+			ConnectionRoutingPolicy policy = new ConnectionRoutingPolicy(any < 0 ? new SimpleConnectionRoute(false) : readRoute(values, (String)items.get(any + 1)));
 			for (int i = 0; i + 1 < items.size(); i += 2)
 			{
-				String subnet = (String)items.get(i);
-				ConnectionRoute route = readRoute(values, (String)items.get(i + 1));
-				if (subnet == "*")
+				String[] subnet = readSubnet(items, i, "ClientAddressMap");
+				if (subnet != null)
 				{
-					defaultRoute = route;
+					policy.addRoute(subnet[0], subnet[1], readRoute(values, (String)items.get(i + 1)));
 				}
-				else
-				{
-					subnets.add(new Object[] { subnet, route });
-				}
-			}
-			ConnectionRoutingPolicy policy = new ConnectionRoutingPolicy(defaultRoute);
-			java.util.Iterator it = subnets.iterator();
-			while (it.hasNext())
-			{
-				Object[] entry = (Object[])it.next();
-				String subnet = (String)entry[0];
-				int slash = subnet.IndexOf('/');
-				if (slash < 0)
-				{
-					throw new ConfigurationException("InvalidConfigurationValue", new Object[] { "ClientAddressMap" });
-				}
-				policy.addRoute(subnet.Substring(0, slash), subnet.Substring(slash + 1), (ConnectionRoute)entry[1]);
 			}
 			return policy;
+		}
+
+		/// <summary>
+		/// Where the last entry for any other address ("*") starts in the items of a setting made of
+		/// entries of count items, each starting with its subnet; -1 for none.
+		/// </summary>
+		private static int findAnyAddress(java.util.List items, int count)
+		{
+			int any = -1;
+			for (int i = 0; i + count - 1 < items.size(); i += count)
+			{
+				if ((String)items.get(i) == "*")
+				{
+					any = i;
+				}
+			}
+			return any;
+		}
+
+		/// <summary> The address and mask of the subnet ("subnet/mask") at index i; null for "*".</summary>
+		private static String[] readSubnet(java.util.List items, int i, String setting)
+		{
+			String subnet = (String)items.get(i);
+			if (subnet == "*")
+			{
+				return null;
+			}
+			int slash = subnet.IndexOf('/');
+			if (slash < 0)
+			{
+				throw new ConfigurationException("InvalidConfigurationValue", new Object[] { setting });
+			}
+			return new String[] { subnet.Substring(0, slash), subnet.Substring(slash + 1) };
 		}
 
 		private static ConnectionRoute readRoute(ConfigurationValues values, String name)
@@ -183,7 +204,12 @@ namespace com.obrotro.wi.config
 			{
 				return new SimpleConnectionRoute(true);
 			}
-			if (name.Equals("SG", StringComparison.OrdinalIgnoreCase) || name.Equals("SGAlternate", StringComparison.OrdinalIgnoreCase))
+			if (name.Equals("Translated", StringComparison.OrdinalIgnoreCase))
+			{
+				return readAddressTranslation(values);
+			}
+			bool translated = name.Equals("SGTranslated", StringComparison.OrdinalIgnoreCase);
+			if (name.Equals("SG", StringComparison.OrdinalIgnoreCase) || name.Equals("SGAlternate", StringComparison.OrdinalIgnoreCase) || translated)
 			{
 				String gateway = values.getString("CSG_Server");
 				if (gateway == null)
@@ -195,11 +221,55 @@ namespace com.obrotro.wi.config
 				{
 					authorities.add(values.getString("CSG_STA_URL" + i));
 				}
-				ConnectionRoute inner = new SimpleConnectionRoute(name.Equals("SGAlternate", StringComparison.OrdinalIgnoreCase));
+				ConnectionRoute inner = translated ? (ConnectionRoute)readAddressTranslation(values) : new SimpleConnectionRoute(name.Equals("SGAlternate", StringComparison.OrdinalIgnoreCase));
 				return new SGConnectionRoute(inner, gateway, values.getInt("CSG_ServerPort", 443), new STAGroup(authorities),
 					values.getBoolean("CSG_EnableSessionReliability", false));
 			}
 			throw new ConfigurationException("InvalidConfigurationValue", new Object[] { "ClientAddressMap" });
+		}
+
+		private static AddressTranslationMap readAddressTranslation(ConfigurationValues values)
+		{
+			java.util.List items = values.getList("CSG_AddressTranslation");
+			AddressTranslationMap map = new AddressTranslationMap();
+			for (int i = 0; i + 1 < items.size(); i += 2)
+			{
+				map.addTranslation(readAddress((String)items.get(i)), readAddress((String)items.get(i + 1)));
+			}
+			return map;
+		}
+
+		private static ServiceAddress readAddress(String address)
+		{
+			int colon = address.LastIndexOf(':');
+			if (colon < 0)
+			{
+				throw new ConfigurationException("InvalidConfigurationValue", new Object[] { "CSG_AddressTranslation" });
+			}
+			return new ServiceAddress(address.Substring(0, colon), parseInt(address.Substring(colon + 1), 0, "CSG_AddressTranslation"));
+		}
+
+		private static ClientProxyPolicy readClientProxyPolicy(ConfigurationValues values)
+		{
+			java.util.List items = values.getList("ClientProxy");
+			int any = findAnyAddress(items, 3);
+			ClientProxyPolicy policy = new ClientProxyPolicy(any < 0 ? new ProxySpecification("Auto", null) : readProxy(items, any));
+			for (int i = 0; i + 2 < items.size(); i += 3)
+			{
+				String[] subnet = readSubnet(items, i, "ClientProxy");
+				if (subnet != null)
+				{
+					policy.addProxy(subnet[0], subnet[1], readProxy(items, i));
+				}
+			}
+			return policy;
+		}
+
+		/// <summary> The proxy of the ClientProxy entry at index i: its type and address ("-" for none).</summary>
+		private static ProxySpecification readProxy(java.util.List items, int i)
+		{
+			String address = (String)items.get(i + 2);
+			return new ProxySpecification((String)items.get(i + 1), address == "-" ? null : address);
 		}
 
 		public virtual java.util.List getMPSFarmConfigs()
@@ -215,6 +285,11 @@ namespace com.obrotro.wi.config
 		public virtual ConnectionRoutingPolicy getDMZRoutingPolicy()
 		{
 			return dmzRoutingPolicy;
+		}
+
+		public virtual ClientProxyPolicy getClientProxyPolicy()
+		{
+			return clientProxyPolicy;
 		}
 
 		public virtual AuthenticationConfiguration getAuthenticationConfiguration()

@@ -31,6 +31,8 @@ namespace com.obrotro.wi.config
 
 		ConnectionRoutingPolicy getDMZRoutingPolicy();
 
+		ClientProxyPolicy getClientProxyPolicy();
+
 		bool getAllowCustomizeSettings();
 
 		bool getAutoLaunchDesktop();

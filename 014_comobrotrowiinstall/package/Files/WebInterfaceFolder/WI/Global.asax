@@ -33,11 +33,11 @@ void Application_Start(object sender, EventArgs e)
 	Application[AppAttributeKey.CLIENT_MANAGER] = new ClientManager(staticAdaptor, config.getClientDeploymentConfiguration());
 
 	// The farm sources route clients as the configuration's client address map says, through
-	// their own proxy settings.
+	// its client proxy.
 	WebPNBuilder builder = WebPNBuilder.getInstance();
 	java.util.Map policies = new java.util.HashMap();
 	policies.put("ConnectionRoutingPolicy", config.getDMZRoutingPolicy());
-	policies.put("ClientProxyPolicy", new ClientProxyPolicy(new ProxySpecification("Auto", null)));
+	policies.put("ClientProxyPolicy", config.getClientProxyPolicy());
 	builder.setProperty(WebPNBuilder.PROP_MPSSOURCE_FACTORY_PARAMS, policies);
 	Application[AppAttributeKey.WEBPN_BUILDER] = builder;
 	java.util.List webPNs = new java.util.ArrayList();
