@@ -13,6 +13,14 @@ namespace com.obrotro.wi.config
 	/// </summary>
 	public class AuthenticationConfiguration
 	{
+		/// <summary> The settings read here and by the logon methods' and points' classes.</summary>
+		private static readonly String[] SETTINGS = { "AuthenticationPoint", "WIAuthenticationMethods", "ExplicitAuthenticationType",
+			"AGAuthenticationMethod", "AGEWebServiceURL", "AGPromptPassword", "AllowCustomizeAutoLogin", "HideAccountLockedDisabledErrors",
+			"CredentialFormat", "LoginDomains", "RestrictDomains", "UPNSuffixes", "SingleSignOnAuthentication", "AllowUserPasswordChange",
+			"NDSContexts", "HideDomainField", "DomainSelection", "TwoFactorAuthenticationMethod", "RADIUSServers", "RADIUSLoadBalancing",
+			"RADIUSRetryMaximum", "SecurIDPasswordIntegration", "SecurIDUseFullyQualifiedUsernames" };
+
+		private java.util.Map settings = new java.util.HashMap();
 		private AuthPoint authPoint;
 		private java.util.Map methods = new java.util.HashMap();
 		private bool allowCustomizeAutoLogin;
@@ -20,6 +28,10 @@ namespace com.obrotro.wi.config
 
 		public AuthenticationConfiguration(ConfigurationValues values)
 		{
+			foreach (String name in SETTINGS)
+			{
+				settings.put(name, values.getString(name));
+			}
 			java.util.Iterator it = ConfigurationValues.splitList(values.getString("WIAuthenticationMethods", "Explicit")).iterator();
 			while (it.hasNext())
 			{
@@ -78,6 +90,15 @@ namespace com.obrotro.wi.config
 				return new ExplicitNDSAuth(values);
 			}
 			throw new ConfigurationException("InvalidConfigurationValue", new Object[] { "ExplicitAuthenticationType" });
+		}
+
+		/// <summary>
+		/// The authentication settings by name, as they are set (null where not set): a change to
+		/// any of them ends the sessions that began before it.
+		/// </summary>
+		public virtual java.util.Map getSettings()
+		{
+			return settings;
 		}
 
 		public virtual AuthPoint getAuthPoint()

@@ -1,4 +1,5 @@
 <%@ Application Language="C#" %>
+<%@ Import Namespace="com.obrotro.authentication.web" %>
 <%@ Import Namespace="com.obrotro.wi.aspnetenvironment" %>
 <%@ Import Namespace="com.obrotro.wi.config" %>
 <%@ Import Namespace="com.obrotro.wi.config.auth" %>
@@ -11,9 +12,9 @@
 <script runat="server">
 /// The site's start. The application's attributes get the static adaptor, the configuration
 /// provider of conf/WebInterface.conf, the site's resource bundles, the language and client
-/// managers, the WebPN builder and "WebPNs", the WebPN over the configured farms. Without a usable
-/// configuration only the first two are set, and the pages send the browser to the
-/// no-configuration page.
+/// managers, the WebPN builder and "WebPNs", the WebPN over the configured farms, and the
+/// authentication settings (below). Without a usable configuration only the first two are set, and
+/// the pages send the browser to the no-configuration page.
 void Application_Start(object sender, EventArgs e)
 {
 	WIASPNetStaticAdaptor staticAdaptor = new WIASPNetStaticAdaptor(this);
@@ -43,27 +44,31 @@ void Application_Start(object sender, EventArgs e)
 	java.util.List webPNs = new java.util.ArrayList();
 	webPNs.add(builder.createWebPN(config, staticAdaptor));
 	Application["WebPNs"] = webPNs;
-	updateRadius(config);
+	updateAuthentication(config);
 }
 
 /// The RADIUS authenticator factory of the two-factor logon pages, made from the configuration's
-/// RADIUS servers and web.config's RADIUS settings; made again when WebInterface.conf changes.
-static WIConfiguration radiusConfiguration;
+/// RADIUS servers and web.config's RADIUS settings, and the authentication settings (with the time
+/// they were read) that the logon filter holds each session to; made again when WebInterface.conf
+/// changes.
+static WIConfiguration authenticationConfiguration;
 
 void Application_BeginRequest(object sender, EventArgs e)
 {
 	ConfigurationProvider provider = (ConfigurationProvider) Application[AppAttributeKey.CONFIGURATION_PROVIDER];
 	WIConfiguration config = provider == null ? null : provider.getWIConfiguration();
-	if (config != null && config != radiusConfiguration)
+	if (config != null && config != authenticationConfiguration)
 	{
-		updateRadius(config);
+		updateAuthentication(config);
 	}
 }
 
-void updateRadius(WIConfiguration config)
+void updateAuthentication(WIConfiguration config)
 {
-	radiusConfiguration = config;
+	authenticationConfiguration = config;
 	RadiusConfig.updateAuthFactory(config.getAuthenticationConfiguration().getAuthPoint() as WIAuthPoint,
 		(ResourceBundleFactory) Application[AppAttributeKey.RESOURCE_BUNDLE_FACTORY], (com.obrotro.wing.StaticEnvironmentAdaptor) Application[AppAttributeKey.STATIC_ADAPTOR], HttpRuntime.AppDomainAppPath);
+	Application[AuthenticationFilter.CONFIG_OBJECT_KEY] = new PropertyUpdateConfig(config.getAuthenticationConfiguration().getSettings());
+	Application[AuthenticationFilter.CONFIG_TIMESTAMP_KEY] = DateTime.UtcNow;
 }
 </script>
