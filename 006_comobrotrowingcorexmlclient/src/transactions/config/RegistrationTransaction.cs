@@ -133,7 +133,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions.config
 					{
 						throw new java.lang.IllegalArgumentException("values cannot be null");
 					}
-					compregInfo[i].ComponentRegInfo = value; 
+					compregInfo[i].content = value; 
 				}
 				request.ComponentRegInfo = compregInfo; 
 			}
