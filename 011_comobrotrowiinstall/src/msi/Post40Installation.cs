@@ -127,6 +127,12 @@ namespace com.obrotro.wi.install.msi
                {
                    System.IO.File.Copy(file, System.IO.Path.Combine(backup, System.IO.Path.GetFileName(file)));
                }
+               // A site that keeps its configuration in a Configuration Service takes it along
+               // from there; one whose configuration is not available gets a new one.
+               if (RemoteSite.isRemoteSite(site) && RemoteSite.isConfigAvailable(site))
+               {
+                   RemoteSite.saveConfigFilesTo(site, backup);
+               }
            }
            catch (System.Exception e)
            {

@@ -2,6 +2,8 @@ using System;
 using com.obrotro.wi.install.config;
 using com.obrotro.wi.install.logging;
 using com.obrotro.wi.util;
+using com.obrotro.wing.core.xmlclient;
+using com.obrotro.wing.core.xmlclient.transactions.config;
 
 namespace com.obrotro.wi.install.remote
 {
@@ -33,15 +35,38 @@ namespace com.obrotro.wi.install.remote
 			}
 		}
 
-		/// <summary> The configuration files the Configuration Service keeps for the site. This
-		/// library has no client for that service (the farm client's configuration transactions
-		/// are missing), so none can be fetched: null, and the site counts as one whose
-		/// configuration is not available.
+		/// <summary> The configuration files the Configuration Service keeps for the site, file
+		/// (chunk) id to content, from the first of its services that answers; null, and the site
+		/// counts as one whose configuration is not available, when none does.
 		/// </summary>
 		private java.util.Map getRemoteConfigs(ServiceSource configService, String siteIdRoot, VersionNumber version)
 		{
-			Logger.getLogger().log(typeof(RemoteSite), "No Configuration Service client: configuration of site " + siteIdRoot + " at " + configService.getServices() + " not fetched", MessageSeverity.WARNING);
-			return null;
+			IOConfig ioConfig = new IOConfig(NETWORK_TIMEOUT_MILLIS, NETWORK_RETRIES, SOCKET_POOLING, POOLED_SOCKETS, new DummyStaticEnvAdaptor());
+			try
+			{
+				java.util.Iterator services = configService.getServices().iterator();
+				while (services.hasNext())
+				{
+					String service = (String) services.next();
+					try
+					{
+						ConfigurationTransaction transaction = new ConfigurationTransaction(ioConfig, configService.getTransportType(), service, configService.getServicePort(), service, configService.getSslRelayPort());
+						transaction.setComponentInstanceId(siteIdRoot);
+						transaction.setComponentVersion(getConfigurationServiceContactVersion(version));
+						transaction.Transact();
+						return transaction.getConfiguration();
+					}
+					catch (Exception e)
+					{
+						Logger.getLogger().log(typeof(RemoteSite), "Configuration of site " + siteIdRoot + " not fetched from " + service + ": " + e.Message, MessageSeverity.WARNING);
+					}
+				}
+				return null;
+			}
+			finally
+			{
+				ioConfig.dispose();
+			}
 		}
 	}
 }
