@@ -25,6 +25,10 @@ namespace StandIn.Farm
 	///   Rade         license-duration (seconds).
 	/// users: space-separated names (name or DOMAIN\name), "*" for every user who logs on,
 	/// "anonymous" for guests.
+	///
+	/// The Configuration Service beside the farm keeps sites' configuration: a Site element, id
+	/// (the SiteIDRoot of the site's bootstrap.conf), holds File children, name (the file's id,
+	/// e.g. WebInterface.conf) and text (its content).
 	/// </summary>
 	public sealed class FarmData
 	{
@@ -35,6 +39,7 @@ namespace StandIn.Farm
 		public List<User> Users = new List<User>();
 		public List<Resource> Resources = new List<Resource>();
 		public List<XElement> Sessions = new List<XElement>();
+		public List<XElement> Sites = new List<XElement>();
 		public string StaId, StaAuthorityType;
 		public string[] StaTicketTypes = new string[0];
 		public int StaLifetime = 100;
@@ -118,6 +123,9 @@ namespace StandIn.Farm
 						break;
 					case "Session":
 						data.Sessions.Add(e);
+						break;
+					case "Site":
+						data.Sites.Add(e);
 						break;
 					case "STA":
 						data.StaId = (string) e.Attribute("id");

@@ -23,6 +23,7 @@ namespace StandIn.Farm
 		private readonly MachineControlService machineControl;
 		private readonly StaService sta;
 		private readonly RadeService rade;
+		private readonly ConfigService config;
 
 		/// <param name="tlsPort">-1 for no TLS listener</param>
 		public FarmService(FarmData data, int port, int tlsPort, X509Certificate2 certificate)
@@ -33,6 +34,7 @@ namespace StandIn.Farm
 			machineControl = new MachineControlService(Farm);
 			sta = new StaService(Farm);
 			rade = new RadeService(Farm);
+			config = new ConfigService(Farm);
 			listener = new TcpListener(IPAddress.Loopback, port);
 			if (tlsPort >= 0)
 			{
@@ -111,6 +113,10 @@ namespace StandIn.Farm
 			{
 				served = new XmlMarshall[] { new com.obrotro.xml.RadeProtocol.RadeProtocolMarshaller(I(1), I(0)) };
 			}
+			else if (p.EndsWith("/scripts/ctxconfig.dll"))
+			{
+				served = new XmlMarshall[] { new com.obrotro.xml.ConfigProtocol.ConfigProtocolMarshaller(I(1), I(0)) };
+			}
 			else
 			{
 				return null;
@@ -159,6 +165,10 @@ namespace StandIn.Farm
 			if (marshaller is com.obrotro.xml.GalretiaSTAProtocol.GalretiaSTAProtocolMarshaller)
 			{
 				return sta.Answer(request, basic);
+			}
+			if (marshaller is com.obrotro.xml.ConfigProtocol.ConfigProtocolMarshaller)
+			{
+				return config.Answer(request);
 			}
 			return rade.Answer(request, basic);
 		}
