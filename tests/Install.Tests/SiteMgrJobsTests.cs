@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using StandIn.Farm;
 using System.Xml;
 using TestSupport;
 using Xunit;
@@ -10,16 +14,35 @@ namespace Install.Tests
     /// <summary>
     /// A machine for SiteMgr.exe in a temp folder: Mono's registry (IIS 7 with ASP.NET, the product's
     /// common files location), the IIS stand-in's store, and common files holding an English
-    /// language pack and tiny Web and PNAgent site zips. SiteMgr runs under mono as a child process.
+    /// language pack and tiny Web and PNAgent site zips, or those of the product's package.
+    /// SiteMgr runs under mono as a child process.
     /// </summary>
     internal sealed class SiteMgrMachine : InstallMachine
     {
-        public SiteMgrMachine() : base("sitemgr")
+        /// <param name="package">the product's package (WebInterface-IIS.msi) whose site zips and
+        /// English language pack (beside it) make the common files, or null</param>
+        public SiteMgrMachine(string package = null) : base("sitemgr")
         {
             // Mono keeps each HKLM key as a folder holding a values.xml.
             Value(@"software\microsoft\inetstp", "MajorVersion", "int", "7");
             Value(@"software\microsoft\inetstp\components", "ASPNET", "int", "1");
             Value(@"software\obrotro\web interface\5.1.1.0", "Common Files Location", "string", Common(""));
+            if (package != null)
+            {
+                string en = Path.Combine(Path.GetDirectoryName(package), "en");
+                foreach (string f in Directory.GetFiles(en, "*", SearchOption.AllDirectories))
+                {
+                    File(f.Substring(en.Length + 1), System.IO.File.ReadAllText(f));
+                }
+                using (ZipArchive msi = ZipFile.OpenRead(package))
+                {
+                    foreach (ZipArchiveEntry e in msi.Entries)
+                    {
+                        if (e.FullName.StartsWith("Files/WebInterfaceFolder/") && e.Name.EndsWith(".zip")) e.ExtractToFile(Common(e.Name));
+                    }
+                }
+                return;
+            }
             File("languages/en.lang", "English");
             File("install/en/properties/sitelib.properties", "INVALID_OPTION=Invalid option: {0}. Use -h for help.\nSiteFriendlyNameWI=Web site\n");
             File("install/en/tokens/htmlToken.txt", "TITLE=Log on");
@@ -174,6 +197,57 @@ namespace Install.Tests
                 string values = File.ReadAllText(Path.Combine(m.Dir, "reg", "LocalMachine", "software", "obrotro", "web interface", "5.1.1.0", "values.xml"));
                 Assert.Contains("-q -l en", values);
             }
+        }
+
+        [Fact]
+        public void ASiteItCreatesIsServedWithHostShAndLogsAUserOn()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!System.IO.File.Exists(Path.Combine(root, "scripts", "host.sh"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            using (SiteMgrMachine m = new SiteMgrMachine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebInterface-IIS.msi")))
+            {
+                FarmService farm = new FarmService(FarmData.Load(Path.Combine(root, "stubs", "farmservice", "site-farm.xml")), 0, -1, null);
+                farm.Start();
+                string run = Path.Combine(m.Dir, "run"), host = ". '" + root + "/scripts/host.sh'; ", url = "http://127.0.0.1:" + FreePort();
+                try
+                {
+                    Assert.Equal(0, m.Run("-c", "WIDest=" + FARM + ",XMLService=127.0.0.1:" + farm.Port).code);
+                    Assert.Equal(0, Bash(host + "host_start_site '" + run + "' '" + m.Site("Obrotro/farm") + "' " + new Uri(url).Port + " " + FreePort() + " && host_wait '" + run + "' " + url + "/auth/login.aspx"));
+
+                    HttpWebRequest logOn = (HttpWebRequest) WebRequest.Create(url + "/auth/login.aspx");
+                    logOn.CookieContainer = new CookieContainer();
+                    logOn.Method = "POST";
+                    logOn.ContentType = "application/x-www-form-urlencoded";
+                    using (StreamWriter form = new StreamWriter(logOn.GetRequestStream())) form.Write("LoginType=Explicit&user=alice&password=alice-pw1&domain=TESTDOM");
+                    using (WebResponse page = logOn.GetResponse())
+                    {
+                        Assert.Contains("Logged on as: alice", new StreamReader(page.GetResponseStream()).ReadToEnd());
+                    }
+                }
+                finally
+                {
+                    Bash(host + "host_stop '" + run + "'");
+                    farm.Stop();
+                }
+            }
+        }
+
+        private static int Bash(string script)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("bash", "-c \"" + script + "\"") { UseShellExecute = false }))
+            {
+                p.WaitForExit();
+                return p.ExitCode;
+            }
+        }
+
+        private static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint) l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
         }
     }
 }

@@ -4,6 +4,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Collections.Specialized;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using StandIn.Farm;
 using TestSupport;
 using Xunit;
 
@@ -120,36 +123,45 @@ namespace Setup.Tests
             }
         }
 
+        /// <summary>
+        /// Installs an older version (5.0) from its own package, with the sites its site tool makes
+        /// from the definitions; returns its registry key.
+        /// </summary>
+        private static string InstallOlderVersion(Machine m, params string[] sites)
+        {
+            string old = Path.Combine(m.Dir, "old.msi");
+            using (ZipArchive src = ZipFile.OpenRead(m.Media("WebInterface-IIS.msi")))
+            using (ZipArchive dst = ZipFile.Open(old, ZipArchiveMode.Create))
+            {
+                foreach (ZipArchiveEntry e in src.Entries)
+                {
+                    using (Stream from = e.Open(), to = dst.CreateEntry(e.FullName).Open())
+                    {
+                        if (!e.Name.EndsWith(".idt")) { from.CopyTo(to); continue; }
+                        string text = new StreamReader(from).ReadToEnd();
+                        text = text.Replace("{2189FEE8-7DFD-44CD-801A-A9234E946900}", "{1C0D5F6E-0000-4000-8000-000000000050}").Replace("5.1.1.0", "5.0.0");
+                        using (StreamWriter w = new StreamWriter(to)) w.Write(text);
+                    }
+                }
+                foreach (string f in Directory.GetFiles(m.Media("en"), "*", SearchOption.AllDirectories))
+                    dst.CreateEntryFromFile(f, "Files/WebInterfaceFolder/" + f.Substring(m.Media("en").Length + 1));
+            }
+            Assert.Equal(0, m.Run(m.Media("MsiStandIn.exe"), "/i", old, "/qn", "CTX_SITEMGR_LOCATION=" + Path.Combine(m.Dir, "Web Interface")).code);
+            string oldKey = m.Key(@"software\obrotro\web interface\5.0.0"), newKey = m.Key(@"software\obrotro\web interface\5.1.1.0");
+            Directory.CreateDirectory(newKey);
+            File.Copy(Path.Combine(oldKey, "values.xml"), Path.Combine(newKey, "values.xml"));
+            foreach (string site in sites) Assert.Equal(0, m.Run(m.Media("SiteMgr.exe"), "-c", site).code);
+            Directory.Move(Path.Combine(newKey, "sites"), Path.Combine(oldKey, "sites"));
+            Directory.Delete(newKey, true);
+            return oldKey;
+        }
+
         [Fact]
         public void UpgradeMovesTheSitesOfAnOlderInstallation()
         {
             using (Machine m = new Machine(display))
             {
-                // an older version (5.0), installed from its own package, with a site made by its site tool
-                string old = Path.Combine(m.Dir, "old.msi");
-                using (ZipArchive src = ZipFile.OpenRead(m.Media("WebInterface-IIS.msi")))
-                using (ZipArchive dst = ZipFile.Open(old, ZipArchiveMode.Create))
-                {
-                    foreach (ZipArchiveEntry e in src.Entries)
-                    {
-                        using (Stream from = e.Open(), to = dst.CreateEntry(e.FullName).Open())
-                        {
-                            if (!e.Name.EndsWith(".idt")) { from.CopyTo(to); continue; }
-                            string text = new StreamReader(from).ReadToEnd();
-                            text = text.Replace("{2189FEE8-7DFD-44CD-801A-A9234E946900}", "{1C0D5F6E-0000-4000-8000-000000000050}").Replace("5.1.1.0", "5.0.0");
-                            using (StreamWriter w = new StreamWriter(to)) w.Write(text);
-                        }
-                    }
-                    foreach (string f in Directory.GetFiles(m.Media("en"), "*", SearchOption.AllDirectories))
-                        dst.CreateEntryFromFile(f, "Files/WebInterfaceFolder/" + f.Substring(m.Media("en").Length + 1));
-                }
-                Assert.Equal(0, m.Run(m.Media("MsiStandIn.exe"), "/i", old, "/qn", "CTX_SITEMGR_LOCATION=" + Path.Combine(m.Dir, "Web Interface")).code);
-                string oldKey = m.Key(@"software\obrotro\web interface\5.0.0"), newKey = m.Key(@"software\obrotro\web interface\5.1.1.0");
-                Directory.CreateDirectory(newKey);
-                File.Copy(Path.Combine(oldKey, "values.xml"), Path.Combine(newKey, "values.xml"));
-                Assert.Equal(0, m.Run(m.Media("SiteMgr.exe"), "-c", "WIDest=1:/Obrotro/farm,FarmName=OldFarm").code);
-                Directory.Move(Path.Combine(newKey, "sites"), Path.Combine(oldKey, "sites"));
-                Directory.Delete(newKey, true);
+                string oldKey = InstallOlderVersion(m, "WIDest=1:/Obrotro/farm,FarmName=OldFarm");
 
                 var run = m.Install("-q", "-noasc");
                 Assert.True(run.code == 0, run.error);
@@ -159,6 +171,39 @@ namespace Setup.Tests
                 Assert.False(Directory.Exists(oldKey));
                 Assert.False(Directory.Exists(Path.Combine(m.Dir, "Web Interface", "5.0.0")));
                 Assert.False(Directory.Exists(m.Key(@"software\microsoft\windows\currentversion\uninstall\{1C0D5F6E-0000-4000-8000-000000000050}")));
+            }
+        }
+
+        [Fact]
+        public void UpgradeTakesTheConfigurationOfRemoteSitesThatTheConfigurationServiceHas()
+        {
+            using (Machine m = new Machine(display))
+            {
+                InstallOlderVersion(m, "WIDest=1:/Obrotro/served,FarmName=OldFarm", "WIDest=1:/Obrotro/unserved,FarmName=OldFarm");
+                // both sites take their configuration from the Configuration Service beside the
+                // farm stand-in, which keeps the first one's only
+                string served = Regex.Match(File.ReadAllText(m.Site("Obrotro/served/conf/bootstrap.conf")), "SiteIDRoot=(.*)").Groups[1].Value.Trim();
+                string data = Path.Combine(m.Dir, "farm.xml");
+                new XElement("Farm", new XElement("Site", new XAttribute("id", served),
+                    new XElement("File", new XAttribute("name", "WebInterface.conf"), "Farm1=127.0.0.1,Name:RemoteFarm,XMLPort:8080"))).Save(data);
+                FarmService farm = new FarmService(FarmData.Load(data), 0, -1, null);
+                farm.Start();
+                foreach (string site in new[] { "served", "unserved" })
+                {
+                    string bootstrap = m.Site("Obrotro/" + site + "/conf/bootstrap.conf");
+                    File.WriteAllText(bootstrap, File.ReadAllText(bootstrap).Replace("ConfigurationLocation=WebInterface.conf", "ConfigurationLocation=127.0.0.1,Port:" + farm.Port + ",Transport:HTTP,SSLRelayPort:443"));
+                    File.Delete(m.Site("Obrotro/" + site + "/conf/WebInterface.conf"));
+                }
+
+                var run = m.Install("-q", "-noasc");
+                farm.Stop();
+                Assert.True(run.code == 0, run.error);
+
+                Assert.Contains("Name:RemoteFarm", File.ReadAllText(m.Site("Obrotro/served/conf/WebInterface.conf")));
+                string unserved = File.ReadAllText(m.Site("Obrotro/unserved/conf/WebInterface.conf"));
+                Assert.DoesNotContain("RemoteFarm", unserved);
+                Assert.Contains("Name:", unserved);
+                Assert.Contains("ConfigurationLocation=WebInterface.conf", File.ReadAllText(m.Site("Obrotro/unserved/conf/bootstrap.conf")));
             }
         }
 
