@@ -3,7 +3,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Diagnostics;
 using System.Net;
-using System.Net.Sockets;
 using StandIn.Farm;
 using System.Xml;
 using TestSupport;
@@ -208,11 +207,11 @@ namespace Install.Tests
             {
                 FarmService farm = new FarmService(FarmData.Load(Path.Combine(root, "stubs", "farmservice", "site-farm.xml")), 0, -1, null);
                 farm.Start();
-                string run = Path.Combine(m.Dir, "run"), host = ". '" + root + "/scripts/host.sh'; ", url = "http://127.0.0.1:" + FreePort();
+                string run = Path.Combine(m.Dir, "run"), host = ". '" + root + "/scripts/host.sh'; ", url = "http://127.0.0.1:" + FarmTestSupport.FreePort();
                 try
                 {
                     Assert.Equal(0, m.Run("-c", "WIDest=" + FARM + ",XMLService=127.0.0.1:" + farm.Port).code);
-                    Assert.Equal(0, Bash(host + "host_start_site '" + run + "' '" + m.Site("Obrotro/farm") + "' " + new Uri(url).Port + " " + FreePort() + " && host_wait '" + run + "' " + url + "/auth/login.aspx"));
+                    Assert.Equal(0, Bash(host + "host_start_site '" + run + "' '" + m.Site("Obrotro/farm") + "' " + new Uri(url).Port + " " + FarmTestSupport.FreePort() + " && host_wait '" + run + "' " + url + "/auth/login.aspx"));
 
                     HttpWebRequest logOn = (HttpWebRequest) WebRequest.Create(url + "/auth/login.aspx");
                     logOn.CookieContainer = new CookieContainer();
@@ -239,15 +238,6 @@ namespace Install.Tests
                 p.WaitForExit();
                 return p.ExitCode;
             }
-        }
-
-        private static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint) l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Shared test helper (compiled into Wing, WebPN and PNAgent tests): the farm XML service stand-in
+// Shared test helper (compiled into Wing, WebPN, PNAgent and Install tests): the farm XML service stand-in
 // started in-process, and free loopback ports.
 using System;
 using System.IO;
