@@ -93,7 +93,6 @@ namespace com.obrotro.wi.accountselfservice
 			{
 				throw SoapFaultConverter.convert(e, authSvc.Url);
 			}
-			questionText = null;
 			if (authenticated)
 			{
 				this.isAuthenticated = true;
@@ -101,6 +100,7 @@ namespace com.obrotro.wi.accountselfservice
 			else
 			{
 				questionIdx++;
+				questionText = null;
 			}
 		}
 		
