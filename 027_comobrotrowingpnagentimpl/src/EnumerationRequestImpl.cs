@@ -289,6 +289,9 @@ namespace com.obrotro.wing.pnagentimpl
 			allBuiltin.add("Obrotro.IdAtSource");
 			allBuiltin.add("Obrotro.ResourceType");
 			allBuiltin.add("Obrotro.MPS.AccessClient");
+			allBuiltin.add("Obrotro.Enabled");
+			allBuiltin.add("Obrotro.MPS.SequenceNumber");
+			allBuiltin.add("Obrotro.MPS.ServerType");
 			// The icons are kept here so filterIconData can cut them down to the wanted
 			// formats afterwards.
 			allBuiltin.add("Obrotro.MultiImageIcon");	// Keep the MultiIcons, drop others later

@@ -24,7 +24,8 @@ namespace StandIn.Farm
 	///   STA          id, authority-type, ticket-types (space-separated), lifetime (seconds).
 	///   Rade         license-duration (seconds).
 	/// users: space-separated names (name or DOMAIN\name), "*" for every user who logs on,
-	/// "anonymous" for guests.
+	/// "anonymous" for guests. For a resource without Icon children the service sends a default
+	/// icon (32x32, 4 bpp), as a farm sends one for every resource.
 	/// </summary>
 	public sealed class FarmData
 	{
@@ -73,6 +74,9 @@ namespace StandIn.Farm
 			public List<Icon> Icons = new List<Icon>();
 		}
 
+		/// <summary>The icon of a resource whose data has none (a GIF, as 4-bpp icons are).</summary>
+		private const string DefaultIcon = "R0lGODlhIAAgAPMAAAAAAIAAAACAAICAAAAAgIAAgACAgMDAwICAgP8AAAD/AP//AAAA//8A/wD//////yH5BAAAAAAALAAAAAAgACAAAARaEMhJq72V6c27/5oEjuQmlqh3piyztugLk/IMSk+u73zv57ifcAgEEI++IHL5UDKPzucwKv1Rq70rdqfdFr3Crle8JWPNVbRU/WQz3Us4Ug41gpP2Ow/D71siADs=";
+
 		public static FarmData Load(string path)
 		{
 			XElement farm = XDocument.Load(path).Root;
@@ -113,6 +117,10 @@ namespace StandIn.Farm
 						foreach (XElement i in e.Elements("Icon"))
 						{
 							r.Icons.Add(new Icon { Size = (int) i.Attribute("size"), Bpp = (int) i.Attribute("bpp"), Data = string.Concat(i.Value.Where(c => !char.IsWhiteSpace(c))) });
+						}
+						if (r.Icons.Count == 0)
+						{
+							r.Icons.Add(new Icon { Size = 32, Bpp = 4, Data = DefaultIcon });
 						}
 						data.Resources.Add(r);
 						break;

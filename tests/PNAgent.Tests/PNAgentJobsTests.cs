@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using com.obrotro.pnagent.site;
 using com.obrotro.wing.pnagent;
 using StandIn.Farm;
@@ -16,15 +18,31 @@ namespace PNAgent.Tests
 	public class PNAgentJobsTests : IDisposable
 	{
 		private const string Alice = "<Credentials><UserName>alice</UserName><Password encoding=\"cleartext\">alice-pw1</Password><Domain type=\"NT\">TESTDOM</Domain></Credentials>";
-		private readonly FarmService farm = FarmTestSupport.StartFarm("pnagent-farm.xml");
-		private readonly PNAgentService service;
+		private FarmService farm = FarmTestSupport.StartFarm("pnagent-farm.xml");
+		private PNAgentService service;
 
 		public PNAgentJobsTests()
+		{
+			StartService();
+		}
+
+		private void StartService()
 		{
 			java.util.Map settings = new java.util.HashMap();
 			settings.put("Farm1", "127.0.0.1,Name:Farm1,XMLPort:" + farm.Port + ",Transport:HTTP");
 			settings.put("ApplicationAccessMethods", "Remote,Streaming");
 			service = PNAgentSite.createService(PNAgentBuilder.getInstance(), new com.obrotro.wi.config.Configuration(settings), new TestSite());
+		}
+
+		/// <summary> The service over a farm whose data is pnagent-farm.xml with the pattern replaced.</summary>
+		private void StartService(string pattern, string replacement)
+		{
+			string data = Path.Combine(Path.GetTempPath(), "pnagent-farm-" + Guid.NewGuid().ToString("N") + ".xml");
+			File.WriteAllText(data, Regex.Replace(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pnagent-farm.xml")), pattern, replacement));
+			farm.Stop();
+			farm = FarmTestSupport.StartFarm(data);
+			File.Delete(data);
+			StartService();
 		}
 
 		public void Dispose()
@@ -60,6 +78,24 @@ namespace PNAgent.Tests
 			Assert.Contains("<IconData size=\"32\" bpp=\"4\" format=\"raw\">R0lGODlh", reply);
 			Assert.Contains("<ResponseError><ErrorId>failed-credentials</ErrorId></ResponseError>", PNAgentSite.enumerate(service, Enum(Alice.Replace("alice-pw1", "wrong")), null));
 			Assert.Contains("<InName>Notepad</InName>", PNAgentSite.enumerate(service, NFuse("<RequestAppData><ClientType>ica30</ClientType>" + Alice + "</RequestAppData>"), null));
+		}
+
+		[Fact]
+		public void Enumeration_DisabledApplicationAndSequenceNumbers()
+		{
+			StartService("<App name=\"Notepad\"", "<App disabled=\"true\" name=\"Notepad\"");
+			string reply = PNAgentSite.enumerate(service, Enum(Alice), null);
+			Assert.Contains("<InName>Notepad</InName><FName>Notepad</FName><Details><Settings appisdisabled=\"true\"", reply);
+			Assert.Contains("<InName>Player</InName><FName>Media player</FName><Details><Settings appisdisabled=\"false\"", reply);
+			Assert.Equal(new[] { "3", "4", "2", "1" }, Regex.Matches(reply, "<SeqNo>([^<]*)</SeqNo>").Cast<Match>().Select(m => m.Groups[1].Value));
+		}
+
+		[Fact]
+		public void FarmDataWithoutIcons_ListsAndLaunches()
+		{
+			StartService("<Icon [^>]*>[^<]*</Icon>", "");
+			Assert.Contains("<IconData size=\"32\" bpp=\"4\" format=\"raw\">", PNAgentSite.enumerate(service, Enum(Alice), null));
+			Assert.Contains("\r\nInitialProgram=#Notepad\r\n", Launch("Notepad", "ica30", out _));
 		}
 
 		[Fact]
