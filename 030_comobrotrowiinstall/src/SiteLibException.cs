@@ -11,15 +11,12 @@ namespace com.obrotro.wi.install
 	{
 		public static readonly SiteLibErrorCode1 INVALID_OPTION = new SiteLibErrorCode1(-99000, "INVALID_OPTION");
 		public static readonly SiteLibErrorCode1 INVALID_FILE_PATH = new SiteLibErrorCode1(-99004, "INVALID_FILE_PATH");
-		/// <summary>
-		/// Shares its error string with INVALID_SITE_DEFINITION_PAIR, so callers telling them apart
-		/// must use the error number.
-		/// </summary>
 		public static readonly SiteLibErrorCode1 INVALID_SITE_DEFINITION = new SiteLibErrorCode1(- 99006, "INVALID_SITE_DEFINITION");
 		/// <summary>
-		/// Same error string as INVALID_SITE_DEFINITION but a distinct number and two parameters.
+		/// A string of its own, as its message shows two parameters where INVALID_SITE_DEFINITION
+		/// shows one.
 		/// </summary>
-		public static readonly SiteLibErrorCode2 INVALID_SITE_DEFINITION_PAIR = new SiteLibErrorCode2(- 99007, "INVALID_SITE_DEFINITION");
+		public static readonly SiteLibErrorCode2 INVALID_SITE_DEFINITION_PAIR = new SiteLibErrorCode2(- 99007, "INVALID_SITE_DEFINITION_PAIR");
 		public static readonly SiteLibErrorCode1 INVALID_CLIENT_CD = new SiteLibErrorCode1(- 99011, "INVALID_CLIENT_CD");
 		public static readonly SiteLibErrorCode1 INVALID_SERVER_AND_PORT = new SiteLibErrorCode1(-99012, "INVALID_SERVER_AND_PORT");
 		public static readonly SiteLibErrorCode1 INVALID_PROTOCOL = new SiteLibErrorCode1(-99013, "INVALID_PROTOCOL");

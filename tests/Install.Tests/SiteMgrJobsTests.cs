@@ -10,7 +10,8 @@ namespace Install.Tests
     /// <summary>
     /// A machine for SiteMgr.exe in a temp folder: Mono's registry (IIS 7 with ASP.NET, the product's
     /// common files location), the IIS stand-in's store, and common files holding an English
-    /// language pack and tiny Web and PNAgent site zips. SiteMgr runs under mono as a child process.
+    /// language pack (the product's texts) and tiny Web and PNAgent site zips. SiteMgr runs under
+    /// mono as a child process.
     /// </summary>
     internal sealed class SiteMgrMachine : InstallMachine
     {
@@ -21,7 +22,7 @@ namespace Install.Tests
             Value(@"software\microsoft\inetstp\components", "ASPNET", "int", "1");
             Value(@"software\obrotro\web interface\5.1.1.0", "Common Files Location", "string", Common(""));
             File("languages/en.lang", "English");
-            File("install/en/properties/sitelib.properties", "INVALID_OPTION=Invalid option: {0}. Use -h for help.\nSiteFriendlyNameWI=Web site\n");
+            File("install/en/properties/sitelib.properties", System.IO.File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sitelib.properties")));
             File("install/en/tokens/htmlToken.txt", "TITLE=Log on");
             foreach (string site in new[] { "WI", "PNA" })
             {
@@ -156,10 +157,10 @@ namespace Install.Tests
                 Assert.Contains("Invalid option: -x. Use -h for help.", bad.error);
                 var badKey = m.Run("-c", "WIDest=" + FARM + ",Colour=red");
                 Assert.NotEqual(0, badKey.code);
-                Assert.Contains("INVALID_SITE_DEFINITION: Colour, red", badKey.error);
+                Assert.Contains("Invalid site definition: Colour=red", badKey.error);
                 var twice = m.Run("-c", "WIDest=" + FARM);
                 Assert.Equal(0, twice.code);
-                Assert.Contains("already exists", m.Run("-c", "WIDest=" + FARM).error);
+                Assert.Contains("The site at 1:/obrotro/farm already exists on this machine.", m.Run("-c", "WIDest=" + FARM).error);
             }
         }
 

@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using com.obrotro.wi.authservice;
 using com.obrotro.wi.mvc.asp;
+using com.obrotro.wi.util;
+using com.obrotro.wing.util;
 using StandIn.GatewayAuth;
+using TestSupport;
 using Xunit;
 
 namespace SelfService.Tests
@@ -33,7 +36,9 @@ namespace SelfService.Tests
 			Assert.Equal("Direct", info.getAccessMode());
 			Assert.Equal(new[] { "AGEE:Corporate", "AGEE:Antivirus" }, info.getAccessConditions());
 			ASOperationFailedException other = Assert.Throws<ASOperationFailedException>(() => client.getAccessInfo("AGSESSION-0001", "bob", "EXAMPLE"));
-			Assert.Equal("AuthSvcAccessInfoFailed", other.getMessageKey());
+			// as the site logs it, in its strings
+			string message = new LocalizableString(new WIResourceBundleFactory("wi_strings", new TestSite(AppDomain.CurrentDomain.BaseDirectory)), other.getMessageKey(), other.getMessageArguments()).toString(java.util.Locale.ENGLISH);
+			Assert.Equal("The gateway's authentication service gave no information on the session: The session belongs to another user (2).", message);
 		}
 
 		[Fact]

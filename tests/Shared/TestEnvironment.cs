@@ -1,5 +1,5 @@
-// Shared test helper (compiled into Wing, WebPN, PNAgent and TwoFactor tests): the environment a
-// web site gives the engine, as plain maps.
+// Shared test helper (compiled into Wing, WebPN, PNAgent, TwoFactor and SelfService tests): the
+// environment a web site gives the engine, as plain maps.
 using System.Collections.Generic;
 using System.IO;
 using com.obrotro.wing;
