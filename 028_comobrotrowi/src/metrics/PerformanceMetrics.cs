@@ -28,8 +28,7 @@ public class PerformanceMetrics
 	public const System.String ICAFILE_SECTION = "_$_APPNAME_$_";
 	
 	/// <summary>
-	/// Never assigned in the code shown, so it stays at the default false and trace output remains
-	/// off.
+	/// Whether the "EUEM" trace is on, read once when the class is first used.
 	/// </summary>
 	private static readonly bool EUEM_TRACING_ENABLED = Trace.enabled("EUEM");
 	
