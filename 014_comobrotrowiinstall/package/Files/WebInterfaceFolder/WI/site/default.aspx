@@ -15,11 +15,29 @@ void Page_Load(object sender, EventArgs e)
 	searchBox = (SearchBoxControl) control("searchBoxControl");
 }
 
-/// A resource: its icon and name, launched through the launcher.
+/// A resource: its icon and name, launched through the launcher; while its launch waits for it to
+/// start, its progress image (its launch link once the user has to start it); for a desktop that
+/// may be restarted, the restart link.
 string resource(ResourceControl r)
 {
-	return "<li class=\"resource\"><a id=\"" + r.getEncodedAppId() + "\" class=\"iconLink\" " + r.launchHref + ">"
-		+ r.iconImg + "<span>" + html(viewControl.getTruncatedName(r.name)) + "</span></a></li>";
+	string id = r.getEncodedAppId();
+	string entry = "<li class=\"resource\"><a id=\"" + id + "\" class=\"iconLink\" " + r.launchHref + ">";
+	if (r.isDelayedLaunch)
+	{
+		entry += "<img id=\"spinner_" + id + "\" class=\"spinner\" src=\"" + r.getDelayedLaunchImgSrc() + "\" alt=\"\">";
+	}
+	entry += r.iconImg + "<span>" + html(viewControl.getTruncatedName(r.name)) + "</span></a>";
+	DelayedLaunchResourceControl delayed = r as DelayedLaunchResourceControl;
+	if (delayed != null && delayed.launchHtmlLink != null)
+	{
+		entry += " " + delayed.launchHtmlLink;
+	}
+	if (r.isRestartable)
+	{
+		entry += " <a id=\"restart_" + id + "\" class=\"restartLink\" " + com.obrotro.wi.pageutils.UIUtils.getApplistConfirmRestartLinkFragment(wiContext, r, com.obrotro.wi.pageutils.SessionToken.get(wiContext))
+			+ ">" + html(text("RestartDesktop")) + "</a>";
+	}
+	return entry + "</li>";
 }
 
 string folderLink(FolderInfo f)
@@ -44,7 +62,7 @@ string folderLink(FolderInfo f)
 <% if (viewControl.getTabs() != null && viewControl.getNumTabs() > 0) { %>
 <ul id="tabs">
 <% foreach (AppListTabHeaderControl tab in viewControl.getTabs()) { %>
-<li class="<%= tab.isSelected() ? "tab selectedTab" : "tab" %>"><a id="tab_<%= html(tab.getId()) %>" href="default.aspx?CTX_CurrentTab=<%= HttpUtility.UrlEncode(tab.getId()) %>"><%= html(tab.getTitle()) %></a><% if (tab.isCloseable()) { %> <a class="closeTab" href="default.aspx?CTX_CloseTab=<%= HttpUtility.UrlEncode(tab.getId()) %>">x</a><% } %></li>
+<li class="<%= tab.isSelected() ? "tab selectedTab" : "tab" %>"><a id="tab_<%= html(tab.getId()) %>" href="default.aspx?CTX_CurrentTab=<%= HttpUtility.UrlEncode(tab.getId()) %>"><%= html(tab.getTitle()) %></a><% if (tab.isBusy()) { %> <img id="tabConnecting_<%= html(tab.getId()) %>" src="../media/<%= com.obrotro.wi.pageutils.DelayedLaunchUtilities.getDelayedLaunchProgressImg(wiContext) %>" alt=""><% } %><% if (tab.isCloseable()) { %> <a class="closeTab" href="default.aspx?CTX_CloseTab=<%= HttpUtility.UrlEncode(tab.getId()) %>">x</a><% } %></li>
 <% } %>
 </ul>
 <% } %>
@@ -77,7 +95,7 @@ string folderLink(FolderInfo f)
 <% } %>
 <% } %>
 </div>
-<div id="launchDiv"><iframe id="launchFrame" name="launchFrame" src="about:blank" style="display:none" title=""></iframe></div>
+<div id="launchDiv"><%= launchFrames() %></div>
 <script type="text/javascript">
 <%= autoLaunch.autoLaunchJavaScript %>
 <%= autoLaunch.reconnectJavaScript %>

@@ -32,14 +32,13 @@ void Page_Load(object sender, EventArgs e)
 <p id="launchLink"><%= viewControl.getLaunchLink() %></p>
 <% } %>
 <% if (viewControl.getRestartable()) { %>
-<p><a id="restartLink" href="<%= com.obrotro.wi.pageutils.Constants.PAGE_CONFIRM_RESTART_DESKTOP %>?CTX_Application=<%= HttpUtility.UrlEncode(viewControl.getAppId()) %>&amp;CTX_Token=<%= com.obrotro.wi.pageutils.SessionToken.get(wiContext) %><%= delayed != null ? "&amp;RetryInProgress=true" : "" %>"><%= html(text("RestartDesktop")) %></a></p>
+<p><a id="restartLink" href="<%= com.obrotro.wi.pageutils.Constants.PAGE_CONFIRM_RESTART_DESKTOP %>?CTX_Application=<%= HttpUtility.UrlEncode(viewControl.getAppId()) %>&amp;<%= tokenQuery() %><%= delayed != null ? "&amp;RetryInProgress=true" : "" %>" title="<%= html(wiContext.getString("RestartDesktopQuestion", viewControl.getAppName())) %>"><%= html(text("RestartDesktop")) %></a></p>
 <% } %>
 <% if (viewControl.getWizardLink() != null) { %><p><a id="wizardLink" <%= viewControl.getWizardLink() %>><%= html(text("WizardAssitance")) %></a></p><% } %>
-<p id="logOffHelp"><%= html(viewControl.getLogOffHelpString()) %></p>
+<p id="logOffHelp"><a id="logOffLink" href="logout.aspx?<%= tokenQuery() %>"><%= html(text("NavLogout")) %></a> <%= html(viewControl.getLogOffHelpString()) %></p>
 </div>
 <% } %>
-<iframe id="launchFrame" name="launchFrame" src="about:blank" style="display:none" title=""></iframe>
-<iframe id="retryFrame" name="retryFrame" src="<%= com.obrotro.wi.pageutils.DelayedLaunchUtilities.getRetryFramePage(wiContext) %>" style="display:none" title=""></iframe>
+<%= launchFrames() %>
 <script type="text/javascript">
 <%= autoLaunch.autoLaunchJavaScript %>
 </script>

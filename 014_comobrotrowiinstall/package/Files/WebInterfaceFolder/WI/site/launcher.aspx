@@ -16,6 +16,7 @@ void Page_Load(object sender, EventArgs e)
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8">
 <title><%= html(viewControl.decodedTitle) %></title>
 <% if (viewControl.faviconLink != null) { %><link rel="icon" href="<%= viewControl.faviconLink %>"><% } %>
+<%= scripts() %>
 <script type="text/javascript">
 <% if (viewControl.redirectUrl != null) { %>
 top.location.replace("<%= viewControl.redirectUrl %>");

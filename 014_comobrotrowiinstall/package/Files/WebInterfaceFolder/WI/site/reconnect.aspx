@@ -17,6 +17,7 @@ void Page_Load(object sender, EventArgs e)
 <head>
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8">
 <title></title>
+<%= scripts() %>
 <script type="text/javascript">
 <% if (viewControl.getRedirectUrl() != null) { %>
 top.location.replace("<%= viewControl.getRedirectUrl() %>");

@@ -3,7 +3,8 @@
 <!-- #include virtual="~/App_Data/serverscripts/include.aspxf" -->
 <script runat="server">
 // Retries a waiting launch (RetryApplication) in its hidden frame: it waits again, goes home with
-// an error, or, once the resource is ready, tells the page and starts it through the launcher.
+// an error, or, once the resource is ready, tells the page (which holds the retry frame, whose
+// page holds this frame) and starts it through the launcher.
 RetryPageViewControl viewControl;
 
 void Page_Load(object sender, EventArgs e)
@@ -21,7 +22,7 @@ void Page_Load(object sender, EventArgs e)
 <% if (viewControl.redirectUrl != null) { %>
 <%= viewControl.redirectMainWindow ? "top" : "self" %>.location.replace("<%= viewControl.redirectUrl %>");
 <% } else { %>
-try { parent.eval("<%= HttpUtility.JavaScriptStringEncode(viewControl.retrySuccessfulTag) %>"); } catch (e) {}
+parent.parent.eval("<%= HttpUtility.JavaScriptStringEncode(viewControl.retrySuccessfulTag) %>");
 <% if (viewControl.canScriptLaunch) { %>
 location.replace("<%= com.obrotro.wi.pageutils.Constants.PAGE_LAUNCHER + "?" + com.obrotro.wi.pageutils.LaunchUtilities.getLaunchAppQueryStringFragment(wiContext, Request.QueryString["RetryApplication"]) + com.obrotro.wi.pageutils.SessionToken.copyCsrfQueryToken(wiContext) %>");
 <% } %>
