@@ -28,11 +28,18 @@ namespace SiteSessions.Tests
 			this.site = site;
 		}
 
+		/// <summary>The navigation bar's Reconnect link loads reconnect.aspx (in the hidden
+		/// reconnect frame): a frame a session, which its script points at the session's launch
+		/// file once the blank page it starts with has loaded.</summary>
 		[Fact]
-		public void Reconnect_ToADisconnectedSession_GivesItsLaunchFile()
+		public void Reconnect_FromTheNavigationBar_GivesTheSessionsLaunchFile()
 		{
 			Browser carol = site.LogOn("carol");
-			string frames = carol.Get("/site/reconnect.aspx?CTX_Token=" + carol.Token);
+			Assert.Contains("name=\"" + Regex.Match(carol.Page, "id=\"navReconnect\"[^>]* target=\"([^\"]+)\"").Groups[1].Value + "\"", carol.Page);
+			string frames = carol.Follow("navReconnect");
+			Assert.Contains("src=\"javascript.aspx", frames);
+			AssertScriptDefines(carol, frames, "addCurrentTimeToWindowLocation", "addPageLoadTimeToURL");
+			Assert.Contains("<body></body>", carol.Get("/html/dummy.html"));
 			string launch = Regex.Match(frames, @"'(launch\.aspx\?CTX_Application=[^']*)'").Groups[1].Value;
 			Assert.Contains("Obrotro.MPS.Session", launch);
 			string ica = carol.Get("/site/" + launch);
@@ -49,7 +56,8 @@ namespace SiteSessions.Tests
 			frank.PostForm("/site/connectionSettings.aspx", "submitMode=ok&chkReconnectButton=On&slReconnectButton=Disconnected");
 			Assert.Contains("[Notepad]", frank.Get("/site/launch.aspx?CTX_Application=" + NOTEPAD));
 			Assert.Contains("NoAppToReconnect", frank.Get("/site/reconnect.aspx?CTX_Token=" + frank.Token));
-			Assert.Contains("You have logged off", frank.Get("/site/disconnect.aspx?CTX_Token=" + frank.Token));
+			frank.Get("/site/default.aspx");
+			Assert.Contains("You have logged off", frank.Follow("navDisconnect"));
 			frank = site.LogOn("frank", frank);
 			Assert.Contains("<frame ", frank.Get("/site/reconnect.aspx?CTX_Token=" + frank.Token));
 		}
@@ -71,24 +79,26 @@ namespace SiteSessions.Tests
 			Assert.Contains("NoAppToReconnect", grace.Get("/site/reconnect.aspx?CTX_Token=" + grace.Token));
 		}
 
-		/// <summary>A confirmed restart powers the desktop off through the farm (its session
-		/// ends) from the resource list's retry frame.</summary>
+		/// <summary>The restart link of a desktop in the resource list asks first (the site's
+		/// script), then restarts it: the list's retry frame powers it off through the farm (its
+		/// session ends).</summary>
 		[Fact]
-		public void RestartDesktop_PowersItOffThroughTheFarm()
+		public void RestartDesktop_FromTheResourceList_PowersItOffThroughTheFarm()
 		{
 			Browser dave = site.LogOn("dave");
-			string desktop = "Obrotro.MPS.Desktop%3AFarm1.OfficeDesktop";
-			Assert.Contains("Restart Office desktop?", dave.Get("/site/confirmRestartDesktop.aspx?CTX_Application=" + desktop + "&CTX_Token=" + dave.Token));
-			Assert.Contains("Office desktop is restarting", dave.PostForm("/site/confirmRestartDesktop.aspx", "submitMode=ok&application=" + desktop, dave.Url));
-			string timer = Regex.Match(dave.Get("/site/retryPopulator.aspx"), "src=\"(delayLaunchTimer[^\"]*)\"").Groups[1].Value;
+			string list = dave.Page, restart = "restart_Obrotro_002EMPS_002EDesktop_003AFarm1_002EOfficeDesktop";
+			Assert.Contains("showLightboxWithMessage(this,'Restart Office desktop?'", Regex.Match(list, "id=\"" + restart + "\"[^>]*").Value);
+			Assert.Contains("Office desktop is restarting", dave.Follow(restart));
+			string timer = Regex.Match(dave.Follow("retryFrame"), "src=\"(delayLaunchTimer[^\"]*)\"").Groups[1].Value;
 			string retry = Regex.Match(dave.Get("/site/" + timer), "url=(retry[^\"]*)\"").Groups[1].Value;
 			Assert.Contains("self.location.replace(\"delayLaunchTimer.aspx", dave.Get("/site/" + WebUtility.HtmlDecode(retry)));
 			Assert.Contains("NoAppToReconnect", dave.Get("/site/reconnect.aspx?CTX_Token=" + dave.Token));
+			AssertScriptDefines(dave, list, "showLightboxWithMessage");
 		}
 
-		/// <summary>The farm asks twice to retry while the desktop starts: the retry frame waits
-		/// the time it asked for, retries, and once the desktop is ready its launch file comes
-		/// from that retry.</summary>
+		/// <summary>The farm asks twice to retry while the desktop starts: the resource list's
+		/// retry frame waits the time it asked for, retries, and once the desktop is ready tells
+		/// the list (the site's script) and its launch file comes from that retry.</summary>
 		[Fact]
 		public void LaunchingAStartingDesktop_WaitsAndRetries()
 		{
@@ -96,7 +106,7 @@ namespace SiteSessions.Tests
 			string desktop = "Obrotro.MPS.Desktop%3AFarm1.LabDesktop";
 			string home = Regex.Match(erin.Get("/site/launcher.aspx?CTX_Application=" + desktop), "top.location.replace\\(\"([^\"]*)\"").Groups[1].Value;
 			Assert.Contains("Lab desktop is starting", erin.Get("/site/" + home));
-			string timer = "/site/" + Regex.Match(erin.Get("/site/retryPopulator.aspx"), "src=\"(delayLaunchTimer[^\"]*)\"").Groups[1].Value;
+			string timer = "/site/" + Regex.Match(erin.Follow("retryFrame"), "src=\"(delayLaunchTimer[^\"]*)\"").Groups[1].Value;
 			string retry = null;
 			int waits = 0;
 			for (; waits < 5; waits++)
@@ -110,7 +120,7 @@ namespace SiteSessions.Tests
 				}
 			}
 			Assert.Equal(1, waits);
-			Assert.Contains("updateDelayed", retry);
+			AssertScriptDefines(erin, retry, "updateDelayedManualLaunchUI", "hideTabHeaderConnectingIcon");
 			Assert.Contains("launcher.aspx?CTX_Application=" + desktop, erin.Get("/site/retryPopulator.aspx"));
 			erin.Get("/site/launcher.aspx?CTX_Application=" + desktop);
 			Assert.Contains("[Lab desktop]", erin.Get("/site/launch.aspx?CTX_Application=" + desktop));
@@ -129,10 +139,13 @@ namespace SiteSessions.Tests
 			string launcher = heidi.Get("/site/" + WebUtility.HtmlDecode(link));
 			string launch = Regex.Match(launcher, "replace\\('(/site/launch\\.aspx[^']*)'").Groups[1].Value;
 			Assert.Contains("[Notepad]", heidi.Get(launch));
+			heidi.Get("/site/directLaunch.aspx");
+			Assert.Contains("You have logged off", heidi.Follow("logOffLink"));
 		}
 
-		/// <summary>The embedded launch page holds the client at the size asked for (a size out
-		/// of range gives the default one), loading the launch file.</summary>
+		/// <summary>The embedded launch page holds the client (of the site's default client
+		/// packages) at the size asked for (a size out of range gives the default one), loading
+		/// the launch file.</summary>
 		[Fact]
 		public void EmbeddedLaunchPage_HoldsTheClientWithTheLaunchFile()
 		{
@@ -150,7 +163,7 @@ namespace SiteSessions.Tests
 		public void SessionSettings_AreSavedAndShowInTheNextLaunchFile()
 		{
 			Browser ivan = site.LogOn("ivan");
-			string menu = ivan.Get("/site/preferences.aspx");
+			string menu = ivan.Follow("navSettings");
 			Assert.Contains("sessionSettings.aspx", menu);
 			string fields = "submitMode=ok&slWindowColor=8&slAudio=AudioHigh&chkPrinter=On&slKeyPassthrough=Remote";
 			Assert.Contains("Some settings are not valid", ivan.PostForm("/site/sessionSettings.aspx", fields + "&slBandwidth=custom&slWindowSize=custom&txtDesiredHRES=5&txtDesiredVRES=5"));
@@ -199,6 +212,17 @@ namespace SiteSessions.Tests
 			Assert.Contains("ClientType=Ica-Local&ForcedClient=true", judy.Cookie("WIUser"));
 		}
 
+		/// <summary>Each function that the page calls is defined in the site's script (javascript.aspx).</summary>
+		private static void AssertScriptDefines(Browser browser, string page, params string[] functions)
+		{
+			string script = browser.Get("/site/javascript.aspx");
+			foreach (string function in functions)
+			{
+				Assert.Contains(function + "(", page);
+				Assert.Contains("function " + function + "(", script);
+			}
+		}
+
 		/// <summary>
 		/// The site served by scripts/serve-site on free ports in a run folder of its own, from the
 		/// assemblies this test project built; the administrator's settings are added to its
@@ -228,7 +252,7 @@ namespace SiteSessions.Tests
 				start.EnvironmentVariables["SITE_NO_BUILD"] = "1";
 				Assert.Equal(0, Run(start));
 				File.AppendAllText(Path.Combine(run, "site", "conf", "WebInterface.conf"), "\nWorkspaceControl=On\nAllowCustomizeReconnectAtLogin=On\n"
-					+ "AllowCustomizeReconnectButton=On\nAllowCustomizeLogOff=On\nEnablePassthroughURLs=On\nClientIcaJava=Directory:Java\nClientStreamingWin32=Directory:Streaming\n");
+					+ "AllowCustomizeReconnectButton=On\nAllowCustomizeLogOff=On\nEnablePassthroughURLs=On\n");
 			}
 
 			/// <summary>
@@ -307,6 +331,13 @@ namespace SiteSessions.Tests
 			{
 				string token = Regex.Match(Get(formPage ?? path), "name=\"SESSION_TOKEN\" value=\"(\\w+)\"").Groups[1].Value;
 				return Send(path, "SESSION_TOKEN=" + token + "&" + fields);
+			}
+
+			/// <summary>Follows the link (or loads the frame) with the id on the page last shown.</summary>
+			public string Follow(string id)
+			{
+				string href = Regex.Match(Page, "id=\"" + id + "\"[^>]* (?:href|src)=\"([^\"]*)\"").Groups[1].Value;
+				return Get(new Uri(new Uri(Url), WebUtility.HtmlDecode(href)).ToString());
 			}
 
 			/// <summary>The value of the site's cookie (empty when it has none).</summary>
