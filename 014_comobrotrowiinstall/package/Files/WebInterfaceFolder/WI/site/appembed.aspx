@@ -4,7 +4,7 @@
 <script runat="server">
 // An embedded launch (CTX_Application, CTX_WindowWidth and CTX_WindowHeight, Title): the page
 // holding the client, which takes the launch file from launch.aspx (or, for the embedded remote
-// desktop client, its connection settings).
+// desktop client, its connection settings); the Java client is started by the site's script.
 AppEmbedControl viewControl;
 
 void Page_Load(object sender, EventArgs e)
@@ -33,6 +33,7 @@ string rdpParams()
 <head>
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8">
 <title><%= html(Request.QueryString["Title"]) %></title>
+<%= scripts() %>
 <script type="text/javascript">
 <% if (viewControl.redirectUrl != null) { %>
 top.location.replace("<%= viewControl.redirectUrl %>");

@@ -43,7 +43,7 @@ string resource(ResourceControl r)
 string folderLink(FolderInfo f)
 {
 	return "<li class=\"folder\"><a href=\"default.aspx?CTX_CurrentFolder=" + HttpUtility.UrlEncode(f.getDisplayPath() + f.getDisplayName()) + "\">"
-		+ html(f.getDisplayName()) + "</a></li>";
+		+ "<img src=\"" + viewControl.folderIconPath + "\" alt=\"\">" + html(f.getDisplayName()) + "</a></li>";
 }
 </script>
 <!DOCTYPE html>
@@ -81,7 +81,8 @@ string folderLink(FolderInfo f)
 <div id="breadcrumbs"><%= viewControl.breadCrumbTrail %></div>
 <% } %>
 <% if (viewControl.treeViewMarkup != null) { %>
-<ul id="treeView"><%= viewControl.treeViewMarkup %></ul>
+<%= viewControl.treeViewMarkup %>
+<script type="text/javascript">initTreeView("<%= com.obrotro.wing.util.WebUtilities.escapeJavascript(viewControl.treeViewInitialFolder) %>");</script>
 <% } else { %>
 <ul id="resources">
 <% if (viewControl.folders != null) foreach (FolderInfo f in viewControl.folders) { %><%= folderLink(f) %>

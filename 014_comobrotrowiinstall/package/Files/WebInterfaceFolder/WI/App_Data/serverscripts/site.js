@@ -1,6 +1,6 @@
 // The site's page scripts, served by javascript.aspx: launching through the hidden launch frame,
 // reconnecting, the launches that wait while a desktop starts, the restart question, the feedback
-// area and the logon form.
+// area, the tree view, the embedded client's start and the logon form.
 var lastActivity = new Date().getTime();
 var pageLoadTime = lastActivity;
 var lightboxText;
@@ -121,6 +121,81 @@ function clearFeedback() {
 	if (feedback) {
 		feedback.style.display = "none";
 	}
+}
+
+// The tree view: a folder's link opens and closes it (the style sheet hides a closed folder's
+// list), and its arrow shows which and is lit under the mouse. A resource's icon in the
+// tree is a transparent image that names the icon; the icons of a list show when it opens.
+function toggleTreeNode(link) {
+	link.className = link.className == "folderClose" ? "folderOpen" : "folderClose";
+	if (link.className == "folderOpen") {
+		showTreeNodeIcons(link.parentNode.getElementsByTagName("ul")[0]);
+	}
+	updateMouseoverTreeNodePicture(link);
+}
+
+function updateMouseoverTreeNodePicture(link) {
+	setTreeNodePicture(link, "Over");
+}
+
+function updateMouseoutTreeNodePicture(link) {
+	setTreeNodePicture(link, "");
+}
+
+function setTreeNodePicture(link, state) {
+	link.getElementsByTagName("img")[0].src = "../media/Folder" + (link.className == "folderOpen" ? "Open" : "Closed") + "Arrow" + state + ".gif";
+}
+
+function showTreeNodeIcons(list) {
+	for (var i = 0; i < list.children.length; i++) {
+		var images = list.children[i].className == "folder" ? [] : list.children[i].getElementsByTagName("img");
+		for (var j = 0; j < images.length; j++) {
+			if (images[j].name) {
+				images[j].src = images[j].name;
+			}
+		}
+	}
+}
+
+// The tree at its start: the top level's icons show, and the folders down to the current one
+// (its path, e.g. \Office\Editors\) are open.
+function initTreeView(folder) {
+	var list = document.getElementById("treeView");
+	showTreeNodeIcons(list);
+	var names = folder.split("\\");
+	for (var i = 0; i < names.length && list != null; i++) {
+		if (names[i] == "") {
+			continue;
+		}
+		var items = list.children;
+		list = null;
+		for (var j = 0; j < items.length; j++) {
+			var link = items[j].getElementsByTagName("a")[0];
+			if (items[j].className == "folder" && link.title == names[i]) {
+				toggleTreeNode(link);
+				setTreeNodePicture(link, "");
+				list = items[j].getElementsByTagName("ul")[0];
+			}
+		}
+	}
+}
+
+// The embedded launch page (appembed.aspx) with the Java client calls these once it has loaded,
+// so that the session starts at once: the client takes the keyboard; IE starts a control at once
+// only when a script file writes it, so there it is written again from here first.
+function onInit() {
+	var client = document.getElementById("javaClient");
+	if (client) {
+		client.focus();
+	}
+}
+
+function onInitIE() {
+	var client = document.getElementById("javaClient");
+	if (client) {
+		client.outerHTML = client.outerHTML;
+	}
+	onInit();
 }
 
 // The logon form: the user name and password are for the explicit logon only.
