@@ -1,6 +1,7 @@
 <%@ Page Language="C#" %>
 <%@ Import Namespace="com.obrotro.wi.controls" %>
 <%@ Import Namespace="com.obrotro.wing.webpn" %>
+<%@ Import Namespace="com.obrotro.wi.types" %>
 <!-- #include virtual="~/App_Data/serverscripts/include.aspxf" -->
 <script runat="server">
 ApplistPageControl viewControl;
@@ -15,9 +16,14 @@ void Page_Load(object sender, EventArgs e)
 	searchBox = (SearchBoxControl) control("searchBoxControl");
 }
 
-/// A resource: its icon and name, launched through the launcher; while its launch waits for it to
-/// start, its progress image (its launch link once the user has to start it); for a desktop that
-/// may be restarted, the restart link.
+/// The full layout's view styles that a user may choose, in the order their links show (the
+/// desktops views are the site's choice, and show no links).
+static readonly ApplicationView[] viewStyles = { ApplicationView.ICONS, ApplicationView.DETAILS, ApplicationView.LIST, ApplicationView.TREE, ApplicationView.GROUPS };
+
+/// A resource: its icon and name, launched through the launcher, with its description in the
+/// details view; while its launch waits for it to start, its progress image (its launch link once
+/// the user has to start it); for a desktop that may be restarted, the restart link; for a search
+/// result, its folder.
 string resource(ResourceControl r)
 {
 	string id = r.getEncodedAppId();
@@ -27,6 +33,10 @@ string resource(ResourceControl r)
 		entry += "<img id=\"spinner_" + id + "\" class=\"spinner\" src=\"" + r.getDelayedLaunchImgSrc() + "\" alt=\"\">";
 	}
 	entry += r.iconImg + "<span>" + html(viewControl.getTruncatedName(r.name)) + "</span></a>";
+	if (viewControl.currentViewStyle == ApplicationView.DETAILS && r.description != null)
+	{
+		entry += " <span class=\"description\">" + html(r.description) + "</span>";
+	}
 	DelayedLaunchResourceControl delayed = r as DelayedLaunchResourceControl;
 	if (delayed != null && delayed.launchHtmlLink != null)
 	{
@@ -36,6 +46,10 @@ string resource(ResourceControl r)
 	{
 		entry += " <a id=\"restart_" + id + "\" class=\"restartLink\" " + com.obrotro.wi.pageutils.UIUtils.getApplistConfirmRestartLinkFragment(wiContext, r, com.obrotro.wi.pageutils.SessionToken.get(wiContext))
 			+ ">" + html(text("RestartDesktop")) + "</a>";
+	}
+	if (r.pathUrl != null)
+	{
+		entry += " <a id=\"path_" + id + "\" class=\"searchPath\" href=\"" + r.pathUrl + "\">" + html(r.pathText) + "</a>";
 	}
 	return entry + "</li>";
 }
@@ -70,15 +84,27 @@ string folderLink(FolderInfo f)
 <p id="hint"><%= viewControl.hintText %></p>
 <% } %>
 <div id="appList">
+<% if (viewControl.showRefresh) { %>
+<p><a id="refreshLink" href="default.aspx?CTX_Refresh=On"><%= html(text("Refresh")) %></a></p>
+<% } %>
 <% if (viewControl.getSearchTabSelected()) { %>
 <p id="searchResultsSummary"><%= html(wiContext.getString("SearchResultsSummary", new object[] { viewControl.searchControl.nStartCurrentSearchResults, viewControl.searchControl.nEndCurrentSearchResults, viewControl.searchControl.nTotal, viewControl.searchControl.searchQuery })) %></p>
 <ul id="searchResults">
 <% foreach (ResourceControl r in viewControl.searchControl.resources) { %><%= resource(r) %>
 <% } %>
 </ul>
+<p id="searchPages"><% if (viewControl.searchControl.showPreviousLink) { %><a id="searchPrevious" href="default.aspx?CTX_SearchPageNumber=<%= viewControl.searchControl.currentPageNumber - 1 %>"><%= html(text("Previous")) %></a> <% } %>
+<% if (viewControl.searchControl.showNextLink) { %><a id="searchNext" href="default.aspx?CTX_SearchPageNumber=<%= viewControl.searchControl.currentPageNumber + 1 %>"><%= html(text("Next")) %></a><% } %></p>
 <% } else { %>
 <% if (viewControl.breadCrumbTrail != null) { %>
 <div id="breadcrumbs"><%= viewControl.breadCrumbTrail %></div>
+<% } %>
+<% if (viewControl.lowGraphics) { %>
+<% if (viewControl.showLowGraphicsChangeView) { %>
+<p><a id="changeViewLink" href="viewStyleSettings.aspx"><%= html(text("ScreenTitleChangeView")) %></a></p>
+<% } %>
+<% } else if (viewControl.showChangeView) { %>
+<p id="viewStyles"><% foreach (ApplicationView style in viewStyles) if (viewControl.allowedViewStyles.contains(style)) { %><a id="viewStyle_<%= style %>"<%= style == viewControl.currentViewStyle ? " class=\"currentViewStyle\"" : "" %> href="default.aspx?CTX_CurrentViewStyle=<%= style %>"><%= html(text("ViewStyle" + style)) %></a> <% } %></p>
 <% } %>
 <% if (viewControl.treeViewMarkup != null) { %>
 <%= viewControl.treeViewMarkup %>
@@ -87,9 +113,16 @@ string folderLink(FolderInfo f)
 <ul id="resources">
 <% if (viewControl.folders != null) foreach (FolderInfo f in viewControl.folders) { %><%= folderLink(f) %>
 <% } %>
-<% if (viewControl.resources != null) foreach (ResourceControl r in viewControl.resources) { %><%= resource(r) %>
+<% if (viewControl.resourceGroups == null && viewControl.resources != null) foreach (ResourceControl r in viewControl.resources) { %><%= resource(r) %>
 <% } %>
 </ul>
+<% if (viewControl.resourceGroups != null) foreach (ResourceGroupControl g in viewControl.resourceGroups) { %>
+<h3 class="groupTitle"><%= html(g.title) %></h3>
+<ul class="resourceGroup">
+<% foreach (ResourceControl r in g.contents) { %><%= resource(r) %>
+<% } %>
+</ul>
+<% } %>
 <% } %>
 <% if (viewControl.messageKey != null) { %>
 <p id="appListMessage"><%= html(text(viewControl.messageKey)) %></p>
