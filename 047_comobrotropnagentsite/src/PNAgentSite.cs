@@ -95,17 +95,18 @@ namespace com.obrotro.pnagent.site
 			StaticEnvironmentAdaptor env = (StaticEnvironmentAdaptor) context.Application[AppAttributeKey.STATIC_ADAPTOR];
 			string contentType = XML_TYPE;
 			string reply;
+			string clientAddress = context.Request.UserHostAddress;
 			if (kind == "enum")
 			{
-				reply = enumerate(service, xml, token);
+				reply = enumerate(service, xml, token, clientAddress);
 			}
 			else if (kind == "reconnect")
 			{
-				reply = reconnect(service, xml, token);
+				reply = reconnect(service, xml, token, clientAddress);
 			}
 			else if (kind == "launch")
 			{
-				reply = launch(service, env, xml, token, out contentType);
+				reply = launch(service, env, xml, token, clientAddress, out contentType);
 			}
 			else if (kind == "changePassword")
 			{
@@ -113,7 +114,7 @@ namespace com.obrotro.pnagent.site
 			}
 			else
 			{
-				reply = powerOff(service, xml, token);
+				reply = powerOff(service, xml, token, clientAddress);
 			}
 			context.Response.ContentType = contentType;
 			context.Response.ContentEncoding = System.Text.Encoding.UTF8;
@@ -127,12 +128,22 @@ namespace com.obrotro.pnagent.site
 			return identity != null && identity.IsAuthenticated ? new WindowsToken(identity) : null;
 		}
 
+		/// <summary>
+		/// The request's client device gets the address the request came from (clientAddress), as
+		/// the engine's client proxy and address map rules see it.
+		/// </summary>
+		private static void setDetectedAddress(Request request, string clientAddress)
+		{
+			request.getContext().getClientDevice().setDetectedAddress(new Address(clientAddress));
+		}
+
 		/// <summary> The user's resources (NFuse RequestAppData), or the NFuse error.</summary>
-		public static string enumerate(PNAgentService service, string xml, AccessToken token)
+		public static string enumerate(PNAgentService service, string xml, AccessToken token, string clientAddress)
 		{
 			try
 			{
 				EnumerationRequest request = service.parseEnumerationRequest(xml, token);
+				setDetectedAddress(request, clientAddress);
 				return service.generateEnumerationResponse(request.getAllResources());
 			}
 			catch (java.lang.Exception e)
@@ -142,11 +153,12 @@ namespace com.obrotro.pnagent.site
 		}
 
 		/// <summary> The user's sessions to reconnect to (NFuse RequestReconnectSessionData), or the NFuse error.</summary>
-		public static string reconnect(PNAgentService service, string xml, AccessToken token)
+		public static string reconnect(PNAgentService service, string xml, AccessToken token, string clientAddress)
 		{
 			try
 			{
 				ReconnectRequest request = service.parseReconnectRequest(xml, token);
+				setDetectedAddress(request, clientAddress);
 				return service.generateReconnectResponse(request.getReconnectableSessions());
 			}
 			catch (java.lang.Exception e)
@@ -161,12 +173,13 @@ namespace com.obrotro.pnagent.site
 		/// clients asked for, else on a server (an .ica file, over the request's ICA template from
 		/// the site's conf folder); the NFuse error when it cannot.
 		/// </summary>
-		public static string launch(PNAgentService service, StaticEnvironmentAdaptor env, string xml, AccessToken token, out string contentType)
+		public static string launch(PNAgentService service, StaticEnvironmentAdaptor env, string xml, AccessToken token, string clientAddress, out string contentType)
 		{
 			contentType = XML_TYPE;
 			try
 			{
 				LaunchRequest request = service.parseLaunchRequest(xml, token);
+				setDetectedAddress(request, clientAddress);
 				ClientType clientType = ClientType.ICA_30;
 				ResourceInfo target = request.getTarget();
 				if (target is ApplicationInfo && request.getClientTypes().contains(ClientType.RADE)
@@ -217,11 +230,13 @@ namespace com.obrotro.pnagent.site
 		}
 
 		/// <summary> Powers off the desktop of a MachineControl RequestPowerOffMachine, or the MachineControl error.</summary>
-		public static string powerOff(PNAgentService service, string xml, AccessToken token)
+		public static string powerOff(PNAgentService service, string xml, AccessToken token, string clientAddress)
 		{
 			try
 			{
-				return service.parseDesktopControlRequest(xml, token).getResponse();
+				DesktopControlRequest request = service.parseDesktopControlRequest(xml, token);
+				setDetectedAddress(request, clientAddress);
+				return request.getResponse();
 			}
 			catch (java.lang.Exception e)
 			{

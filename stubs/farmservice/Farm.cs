@@ -123,8 +123,9 @@ namespace StandIn.Farm
 
 		/// <summary>
 		/// The user the credentials name; null for a guest. A password, when given, must be the
-		/// user's (cleartext or ctx1); needPassword refuses credentials without one. A user whose
-		/// password has expired is refused until it is changed.
+		/// user's (cleartext or ctx1), or empty where the farm trusts requests; needPassword
+		/// refuses credentials without one. A user whose password has expired is refused until it
+		/// is changed.
 		/// </summary>
 		public FarmData.User Identify(Credentials c, string[] basic, bool needPassword)
 		{
@@ -162,7 +163,10 @@ namespace StandIn.Farm
 			else
 			{
 				user = FindUser(c.UserName, c.Domain);
-				if (user == null || (c.Password == null ? needPassword : !passwordMatches(user, c)))
+				// A farm that trusts the web server takes its word for a user it names with an empty
+				// password (one the gateway logged on with a smart card).
+				bool vouched = Data.TrustRequests && c.Password == "";
+				if (user == null || (c.Password == null ? needPassword : !vouched && !passwordMatches(user, c)))
 				{
 					throw new FarmError("failed-credentials");
 				}

@@ -8,7 +8,7 @@ namespace StandIn.Farm
 {
 	/// <summary>
 	/// The data file: a Farm element (name, trust-requests="true" to take Windows account IDs
-	/// without a password) holding, in any order:
+	/// without a password, and users named with an empty password) holding, in any order:
 	///   Capability   text: a capability id the service reports.
 	///   Server       name, ip, dns, port: a host that runs published resources.
 	///   User         name, domain, password; expired="true" (must change it first),

@@ -70,26 +70,26 @@ namespace PNAgent.Tests
 		private string Launch(string resource, string clientType, out string contentType, string options = "")
 		{
 			return PNAgentSite.launch(service, new TestSite(), "<?xml version=\"1.0\" encoding=\"UTF-8\"?><PNAgentResourceRequest><Resource>" + resource
-				+ "</Resource><ClientType>" + clientType + "</ClientType>" + Alice + "<ClientName>client1</ClientName>" + options + "</PNAgentResourceRequest>", null, out contentType);
+				+ "</Resource><ClientType>" + clientType + "</ClientType>" + Alice + "<ClientName>client1</ClientName>" + options + "</PNAgentResourceRequest>", null, "127.0.0.1", out contentType);
 		}
 
 		[Fact]
 		public void Enumeration_ResourcesInFolderOrder_WrongPasswordGetsError()
 		{
-			string reply = PNAgentSite.enumerate(service, Enum(Alice), null);
+			string reply = PNAgentSite.enumerate(service, Enum(Alice), null, "127.0.0.1");
 			Assert.Equal(new[] { "AliceDesktop", "Handbook", "Player", "Notepad" }, System.Text.RegularExpressions.Regex.Matches(reply, "<InName>([^<]*)</InName>").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value));
 			Assert.Contains("<ClientType>ica30</ClientType><ClientType>rade</ClientType>", reply);
 			Assert.Contains("<PermissionId>machine-poweroff</PermissionId>", reply);
 			Assert.Contains("<IconData size=\"32\" bpp=\"4\" format=\"raw\">R0lGODlh", reply);
-			Assert.Contains("<ResponseError><ErrorId>failed-credentials</ErrorId></ResponseError>", PNAgentSite.enumerate(service, Enum(Alice.Replace("alice-pw1", "wrong")), null));
-			Assert.Contains("<InName>Notepad</InName>", PNAgentSite.enumerate(service, NFuse("<RequestAppData><ClientType>ica30</ClientType>" + Alice + "</RequestAppData>"), null));
+			Assert.Contains("<ResponseError><ErrorId>failed-credentials</ErrorId></ResponseError>", PNAgentSite.enumerate(service, Enum(Alice.Replace("alice-pw1", "wrong")), null, "127.0.0.1"));
+			Assert.Contains("<InName>Notepad</InName>", PNAgentSite.enumerate(service, NFuse("<RequestAppData><ClientType>ica30</ClientType>" + Alice + "</RequestAppData>"), null, "127.0.0.1"));
 		}
 
 		[Fact]
 		public void Enumeration_DisabledApplicationAndSequenceNumbers()
 		{
 			StartService("<App name=\"Notepad\"", "<App disabled=\"true\" name=\"Notepad\"");
-			string reply = PNAgentSite.enumerate(service, Enum(Alice), null);
+			string reply = PNAgentSite.enumerate(service, Enum(Alice), null, "127.0.0.1");
 			Assert.Contains("<InName>Notepad</InName><FName>Notepad</FName><Details><Settings appisdisabled=\"true\"", reply);
 			Assert.Contains("<InName>Player</InName><FName>Media player</FName><Details><Settings appisdisabled=\"false\"", reply);
 			Assert.Equal(new[] { "3", "4", "2", "1" }, Regex.Matches(reply, "<SeqNo>([^<]*)</SeqNo>").Cast<Match>().Select(m => m.Groups[1].Value));
@@ -99,17 +99,17 @@ namespace PNAgent.Tests
 		public void FarmDataWithoutIcons_ListsAndLaunches()
 		{
 			StartService("<Icon [^>]*>[^<]*</Icon>", "");
-			Assert.Contains("<IconData size=\"32\" bpp=\"4\" format=\"raw\">", PNAgentSite.enumerate(service, Enum(Alice), null));
+			Assert.Contains("<IconData size=\"32\" bpp=\"4\" format=\"raw\">", PNAgentSite.enumerate(service, Enum(Alice), null, "127.0.0.1"));
 			Assert.Contains("\r\nInitialProgram=#Notepad\r\n", Launch("Notepad", "ica30", out _));
 		}
 
 		[Fact]
 		public void ErrorReplies_InTheRequestsProtocol()
 		{
-			Assert.Contains("<ErrorId>expired-credentials</ErrorId>", PNAgentSite.enumerate(service, Enum(Alice.Replace("alice", "bob")), null));
-			Assert.Contains("<ErrorId>bad-request</ErrorId>", PNAgentSite.reconnect(service, "<RequestReconnectSessionData>", null));
+			Assert.Contains("<ErrorId>expired-credentials</ErrorId>", PNAgentSite.enumerate(service, Enum(Alice.Replace("alice", "bob")), null, "127.0.0.1"));
+			Assert.Contains("<ErrorId>bad-request</ErrorId>", PNAgentSite.reconnect(service, "<RequestReconnectSessionData>", null, "127.0.0.1"));
 			Assert.Contains("<MachineControlProtocol version=\"1.0\"><ResponseError><ErrorId>failed-credentials</ErrorId>", PNAgentSite.powerOff(service, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><MachineControlProtocol version=\"1.0\"><RequestPowerOffMachine>"
-				+ "<MachineName>Farm1:AliceDesktop</MachineName>" + Alice.Replace("alice-pw1", "wrong") + "</RequestPowerOffMachine></MachineControlProtocol>", null));
+				+ "<MachineName>Farm1:AliceDesktop</MachineName>" + Alice.Replace("alice-pw1", "wrong") + "</RequestPowerOffMachine></MachineControlProtocol>", null, "127.0.0.1"));
 		}
 
 		[Fact]
@@ -153,7 +153,7 @@ namespace PNAgent.Tests
 		public void ReconnectableSessions_TheDisconnectedOnes()
 		{
 			string reply = PNAgentSite.reconnect(service, NFuse("<RequestReconnectSessionData>" + Alice + "<ClientName>client1</ClientName>"
-				+ "<ServerType>all</ServerType><ClientType>ica30</ClientType><SessionType>disconnected</SessionType></RequestReconnectSessionData>"), null);
+				+ "<ServerType>all</ServerType><ClientType>ica30</ClientType><SessionType>disconnected</SessionType></RequestReconnectSessionData>"), null, "127.0.0.1");
 			Assert.Contains("<AppData type=\"session\">", reply);
 			Assert.Contains("<HostId type=\"name\">SRV1</HostId>", reply);
 		}
@@ -174,7 +174,7 @@ namespace PNAgent.Tests
 			Launch("AliceDesktop", "ica30", out _);
 			Assert.Single(farm.Farm.Sessions, s => s.Resource.Name == "AliceDesktop");
 			string reply = PNAgentSite.powerOff(service, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><MachineControlProtocol version=\"1.0\"><RequestPowerOffMachine>"
-				+ "<MachineName>Farm1:AliceDesktop</MachineName>" + Alice + "</RequestPowerOffMachine></MachineControlProtocol>", null);
+				+ "<MachineName>Farm1:AliceDesktop</MachineName>" + Alice + "</RequestPowerOffMachine></MachineControlProtocol>", null, "127.0.0.1");
 			Assert.Contains("<ResponsePowerOffMachine />", reply);
 			Assert.DoesNotContain(farm.Farm.Sessions, s => s.Resource.Name == "AliceDesktop");
 		}

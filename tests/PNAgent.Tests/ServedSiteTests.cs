@@ -53,10 +53,18 @@ namespace PNAgent.Tests
 				+ "<Resource>Notepad</Resource><ClientType>ica30</ClientType>" + Alice + "<LogonMethod>smartcard_prompt</LogonMethod></PNAgentResourceRequest>")));
 		}
 
+		/// <summary>A launch from 127.0.0.1 goes through the proxy that the site's ClientProxy names for that subnet.</summary>
+		[Fact]
+		public void LaunchFromASubnetWithAProxy_GivesThatProxyInTheIcaFile()
+		{
+			Serve(port => Assert.Contains("\r\nProxyType=SOCKS\r\nProxyHost=socks.example.test:1080\r\n", Post(port, "launch.aspx", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><PNAgentResourceRequest>"
+				+ "<Resource>Notepad</Resource><ClientType>ica30</ClientType>" + Alice + "</PNAgentResourceRequest>")), "ClientProxy=127.0.0.0/255.0.0.0,SOCKS,socks.example.test:1080,*,None,-");
+		}
+
 		private const string Alice = "<Credentials><UserName>alice</UserName><Password encoding=\"cleartext\">alice-pw1</Password><Domain type=\"NT\">TESTDOM</Domain></Credentials>";
 
-		/// <summary> Runs the test on the site served on a free port, stopped after.</summary>
-		private void Serve(Action<int> test)
+		/// <summary> Runs the test on the site served on a free port (with the settings added to its conf), stopped after.</summary>
+		private void Serve(Action<int> test, string settings = "")
 		{
 			string run = Path.Combine(Path.GetTempPath(), "pnagent-" + Guid.NewGuid().ToString("N"));
 			int port = FarmTestSupport.FreePort();
@@ -66,6 +74,7 @@ namespace PNAgent.Tests
 			start.EnvironmentVariables["PNAGENT_FASTCGI_PORT"] = FarmTestSupport.FreePort().ToString();
 			start.EnvironmentVariables["PNAGENT_FARM_PORT"] = FarmTestSupport.FreePort().ToString();
 			start.EnvironmentVariables["PNAGENT_NO_BUILD"] = "1";
+			start.EnvironmentVariables["PNAGENT_SETTINGS"] = settings;
 			try
 			{
 				Assert.Equal(0, Run(start));

@@ -168,17 +168,32 @@ namespace Site.Tests
 	/// <summary>
 	/// Logon through the gateway (scripts/serve-site with SITE_AUTH_POINT=AccessGateway; the
 	/// gateway's authentication service stand-in with stubs/gatewayauth/site-sessions.xml, where
-	/// alice has the gateway session AGSESSION-SITE1), and logoff from the gateway and from the site.
+	/// alice has the gateway sessions AGSESSION-SITE1 and AGSESSION-SITE2), explicit and with a
+	/// smart card, and logoff from the gateway and from the site. The site's farm trusts the site's
+	/// requests, since a smart card logon at the gateway passes no password.
 	/// </summary>
 	public class GatewaySiteTests : IClassFixture<GatewaySiteTests.Site>
 	{
 		public sealed class Site : IDisposable
 		{
-			public readonly ServedSite Served = new ServedSite("SITE_AUTH_POINT=AccessGateway", "SITE_GATEWAY_PORT=" + ServedSite.FreePort());
+			private readonly string farm = Path.GetTempFileName();
+			public readonly ServedSite Served;
+
+			public Site()
+			{
+				string root = AppDomain.CurrentDomain.BaseDirectory;
+				while (!File.Exists(Path.Combine(root, "stubs", "farmservice", "site-farm.xml")))
+				{
+					root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+				}
+				File.WriteAllText(farm, File.ReadAllText(Path.Combine(root, "stubs", "farmservice", "site-farm.xml")).Replace("<Farm name=\"Farm1\">", "<Farm name=\"Farm1\" trust-requests=\"true\">"));
+				Served = new ServedSite("SITE_AUTH_POINT=AccessGateway", "SITE_GATEWAY_PORT=" + ServedSite.FreePort(), "SITE_FARM_DATA=" + farm);
+			}
 
 			public void Dispose()
 			{
 				Served.Dispose();
+				File.Delete(farm);
 			}
 		}
 
@@ -217,6 +232,26 @@ namespace Site.Tests
 			Assert.Contains("Logged on as: alice", b.Get("agesso.aspx").Text);
 			Assert.Contains("id=\"closeWindow\"", b.Follow("navLogout").Text);
 			Assert.Equal("You could not be logged on through the gateway.", b.Get("/auth/login.aspx").Text);
+		}
+
+		/// <summary> The gateway's smart card logon: its user is logged on, and launches with the smart card.</summary>
+		[Fact]
+		public void SmartCardSignOnThroughTheGateway_LaunchesWithTheSmartCard()
+		{
+			string conf = File.ReadAllText(site.ConfFile);
+			File.WriteAllText(site.ConfFile, conf + "AGAuthenticationMethod=SmartCard\n");
+			try
+			{
+				Browser b = new Browser(site).Get("/auth/login.aspx");
+				b.Authorization = "ObrotroAGBasic " + Param("username", "alice") + ";" + Param("domain", "TESTDOM") + ";" + Param("AGESessionId", "AGSESSION-SITE2");
+				Assert.Contains("Logged on as: alice", b.Get("agesso.aspx").Text);
+				b.Get("default.aspx?CTX_CurrentFolder=%5COffice%5CEditors").Follow("Obrotro_002EMPS_002EApp_003AFarm1_002ENotepad");
+				Assert.Contains("\r\nUseSmartCard=On\r\n", b.Get(Regex.Match(b.Text, "document.location.replace\\('([^']*)'\\)").Groups[1].Value).Text);
+			}
+			finally
+			{
+				File.WriteAllText(site.ConfFile, conf);
+			}
 		}
 	}
 }

@@ -23,6 +23,10 @@ namespace com.obrotro.wi.pages.site {
 
     public override bool performImp() {
       String appId = LaunchUtilities.getCurrentLaunchApp(wiContext);
+      // Clear the launch info unless direct launch mode is in use
+      if (!LaunchUtilities.getDirectLaunchModeInUse(wiContext)) {
+        LaunchUtilities.clearSessionLaunchData(wiContext);
+      }
       UserContext userContext = SessionUtils.checkOutUserContext(wiContext);
       ResourceInfo resource = ResourceEnumerationUtils.getResource(appId, userContext);
       ICAFile icaFile = null;
