@@ -43,6 +43,14 @@ namespace com.obrotro.wing
 			return values.TryGetValue(name, out value) ? value : null;
 		}
 
+		/// <summary>
+		/// The names of the parameters set.
+		/// </summary>
+		public virtual string[] getParamNames()
+		{
+			return new List<string>(values.Keys).ToArray();
+		}
+
 		private static string quote(string value)
 		{
 			StringBuilder sb = new StringBuilder("\"");

@@ -18,7 +18,10 @@ namespace StandIn.Farm
 	///                be powered off by its users; one with starting="N" is still starting: its
 	///                next N launches (and N after each power-off) are asked to retry after
 	///                retry-delay="seconds" (default 1). Icon children: size, bpp, base64 raw data.
-	///                An App with package (its streaming profile's address) is streamed too.
+	///                An App with package (its streaming profile's address) is streamed too; an
+	///                App or Desktop with rdp="true" is offered to the remote desktop client too.
+	///                window="WIDTHxHEIGHT" and colors (16, 256, high or true): the window it opens
+	///                in, sent with its settings.
 	///   Document     name, title, folder, description, users, content (its address), Icon children.
 	///   Session      user (DOMAIN\name), app, server, state (active|disconnected): running at start.
 	///   STA          id, authority-type, ticket-types (space-separated), lifetime (seconds).
@@ -74,9 +77,15 @@ namespace StandIn.Farm
 			public Kind Kind;
 			public string Name, Title, Folder, Description, Content, Package;
 			public string[] Servers, Users;
-			public bool Disabled, PowerOff;
-			public int Starting, StartingLaunches, RetryDelay;
+			public bool Disabled, PowerOff, Rdp;
+			public int Starting, StartingLaunches, RetryDelay, WinWidth, WinHeight, WinColor;
 			public List<Icon> Icons = new List<Icon>();
+
+			/// <summary>The client types the resource is offered to.</summary>
+			public string[] ClientTypes
+			{
+				get { return Kind == Kind.Document ? new[] { "content" } : new[] { "ica30", Rdp ? "rdp" : null, Package != null ? "rade" : null }.Where(t => t != null).ToArray(); }
+			}
 		}
 
 		/// <summary>The icon of a resource whose data has none (a GIF, as 4-bpp icons are).</summary>
@@ -117,6 +126,15 @@ namespace StandIn.Farm
 						r.Users = split((string) e.Attribute("users"));
 						r.Disabled = (bool?) e.Attribute("disabled") ?? false;
 						r.PowerOff = (bool?) e.Attribute("poweroff") ?? false;
+						r.Rdp = (bool?) e.Attribute("rdp") ?? false;
+						string[] window = split(((string) e.Attribute("window"))?.Replace('x', ' '));
+						if (window.Length == 2)
+						{
+							r.WinWidth = int.Parse(window[0]);
+							r.WinHeight = int.Parse(window[1]);
+						}
+						// the protocol's colour codes
+						r.WinColor = new[] { 0, 1, 2, 4, 8 }[Array.IndexOf(new[] { "16", "256", "high", "true" }, (string) e.Attribute("colors")) + 1];
 						r.Starting = r.StartingLaunches = (int?) e.Attribute("starting") ?? 0;
 						r.RetryDelay = (int?) e.Attribute("retry-delay") ?? 1;
 						foreach (XElement i in e.Elements("Icon"))

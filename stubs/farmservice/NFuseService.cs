@@ -125,7 +125,7 @@ namespace StandIn.Farm
 			for (int i = 0; i < farm.Data.Resources.Count; i++)
 			{
 				FarmData.Resource res = farm.Data.Resources[i];
-				string[] clientTypes = res.Kind == FarmData.Kind.Document ? new[] { "content" } : res.Package != null ? new[] { "ica30", "rade" } : new[] { "ica30" };
+				string[] clientTypes = res.ClientTypes;
 				if (!farm.CanSee(user, everyone, res)
 					|| (r.AppName != null && !r.AppName.Any(n => Farm.same(n, res.Name)))
 					|| (r.ClientType != null && !r.ClientType.Any(t => clientTypes.Any(c => Farm.same(t, c)) || Farm.same(t, "all"))))
@@ -142,7 +142,8 @@ namespace StandIn.Farm
 				}
 				else if (wanted("defaults"))
 				{
-					d.Settings = new Settings[] { new Settings { appisdisabled = res.Disabled, appisdesktop = res.Kind == FarmData.Kind.Desktop, Folder = res.Folder, Description = res.Description } };
+					d.Settings = new Settings[] { new Settings { appisdisabled = res.Disabled, appisdesktop = res.Kind == FarmData.Kind.Desktop, Folder = res.Folder, Description = res.Description,
+						WinType = res.WinWidth > 0 ? "pixels" : null, WinWidth = res.WinWidth, WinHeight = res.WinHeight, WinColor = res.WinColor } };
 				}
 				FarmData.Icon legacy = res.Icons.FirstOrDefault(x => x.Size == 32 && x.Bpp == 4);
 				if (wanted("icon") && legacy != null)
@@ -171,7 +172,8 @@ namespace StandIn.Farm
 		/// <summary>
 		/// A server for a published application or desktop (the least loaded of its servers), or
 		/// the server of the caller's session to reconnect; the ticket tag names the launch. A
-		/// desktop that is still starting asks for the launch to be retried.
+		/// desktop that is still starting asks for the launch to be retried; a resource is launched
+		/// only with a client type it is offered to (ica30 where none is asked for).
 		/// </summary>
 		private ResponseAddress address(RequestAddress r, string[] basic)
 		{
@@ -180,6 +182,7 @@ namespace StandIn.Farm
 			{
 				throw new FarmError("bad-request");
 			}
+			string clientType = r.ClientType ?? "ica30";
 			Launch launch = new Launch { User = user, ClientName = r.ClientName };
 			SessionName name = r.Name.SessionName;
 			if (name != null)
@@ -196,7 +199,8 @@ namespace StandIn.Farm
 			else
 			{
 				launch.Resource = farm.FindResource(r.Name.AppName);
-				if (launch.Resource == null || launch.Resource.Kind == FarmData.Kind.Document || !farm.CanSee(user, false, launch.Resource))
+				if (launch.Resource == null || launch.Resource.Kind == FarmData.Kind.Document || !farm.CanSee(user, false, launch.Resource)
+					|| !launch.Resource.ClientTypes.Any(c => Farm.same(c, clientType)))
 				{
 					throw new FarmError("unspecified");
 				}
@@ -226,7 +230,7 @@ namespace StandIn.Farm
 			}
 			launch.Tag = farm.NewToken(16, HEX);
 			farm.Launches[launch.Tag] = launch;
-			ResponseAddress reply = new ResponseAddress { ServerType = "win32", ConnectionType = "tcp", ClientType = "ica30", TicketTag = launch.Tag };
+			ResponseAddress reply = new ResponseAddress { ServerType = "win32", ConnectionType = "tcp", ClientType = clientType, TicketTag = launch.Tag };
 			reply.ServerAddress = new ServerAddress { addresstype = type, Value = value };
 			return reply;
 		}

@@ -16,7 +16,8 @@ namespace SiteSessions.Tests
 	/// The site's session, delayed launch and settings jobs, as a user does them through the site
 	/// that scripts/serve-site serves (one start for all, farm stand-in data farm.xml: one user a
 	/// test). The site's administrator has turned on workspace control, the settings it offers
-	/// and shortcut (passthrough) URLs.
+	/// and shortcut (passthrough) URLs, and offers the remote desktop client and a streaming client
+	/// package.
 	/// </summary>
 	public class SiteSessionsTests : IClassFixture<SiteSessionsTests.ServedSite>
 	{
@@ -157,6 +158,22 @@ namespace SiteSessions.Tests
 			Assert.Contains("WIDTH=640 HEIGHT=480", judy.Get("/site/appembed.aspx?CTX_Application=" + NOTEPAD + "&CTX_WindowWidth=40000&CTX_WindowHeight=600"));
 		}
 
+		/// <summary>With the remote desktop client chosen (in Internet Explorer on Windows), the
+		/// embedded launch page's script gives the client the launch's settings; a streamed
+		/// embedded launch holds the streaming client.</summary>
+		[Fact]
+		public void EmbeddedLaunchPage_GivesEachClientWhatTheLaunchPrepared()
+		{
+			Browser kate = site.LogOn("kate", new Browser(site.Url) { UserAgent = "Mozilla/5.0 (Windows NT 10.0; WOW64; Trident/7.0; rv:11.0) like Gecko" });
+			kate.PostForm("/site/connectionSettings.aspx", "submitMode=ok&slClientType=Rdp-Embedded");
+			string launcher = kate.Follow("Obrotro_002EMPS_002EApp_003AFarm1_002EWordpad");
+			string page = kate.Get(Regex.Match(launcher, "appEmbed\\('([^']*)'").Groups[1].Value);
+			Assert.Contains("rdpClient.SecuredSettings2.StartProgram = \"#Wordpad\";\n", page);
+			Assert.Contains("rdpClient.AdvancedSettings2.RDPPort = 3389;\n", page);
+			string streamed = kate.Get("/site/appembed.aspx?CTX_Application=" + NOTEPAD + "&CTX_LaunchMethod=streaming");
+			Assert.Contains("classid=\"clsid:{0B5A1D5E-6C2F-4F0E-9A52-7C1E2D3F4A5B}\"", streamed);
+		}
+
 		/// <summary>The session settings are used by the next launch file; a window size out of
 		/// range is refused and changes nothing.</summary>
 		[Fact]
@@ -250,6 +267,7 @@ namespace SiteSessions.Tests
 				start.EnvironmentVariables["SITE_FARM_PORT"] = FreePort().ToString();
 				start.EnvironmentVariables["SITE_FARM_DATA"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "farm.xml");
 				start.EnvironmentVariables["SITE_NO_BUILD"] = "1";
+				start.EnvironmentVariables["SITE_CONF"] = "LaunchClients=Ica-Local,Rdp-Embedded\nClientStreamingWin32=Directory:Streaming,ClassID:{0B5A1D5E-6C2F-4F0E-9A52-7C1E2D3F4A5B}";
 				Assert.Equal(0, Run(start));
 				File.AppendAllText(Path.Combine(run, "site", "conf", "WebInterface.conf"), "\nWorkspaceControl=On\nAllowCustomizeReconnectAtLogin=On\n"
 					+ "AllowCustomizeReconnectButton=On\nAllowCustomizeLogOff=On\nEnablePassthroughURLs=On\n");
@@ -313,6 +331,7 @@ namespace SiteSessions.Tests
 		{
 			public readonly CookieContainer Cookies = new CookieContainer();
 			public string Url, Page = "", Token;
+			public string UserAgent = "Mozilla/5.0 (X11; Linux x86_64) SiteSessionsTests";
 			private readonly string site;
 
 			public Browser(string site)
@@ -355,7 +374,7 @@ namespace SiteSessions.Tests
 					HttpWebRequest request = (HttpWebRequest) WebRequest.Create(Url);
 					request.CookieContainer = Cookies;
 					request.AllowAutoRedirect = false;
-					request.UserAgent = "Mozilla/5.0 (X11; Linux x86_64) SiteSessionsTests";
+					request.UserAgent = UserAgent;
 					if (form != null)
 					{
 						byte[] body = Encoding.UTF8.GetBytes(form);

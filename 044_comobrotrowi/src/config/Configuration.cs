@@ -53,13 +53,13 @@ namespace com.obrotro.wi.config
 			{
 				throw new ConfigurationException("InvalidConfigurationValue", new Object[] { "DefaultLocale" });
 			}
-			farmConfigs = readFarms(values);
+			appAccessMethodConfig = new AppAccessMethodConfiguration(values);
+			clientDeploymentConfig = new ClientDeploymentConfiguration(values);
+			farmConfigs = readFarms(values, appAccessMethodConfig, clientDeploymentConfig);
 			globalConfig = readGlobal(values);
 			dmzRoutingPolicy = readRoutingPolicy(values);
 			clientProxyPolicy = readClientProxyPolicy(values);
 			authenticationConfig = new AuthenticationConfiguration(values);
-			appAccessMethodConfig = new AppAccessMethodConfiguration(values);
-			clientDeploymentConfig = new ClientDeploymentConfiguration(values);
 			clientConnectionConfig = new ClientConnectionConfiguration(values);
 			workspaceControlConfig = new WorkspaceControlConfiguration(values);
 			uiConfig = new UIConfiguration(values);
@@ -69,7 +69,12 @@ namespace com.obrotro.wi.config
 			diagnosticLoggerConfig = new DiagnosticLoggerConfiguration(values);
 		}
 
-		private static java.util.List readFarms(ConfigurationValues values)
+		/// <summary>
+		/// The farms, each launching with the clients the site offers: the remote client, the
+		/// streaming client where resources are streamed, the remote desktop client where it is a
+		/// launch client.
+		/// </summary>
+		private static java.util.List readFarms(ConfigurationValues values, AppAccessMethodConfiguration appAccessMethods, ClientDeploymentConfiguration clientDeployment)
 		{
 			java.util.List farms = new java.util.ArrayList();
 			for (int i = 1; values.getString("Farm" + i) != null; i++)
@@ -99,6 +104,14 @@ namespace com.obrotro.wi.config
 				MPSFarmConfig farm = new MPSFarmConfig(name, connections);
 				farm.setTicketTimeToLive(parseInt((String)parts.get("tickettimetolive"), farm.getTicketTimeToLive(), setting));
 				farm.setRadeTicketTimeToLive(parseInt((String)parts.get("radetickettimetolive"), farm.getRadeTicketTimeToLive(), setting));
+				if (appAccessMethods.isEnabledAppAccessMethod(AppAccessMethod.STREAMING))
+				{
+					farm.getClientTypes().add(ClientType.RADE);
+				}
+				if (clientDeployment.isEnabledClient(com.obrotro.wi.types.MPSClientType.EMBEDDED_RDP))
+				{
+					farm.getClientTypes().add(ClientType.RDP);
+				}
 				farms.add(farm);
 			}
 			return farms;
