@@ -9,7 +9,8 @@ using com.obrotro.wing.webpn;
 
 namespace com.obrotro.wi.pages.site {
   /// <summary>
-  /// The launch page (site/launch.aspx): the launch file (.ica) of the application or desktop
+  /// The launch page (site/launch.aspx, and site/radeLaunch.aspx for a streamed launch): the
+  /// launch file (.ica, or .rad when CTX_LaunchMethod is streaming) of the application or desktop
   /// that the query string names, for the client on the user's device. A desktop that the launcher
   /// has already started is launched from the launch information kept for it. A launch that fails,
   /// or of a resource no longer there, sends the user home with the error (the view follows
@@ -25,9 +26,19 @@ namespace com.obrotro.wi.pages.site {
       String appId = LaunchUtilities.getCurrentLaunchApp(wiContext);
       UserContext userContext = SessionUtils.checkOutUserContext(wiContext);
       ResourceInfo resource = ResourceEnumerationUtils.getResource(appId, userContext);
+      AppAccessMethod accessMethod = getAppAccessMethod(getLaunchMethod());
       ICAFile icaFile = null;
+      RADFile radFile = null;
       if (resource == null) {
-        handleLaunchError(new FeedbackMessage(MessageType.ERROR, "AppRemoved"), AppAccessMethod.REMOTE);
+        handleLaunchError(new FeedbackMessage(MessageType.ERROR, "AppRemoved"), accessMethod);
+      }
+      else if (accessMethod == AppAccessMethod.STREAMING) {
+        try {
+          radFile = userContext.convertToRADFile((StreamedAppLaunchInfo) userContext.launchApp(appId, new AppLaunchParams(ClientType.RADE)));
+        }
+        catch (java.lang.Exception e) {
+          handleLaunchError(LaunchUtilities.getLaunchErrorMessage(wiContext, e, resource), accessMethod);
+        }
       }
       else {
         try {
@@ -43,6 +54,10 @@ namespace com.obrotro.wi.pages.site {
         }
       }
       SessionUtils.returnUserContext(userContext);
+      if (radFile != null) {
+        writeRadFileContents(radFile, null);
+        return false;
+      }
       if (icaFile == null) {
         return true;
       }
