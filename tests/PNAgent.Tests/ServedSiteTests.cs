@@ -74,7 +74,7 @@ namespace PNAgent.Tests
 			start.EnvironmentVariables["PNAGENT_FASTCGI_PORT"] = FarmTestSupport.FreePort().ToString();
 			start.EnvironmentVariables["PNAGENT_FARM_PORT"] = FarmTestSupport.FreePort().ToString();
 			start.EnvironmentVariables["PNAGENT_NO_BUILD"] = "1";
-			start.EnvironmentVariables["PNAGENT_SETTINGS"] = settings;
+			start.EnvironmentVariables["PNAGENT_CONF"] = settings;
 			try
 			{
 				Assert.Equal(0, Run(start));
