@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -129,6 +130,25 @@ namespace Site.Tests
 			Assert.Equal("/site/changepassword.aspx", Submit(b, "submitMode=ok").Url.AbsolutePath);
 		}
 
+		/// <summary> The Messages link counts the waiting messages: the missing client's, and carol's password expiry.</summary>
+		[Fact]
+		public void WaitingExpiryMessage_CountedOnTheMessagesLink()
+		{
+			Assert.Contains(">Messages (1)</a>", LogOn("hank", "hank-pw1").Text);
+			Browser b = Submit(LogOn("carol", "carol-pw1"), "submitMode=cancel");
+			Assert.Contains("<a id=\"navMessages\" class=\"navButtonWarning\" href=\"messages.aspx\">Messages (2)</a>", b.Text);
+		}
+
+		/// <summary> The change password link of the account settings leads back there.</summary>
+		[Fact]
+		public void ChangePassword_FromTheAccountSettings_ReturnsThere()
+		{
+			Browser b = LogOn("frank", "frank-pw1").Follow("navSettings").Follow("accountSettings").Follow("changePassword");
+			Submit(b, "password=frank-pw1&passwordNew=frank-pw2&passwordConfirm=frank-pw2&submitMode=ok");
+			Assert.Contains("Your password has been changed.", b.Text);
+			Assert.Equal("/site/accountSettings.aspx", Submit(b, "submitMode=confirm").Url.AbsolutePath);
+		}
+
 		[Fact]
 		public void MessagesBeforeAndAfterLogon()
 		{
@@ -146,6 +166,28 @@ namespace Site.Tests
 				b = Submit(b, "submitMode=cancel").Follow("navMessages");
 				Assert.Equal("/site/messages.aspx", b.Url.AbsolutePath);
 				Assert.Contains("<li class=\"message Warning\">Your password expires in 3 days. <a id=\"chgPwdLink\"", b.Text);
+			}
+			finally
+			{
+				File.WriteAllText(site.ConfFile, conf);
+			}
+		}
+
+		/// <summary> The Java client's parts chosen before logon (the site's client is Java) stay when the settings are saved again.</summary>
+		[Fact]
+		public void LogonSettings_WithTheJavaClient_KeepItsPackages()
+		{
+			string conf = File.ReadAllText(site.ConfFile);
+			File.WriteAllText(site.ConfFile, conf + "LaunchClients=Ica-Java\nAllowCustomizeJavaClientPackages=On\n");
+			try
+			{
+				Browser b = new Browser(site).Get("/auth/login.aspx").Follow("navLoginSettings");
+				Submit(b, "chkJICAAudio=On&chkJICAPrinter=On&submitMode=ok");
+				string[] packages = Regex.Matches(b.Follow("navLoginSettings").Text, "name=\"(chkJICA\\w+)\" value=\"On\" checked").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+				Assert.Equal(new[] { "chkJICAAudio", "chkJICAPrinter" }, packages);
+				// saved again as the browser sends the form, with the boxes checked
+				Submit(b, string.Join("=On&", packages) + "=On&submitMode=ok");
+				Assert.Contains("name=\"chkJICAPrinter\" value=\"On\" checked", b.Follow("navLoginSettings").Text);
 			}
 			finally
 			{

@@ -3,8 +3,8 @@
 <%@ Import Namespace="com.obrotro.wi.localization" %>
 <!-- #include virtual="~/App_Data/serverscripts/include.aspxf" -->
 <script runat="server">
-// The settings a user may choose before logon: the language, the connection speed and
-// reconnecting at logon.
+// The settings a user may choose before logon: the language, the connection speed (custom where
+// the user's is none of the four, which saving keeps), reconnecting at logon and the client.
 LoginSettingsPageControl viewControl;
 
 void Page_Load(object sender, EventArgs e)
@@ -37,6 +37,7 @@ void Page_Load(object sender, EventArgs e)
 <option value="medium-high" <%= viewControl.getMediumHighBandwidthSelectedStr() %>><%= html(text("BandwidthMediumHigh")) %></option>
 <option value="medium" <%= viewControl.getMediumBandwidthSelectedStr() %>><%= html(text("BandwidthMedium")) %></option>
 <option value="low" <%= viewControl.getLowBandwidthSelectedStr() %>><%= html(text("BandwidthLow")) %></option>
+<% if (viewControl.showBandwidthCustom) { %><option value="custom" <%= viewControl.getNoneBandwidthSelectedStr() %>><%= html(text("BandwidthCustom")) %></option><% } %>
 </select></p>
 <% } %>
 <% if (viewControl.showReconnectOptions) { %>
@@ -47,6 +48,7 @@ void Page_Load(object sender, EventArgs e)
 <option value="DisconnectedAndActive" <%= viewControl.getAllSelectedStr() %>><%= html(text("ReconnectDisconnectedAndActive")) %></option>
 </select></p>
 <% } %>
+<!-- #include virtual="~/App_Data/serverscripts/clientSettings.aspxf" -->
 <p><button type="submit" id="btnSave" name="submitMode" value="ok"><%= html(text("Save")) %></button>
 <button type="submit" id="btnCancel" name="submitMode" value="cancel"><%= html(text("Cancel")) %></button></p>
 </form>

@@ -22,7 +22,7 @@ void Page_Load(object sender, EventArgs e)
 <form id="accountSettingsForm" method="post" action="accountSettings.aspx">
 <input type="hidden" name="<%= com.obrotro.wi.pageutils.SessionToken.ID_FORM %>" value="<%= com.obrotro.wi.pageutils.SessionToken.get(wiContext) %>">
 <% if (viewControl.getShowPasswordSection()) { %>
-<p><a id="changePassword" href="changepassword.aspx"><%= html(text("ChangePassword")) %></a></p>
+<p><a id="changePassword" href="changepassword.aspx?<%= com.obrotro.wi.pageutils.Constants.QSTR_FROM_ACCOUNT_SETTINGS %>=yes"><%= html(text("ChangePassword")) %></a></p>
 <% } %>
 <% if (viewControl.getShowAutoLoginSettings()) { %>
 <p><input type="checkbox" id="SilentAuthentication" name="SilentAuthentication" value="On" <%= viewControl.getAutoLoginCheckedStr() %>>

@@ -11,11 +11,6 @@ void Page_Load(object sender, EventArgs e)
 	runPage(c => new com.obrotro.wi.pages.site.ConnectionSettings(c));
 	viewControl = (ConnectionSettingsPageControl) control("viewControl");
 }
-
-string checkbox(string name, string checkedStr, string key)
-{
-	return "<p><input type=\"checkbox\" id=\"" + name + "\" name=\"" + name + "\" value=\"On\" " + checkedStr + "> <label for=\"" + name + "\">" + html(text(key)) + "</label></p>";
-}
 </script>
 <!DOCTYPE html>
 <html lang="<%= wiContext.getCurrentLocale().getLanguage() %>">
@@ -34,23 +29,7 @@ string checkbox(string name, string checkedStr, string key)
 <option value="DisconnectedAndActive" <%= viewControl.getReconnectButtonAllSelectedStr() %>><%= html(text("ReconnectDisconnectedAndActive")) %></option>
 </select></p>
 <% } %>
-<% ClientSettingsControl client = viewControl.clientSettingsControl; %>
-<% if (client.showClientType) { %>
-<p><label for="slClientType"><%= html(text("ClientType")) %></label>
-<select id="slClientType" name="slClientType">
-<% if (client.showICALocal) { %><option value="Ica-Local" <%= client.getClientICALocalSelectedStr() %>><%= html(text("ClientLocal")) %></option><% } %>
-<% if (client.showICAJava) { %><option value="Ica-Java" <%= client.getClientICAJavaSelectedStr() %>><%= html(text("ClientJava")) %></option><% } %>
-<% if (client.showRDPEmbedded) { %><option value="Rdp-Embedded" <%= client.getClientRDPEmbeddedSelectedStr() %>><%= html(text("ClientRdp")) %></option><% } %>
-</select></p>
-<% } %>
-<% if (client.showJicaPackages) { %>
-<%= checkbox("chkJICAAudio", client.getJICAAudioCheckedStr(), "JICAAudio") %>
-<%= checkbox("chkJICACDM", client.getJICACDMCheckedStr(), "JICACDM") %>
-<%= checkbox("chkJICAClipboard", client.getJICAClipboardCheckedStr(), "JICAClipboard") %>
-<%= checkbox("chkJICAConfigUI", client.getJICAConfigUICheckedStr(), "JICAConfigUI") %>
-<%= checkbox("chkJICAPrinter", client.getJICAPrinterCheckedStr(), "JICAPrinter") %>
-<%= checkbox("chkJICAZero", client.getJICAZeroCheckedStr(), "JICAZero") %>
-<% } %>
+<!-- #include virtual="~/App_Data/serverscripts/clientSettings.aspxf" -->
 <p><button type="submit" id="btnSave" name="submitMode" value="ok"><%= html(text("Save")) %></button>
 <button type="submit" id="btnCancel" name="submitMode" value="cancel"><%= html(text("Cancel")) %></button></p>
 </form>

@@ -1,9 +1,11 @@
 // The site's page scripts, served by javascript.aspx: launching through the hidden launch frame,
 // reconnecting, the launches that wait while a desktop starts, the restart question, the feedback
-// area, the tree view, the embedded client's start and the logon form.
+// area and the session-timeout warning, the tree view, the embedded client's start and the logon
+// form.
 var lastActivity = new Date().getTime();
 var pageLoadTime = lastActivity;
 var lightboxText;
+var sessionTimeout;
 
 // A resource's link: its launcher page, loaded in the page's hidden launch frame (the launcher
 // then asks for the launch file), or in the window when the page has no frame.
@@ -114,6 +116,30 @@ function confirmRestart() {
 
 function resetSessionTimeout() {
 	lastActivity = new Date().getTime();
+}
+
+// A logged-on page's session-timeout warning: warningMins after the last activity (the page's load,
+// or a link that calls resetSessionTimeout) the feedback area says that the session ends in
+// advanceMins minutes (the warning, with {0} for the minutes), and again every intervalMins while
+// it lasts; when the time is up the page goes to the logout page (url).
+function startSessionTimeout(warningMins, advanceMins, intervalMins, warning, url) {
+	sessionTimeout = { warning: warningMins * 60000, end: (warningMins + advanceMins) * 60000, interval: intervalMins * 60000,
+		text: warning, url: url, lastWarning: 0, timer: setInterval(checkSessionTimeout, 1000) };
+}
+
+function checkSessionTimeout() {
+	var now = new Date().getTime();
+	var idle = now - lastActivity;
+	if (idle >= sessionTimeout.end) {
+		clearInterval(sessionTimeout.timer);
+		location.href = sessionTimeout.url;
+	} else if (idle >= sessionTimeout.warning && (sessionTimeout.lastWarning < lastActivity || now - sessionTimeout.lastWarning >= sessionTimeout.interval)) {
+		sessionTimeout.lastWarning = now;
+		var feedback = document.getElementById("feedback");
+		feedback.className = "feedbackStyleWarning";
+		feedback.textContent = sessionTimeout.text.replace("{0}", Math.ceil((sessionTimeout.end - idle) / 60000));
+		feedback.style.display = "";
+	}
 }
 
 function clearFeedback() {
