@@ -1,5 +1,5 @@
-// Shared test helper (compiled into Wing, WebPN, PNAgent and Install tests): the farm XML service stand-in
-// started in-process, and free loopback ports.
+// Shared test helper (compiled into Wing, WebPN, PNAgent, Install, Site and SiteSessions tests): the
+// farm XML service stand-in started in-process, and free loopback ports.
 using System;
 using System.IO;
 using System.Net;

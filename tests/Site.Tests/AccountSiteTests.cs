@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using TestSupport;
 using Xunit;
 
 namespace Site.Tests
@@ -26,7 +27,7 @@ namespace Site.Tests
 			{
 				// the site's own self-signed certificate
 				ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
-				Served = new ServedSite("SITE_SELF_SERVICE=On", "SITE_PASSWORD_MANAGER_PORT=" + ServedSite.FreePort());
+				Served = new ServedSite("SITE_SELF_SERVICE=On", "SITE_PASSWORD_MANAGER_PORT=" + FarmTestSupport.FreePort());
 				File.AppendAllText(Served.ConfFile, "UserInterfaceMode=Advanced\n");
 			}
 
@@ -43,20 +44,9 @@ namespace Site.Tests
 			this.site = site.Served;
 		}
 
-		/// <summary> Posts the page's form (with its session token) to its own address.</summary>
-		private static Browser Submit(Browser b, string form)
-		{
-			return b.Post(b.Url.AbsolutePath, "SESSION_TOKEN=" + b.Field("SESSION_TOKEN") + "&" + form);
-		}
-
 		private Browser LogOn(string user, string password)
 		{
-			return Submit(new Browser(site).Get("/auth/login.aspx"), "LoginType=Explicit&user=" + user + "&password=" + password + "&domain=TESTDOM");
-		}
-
-		private static string Feedback(Browser b)
-		{
-			return Regex.Match(b.Text, "id=\"feedback\"[^>]*>([^<]*)").Groups[1].Value;
+			return new Browser(site).LogOn(user, password);
 		}
 
 		/// <summary> From the logon page's self-service link to the security questions of the task.</summary>
@@ -64,8 +54,8 @@ namespace Site.Tests
 		{
 			Browser b = new Browser(site).Get("/auth/login.aspx").Follow("accountSSLink");
 			Assert.Equal("/auth/account_ss_entry.aspx", b.Url.AbsolutePath);
-			Submit(b, "taskselection=" + task + "&submitMode=ok");
-			Submit(b, "user=" + user + "&domain=TESTDOM&submitMode=ok");
+			b.Submit("taskselection=" + task + "&submitMode=ok");
+			b.Submit("user=" + user + "&domain=TESTDOM&submitMode=ok");
 			Assert.Equal("/auth/account_ss_qba.aspx", b.Url.AbsolutePath);
 			return b;
 		}
@@ -75,10 +65,10 @@ namespace Site.Tests
 		{
 			Browser b = StartSelfService("AccountUnlock", "alice");
 			Assert.Contains("<p id=\"question\">What was the name of your first pet?</p>", b.Text);
-			Submit(b, "answer=rex&submitMode=ok");
+			b.Submit("answer=rex&submitMode=ok");
 			Assert.Equal("/auth/account_ss_unlock.aspx", b.Url.AbsolutePath);
 			Assert.Contains("Your account has been unlocked.", b.Text);
-			Submit(b, "submitMode=ok");
+			b.Submit("submitMode=ok");
 			Assert.Equal("/auth/login.aspx", b.Url.AbsolutePath);
 		}
 
@@ -86,13 +76,13 @@ namespace Site.Tests
 		public void ResetPassword_AfterAnsweringTheSecurityQuestions_AWrongAnswerIsRefused()
 		{
 			Browser b = StartSelfService("AccountPasswordReset", "bob");
-			Submit(b, "answer=red&submitMode=ok");
-			Assert.Equal("The answer is wrong. Try again.", Feedback(b));
+			b.Submit("answer=red&submitMode=ok");
+			Assert.Equal("The answer is wrong. Try again.", b.Feedback);
 			Assert.Contains("Question 1 of 2", b.Text);
-			Submit(b, "answer=Blue&submitMode=ok");
-			Submit(b, "answer=smith&submitMode=ok");
+			b.Submit("answer=Blue&submitMode=ok");
+			b.Submit("answer=smith&submitMode=ok");
 			Assert.Equal("/auth/account_ss_reset.aspx", b.Url.AbsolutePath);
-			Submit(b, "passwordNew=New-pass22&passwordConfirm=New-pass22&submitMode=ok");
+			b.Submit("passwordNew=New-pass22&passwordConfirm=New-pass22&submitMode=ok");
 			Assert.Contains("Your password has been reset.", b.Text);
 			Assert.Equal("/auth/login.aspx", b.Follow("btnFinish").Url.AbsolutePath);
 		}
@@ -102,12 +92,12 @@ namespace Site.Tests
 		{
 			Browser b = LogOn("bob", "bob-pw1");
 			Assert.Equal("/auth/changepassword.aspx", b.Url.AbsolutePath);
-			Submit(b, "password=bob-pw1&passwordNew=bob-pw2&passwordConfirm=bob-pw3&submitMode=ok");
-			Assert.Equal("The new passwords differ. Type them again.", Feedback(b));
-			Submit(b, "password=bob-pw1&passwordNew=bob-pw2&passwordConfirm=bob-pw2&submitMode=ok");
+			b.Submit("password=bob-pw1&passwordNew=bob-pw2&passwordConfirm=bob-pw3&submitMode=ok");
+			Assert.Equal("The new passwords differ. Type them again.", b.Feedback);
+			b.Submit("password=bob-pw1&passwordNew=bob-pw2&passwordConfirm=bob-pw2&submitMode=ok");
 			Assert.Equal("/site/changepassword.aspx", b.Url.AbsolutePath);
 			Assert.Contains("Your password has been changed.", b.Text);
-			Submit(b, "submitMode=confirm");
+			b.Submit("submitMode=confirm");
 			Assert.Contains("Logged on as: bob", b.Text);
 		}
 
@@ -115,9 +105,9 @@ namespace Site.Tests
 		public void ChangePassword_InTheSite()
 		{
 			Browser b = LogOn("alice", "alice-pw1").Follow("navChangePassword");
-			Submit(b, "password=alice-pw1&passwordNew=alice-pw2&passwordConfirm=alice-pw2&submitMode=ok");
+			b.Submit("password=alice-pw1&passwordNew=alice-pw2&passwordConfirm=alice-pw2&submitMode=ok");
 			Assert.Contains("Your password has been changed.", b.Text);
-			Assert.Equal("/site/default.aspx", Submit(b, "submitMode=confirm").Url.AbsolutePath);
+			Assert.Equal("/site/default.aspx", b.Submit("submitMode=confirm").Url.AbsolutePath);
 			Assert.Contains("Logged on as: alice", LogOn("alice", "alice-pw2").Text);
 		}
 
@@ -127,7 +117,7 @@ namespace Site.Tests
 			Browser b = LogOn("carol", "carol-pw1");
 			Assert.Equal("/site/passwordExpiryWarn.aspx", b.Url.AbsolutePath);
 			Assert.Contains("Your password expires in 3 days. Change it now?", b.Text);
-			Assert.Equal("/site/changepassword.aspx", Submit(b, "submitMode=ok").Url.AbsolutePath);
+			Assert.Equal("/site/changepassword.aspx", b.Submit("submitMode=ok").Url.AbsolutePath);
 		}
 
 		/// <summary> The Messages link counts the waiting messages: the missing client's, and carol's password expiry.</summary>
@@ -135,7 +125,7 @@ namespace Site.Tests
 		public void WaitingExpiryMessage_CountedOnTheMessagesLink()
 		{
 			Assert.Contains(">Messages (1)</a>", LogOn("hank", "hank-pw1").Text);
-			Browser b = Submit(LogOn("carol", "carol-pw1"), "submitMode=cancel");
+			Browser b = LogOn("carol", "carol-pw1").Submit("submitMode=cancel");
 			Assert.Contains("<a id=\"navMessages\" class=\"navButtonWarning\" href=\"messages.aspx\">Messages (2)</a>", b.Text);
 		}
 
@@ -144,55 +134,43 @@ namespace Site.Tests
 		public void ChangePassword_FromTheAccountSettings_ReturnsThere()
 		{
 			Browser b = LogOn("frank", "frank-pw1").Follow("navSettings").Follow("accountSettings").Follow("changePassword");
-			Submit(b, "password=frank-pw1&passwordNew=frank-pw2&passwordConfirm=frank-pw2&submitMode=ok");
+			b.Submit("password=frank-pw1&passwordNew=frank-pw2&passwordConfirm=frank-pw2&submitMode=ok");
 			Assert.Contains("Your password has been changed.", b.Text);
-			Assert.Equal("/site/accountSettings.aspx", Submit(b, "submitMode=confirm").Url.AbsolutePath);
+			Assert.Equal("/site/accountSettings.aspx", b.Submit("submitMode=confirm").Url.AbsolutePath);
 		}
 
 		[Fact]
 		public void MessagesBeforeAndAfterLogon()
 		{
-			string conf = File.ReadAllText(site.ConfFile);
-			File.WriteAllText(site.ConfFile, conf + "PreLoginMessageTitle=Notice\nPreLoginMessageText=Authorised users only.\nPreLoginMessageButton=I agree\n");
-			try
+			site.WithConf("PreLoginMessageTitle=Notice\nPreLoginMessageText=Authorised users only.\nPreLoginMessageButton=I agree\n", () =>
 			{
 				Browser b = new Browser(site).Get("/auth/login.aspx");
 				Assert.Equal("/auth/preLoginMessage.aspx", b.Url.AbsolutePath);
 				Assert.Contains("<p id=\"preLoginMessageText\">Authorised users only.</p>", b.Text);
-				Assert.Contains("id=\"loginForm\"", Submit(b, "").Text);
+				Assert.Contains("id=\"loginForm\"", b.Submit("").Text);
 				Assert.Contains("<li class=\"message Warning\"><p>No client to start your applications with was found on this device.</p></li>", b.Follow("navMessages").Text);
 
-				b = Submit(b.Get("login.aspx"), "LoginType=Explicit&user=carol&password=carol-pw1&domain=TESTDOM");
-				b = Submit(b, "submitMode=cancel").Follow("navMessages");
+				b = b.Get("login.aspx").Submit("LoginType=Explicit&user=carol&password=carol-pw1&domain=TESTDOM");
+				b = b.Submit("submitMode=cancel").Follow("navMessages");
 				Assert.Equal("/site/messages.aspx", b.Url.AbsolutePath);
 				Assert.Contains("<li class=\"message Warning\">Your password expires in 3 days. <a id=\"chgPwdLink\"", b.Text);
-			}
-			finally
-			{
-				File.WriteAllText(site.ConfFile, conf);
-			}
+			});
 		}
 
 		/// <summary> The Java client's parts chosen before logon (the site's client is Java) stay when the settings are saved again.</summary>
 		[Fact]
 		public void LogonSettings_WithTheJavaClient_KeepItsPackages()
 		{
-			string conf = File.ReadAllText(site.ConfFile);
-			File.WriteAllText(site.ConfFile, conf + "LaunchClients=Ica-Java\nAllowCustomizeJavaClientPackages=On\n");
-			try
+			site.WithConf("LaunchClients=Ica-Java\nAllowCustomizeJavaClientPackages=On\n", () =>
 			{
 				Browser b = new Browser(site).Get("/auth/login.aspx").Follow("navLoginSettings");
-				Submit(b, "chkJICAAudio=On&chkJICAPrinter=On&submitMode=ok");
+				b.Submit("chkJICAAudio=On&chkJICAPrinter=On&submitMode=ok");
 				string[] packages = Regex.Matches(b.Follow("navLoginSettings").Text, "name=\"(chkJICA\\w+)\" value=\"On\" checked").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
 				Assert.Equal(new[] { "chkJICAAudio", "chkJICAPrinter" }, packages);
 				// saved again as the browser sends the form, with the boxes checked
-				Submit(b, string.Join("=On&", packages) + "=On&submitMode=ok");
+				b.Submit(string.Join("=On&", packages) + "=On&submitMode=ok");
 				Assert.Contains("name=\"chkJICAPrinter\" value=\"On\" checked", b.Follow("navLoginSettings").Text);
-			}
-			finally
-			{
-				File.WriteAllText(site.ConfFile, conf);
-			}
+			});
 		}
 
 		[Fact]
@@ -200,7 +178,7 @@ namespace Site.Tests
 		{
 			Browser b = new Browser(site).Get("/auth/login.aspx").Follow("navLoginSettings");
 			Assert.Contains(">Deutsch</option>", b.Text);
-			Submit(b, "slLanguage=de&submitMode=ok");
+			b.Submit("slLanguage=de&submitMode=ok");
 			Assert.Equal("/auth/login.aspx", b.Url.AbsolutePath);
 			Assert.Contains("<html lang=\"de\">", b.Text);
 			Assert.Contains("value=\"Anmelden\"", b.Text);
@@ -223,13 +201,8 @@ namespace Site.Tests
 
 			public Site()
 			{
-				string root = AppDomain.CurrentDomain.BaseDirectory;
-				while (!File.Exists(Path.Combine(root, "stubs", "farmservice", "site-farm.xml")))
-				{
-					root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-				}
-				File.WriteAllText(farm, File.ReadAllText(Path.Combine(root, "stubs", "farmservice", "site-farm.xml")).Replace("<Farm name=\"Farm1\">", "<Farm name=\"Farm1\" trust-requests=\"true\">"));
-				Served = new ServedSite("SITE_AUTH_POINT=AccessGateway", "SITE_GATEWAY_PORT=" + ServedSite.FreePort(), "SITE_FARM_DATA=" + farm);
+				File.WriteAllText(farm, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site-farm.xml")).Replace("<Farm name=\"Farm1\">", "<Farm name=\"Farm1\" trust-requests=\"true\">"));
+				Served = new ServedSite("SITE_AUTH_POINT=AccessGateway", "SITE_GATEWAY_PORT=" + FarmTestSupport.FreePort(), "SITE_FARM_DATA=" + farm);
 			}
 
 			public void Dispose()
@@ -280,20 +253,14 @@ namespace Site.Tests
 		[Fact]
 		public void SmartCardSignOnThroughTheGateway_LaunchesWithTheSmartCard()
 		{
-			string conf = File.ReadAllText(site.ConfFile);
-			File.WriteAllText(site.ConfFile, conf + "AGAuthenticationMethod=SmartCard\n");
-			try
+			site.WithConf("AGAuthenticationMethod=SmartCard\n", () =>
 			{
 				Browser b = new Browser(site).Get("/auth/login.aspx");
 				b.Authorization = "ObrotroAGBasic " + Param("username", "alice") + ";" + Param("domain", "TESTDOM") + ";" + Param("AGESessionId", "AGSESSION-SITE2");
 				Assert.Contains("Logged on as: alice", b.Get("agesso.aspx").Text);
 				b.Get("default.aspx?CTX_CurrentFolder=%5COffice%5CEditors").Follow("Obrotro_002EMPS_002EApp_003AFarm1_002ENotepad");
 				Assert.Contains("\r\nUseSmartCard=On\r\n", b.Get(Regex.Match(b.Text, "document.location.replace\\('([^']*)'\\)").Groups[1].Value).Text);
-			}
-			finally
-			{
-				File.WriteAllText(site.ConfFile, conf);
-			}
+			});
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using TestSupport;
 using Xunit;
 
 namespace Site.Tests
@@ -31,8 +32,7 @@ namespace Site.Tests
 
 		private Browser LogOn()
 		{
-			Browser b = new Browser(site).Get("/auth/login.aspx");
-			return b.Post("login.aspx", "LoginType=Explicit&SESSION_TOKEN=" + b.Field("SESSION_TOKEN") + "&user=alice&password=alice-pw1&domain=TESTDOM");
+			return new Browser(site).LogOn("alice", "alice-pw1");
 		}
 
 		[Fact]

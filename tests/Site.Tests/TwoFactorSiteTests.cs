@@ -1,8 +1,8 @@
 using System;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using TestSupport;
 using Xunit;
 
 namespace Site.Tests
@@ -43,34 +43,13 @@ namespace Site.Tests
 
 		private Browser LogOn(string user, string password, string passcode)
 		{
-			Browser b = new Browser(site).Get("/auth/login.aspx");
-			return b.Post("login.aspx", "LoginType=Explicit&SESSION_TOKEN=" + b.Field("SESSION_TOKEN") + "&user=" + user + "&password=" + password + "&domain=TESTDOM&passcode=" + passcode);
+			return new Browser(site).LogOn(user, password, "&passcode=" + passcode);
 		}
 
 		/// <summary> OK on the page's form (with its session token) and the fields.</summary>
 		private static Browser Ok(Browser b, string form)
 		{
-			return b.Post(b.Url.AbsolutePath, "SESSION_TOKEN=" + b.Field("SESSION_TOKEN") + "&submitMode=ok&" + form);
-		}
-
-		private static string Feedback(Browser b)
-		{
-			return Regex.Match(b.Text, "id=\"feedback\"[^>]*>([^<]*)").Groups[1].Value;
-		}
-
-		/// <summary> Runs the job with the site's two-factor method (and more settings) in place of RADIUS.</summary>
-		private void With(string settings, Action job)
-		{
-			string conf = File.ReadAllText(site.ConfFile);
-			File.WriteAllText(site.ConfFile, conf.Replace("TwoFactorAuthenticationMethod=RADIUS\n", settings));
-			try
-			{
-				job();
-			}
-			finally
-			{
-				File.WriteAllText(site.ConfFile, conf);
-			}
+			return b.Submit("submitMode=ok&" + form);
 		}
 
 		[Fact]
@@ -78,7 +57,7 @@ namespace Site.Tests
 		{
 			Browser wrong = LogOn("alice", "alice-pw1", "1234000000");
 			Assert.Equal("/auth/login.aspx", wrong.Url.AbsolutePath);
-			Assert.StartsWith("The user name or passcode is wrong. Try again.", Feedback(wrong));
+			Assert.StartsWith("The user name or passcode is wrong. Try again.", wrong.Feedback);
 
 			Browser b = LogOn("alice", "alice-pw1", "1234567890");
 			Assert.Equal("/site/default.aspx", b.Url.AbsolutePath);
@@ -99,7 +78,7 @@ namespace Site.Tests
 		{
 			Browser b = LogOn("hank", "hank-pw1", "6666888888");
 			Assert.Equal("/auth/next_tokencode.aspx", b.Url.AbsolutePath);
-			Assert.Equal("Enter the tokencode.", Feedback(Ok(b, "tokencode=+")));
+			Assert.Equal("Enter the tokencode.", Ok(b, "tokencode=+").Feedback);
 			Assert.Contains("Logged on as: hank", Ok(b, "tokencode=999999").Text);
 		}
 
@@ -108,10 +87,10 @@ namespace Site.Tests
 		{
 			Browser b = LogOn("carol", "x", "2222444444");
 			Assert.Equal("/auth/change_pin_user.aspx", b.Url.AbsolutePath);
-			Assert.Equal("The PINs do not match.", Feedback(Ok(b, "PIN1=5678&PIN2=5679")));
+			Assert.Equal("The PINs do not match.", Ok(b, "PIN1=5678&PIN2=5679").Feedback);
 			Ok(b, "PIN1=5678&PIN2=5678");
 			Assert.Equal("/auth/login.aspx", b.Url.AbsolutePath);
-			Assert.StartsWith("Your PIN has been changed. Log on with your new PIN.", Feedback(b));
+			Assert.StartsWith("Your PIN has been changed. Log on with your new PIN.", b.Feedback);
 		}
 
 		[Fact]
@@ -120,7 +99,7 @@ namespace Site.Tests
 			Browser b = LogOn("dave", "x", "3333555555");
 			Assert.Equal("/auth/change_pin_either.aspx", b.Url.AbsolutePath);
 			Assert.Equal("/auth/change_pin_user.aspx", Ok(b, "type=USER").Url.AbsolutePath);
-			Assert.StartsWith("Your PIN has been changed.", Feedback(Ok(b, "PIN1=abcd12&PIN2=abcd12")));
+			Assert.StartsWith("Your PIN has been changed.", Ok(b, "PIN1=abcd12&PIN2=abcd12").Feedback);
 		}
 
 		[Fact]
@@ -131,15 +110,15 @@ namespace Site.Tests
 			Ok(b, "");
 			Assert.Equal("/auth/change_pin_system.aspx", b.Url.AbsolutePath);
 			Assert.Contains("<strong id=\"systemPin\">9753</strong>", b.Text);
-			Assert.StartsWith("Your PIN has been changed.", Feedback(Ok(b, "")));
+			Assert.StartsWith("Your PIN has been changed.", Ok(b, "").Feedback);
 		}
 
 		[Fact]
 		public void SecurIDLogon_WrongPasscodeRefused()
 		{
-			With("TwoFactorAuthenticationMethod=SecurID\n", () =>
+			site.WithConf("TwoFactorAuthenticationMethod=SecurID\n", () =>
 			{
-				Assert.StartsWith("The user name or passcode is wrong.", Feedback(LogOn("alice", "alice-pw1", "1234000000")));
+				Assert.StartsWith("The user name or passcode is wrong.", LogOn("alice", "alice-pw1", "1234000000").Feedback);
 				Assert.Contains("Logged on as: alice", LogOn("alice", "alice-pw1", "1234567890").Text);
 			});
 		}
@@ -147,11 +126,11 @@ namespace Site.Tests
 		[Fact]
 		public void SecurIDPasswordIntegration_ThePasswordAskedOnceThenCached()
 		{
-			With("TwoFactorAuthenticationMethod=SecurID\nSecurIDPasswordIntegration=On\n", () =>
+			site.WithConf("TwoFactorAuthenticationMethod=SecurID\nSecurIDPasswordIntegration=On\n", () =>
 			{
 				Browser b = LogOn("alice", "", "1234567890");
 				Assert.Equal("/auth/password_challenge.aspx", b.Url.AbsolutePath);
-				Assert.StartsWith("Enter your domain password once", Feedback(b));
+				Assert.StartsWith("Enter your domain password once", b.Feedback);
 				Assert.Contains("Logged on as: alice", Ok(b, "PASSWORD_CHALLENGE=alice-pw1").Text);
 				Assert.Contains("Logged on as: alice", LogOn("alice", "", "1234567890").Text);
 			});
@@ -160,9 +139,9 @@ namespace Site.Tests
 		[Fact]
 		public void SafeWordLogon_WrongPasscodeRefused()
 		{
-			With("TwoFactorAuthenticationMethod=SafeWord\n", () =>
+			site.WithConf("TwoFactorAuthenticationMethod=SafeWord\n", () =>
 			{
-				Assert.StartsWith("The user name or passcode is wrong.", Feedback(LogOn("alice", "alice-pw1", "424242")));
+				Assert.StartsWith("The user name or passcode is wrong.", LogOn("alice", "alice-pw1", "424242").Feedback);
 				Assert.Contains("Logged on as: alice", LogOn("alice", "alice-pw1", "567890").Text);
 			});
 		}

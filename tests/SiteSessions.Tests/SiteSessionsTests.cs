@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -207,7 +204,7 @@ namespace SiteSessions.Tests
 		{
 			Browser ivan = site.LogOn("ivan", new Browser(site.Url));
 			Assert.Contains("displaySettings.aspx", ivan.Get("/site/preferences.aspx"));
-			Assert.Contains("LayoutType=Normal", ivan.PostForm("/site/displaySettings.aspx", "submitMode=ok&slLayoutType=Compact&ShowSearch=On"));
+			Assert.Contains("LayoutType=Normal", ivan.PostForm("/site/displaySettings.aspx", "submitMode=ok&slLayoutType=Compact&slLanguage=en&ShowSearch=On"));
 			ivan.PostForm("/site/viewStyleSettings.aspx", "submitMode=ok&radioCompactViewStyle=List");
 			Assert.Contains("value=\"List\" checked", ivan.Get("/site/viewStyleSettings.aspx"));
 		}
@@ -241,36 +238,18 @@ namespace SiteSessions.Tests
 		}
 
 		/// <summary>
-		/// The site served by scripts/serve-site on free ports in a run folder of its own, from the
-		/// assemblies this test project built; the administrator's settings are added to its
-		/// configuration file (read again when it changes).
+		/// The site served by scripts/serve-site with farm.xml; the administrator's settings are added
+		/// to its configuration file.
 		/// </summary>
 		public sealed class ServedSite : IDisposable
 		{
-			public readonly string Url;
-			private readonly ProcessStartInfo start;
-			private readonly string run = Path.Combine(Path.GetTempPath(), "site-sessions-" + Guid.NewGuid().ToString("N"));
+			private readonly TestSupport.ServedSite served = new TestSupport.ServedSite("SITE_FARM_DATA=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "farm.xml"),
+				"SITE_CONF=LaunchClients=Ica-Local,Rdp-Embedded\nClientStreamingWin32=Directory:Streaming,ClassID:{0B5A1D5E-6C2F-4F0E-9A52-7C1E2D3F4A5B}\n"
+				+ "WorkspaceControl=On\nAllowCustomizeReconnectAtLogin=On\nAllowCustomizeReconnectButton=On\nAllowCustomizeLogOff=On\nEnablePassthroughURLs=On");
 
-			public ServedSite()
+			public string Url
 			{
-				string root = AppDomain.CurrentDomain.BaseDirectory;
-				while (!File.Exists(Path.Combine(root, "scripts", "serve-site")))
-				{
-					root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-				}
-				int port = FreePort();
-				Url = "http://127.0.0.1:" + port;
-				start = new ProcessStartInfo("bash", Path.Combine(root, "scripts", "serve-site")) { UseShellExecute = false };
-				start.EnvironmentVariables["SITE_RUN"] = run;
-				start.EnvironmentVariables["SITE_PORT"] = port.ToString();
-				start.EnvironmentVariables["SITE_FASTCGI_PORT"] = FreePort().ToString();
-				start.EnvironmentVariables["SITE_FARM_PORT"] = FreePort().ToString();
-				start.EnvironmentVariables["SITE_FARM_DATA"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "farm.xml");
-				start.EnvironmentVariables["SITE_NO_BUILD"] = "1";
-				start.EnvironmentVariables["SITE_CONF"] = "LaunchClients=Ica-Local,Rdp-Embedded\nClientStreamingWin32=Directory:Streaming,ClassID:{0B5A1D5E-6C2F-4F0E-9A52-7C1E2D3F4A5B}";
-				Assert.Equal(0, Run(start));
-				File.AppendAllText(Path.Combine(run, "site", "conf", "WebInterface.conf"), "\nWorkspaceControl=On\nAllowCustomizeReconnectAtLogin=On\n"
-					+ "AllowCustomizeReconnectButton=On\nAllowCustomizeLogOff=On\nEnablePassthroughURLs=On\n");
+				get { return served.Url; }
 			}
 
 			/// <summary>
@@ -299,27 +278,7 @@ namespace SiteSessions.Tests
 
 			public void Dispose()
 			{
-				start.Arguments += " stop";
-				Run(start);
-				Directory.Delete(run, true);
-			}
-
-			private static int Run(ProcessStartInfo start)
-			{
-				using (Process p = Process.Start(start))
-				{
-					Assert.True(p.WaitForExit(120000), "serve-site took too long");
-					return p.ExitCode;
-				}
-			}
-
-			private static int FreePort()
-			{
-				TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-				l.Start();
-				int port = ((IPEndPoint) l.LocalEndpoint).Port;
-				l.Stop();
-				return port;
+				served.Dispose();
 			}
 		}
 
