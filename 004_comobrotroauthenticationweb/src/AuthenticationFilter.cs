@@ -138,6 +138,9 @@ namespace com.obrotro.authentication.web
 
       if(errorInInitialisation)
       {
+        // The server error page itself is served as is, so the redirect below cannot repeat.
+        if(String.Equals(req.Path.Substring(ctxpath.Length), SERVER_ERROR_PAGE, StringComparison.OrdinalIgnoreCase))
+          return;
         // This redirect ends the response with an exception, so the return is reached only if that
         // does not happen.
         app.Response.Redirect(ctxpath + SERVER_ERROR_PAGE);
