@@ -242,8 +242,8 @@ namespace com.obrotro.wing.core.xmlclient.transactions
 			}
 			catch (WebException e)
 			{
-				// Only HTTP protocol errors are converted. Other WebException statuses are
-				// swallowed, and the method then returns null.
+				// HTTP protocol errors are converted through handleHttpErrorPacket. Other
+				// WebException statuses are reported as ServerReadError, which is retried.
 				if (e.Status.Equals(WebExceptionStatus.ProtocolError))
 				{
 					if (e.Response is HttpWebResponse)
@@ -260,6 +260,11 @@ namespace com.obrotro.wing.core.xmlclient.transactions
 					{
 						throw new InternalException("InternalError");
 					}		
+				}
+				else
+				{
+					Trace.traceIf(NETWORK_TRACING_ENABLED, this, "receiveResponsePacketImpl: exception=" , e);
+					throw new WireException("ServerReadError", e.Message);
 				}
 			} 
 			finally
