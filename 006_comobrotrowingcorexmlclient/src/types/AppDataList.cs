@@ -42,7 +42,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
             object o;
             lock(apps) {
                 list = apps.getAppList();
-                appEnum = list.elements();
+                appEnum = new java.util.Vector(list).elements();
                 for (; appEnum.hasMoreElements(); ) {
                     o = appEnum.nextElement();
                     if ((o is App)) {

@@ -4,6 +4,7 @@ namespace java.util
 	public class Vector : ArrayList
 	{
 		public Vector() { }
+		public Vector(Collection c) : base(c) { }
 
 		public virtual void addElement(object o) { add(o); }
 		public virtual object elementAt(int index) { return get(index); }
