@@ -337,6 +337,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
                     this.currentFolderNodeForFlatAppEnum = ((FolderNode)(this.currentFolderNodeForFlatAppEnum.folders.elementAt((this.currentFolderNodeForFlatAppEnum.currentFolder - 1))));
                     this.currentFolderNodeForFlatAppEnum.currentApp = 0;
                     this.currentFolderNodeForFlatAppEnum.currentFolder = 0;
+                    this.currentFolderNodeForFlatAppEnum.isFlatEnumStart = false;
                     continue;
                 }
                 // Stops at the folder the walk began in, so only its subtree is listed, even when
