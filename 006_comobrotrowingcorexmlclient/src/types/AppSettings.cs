@@ -34,15 +34,15 @@ namespace com.obrotro.wing.core.xmlclient.types {
         public const int VALID_STARTMENU = 64;
         
         /// <summary>
-        /// Shares bit 32 with VALID_DESKTOP, so setting folder or desktop marks both valid.
+        /// Has its own bit, separate from VALID_DESKTOP, so folder and desktop are marked valid apart.
         /// </summary>
-        public const int VALID_FOLDER = 32;
+        public const int VALID_FOLDER = 1048576;
         
         /// <summary>
-        /// Shares bit 64 with VALID_STARTMENU, so description and start-menu flags are marked valid
-        /// together.
+        /// Has its own bit, separate from VALID_STARTMENU, so description and start-menu flags are
+        /// marked valid apart.
         /// </summary>
-        public const int VALID_DESCRIPTION = 64;
+        public const int VALID_DESCRIPTION = 2097152;
         
         public const int VALID_ICONFILE = 128;
         
@@ -325,7 +325,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setFolder(string folder) {
-            this.setValid(32);
+            this.setValid(1048576);
             this.folder = folder;
         }
         
@@ -334,7 +334,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setDescription(string description) {
-            this.setValid(64);
+            this.setValid(2097152);
             this.description = description;
         }
         
@@ -401,8 +401,8 @@ namespace com.obrotro.wing.core.xmlclient.types {
             if (((newMask & 16) != 0)) {
                 this.setEncryptionLevel(newSettings.getEncryptionLevel());
             }
-            // Bit 32 also means desktop, so folder and desktop are copied together below.
-            if (((newMask & 32) != 0)) {
+            // Folder has its own bit, so folder and desktop are copied apart.
+            if (((newMask & 1048576) != 0)) {
                 this.setFolder(newSettings.getFolder());
             }
             if (((newMask & 2048) != 0)) {
@@ -414,9 +414,9 @@ namespace com.obrotro.wing.core.xmlclient.types {
             if (((newMask & 1024) != 0)) {
                 this.setPublisherName(newSettings.getPublisherName());
             }
-            // Bit 64 also means start menu, so description and start-menu placement are copied
-            // together.
-            if (((newMask & 64) != 0)) {
+            // Description has its own bit, so description and start-menu placement are copied
+            // apart.
+            if (((newMask & 2097152) != 0)) {
                 this.setDescription(newSettings.getDescription());
             }
             if (((newMask & 16384) != 0)) {
