@@ -126,6 +126,7 @@ namespace com.obrotro.xml.NFuseProtocol
 		{
 			0,
 			0,
+			0,
 			0
 		};
 	}

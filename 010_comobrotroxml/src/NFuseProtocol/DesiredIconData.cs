@@ -131,12 +131,9 @@ namespace com.obrotro.xml.NFuseProtocol
 			400,
 			0
 		};
-		/// <summary>
-		/// FieldType has four entries while XmlTag has five, so it has no slot for the trailing
-		/// whitespace entry, unlike most sibling classes.
-		/// </summary>
 		private static int[] FieldType = new int[]
 		{
+			0,
 			0,
 			0,
 			0,
