@@ -25,7 +25,7 @@ namespace com.obrotro.xml.WINGProviderChainConfig
 		/// A FieldType of 3 marks a repeated field. Parameter is a repeated nested message, while
 		/// TransformerChainRef is a repeated string.
 		/// </summary>
-		private static int[] FieldType = new int[]{2, 1, 3};
+		private static int[] FieldType = new int[]{2, 3, 3};
 
 		public Aggregator():base()
 		{
