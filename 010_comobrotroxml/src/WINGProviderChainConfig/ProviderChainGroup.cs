@@ -24,11 +24,11 @@ namespace com.obrotro.xml.WINGProviderChainConfig
 		private static int[] XmlType = new int[]{1, 1, 1, 1};
 
 		/// <summary>
-		/// Every field is a nested message (XmlType 1). Only Source is repeated (FieldType 3),
-		/// while TransformerChain is stored as an array but marked 1, so a generic reader and this
-		/// setter may disagree about repetition.
+		/// Every field is a nested message (XmlType 1). TransformerChain and Source are repeated
+		/// (FieldType 3), matching their array storage, so a generic reader and this
+		/// setter agree about repetition.
 		/// </summary>
-		private static int[] FieldType = new int[]{1, 3, 1, 1};
+		private static int[] FieldType = new int[]{3, 3, 1, 1};
 
 		public ProviderChainGroup():base()
 		{
