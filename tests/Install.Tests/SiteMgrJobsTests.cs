@@ -169,6 +169,22 @@ namespace Install.Tests
         }
 
         [Fact]
+        public void ASiteInTheFolderOfARemovedSiteIsMadeAnApplication()
+        {
+            using (SiteMgrMachine m = new SiteMgrMachine())
+            {
+                m.Run("-c", "WIDest=" + FARM);
+                m.Run("-r", "WICurrent=" + FARM);
+
+                // the folder that held the removed site is a plain web directory, replaced now
+                Assert.Equal(0, m.Run("-c", "PNADest=1:/Obrotro").code);
+                XmlElement app = m.IisNode("IIS://localhost/W3SVC/1/ROOT/Obrotro");
+                Assert.Equal("IIsWebVirtualDir", app.GetAttribute("class"));
+                Assert.NotNull(app.SelectSingleNode("prop[@name='Path']"));
+            }
+        }
+
+        [Fact]
         public void BadOptionsAndKeysGiveTheUsageError()
         {
             using (SiteMgrMachine m = new SiteMgrMachine())

@@ -344,7 +344,7 @@ namespace com.obrotro.wi.install.iis
         {
             try
             {
-                IISObject.makeIISObject(objType, this.adsPath);
+                this.internalObj = IISObject.makeIISObject(objType, this.adsPath);
             }
             catch (System.Exception e)
             {
