@@ -42,13 +42,17 @@ namespace com.obrotro.wi.install.iis
         /// </summary>
         private const System.String ASPNET_DLL = "\\aspnet_isapi.dll";
         /// <summary>
-        /// The ending of the name of the DLL which handles ASP.NET 2.0 (32-bit) requests.
+        /// The ending of the name of the DLL which handles ASP.NET 2.0 (32-bit or 64-bit) requests.
         /// </summary>
-        private static readonly System.String V2_0_X32_DLL = "aspnet_isapi.dll"; //$NON-NLS-1$
+        private static readonly System.String V2_0_DLL = "aspnet_isapi.dll"; //$NON-NLS-1$
         /// <summary>
-        /// The ending of the name of the DLL which handles ASP.NET 2.0 (64-bit) requests.
+        /// The framework folder which holds the 32-bit DLL.
         /// </summary>
-        private static readonly System.String V2_0_X64_DLL = "aspnet_isapi.dll"; //$NON-NLS-1$
+        private static readonly System.String X32_FRAMEWORK_DIR = "\\Framework\\"; //$NON-NLS-1$
+        /// <summary>
+        /// The framework folder which holds the 64-bit DLL.
+        /// </summary>
+        private static readonly System.String X64_FRAMEWORK_DIR = "\\Framework64\\"; //$NON-NLS-1$
         /// <summary>
         /// The path to <c>aspnet_regiis</c> for ASP.NET 2.0 (32-bit) or ASP.NET 2.0 (64-bit) in 
         /// 32-bit mode. Note that the 32-bit-specific <c>aspnet_regiis</c> executable is named <c>aspnet_regiis_32.exe</c>.
@@ -426,11 +430,11 @@ namespace com.obrotro.wi.install.iis
         /// <returns><c>true</c> iff 32-bit ASP.NET is installed</returns>
         public static System.Boolean is32BitAspDotNetInstalled()
         {            
-            // The 32-bit and 64-bit DLL names are the same string, so this and
-            // is64BitAspDotNetInstalled give the same answer for any path.
+            // The 32-bit and 64-bit DLL paths differ by their framework folder, so this and
+            // is64BitAspDotNetInstalled tell the two apart.
             System.String aspDotNetISAPIPath = getAspDotNetISAPIPath();
             // 32-bit ISAPI for ASP.NET v2
-            if (aspDotNetISAPIPath != null && aspDotNetISAPIPath.EndsWith(V2_0_X32_DLL))
+            if (aspDotNetISAPIPath != null && isAspDotNetISAPIDll(aspDotNetISAPIPath, false))
             {
                 return true;
             }
@@ -445,11 +449,21 @@ namespace com.obrotro.wi.install.iis
         {
             System.String aspDotNetISAPIPath = getAspDotNetISAPIPath();
             // 64-bit ISAPI for ASP.NET v2
-            if (aspDotNetISAPIPath != null && aspDotNetISAPIPath.EndsWith(V2_0_X64_DLL))
+            if (aspDotNetISAPIPath != null && isAspDotNetISAPIDll(aspDotNetISAPIPath, true))
             {
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Gets whether a path names the ASP.NET ISAPI DLL of the given bitness: the 32-bit DLL lies
+        /// in the Framework folder, the 64-bit one in Framework64, and one in neither serves both.
+        /// </summary>
+        private static System.Boolean isAspDotNetISAPIDll(System.String path, System.Boolean x64)
+        {
+            return path.EndsWith(V2_0_DLL) &&
+                path.IndexOf(x64 ? X32_FRAMEWORK_DIR : X64_FRAMEWORK_DIR, StringComparison.OrdinalIgnoreCase) < 0;
         }
         
         /// <summary>
@@ -472,8 +486,7 @@ namespace com.obrotro.wi.install.iis
                         for (System.Int32 j = 0; j < sVal.Length; j++)
                         {
                             System.String vn = (System.String)sVal[j];
-                            if (vn.EndsWith(V2_0_X32_DLL) ||
-                                vn.EndsWith(V2_0_X64_DLL))
+                            if (vn.EndsWith(V2_0_DLL))
                             {
                                 return vn;
                             }
@@ -504,7 +517,7 @@ namespace com.obrotro.wi.install.iis
                                 {
                                     // If we're a 32-bit app running on a 32-bit platform or a 32-bit app running on 
                                     // a 64-bit platform with Enable32bitAppOnWin64 set, return the 32-bit filepath
-                                    if (part1.EndsWith(V2_0_X32_DLL))
+                                    if (isAspDotNetISAPIDll(part1, false))
                                     {
                                         return parts[1];
                                     }
@@ -513,7 +526,7 @@ namespace com.obrotro.wi.install.iis
                                 {
                                     // If we're a 64-bit app running on a 64-bit platform or a 32-bit app running 
                                     // on a 64-bit platform with Enable32bitAppOnWin64 unset, return the 64-bit filepath
-                                    if (part1.EndsWith(V2_0_X64_DLL))
+                                    if (isAspDotNetISAPIDll(part1, true))
                                     {
                                         return parts[1];
                                     }
