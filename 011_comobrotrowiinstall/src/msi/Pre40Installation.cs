@@ -66,6 +66,11 @@ namespace com.obrotro.wi.install.msi
                System.String oldIisSiteToRestart = getIISSiteToRestart(actEnv);
                ((NTActionEnvironment) actEnv).addIISSiteToRestart(IISUtil.getIISSiteDescription(oldIisSiteToRestart));
                oldLocation = getOldLocation(actEnv);
+               if (oldLocation == null)
+               {
+                   Warner.getWarner().warn(actEnv, NTWarner.PRODUCT_UPGRADE_FAILED, version.ToString(), productName);
+                   return upgradeDefMaps;
+               }
                
                Map basicUpgradeDefMap = getBasicUpgDefMap(oldLocation.getSite());
                // Call down to our subclass to finish preparing this upgrade.
