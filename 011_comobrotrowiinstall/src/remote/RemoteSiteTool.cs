@@ -67,13 +67,42 @@ namespace com.obrotro.wi.install.remote
 				// The whole command line goes as one argument after the executable, so it reaches
 				// the tool as a single argument and not split on spaces.
 				java.lang.Process proc = java.lang.Runtime.getRuntime().exec(new String[] { siteMgrPath, cmdLine });
+				proc.getOutputStream().close();
+				System.Threading.Thread errDrain = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(drainStream));
+				errDrain.Start(proc.getErrorStream());
+				drainStream(proc.getInputStream());
 				proc.waitFor();
+				errDrain.Join();
 				return proc.exitValue();
 			}
 			catch (System.Exception e)
 			{
 				Logger.getLogger().log(this, "Failed to load the site management tool: " + e.Message, MessageSeverity.ERROR);
 				throw new SiteLibInvocationException(version, siteMgrPath);
+			}
+		}
+		
+		private static void drainStream(Object stream)
+		{
+			java.io.InputStream input = (java.io.InputStream) stream;
+			try
+			{
+				while (input.read() != -1)
+				{
+				}
+			}
+			catch (System.Exception)
+			{
+			}
+			finally
+			{
+				try
+				{
+					input.close();
+				}
+				catch (System.Exception)
+				{
+				}
 			}
 		}
 		

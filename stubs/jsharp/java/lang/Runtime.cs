@@ -1,4 +1,5 @@
-// Stand-in for the J# runtime (vjslib): java.lang.Runtime and Process over global::System.Diagnostics.Process.
+// Stand-in for the J# runtime (vjslib): java.lang.Runtime and Process over global::System.Diagnostics.Process, whose
+// standard streams are pipes, as Java's are.
 namespace java.lang
 {
 	public sealed class Runtime
@@ -17,6 +18,9 @@ namespace java.lang
 			}
 			global::System.Diagnostics.ProcessStartInfo info = new global::System.Diagnostics.ProcessStartInfo(cmdarray[0], string.Join(" ", args));
 			info.UseShellExecute = false;
+			info.RedirectStandardInput = true;
+			info.RedirectStandardOutput = true;
+			info.RedirectStandardError = true;
 			return new Process(global::System.Diagnostics.Process.Start(info));
 		}
 	}
@@ -29,5 +33,8 @@ namespace java.lang
 
 		public int waitFor() { process.WaitForExit(); return process.ExitCode; }
 		public int exitValue() { return process.ExitCode; }
+		public java.io.OutputStream getOutputStream() { return new java.io.DotNetOutputStream(process.StandardInput.BaseStream); }
+		public java.io.InputStream getInputStream() { return new java.io.DotNetInputStream(process.StandardOutput.BaseStream); }
+		public java.io.InputStream getErrorStream() { return new java.io.DotNetInputStream(process.StandardError.BaseStream); }
 	}
 }
