@@ -58,6 +58,8 @@ public class CachingProvider : Transformer
         {
             queryResult = provider.findResources(query, env);
             com.obrotro.wing.util.PerfTimer.record("CacheProvider.findResources(CACHE MISS - Search done)");
+            if (queryResult == null)
+                return null;
             
             // The key is a new Query built from the one passed in, so later changes the caller
             // makes to its own query object cannot alter the stored key.
