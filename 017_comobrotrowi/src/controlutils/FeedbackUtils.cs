@@ -74,6 +74,9 @@ public class FeedbackUtils {
         return feedbackMessage;
     }
     private static void  setPersistentFeedback(WIContext wiContext, FeedbackControl feedbackControl) {
+        if (feedbackControl == null) {
+            return ;
+        }
         // The streaming warnings apply only when remote access is off and no message has been set
         // yet, so they never override query-string feedback.
         if (!wiContext.getConfiguration().getAppAccessMethodConfiguration().isEnabledAppAccessMethod(com.obrotro.wing.types.AppAccessMethod.REMOTE) && !feedbackControl.isFeedbackSet()) {
