@@ -137,7 +137,11 @@ namespace com.obrotro.wi.pages.auth
 			
 			// Success..redirect to default page or explicitly specified page
 			// Cannot redirect to explicit until the session has been set up
-			SessionUtils.createNewUserContext(wiContext);
+			if (SessionUtils.createNewUserContext(wiContext) == null)
+			{
+				handleError(MessageType.ERROR, "GeneralCredentialsFailure");
+				return false;
+			}
 
 			Include.setNextPageToWizardIfRequired(wiContext);
 
