@@ -75,7 +75,14 @@ namespace com.obrotro.wi.pages.site
                     // Get the application from the user context to display the name
                     ResourceInfo resource = null;
                     UserContext userContext = SessionUtils.checkOutUserContext(wiContext);
-                    resource = ResourceEnumerationUtils.getResource(appId, userContext);
+                    try
+                    {
+                        resource = ResourceEnumerationUtils.getResource(appId, userContext);
+                    }
+                    finally
+                    {
+                        SessionUtils.returnUserContext(userContext);
+                    }
                     // A missing or disabled resource is handled the same as an absent id, by
                     // sending the user home with the AppRemoved message.
                     if (resource == null || !resource.isEnabled())
