@@ -152,11 +152,9 @@ namespace com.obrotro.wi.pages.auth
             this.clientSettingsUtils.savePreferences(null);
             UserPreferences userPrefs = Include.getRawUserPrefs(this.wiContext.getUserEnvironmentAdaptor());
 
-            // The reconnect choice is written only when workspace control is enabled and the
-            // configuration still allows customising it, checked again here on top of the page's
-            // own visibility flag.
-            if (Include.isWorkspaceControlEnabled(this.wiContext) &&
-                this.wscConfig.getAllowCustomizeReconnectAtLogin() == true &&
+            // The reconnect choice is written only when the configuration still allows
+            // customising it, checked again here on top of the page's own visibility flag.
+            if (this.wscConfig.getAllowCustomizeReconnectAtLogin() == true &&
                 reconnectAtLogin != null)
             {
                 userPrefs.setReconnectAtLoginAction(reconnectAtLogin);

@@ -173,9 +173,8 @@ namespace com.obrotro.wi.pages.site
         {
             clientSettingsUtils.savePreferences(userContext);
             UserPreferences userPrefs = Include.getRawUserPrefs(wiContext.getUserEnvironmentAdaptor());
-            // Workspace control is checked again at save time, so a posted value is dropped if the
-            // feature is off or the user may not customize the button.
-            if (Include.isWorkspaceControlEnabled(wiContext) && bCustomizeReconnectButton && reconnectOption != null)
+            // A posted value is dropped if the user may not customize the button.
+            if (bCustomizeReconnectButton && reconnectOption != null)
             {
                 userPrefs.setReconnectButtonAction(reconnectOption);
             }
