@@ -293,7 +293,7 @@ namespace com.obrotro.wi.pages.site {
       }
       // When in direct launch mode, we want to clear the session launch data (try again page depends on it, 
       // but direct launch links do not) because we need to reauthenticate to get back in again.
-      if (!LaunchUtilities.getDirectLaunchModeInUse(wiContext)) {
+      if (LaunchUtilities.getDirectLaunchModeInUse(wiContext)) {
         LaunchUtilities.clearSessionLaunchData(wiContext);
       }
     }
