@@ -64,9 +64,9 @@ namespace com.obrotro.wi.pages.site.applisttabs
 			if (selectedTab == tab)
 			{
 				
-				// Falls back to the previous tab, which may itself have been removed already.
-				// getSelected re-checks visibility before returning it.
-				selectedTab = previousTab;
+				// Falls back to the previous tab only if it is still in the set; otherwise
+				// getSelected picks the first visible tab. getSelected re-checks visibility.
+				selectedTab = tabList.contains(previousTab) ? previousTab : null;
 			}
 		}
 		
