@@ -275,13 +275,13 @@ namespace com.obrotro.wi.pages.site_auth.clientdetection
 
 		/// <summary>
 		/// Returns the one requested remote client type, or null when the list holds any other
-		/// number of entries or a non-ClientType. The list is assumed non-null.
+		/// number of entries or a non-ClientType. A null list also gives null.
 		/// </summary>
 		private static com.obrotro.wi.clientdetect.type.ClientType getSingleClientPassedToWizard(com.obrotro.wi.clientdetect.ClientDetectionWizardState sWizardInfo)
 		{
 			com.obrotro.wi.clientdetect.type.ClientType result = null;
 			java.util.List clients = sWizardInfo.getRemoteClientsToDetect();
-			if (clients.size() == 1)
+			if (clients != null && clients.size() == 1)
 			{
 				object firstClient = clients.get(0);
 				if (firstClient is com.obrotro.wi.clientdetect.type.ClientType)
