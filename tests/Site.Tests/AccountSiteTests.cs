@@ -188,9 +188,10 @@ namespace Site.Tests
 	/// <summary>
 	/// Logon through the gateway (scripts/serve-site with SITE_AUTH_POINT=AccessGateway; the
 	/// gateway's authentication service stand-in with stubs/gatewayauth/site-sessions.xml, where
-	/// alice has the gateway sessions AGSESSION-SITE1 and AGSESSION-SITE2), explicit and with a
-	/// smart card, and logoff from the gateway and from the site. The site's farm trusts the site's
-	/// requests, since a smart card logon at the gateway passes no password.
+	/// alice has the gateway sessions AGSESSION-SITE1 and AGSESSION-SITE2, and AGSESSION-SITE3 without
+	/// a domain), explicit and with a smart card, and logoff from the gateway and from the site. The
+	/// site's farm trusts the site's requests, since a smart card logon at the gateway passes no
+	/// password.
 	/// </summary>
 	public class GatewaySiteTests : IClassFixture<GatewaySiteTests.Site>
 	{
@@ -246,6 +247,18 @@ namespace Site.Tests
 			b.Authorization = credentials;
 			Assert.Contains("Logged on as: alice", b.Get("agesso.aspx").Text);
 			Assert.Contains("id=\"closeWindow\"", b.Follow("navLogout").Text);
+			Assert.Equal("You could not be logged on through the gateway.", b.Get("/auth/login.aspx").Text);
+		}
+
+		/// <summary> A user the gateway names without a domain: logging off in the site ends the gateway session too.</summary>
+		[Fact]
+		public void LogoffWithoutDomainEndsTheGatewaySession()
+		{
+			Browser b = new Browser(site).Get("/auth/login.aspx");
+			b.Authorization = "ObrotroAGBasic " + Param("username", "alice") + ";" + Param("domain", "") + ";"
+				+ Param("password", "alice-pw1") + ";" + Param("AGESessionId", "AGSESSION-SITE3");
+			Assert.Contains("Logged on as: alice", b.Get("agesso.aspx").Text);
+			b.Follow("navLogout");
 			Assert.Equal("You could not be logged on through the gateway.", b.Get("/auth/login.aspx").Text);
 		}
 

@@ -179,7 +179,7 @@ namespace com.obrotro.wi.pageutils
                     if (token != null)
                     {
                         // Null credentials mean the session holds no gateway session ID, or the
-                        // token gives no usable user or domain; the service is then not called at
+                        // token gives no usable user; the service is then not called at
                         // all.
                         AGEUtilities.AGEWebServiceCredentials cred = getAGEWebServiceCredentials(token, wiContext);
                         if (cred != null)
@@ -253,11 +253,11 @@ namespace com.obrotro.wi.pageutils
                         com.obrotro.authentication.tokens.UserDomainPasswordCredentials udpCred = (com.obrotro.authentication.tokens.UserDomainPasswordCredentials) token;
                         username = udpCred.getUser();
                         domain = udpCred.getDomain();
-                        // For user/domain credentials an empty domain means no usable identity, so
-                        // null is returned at once.
+                        // For user/domain credentials an empty domain is sent as an empty string,
+                        // as for UPN credentials.
                         if (com.obrotro.wing.util.Strings.isEmpty(domain))
                         {
-                            return null;
+                            domain = System.String.Empty;
                         }
                     }
                     // Token types other than the two above leave the user name null and so also
