@@ -373,7 +373,7 @@ namespace com.obrotro.wi.pageutils
         /// </summary>
         public static void handleNullUserAgent(WebAbstraction web, StaticEnvironmentAdaptor staticAdaptor)
         {
-            bool requestAcceptsNullUserAgent = checkRequestAcceptsNullUserAgent(web.getAbsoluteRequestDirectory());
+            bool requestAcceptsNullUserAgent = checkRequestAcceptsNullUserAgent(web.getRequestPath());
 
             if (!requestAcceptsNullUserAgent)
             {
