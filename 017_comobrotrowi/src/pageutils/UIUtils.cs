@@ -111,9 +111,8 @@ namespace com.obrotro.wi.pageutils
         public static System.String getLoggedOutRedirectURL(WIContext wiContext, com.obrotro.wing.MessageType messageType, System.String messageKey, System.String messageArg, System.String logMsgKey)
         {
             System.String csmOut = (System.String)wiContext.getUserEnvironmentAdaptor().getClientSessionState().get("CTXSMCLoggedOut");
-            // The comparison ignores case, so "On" written by prepareLogout is not "True" and does
-            // not match here.
-            System.Boolean csmLoggedOut = "True".Equals(csmOut, System.StringComparison.OrdinalIgnoreCase);
+            // The comparison ignores case and matches the "On" written by prepareLogout.
+            System.Boolean csmLoggedOut = "On".Equals(csmOut, System.StringComparison.OrdinalIgnoreCase);
             System.String loginURL;
 
             // In gateway embedded mode the user goes back to the login page with no message, log
