@@ -32,7 +32,7 @@ namespace com.obrotro.radius.impl
 				// back to the default secret.
 				sbyte[] array = this.m_config.getSecretBytes();
 
-				if (secrets != null && secrets[i] != null)
+				if (secrets != null && i < secrets.Length && secrets[i] != null)
 				{
 					array = secrets[i];
 				}
