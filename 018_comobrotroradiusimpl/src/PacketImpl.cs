@@ -305,7 +305,7 @@ namespace com.obrotro.radius.impl
 					break;
 
 				default:
-					result = true;
+					result = value.Length <= 253;
 					break;
 			}
 			return result;
