@@ -275,11 +275,15 @@ public class WIAccessTokenValidator : AccessTokenValidator
     // the specified tokens must have explicit enabled 
     if ((token is UserDomainPasswordCredentials || token is UPNCredentials) && isExplicitAvailable())
 		{
-      // m can be null, for example when availability comes from the auth point alone. Callers rely
-      // on the overrides to keep this consistent.
+      // m can be null, for example when availability comes from the auth point alone. The token
+      // then fails here unless an override supplies the method.
       var m = getExplicitAuthMethod();
 
-      if (token is UserDomainPasswordCredentials)
+      if (m == null)
+			{
+        result = AccessTokenValidationResult.FAILED;
+      }
+      else if (token is UserDomainPasswordCredentials)
 			{
         result = thisInstance.validateCredentials(m, (UserDomainPasswordCredentials) token);
       }
