@@ -255,7 +255,7 @@ namespace com.obrotro.wi.install
         /// </param>
         public virtual void setLanguage(String language)
         {
-            this.language = language;
+            this.language = (language != null) ? language : getPlatformDefaultLanguage();
         }
 
 
