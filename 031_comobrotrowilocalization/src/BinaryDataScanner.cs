@@ -172,6 +172,9 @@ namespace com.obrotro.wi.localization {
 							   // After a failed candidate, the byte that ended it may itself begin
 							   // a new prefix.
 							   prefixMatchIndex = (c==prefixChars[0] ? 1 : 0);
+							   if (prefixMatchIndex == prefixChars.Length) {
+								   scanState = 2;
+							   }
 						  }
 						  break;
 					  default :
