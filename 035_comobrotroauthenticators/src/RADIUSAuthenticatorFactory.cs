@@ -119,9 +119,9 @@ namespace com.obrotro.authenticators
         public virtual void configureIfChanged(java.util.List servers, string secret, bool loadBalanced, int retryDelaySecs, int retryMaximum, float retryMultiplier, int failureDurationSecs, int recoveryDelaySecs)
         {
             RADIUSAuthenticatorFactory RADIUSAuthenticatorFactory = this;
-            // This overload passes retryDelaySecs unconverted as milliseconds, so it must lie
-            // within 10 to 60000.
-            com.obrotro.radius.RadiusConfiguration conf = createRadiusConfiguration(servers, secret, loadBalanced, (long)retryDelaySecs, retryMaximum, retryMultiplier, failureDurationSecs, recoveryDelaySecs);
+            // This overload converts retryDelaySecs to milliseconds, so it must lie
+            // within 1 to 60.
+            com.obrotro.radius.RadiusConfiguration conf = createRadiusConfiguration(servers, secret, loadBalanced, (long)retryDelaySecs * 1000L, retryMaximum, retryMultiplier, failureDurationSecs, recoveryDelaySecs);
             RADIUSAuthenticatorFactory.updateConfig(conf, true);
         }
 
@@ -137,9 +137,9 @@ namespace com.obrotro.authenticators
         public virtual void configure(java.util.List servers, string secret, bool loadBalanced, int retryDelaySecs, int retryMaximum, float retryMultiplier, int failureDurationSecs, int recoveryDelaySecs)
         {
             RADIUSAuthenticatorFactory RADIUSAuthenticatorFactory = this;
-            // As with configureIfChanged, retryDelaySecs is used directly as the retry delay in
+            // As with configureIfChanged, retryDelaySecs is converted to the retry delay in
             // milliseconds.
-            com.obrotro.radius.RadiusConfiguration conf = createRadiusConfiguration(servers, secret, loadBalanced, (long)retryDelaySecs, retryMaximum, retryMultiplier, failureDurationSecs, recoveryDelaySecs);
+            com.obrotro.radius.RadiusConfiguration conf = createRadiusConfiguration(servers, secret, loadBalanced, (long)retryDelaySecs * 1000L, retryMaximum, retryMultiplier, failureDurationSecs, recoveryDelaySecs);
             RADIUSAuthenticatorFactory.updateConfig(conf, false);
         }
 
