@@ -67,8 +67,20 @@ namespace com.obrotro.authentication.tokens
 		 *  are null or invalid.
 		 */
 		public UserDomainPasswordCredentials(String user, String password)
-			: this(user, "", password)
+			: this(parseUser(user), parseDomain(user), password)
 		{
+		}
+
+		private static String parseUser(String user)
+		{
+			int i = user == null ? -1 : user.IndexOf('\\');
+			return i < 0 ? user : user.Substring(i + 1);
+		}
+
+		private static String parseDomain(String user)
+		{
+			int i = user == null ? -1 : user.IndexOf('\\');
+			return i < 0 ? "" : user.Substring(0, i);
 		}
 
 		/**
