@@ -164,6 +164,23 @@ namespace com.obrotro.authentication
 			return retval;
 		}
 
+		/**
+		 * Returns a hash code consistent with Equals
+		 *
+		 * @return the hash code of this object
+		 */
+		public override int GetHashCode()
+		{
+			unchecked
+			{
+				int hash = 17;
+				hash = hash * 31 + (account != null ? account.GetHashCode() : 0);
+				hash = hash * 31 + (authority != null ? authority.GetHashCode() : 0);
+				hash = hash * 31 + (authorityType != null ? authorityType.GetHashCode() : 0);
+				return hash;
+			}
+		}
+
 		private bool areEqual(Object a, Object b)
 		{
 			if (a == null)
