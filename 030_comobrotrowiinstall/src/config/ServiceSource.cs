@@ -10,7 +10,7 @@ namespace com.obrotro.wi.install.config
 	
 	/// <summary>
 	/// The rest of this class (services, port, transport and SSL relay, which start unset) is in
-	/// ServiceSource.2.cs; this part adds the bootstrap.conf form.
+	/// ServiceSource.Options.cs; this part adds the bootstrap.conf form.
 	/// </summary>
 	public partial class ServiceSource : ConfigurationSource
 	{

@@ -32,7 +32,7 @@ namespace com.obrotro.wi.pages.auth.twofactor
 			{
 				if (authenticator is com.obrotro.authenticators.IRADIUSAuthenticator)
 				{
-					// doRadiusOK is part of this partial class and is defined elsewhere.
+					// doRadiusOK is part of this partial class and is defined in ChangePinWarning.RadiusPin.cs.
 					response = enclosingInstance.doRadiusOK((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator);
 				}
 				else if (Features.isSecurIDSupported() && (authenticator is com.obrotro.authenticators.ISecurIDAuthenticator))
