@@ -255,13 +255,13 @@ namespace com.obrotro.wing.webpnimpl {
         /// rejection, and with no filters everything passes.
         /// </summary>
         private bool meetsFilter(ResourceInfo resInfo, UserContextImpl userContext) {
-            var flag = true;
+            var passes = true;
             var enumeration = globalFilters.iterator();
-            while (flag && enumeration.hasNext()) {
+            while (passes && enumeration.hasNext()) {
                 var filter = (Filter)enumeration.next();
-                flag = filter.doFilter(resInfo, userContext);
+                passes = filter.doFilter(resInfo, userContext);
             }
-            return flag;
+            return passes;
         } //meetsFilter
         
         private ResourceInfo[] filterResourceInfos(ResourceInfo[] resInfo, UserContextImpl userContext) {

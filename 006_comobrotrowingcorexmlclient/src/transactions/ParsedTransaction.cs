@@ -200,7 +200,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions {
 
 			// True on the next-to-last failed attempt; for example, with retryCount 4 it is true
 			// at attempt 2, so attempt 3 is the final try.
-			bool retryOnServerWithPormalSocks = ( attempt + 2 == retryCount );
+			bool retryOnServerWithNormalSocks = ( attempt + 2 == retryCount );
 			bool isSocketPoolingEnabled 
 					= ioConfig.getSocketFactory()
 								.isSocketPoolingEnabled();
@@ -211,7 +211,7 @@ namespace com.obrotro.wing.core.xmlclient.transactions {
 
 			// Only a pooled-socket read error on that attempt keeps the current transport; every
 			// other retry rebuilds it.
-			return ! ( retryOnServerWithPormalSocks
+			return ! ( retryOnServerWithNormalSocks
 					   && isSocketPoolingEnabled
 					   && bPooledSocketReadError 
 				     );		

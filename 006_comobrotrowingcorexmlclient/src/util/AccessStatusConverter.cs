@@ -59,20 +59,20 @@ namespace com.obrotro.wing.core.xmlclient.util{
 				com.obrotro.authentication.tokens.AccessToken token, System.String sourceName, AccessTokenValidator validator, 
 				PasswordChanger changer)
 			{
-				AccessTokenException apowse = null;
+				AccessTokenException exception = null;
 				AccessTokenValidationResult code = convertToCode(tse);
 				if (code != null)
 				{
 					if (code == AccessTokenValidationResult.FAILED_SECRET_EXPIRED)
 					{
-						apowse = new PasswordExpiredException(msg, token, sourceName, validator, changer);
+						exception = new PasswordExpiredException(msg, token, sourceName, validator, changer);
 					}
 					else
 					{
-						apowse = new AccessTokenInvalidException(msg, token, sourceName, validator, code);
+						exception = new AccessTokenInvalidException(msg, token, sourceName, validator, code);
 					}
 				}
-				return apowse;
+				return exception;
 			}
 		}
 }
