@@ -78,8 +78,7 @@ namespace com.obrotro.wi.accountselfservice
 			// The J# runtime clone step runs before the shallow copy. A clone is a new object, so
 			// it is not reference-equal to PASSWORD_RESET or ACCOUNT_UNLOCK.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			AccountTask newClone = (AccountTask) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 	}
 

@@ -136,8 +136,7 @@ namespace com.obrotro.wi.accountselfservice
 			// The copy is shallow, so a clone shares the same username and domain string
 			// references. The authentication flag is copied by value.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Context newClone = (Context) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 
 		/// <summary> Returns a string that 'textually represents' this object.

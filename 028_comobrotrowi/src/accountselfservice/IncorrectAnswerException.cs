@@ -46,8 +46,7 @@ namespace com.obrotro.wi.accountselfservice
 		{
 			// The copy is shallow; the attempt count is copied by value.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			IncorrectAnswerException newClone = (IncorrectAnswerException) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 	}
 

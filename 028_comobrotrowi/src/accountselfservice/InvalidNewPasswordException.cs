@@ -34,8 +34,7 @@ namespace com.obrotro.wi.accountselfservice
 		{
 			// The J# runtime clone step runs first, then a shallow field copy.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			InvalidNewPasswordException newClone = (InvalidNewPasswordException) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 	}
 

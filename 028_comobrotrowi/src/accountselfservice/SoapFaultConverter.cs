@@ -98,8 +98,7 @@ namespace com.obrotro.wi.accountselfservice
 			// The J# runtime clone step runs first, then a shallow copy; the class has no instance
 			// fields.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			SoapFaultConverter newClone = (SoapFaultConverter)base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 
 		/// <summary> Returns a string that 'textually represents' this object.

@@ -29,8 +29,7 @@ namespace com.obrotro.wi.accountselfservice
 		{
 			// The J# runtime clone step runs first, then a shallow copy.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			TaskDeniedException newClone = (TaskDeniedException) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 	}
 

@@ -31,8 +31,7 @@ namespace com.obrotro.wi.accountselfservice
 		{
 			// The J# runtime clone step runs first, then a shallow copy.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			UKRNotRegisteredException newClone = (UKRNotRegisteredException) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 	}
 

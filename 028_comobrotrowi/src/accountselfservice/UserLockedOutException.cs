@@ -38,8 +38,7 @@ namespace com.obrotro.wi.accountselfservice
 			// The J# runtime clone step runs first, then a shallow field copy. The clone carries
 			// the same message.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			UserLockedOutException newClone = (UserLockedOutException) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 	}
 

@@ -33,8 +33,7 @@ namespace com.obrotro.wi.authservice
 		{
 			// The J# runtime clone step runs first, then a shallow copy.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			ASOperationFailedException newClone = (ASOperationFailedException) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 	}
 }

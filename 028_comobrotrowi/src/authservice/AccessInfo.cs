@@ -86,8 +86,7 @@ namespace com.obrotro.wi.authservice
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			// The copy is shallow, so a clone shares the accessConditions array with the original.
-			AccessInfo newClone = (AccessInfo) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 
 		/// <summary> Returns a string that 'textually represents' this object.

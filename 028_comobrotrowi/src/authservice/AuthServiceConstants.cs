@@ -42,8 +42,7 @@ namespace com.obrotro.wi.authservice
 		{
 			// The class holds only constants, so a clone carries no state.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			AuthServiceConstants newClone = (AuthServiceConstants) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 
 		/// <summary> Returns a string that 'textually represents' this object.

@@ -887,8 +887,7 @@ namespace com.obrotro.wi.logging
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			// The copy is shallow, so a clone shares logRecords, the random generator and the
 			// bundle factory with the original.
-			DiagnosticLogger newClone = (DiagnosticLogger) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 
 		/// <summary> Returns a string that 'textually represents' this object.
@@ -1052,8 +1051,7 @@ namespace com.obrotro.wi.logging
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			// The copy is shallow; all fields are value types or immutable strings.
-			DiagnosticLogRecord newClone = (DiagnosticLogRecord) base.MemberwiseClone();
-			return newClone;
+			return base.MemberwiseClone();
 		}
 
 		/// <summary> Returns a string that 'textually represents' this object.
