@@ -32,7 +32,6 @@ namespace com.obrotro.wing.webpnimpl {
         
         [JavaThrownExceptions("1;com/obrotro/wing/config/ConfigurationException;")]
         public override WebPN createWebPN(Configuration config, StaticEnvironmentAdaptor env) {
-            var global = this;
             if (null == config) {
                 throw new IllegalArgumentException("Configuration must be non-null");
             }
@@ -51,13 +50,13 @@ namespace com.obrotro.wing.webpnimpl {
             }
             // The provider chain is loaded before the engine is built because buildEngine needs
             // it.
-            var providerChainBuilder = global.getProviderChainBuilder(env);
+            var providerChainBuilder = this.getProviderChainBuilder(env);
             var buildEngineRetVal = Support.buildEngine(config,
                 env,
                 providerChainBuilder,
-                global.getAggregatorFactoryParams(),
-                global.getMPSSourceFactoryParams(),
-                global.getGlobalFactoryParams());
+                this.getAggregatorFactoryParams(),
+                this.getMPSSourceFactoryParams(),
+                this.getGlobalFactoryParams());
             // Sources are the farms found while building the engine, and each becomes one
             // MPSFarmImpl in the WebPN.
             var webPNImpl = new WebPNImpl(env,

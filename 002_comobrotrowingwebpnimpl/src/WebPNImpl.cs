@@ -171,7 +171,6 @@ namespace com.obrotro.wing.webpnimpl {
         [JavaThrownExceptions("2;com/obrotro/wing/AccessTokenException;com/obrotro/wing/ResourceUnavailableException;")]
         [JavaFlags(0)]
         public virtual QueryResult findResources(Query query, Context env, UserContextImpl userContext) {
-            var global = this;
             QueryResult queryResult = null;
             try {
                 // Search I/O failures are turned into ResourceUnavailableException so callers deal
@@ -186,13 +185,12 @@ namespace com.obrotro.wing.webpnimpl {
                 throw new ResourceUnavailableException("Failure looking for resources", null, ex);
             }
             // Global filters are applied after the search, on each resource's info object.
-            return global.filterResources(queryResult, userContext);
+            return this.filterResources(queryResult, userContext);
         } //findResources
         
         [JavaFlags(0)]
         [JavaThrownExceptions("2;com/obrotro/wing/AccessTokenException;com/obrotro/wing/ResourceUnavailableException;")]
         public virtual ResourceInfoSet findResourceInfos(Query query, Context env, UserContextImpl userContext) {
-            var global = this;
             QueryResult queryResult = null;
             try {
                 queryResult = engine.findResources(query, env);
@@ -207,14 +205,13 @@ namespace com.obrotro.wing.webpnimpl {
             // Info objects are built from all results before filtering, and the search status is
             // kept unchanged.
             var info = Support.makeInfoObjects(queryResult.getResources());
-            info = global.filterResourceInfos(info, userContext);
+            info = this.filterResourceInfos(info, userContext);
             return new GenericResourceInfoSet(info, Support.queryStatusToSearchStatus(queryResult.getStatus()));
         } //findResourceInfos
         
         [JavaFlags(0)]
         [JavaThrownExceptions("2;com/obrotro/wing/AccessTokenException;com/obrotro/wing/ResourceUnavailableException;")]
         public virtual ResourceInfoSet findAResourceInfo(Query query, Context env, UserContextImpl userContext) {
-            var global = this;
             QueryResult queryResult = null;
             PerfTimer.record("WebPN.findAResourceInfo");
             try {
@@ -232,7 +229,7 @@ namespace com.obrotro.wing.webpnimpl {
             var status = Support.queryStatusToSearchStatus(queryResult.getStatus());
             for (var i = 0; i < resources.Length; i++) {
                 var info = Support.makeInfoObject(resources[i]);
-                if (!global.meetsFilter(info, userContext)) {
+                if (!this.meetsFilter(info, userContext)) {
                     continue;
                 }
                 var res = new ResourceInfo[1];
@@ -265,13 +262,12 @@ namespace com.obrotro.wing.webpnimpl {
         } //meetsFilter
         
         private ResourceInfo[] filterResourceInfos(ResourceInfo[] resInfo, UserContextImpl userContext) {
-            var global = this;
             ResourceInfo[] array = null;
             // With no filters the input array itself is returned, not a copy.
             if (globalFilters.size() > 0) {
                 var arrayList = new ArrayList(resInfo.Length);
                 for (var i = 0; i < resInfo.Length; i++) {
-                    if (global.meetsFilter(resInfo[i], userContext)) {
+                    if (this.meetsFilter(resInfo[i], userContext)) {
                         arrayList.add(resInfo[i]);
                     }
                 }
@@ -283,7 +279,6 @@ namespace com.obrotro.wing.webpnimpl {
         } //filterResourceInfos
         
         private QueryResult filterResources(QueryResult toFilter, UserContextImpl userContext) {
-            var global = this;
             QueryResult queryResult = null;
             // With no filters the original QueryResult is returned unchanged; otherwise a new one
             // keeps only passing resources and the original status.
@@ -291,7 +286,7 @@ namespace com.obrotro.wing.webpnimpl {
                 var resources = toFilter.getResources();
                 var arrayList = new ArrayList(resources.Length);
                 for (var i = 0; i < resources.Length; i++) {
-                    if (global.meetsFilter(Support.makeInfoObject(resources[i]), userContext)) {
+                    if (this.meetsFilter(Support.makeInfoObject(resources[i]), userContext)) {
                         arrayList.add(resources[i]);
                     }
                 }

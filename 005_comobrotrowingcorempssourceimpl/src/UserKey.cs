@@ -23,8 +23,7 @@ namespace com.obrotro.wing.core.mpssourceimpl
 
 		public override bool Equals(object ob)
 		{
-			UserKey k = this;
-			k.checkValid();
+			this.checkValid();
 			if (ob is UserKey)
 			{
 				UserKey e = (UserKey) ob;
@@ -32,7 +31,7 @@ namespace com.obrotro.wing.core.mpssourceimpl
 				// Keys match only when token class, account, authority, authority type and
 				// password characters all agree, so the same account signed in with a different
 				// password or token type gets a separate key.
-				if (e.tokenClass.Equals(this.tokenClass) && com.obrotro.wing.util.Strings.equals(e.getAccount(), k.getAccount()) && com.obrotro.wing.util.Strings.equals(e.getAuthority(), k.getAuthority()) && com.obrotro.wing.util.Strings.equals(e.getAuthorityType(), k.getAuthorityType()) && com.obrotro.wing.util.CtxArrays.equals(e.password, this.password))
+				if (e.tokenClass.Equals(this.tokenClass) && com.obrotro.wing.util.Strings.equals(e.getAccount(), this.getAccount()) && com.obrotro.wing.util.Strings.equals(e.getAuthority(), this.getAuthority()) && com.obrotro.wing.util.Strings.equals(e.getAuthorityType(), this.getAuthorityType()) && com.obrotro.wing.util.CtxArrays.equals(e.password, this.password))
 				{
 					return true;
 				}
@@ -57,8 +56,7 @@ namespace com.obrotro.wing.core.mpssourceimpl
 
 		public virtual void destroy()
 		{
-			UserKey k = this;
-			k.checkValid();
+			this.checkValid();
 			// Invalid from here on, so every later Equals or ToString call throws
 			// IllegalStateException.
 			this.valid = false;
@@ -109,8 +107,7 @@ namespace com.obrotro.wing.core.mpssourceimpl
 
 		public override string ToString()
 		{
-			UserKey l = this;
-			l.checkValid();
+			this.checkValid();
 			// The password is shown only as "****" when present, never as its characters.
 			return new java.lang.StringBuffer().append("UserKey(").append(this.identity.ToString()).append(",").append((this.password != null) ? "****" : "").append(")").ToString();
 		}

@@ -757,16 +757,13 @@ public class Constants
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
         // The copy is shallow: reference fields in the clone point to the same objects as in the
         // original.
-        System.Object temp_object = base.MemberwiseClone();
-        System.Object temp_clone = temp_object;
-        return temp_clone;
+        return base.MemberwiseClone();
     }
     [com.ms.vjsharp.cor.JavaFlags(4227073)]
     public override System.String ToString()
     {
         // Uses the J# default text form for objects rather than the .NET one.
-        System.String temp_toString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return temp_toString;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
     }
 }
 }

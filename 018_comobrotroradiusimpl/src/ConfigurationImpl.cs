@@ -249,46 +249,45 @@ namespace com.obrotro.radius.impl
 			{
 				return false;
 			}
-			RadiusConfiguration radiusConfiguration = this;
-			RadiusConfiguration radiusConfiguration2 = (RadiusConfiguration)o;
+			RadiusConfiguration other = (RadiusConfiguration)o;
 			// Same reference, so the field checks can be skipped.
-			if (radiusConfiguration == radiusConfiguration2)
+			if (this == other)
 			{
 				return true;
 			}
-			if (radiusConfiguration.getBlackListDuration() != radiusConfiguration2.getBlackListDuration())
+			if (this.getBlackListDuration() != other.getBlackListDuration())
 			{
 				return false;
 			}
-			if (radiusConfiguration.getBlackListRecoveryDelay() != radiusConfiguration2.getBlackListRecoveryDelay())
+			if (this.getBlackListRecoveryDelay() != other.getBlackListRecoveryDelay())
 			{
 				return false;
 			}
-			if (radiusConfiguration.getLoadBalancingEnabled() != radiusConfiguration2.getLoadBalancingEnabled())
+			if (this.getLoadBalancingEnabled() != other.getLoadBalancingEnabled())
 			{
 				return false;
 			}
-			if (radiusConfiguration.getRetryDelay() != radiusConfiguration2.getRetryDelay())
+			if (this.getRetryDelay() != other.getRetryDelay())
 			{
 				return false;
 			}
-			if (radiusConfiguration.getRetryMaximum() != radiusConfiguration2.getRetryMaximum())
+			if (this.getRetryMaximum() != other.getRetryMaximum())
 			{
 				return false;
 			}
-			if (radiusConfiguration.getRetryMultiplier() != radiusConfiguration2.getRetryMultiplier())
+			if (this.getRetryMultiplier() != other.getRetryMultiplier())
 			{
 				return false;
 			}
-			if (!this.stringEquals(radiusConfiguration.getSecret(), radiusConfiguration2.getSecret()))
+			if (!this.stringEquals(this.getSecret(), other.getSecret()))
 			{
 				return false;
 			}
-			if (!this.arrayEquals(radiusConfiguration.getServers(), radiusConfiguration2.getServers()))
+			if (!this.arrayEquals(this.getServers(), other.getServers()))
 			{
 				return false;
 			}
-			if (!this.arrayEquals(radiusConfiguration.getSecrets(), radiusConfiguration2.getSecrets()))
+			if (!this.arrayEquals(this.getSecrets(), other.getSecrets()))
 			{
 				return false;
 			}

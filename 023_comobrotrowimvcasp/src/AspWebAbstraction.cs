@@ -128,8 +128,7 @@ namespace com.obrotro.wi.mvc.asp
             // Read the bytes from input stream
             byte[] _Bytes = Context.Request.BinaryRead(Context.Request.TotalBytes);
             // Convert into string from UTF8 encoded bytes
-            String _XmlStr = Encoding.UTF8.GetString(_Bytes, 0, _Bytes.Length);
-            return _XmlStr;
+            return Encoding.UTF8.GetString(_Bytes, 0, _Bytes.Length);
         }
 
         /// <summary>

@@ -75,8 +75,7 @@ namespace com.obrotro.wing.pnagentimpl
 		[JavaThrownExceptions("2;com/obrotro/wing/AccessTokenException;com/obrotro/wing/pnagent/InvalidProtocolException;")]
 		public virtual EnumerationRequest parseEnumerationRequest(System.String xml, AccessToken token)
 		{
-			PNAgentServiceImpl d = this;
-			XmlMessage m = d.unmarshallNFuseProtocol(xml);
+			XmlMessage m = this.unmarshallNFuseProtocol(xml);
 			if (!(m is com.obrotro.xml.NFuseProtocol.RequestAppData))
 			{
 				throw new com.obrotro.wing.pnagent.InvalidProtocolException("parseEnumerationRequest error");
@@ -92,8 +91,7 @@ namespace com.obrotro.wing.pnagentimpl
 		[JavaThrownExceptions("2;com/obrotro/wing/AccessTokenException;com/obrotro/wing/pnagent/InvalidProtocolException;")]
 		public virtual ReconnectRequest parseReconnectRequest(System.String xml, AccessToken token)
 		{
-			PNAgentServiceImpl d = this;
-			XmlMessage m = d.unmarshallNFuseProtocol(xml);
+			XmlMessage m = this.unmarshallNFuseProtocol(xml);
 			if (!(m is com.obrotro.xml.NFuseProtocol.RequestReconnectSessionData))
 			{
 				throw new com.obrotro.wing.pnagent.InvalidProtocolException("parseEnumerationRequest error");
@@ -109,8 +107,7 @@ namespace com.obrotro.wing.pnagentimpl
 		[JavaThrownExceptions("2;com/obrotro/wing/AccessTokenException;com/obrotro/wing/pnagent/InvalidProtocolException;")]
 		public virtual LaunchRequest parseLaunchRequest(System.String xml, AccessToken token)
 		{
-			PNAgentServiceImpl d = this;
-			XmlMessage m = d.unmarshallPnaProtocol(xml);
+			XmlMessage m = this.unmarshallPnaProtocol(xml);
 			if (!(m is com.obrotro.xml.PNAgentProtocol.PNAgentResourceRequest))
 			{
 				throw new com.obrotro.wing.pnagent.InvalidProtocolException("parseEnumerationRequest error");
@@ -126,8 +123,7 @@ namespace com.obrotro.wing.pnagentimpl
 		[JavaThrownExceptions("2;com/obrotro/wing/AccessTokenException;com/obrotro/wing/pnagent/InvalidProtocolException;")]
 		public virtual ChangePasswordRequest parseChangePasswordRequest(System.String xml)
 		{
-			PNAgentServiceImpl d = this;
-			XmlMessage m = d.unmarshallAdminProtocol(xml);
+			XmlMessage m = this.unmarshallAdminProtocol(xml);
 			if (!(m is com.obrotro.xml.AdminProtocol.RequestChangePassword))
 			{
 				throw new com.obrotro.wing.pnagent.InvalidProtocolException("parseChangePasswordRequest error");
@@ -143,8 +139,7 @@ namespace com.obrotro.wing.pnagentimpl
 		[JavaThrownExceptions("2;com/obrotro/wing/AccessTokenException;com/obrotro/wing/pnagent/InvalidProtocolException;")]
 		public virtual DesktopControlRequest parseDesktopControlRequest(System.String xml, AccessToken token)
 		{
-			PNAgentServiceImpl d = this;
-			XmlMessage m = d.unmarshallMachineControlProtocol(xml);
+			XmlMessage m = this.unmarshallMachineControlProtocol(xml);
 			if (!(m is com.obrotro.xml.MachineControlProtocol.RequestPowerOffMachine))
 			{
 				throw new com.obrotro.wing.pnagent.InvalidProtocolException("parseDesktopControlRequest: unrecognized message");
@@ -161,14 +156,13 @@ namespace com.obrotro.wing.pnagentimpl
 		private XmlMessage unmarshallNFuseProtocol(System.String xml)
 		{
 			
-			PNAgentServiceImpl d = this;
 			if (Trace.enabled("Launch"))
 			{
 				Trace.trace(this, "unmarshallNFuseProtocol: xml length=" + (xml == null ? 0 : xml.Length));
 			}
 			// This throws before the marshaller runs when xml is null. The trace line above
 			// handles null on its own, reporting length 0.
-			sbyte[] xmlBytes = d.getXmlBytes(xml);
+			sbyte[] xmlBytes = this.getXmlBytes(xml);
 			XmlMarshall marshaller = new com.obrotro.xml.NFuseProtocol.NFuseProtocolMarshaller();
 			XmlMessage msg = marshaller.MessageDataReceived(xmlBytes);
 			if (msg == null)
@@ -182,12 +176,11 @@ namespace com.obrotro.wing.pnagentimpl
 		private XmlMessage unmarshallPnaProtocol(System.String xml)
 		{
 			
-			PNAgentServiceImpl d = this;
 			if (Trace.enabled("Launch"))
 			{
 				Trace.trace(this, "unmarshallPnaProtocol: xml length=" + (xml == null ? 0 : xml.Length));
 			}
-			sbyte[] xmlBytes = d.getXmlBytes(xml);
+			sbyte[] xmlBytes = this.getXmlBytes(xml);
 			XmlMarshall marshaller = new com.obrotro.xml.PNAgentProtocol.PNAgentProtocolMarshaller();
 			// Launch XML is parsed as a bare message, not inside the protocol wrapper.
 			XmlMessage msg = marshaller.MessageDataReceivedNoProtocolWrapper(xmlBytes);
@@ -202,12 +195,11 @@ namespace com.obrotro.wing.pnagentimpl
 		private XmlMessage unmarshallAdminProtocol(System.String xml)
 		{
 			
-			PNAgentServiceImpl d = this;
 			if (Trace.enabled("Launch"))
 			{
 				Trace.trace(this, "unmarshallAdminProtocol: xml length=" + (xml == null ? 0 : xml.Length));
 			}
-			sbyte[] xmlBytes = d.getXmlBytes(xml);
+			sbyte[] xmlBytes = this.getXmlBytes(xml);
 			XmlMarshall marshaller = new com.obrotro.xml.AdminProtocol.AdminProtocolMarshaller();
 			XmlMessage msg = marshaller.MessageDataReceived(xmlBytes);
 			if (msg == null)
@@ -224,8 +216,7 @@ namespace com.obrotro.wing.pnagentimpl
 		private XmlMessage unmarshallMachineControlProtocol(System.String xml)
 		{
 			
-			PNAgentServiceImpl d = this;
-			sbyte[] xmlBytes = d.getXmlBytes(xml);
+			sbyte[] xmlBytes = this.getXmlBytes(xml);
 			XmlMarshall marshaller = new com.obrotro.xml.MachineControlProtocol.MachineControlProtocolMarshaller();
 			XmlMessage msg = marshaller.MessageDataReceived(xmlBytes);
 			if (msg == null)
@@ -270,7 +261,6 @@ namespace com.obrotro.wing.pnagentimpl
 		/// </summary>
 		private com.obrotro.xml.NFuseProtocol.ResponseAppData buildResponseAppData(com.obrotro.wing.webpn.ResourceInfo[] resources)
 		{
-			PNAgentServiceImpl self = this;
 			com.obrotro.xml.NFuseProtocol.ResponseAppData m = new com.obrotro.xml.NFuseProtocol.ResponseAppData();
 			java.util.Map appDataSets = new java.util.HashMap();
 			int i;
@@ -333,7 +323,7 @@ namespace com.obrotro.wing.pnagentimpl
 				int index = 0;
 				while (iterData.hasNext())
 				{
-					ds.AppData[index++] = self.convertResourceInfoToAppData((com.obrotro.wing.webpn.ResourceInfo) iterData.next());
+					ds.AppData[index++] = this.convertResourceInfoToAppData((com.obrotro.wing.webpn.ResourceInfo) iterData.next());
 				}
 				// Every set is sent as a one-level PNFolder scope.
 				ds.Scope = new com.obrotro.xml.NFuseProtocol.Scope();
@@ -346,8 +336,7 @@ namespace com.obrotro.wing.pnagentimpl
 		}
 		public virtual System.String generateEnumerationResponse(com.obrotro.wing.webpn.ResourceInfo[] resources)
 		{
-			PNAgentServiceImpl d = this;
-			XmlMessage response = d.buildResponseAppData(resources);
+			XmlMessage response = this.buildResponseAppData(resources);
 			// The reply is marshalled with the arguments 5 and 1, the same pair used for the
 			// reconnect reply.
 			XmlMarshall marshaller = new com.obrotro.xml.NFuseProtocol.NFuseProtocolMarshaller(new java.lang.Integer(5), new java.lang.Integer(1));
@@ -363,7 +352,6 @@ namespace com.obrotro.wing.pnagentimpl
 			// This flag is always true, so appisdisabled below is simply the negation of
 			// isEnabled().
 			bool ifChanged = true;
-			PNAgentServiceImpl self = this;
 			com.obrotro.xml.NFuseProtocol.AppData ad = new com.obrotro.xml.NFuseProtocol.AppData();
 			bool isApp;
 			if (ri is com.obrotro.wing.webpn.ApplicationInfo)
@@ -477,7 +465,7 @@ namespace com.obrotro.wing.pnagentimpl
 				// "FarmA:Notepad", so that names can differ across farms.
 				ad.InName = farms.Length <= 1 ? ai.getInternalAppName() : ai.getNameOfSource() + ":" + ai.getInternalAppName();
 				s.RemoteAccessEnabled = ai.getRemoteAccessEnabled();
-				s.Folder = self.trimFolder(ai.getDisplayPath());
+				s.Folder = this.trimFolder(ai.getDisplayPath());
 				s.appisdisabled = ri.isEnabled() == ifChanged ? false : true;
 				
 				s.AppOnDesktop = new com.obrotro.xml.NFuseProtocol.AppOnDesktop();
@@ -597,7 +585,7 @@ namespace com.obrotro.wing.pnagentimpl
 				
 				ad.InName = farms.Length <= 1 ? di.getInternalDocName() : di.getNameOfSource() + ":" + di.getInternalDocName();
 				cs.RemoteAccessEnabled = di.getRemoteAccessEnabled();
-				cs.Folder = self.trimFolder(di.getDisplayPath());
+				cs.Folder = this.trimFolder(di.getDisplayPath());
 				cs.ContentAddress = di.getDocumentURL();
 				cs.appisdisabled = ri.isEnabled() == ifChanged ? false : true;
 				
@@ -643,8 +631,7 @@ namespace com.obrotro.wing.pnagentimpl
 		}
 		public virtual System.String generateReconnectResponse(com.obrotro.wing.webpn.SessionInfo[] sessions)
 		{
-			PNAgentServiceImpl d = this;
-			XmlMessage response = d.buildResponseReconnectSessionData(sessions);
+			XmlMessage response = this.buildResponseReconnectSessionData(sessions);
 			XmlMarshall marshaller = new com.obrotro.xml.NFuseProtocol.NFuseProtocolMarshaller(new java.lang.Integer(5), new java.lang.Integer(1));
 			return marshaller.MarshallMessageUTF8(response);
 		}
@@ -681,8 +668,7 @@ namespace com.obrotro.wing.pnagentimpl
 		}
 		public virtual System.String generateChangePasswordResponse(System.String error)
 		{
-			PNAgentServiceImpl d = this;
-			XmlMessage response = d.buildResponseChangePassword(error);
+			XmlMessage response = this.buildResponseChangePassword(error);
 			// The admin reply uses the arguments 4 and 2, unlike the NFuse replies above.
 			XmlMarshall marshaller = new com.obrotro.xml.AdminProtocol.AdminProtocolMarshaller(new java.lang.Integer(4), new java.lang.Integer(2));
 			return marshaller.MarshallMessageUTF8(response);

@@ -127,9 +127,8 @@ public abstract class ResourceManager
 
     public virtual String[] getContentsFromEnvAdaptor(String root, TokenizedPath path, ResourceContentsFilter filter)
     {
-        ResourceManager rm = this;
 
-        String[] contents = rm.listResourcePathRelative(root, path);
+        String[] contents = this.listResourcePathRelative(root, path);
 
         // A null listing is reported as an empty array so callers can always iterate.
         if (contents == null)

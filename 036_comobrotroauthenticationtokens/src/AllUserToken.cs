@@ -25,22 +25,19 @@ namespace com.obrotro.authentication.tokens
 
 		public override String getUserIdentity()
 		{
-			AllUserToken self = this;
-			self.checkState();
+			this.checkState();
 			return USER_NAME;
 		}
 
 		public override String getShortUserName()
 		{
-			AllUserToken self = this;
-			self.checkState();
+			this.checkState();
 			return USER_NAME;
 		}
 
 		public override AccountIdentity getAccountIdentity()
 		{
-			AllUserToken self = this;
-			self.checkState();
+			this.checkState();
 			// NOTE: Not supported.
 			return null;
 		}
@@ -53,8 +50,7 @@ namespace com.obrotro.authentication.tokens
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		private void writeObject(java.io.ObjectOutputStream ObjectOutputStream)
 		{
-			AllUserToken self = this;
-			self.checkState();
+			this.checkState();
 			ObjectOutputStream.defaultWriteObject();
 		}
 

@@ -27,22 +27,19 @@ namespace com.obrotro.authentication.tokens
 
 		public override String getUserIdentity()
 		{
-			GuestToken self = this;
-			self.checkState();
+			this.checkState();
 			return USER_NAME;
 		}
 
 		public override String getShortUserName()
 		{
-			GuestToken self = this;
-			self.checkState();
+			this.checkState();
 			return USER_NAME;
 		}
 
 		public override AccountIdentity getAccountIdentity()
 		{
-			GuestToken self = this;
-			self.checkState();
+			this.checkState();
 			// Not supported by this access token.
 			return null;
 		}
@@ -55,8 +52,7 @@ namespace com.obrotro.authentication.tokens
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		private void writeObject(java.io.ObjectOutputStream ObjectOutputStream)
 		{
-			GuestToken self = this;
-			self.checkState();
+			this.checkState();
 			ObjectOutputStream.defaultWriteObject();
 		}
 

@@ -75,15 +75,13 @@ namespace com.obrotro.authentication.tokens
 
 		public override String getUserIdentity()
 		{
-			WindowsToken self = this;
-			self.checkState();
+			this.checkState();
 			return identity.Name;
 		}
 
 		public override String getShortUserName()
 		{
-			WindowsToken self = this;
-			self.checkState();
+			this.checkState();
 			String retval = identity.Name;
 			return retval.Substring(retval.IndexOf("\\") + 1);
 		}
@@ -97,8 +95,7 @@ namespace com.obrotro.authentication.tokens
 		 */
 		public String getShortDomain()
 		{
-			WindowsToken self = this;
-			self.checkState();
+			this.checkState();
 			String retval = identity.Name;
 			return retval.Substring(0, retval.IndexOf("\\"));
 		}
@@ -110,8 +107,7 @@ namespace com.obrotro.authentication.tokens
 		 */
 		public String getUserSid()
 		{
-			WindowsToken self = this;
-			self.checkState();
+			this.checkState();
             return identity.User.Value;
 		}
 
@@ -123,8 +119,7 @@ namespace com.obrotro.authentication.tokens
 		 */
 		public String[] getGroupSids()
 		{
-			WindowsToken self = this;
-			self.checkState();
+			this.checkState();
 			/* We only get the groups for the user */
 			System.Collections.ArrayList arrayListRetval = new System.Collections.ArrayList();
 			System.Security.Principal.IdentityReferenceCollection groups = identity.Groups;

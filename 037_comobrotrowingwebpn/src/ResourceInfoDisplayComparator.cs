@@ -23,11 +23,10 @@ namespace com.obrotro.wing.webpn
 		
 		public virtual int compare(object lhs, object rhs)
 		{
-			ResourceInfoDisplayComparator self = this;
 			int comp = 0;
 			if (lhs is ResourceInfo && rhs is ResourceInfo)
 			{
-				comp = self.compareResourceType(lhs, rhs);
+				comp = this.compareResourceType(lhs, rhs);
 			}
 			// Non-ResourceInfo pairs and same-type resources both fall through to the name
 			// comparison.
@@ -40,8 +39,7 @@ namespace com.obrotro.wing.webpn
 		
 		private int compareResourceType(object lhs, object rhs)
 		{
-			ResourceInfoDisplayComparator self = this;
-			return self.toSortOrder(lhs) - self.toSortOrder(rhs);
+			return this.toSortOrder(lhs) - this.toSortOrder(rhs);
 		}
 		
 		/// <summary>

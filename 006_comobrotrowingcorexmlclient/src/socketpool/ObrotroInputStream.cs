@@ -33,7 +33,6 @@ namespace com.obrotro.wing.core.xmlclient.socketpool
 		/// </summary>
 		public override int read()
 		{
-            ObrotroInputStream TRUE = this;
 		    int c = 0;
 		    try
 		    {
@@ -44,7 +43,7 @@ namespace com.obrotro.wing.core.xmlclient.socketpool
 		    }
             catch (java.io.IOException io)
 		    {
-                TRUE.trace("read: IOException=", io);
+                this.trace("read: IOException=", io);
 		        socketPool.replaceSocket(socket);
 		        throw new java.io.IOException();
 		    }
@@ -56,7 +55,6 @@ namespace com.obrotro.wing.core.xmlclient.socketpool
 		/// </summary>
 		public override int read(sbyte[] b)
 		{
-            ObrotroInputStream TRUE = this;
 		    int c = 0;
 		    try
 		    {
@@ -64,7 +62,7 @@ namespace com.obrotro.wing.core.xmlclient.socketpool
 		    }
             catch (java.io.IOException io)
 		    {
-                TRUE.trace("read: IOException=", io);
+                this.trace("read: IOException=", io);
 		        socketPool.replaceSocket(socket);
 		        throw new java.io.IOException();
 		    }
@@ -79,7 +77,6 @@ namespace com.obrotro.wing.core.xmlclient.socketpool
 		/// </summary>
 		public override int read(sbyte[] b, int off, int len)
 		{
-            ObrotroInputStream TRUE = this;
 		    int c = 0;
 		    try
 		    {
@@ -87,7 +84,7 @@ namespace com.obrotro.wing.core.xmlclient.socketpool
 		    }
             catch (java.io.IOException io)
 		    {
-                TRUE.trace("read: IOException=", io);
+                this.trace("read: IOException=", io);
 		        socketPool.replaceSocket(socket);
 		        throw new java.io.IOException();
 		    }

@@ -120,13 +120,12 @@ namespace com.obrotro.wing.core.xmlclient.util {
 		/// extras prints as: XmlServiceErrorInfo for error ID "x" [Request class: C; ].
 		/// </summary>
 		public override string ToString() {
-			XmlServiceErrorInfo t = this;
 			System.Text.StringBuilder result = new System.Text.StringBuilder();
 			result.Append("XmlServiceErrorInfo for error ID \"" + errorId + "\" ");	// (not externalized: used for debugging only).
 			result.Append("[");
 			result.Append("Request class: " + requestClass + "; ");	// (not externalized: used for debugging only).
 			if (args != null) {
-				result.Append(t.arrayToString("Arguments", args));
+				result.Append(this.arrayToString("Arguments", args));
 			}
 			if (internalErrorType != null) {
 				result.Append("Internal error type: " + internalErrorType + "; ");	// (not externalized: used for debugging only).
@@ -135,10 +134,10 @@ namespace com.obrotro.wing.core.xmlclient.util {
 				result.Append("Internal error value: " + internalErrorValue + "; ");	// (not externalized: used for debugging only).
 			}
 			if (properties != null) {
-				result.Append(t.mapToString("Properties", properties));
+				result.Append(this.mapToString("Properties", properties));
 			}
 			if (resolutions != null) {
-				result.Append(t.arrayToString("Suggested Resolutions", resolutions));
+				result.Append(this.arrayToString("Suggested Resolutions", resolutions));
 			}
 			
 			result.Append("]");

@@ -96,7 +96,6 @@ namespace com.obrotro.xml.NFuseProtocol
                 // array of length one.
                 if (this.FileExtension == null)
                 {
-                    var target = this;
                     var newLength = 1;
                     // With the length fixed at one, this check can never throw.
                     if (newLength >= 0)
@@ -109,7 +108,7 @@ namespace com.obrotro.xml.NFuseProtocol
 
                     var newArray = new string[newLength];
                     newArray[0] = __n214b0f1c28eed475ce67c68b.genCastToString(value);
-                    target.FileExtension = newArray;
+                    this.FileExtension = newArray;
                 }
                 else
                 {
@@ -137,7 +136,6 @@ namespace com.obrotro.xml.NFuseProtocol
             {
                 if (this.MimeType == null)
                 {
-                    var target = this;
                     var newLength = 1;
                     if (newLength >= 0)
                     {
@@ -149,7 +147,7 @@ namespace com.obrotro.xml.NFuseProtocol
 
                     var newArray = new string[newLength];
                     newArray[0] = __n214b0f1c28eed475ce67c68b.genCastToString(value);
-                    target.MimeType = newArray;
+                    this.MimeType = newArray;
                 }
                 else
                 {

@@ -64,7 +64,6 @@ namespace com.obrotro.xml.NFuseProtocol
             {
                 if (this.GroupName == null)
                 {
-                    var target = this;
                     var newLength = 1;
                     if (newLength >= 0)
                     {
@@ -76,7 +75,7 @@ namespace com.obrotro.xml.NFuseProtocol
 
                     var newArray = new string[newLength];
                     newArray[0] = __n214b0f1c28eed475ce67c68b.genCastToString(value);
-                    target.GroupName = newArray;
+                    this.GroupName = newArray;
                 }
                 else
                 {

@@ -59,7 +59,6 @@ namespace com.obrotro.xml.NFuseProtocol
             {
                 if (this.IconType == null)
                 {
-                    var target = this;
                     var newLength = 1;
                     if (newLength >= 0)
                     {
@@ -73,7 +72,7 @@ namespace com.obrotro.xml.NFuseProtocol
                     // A value that is not an IconType makes this cast throw before the array is
                     // stored, so the field is left unchanged.
                     newArray[0] = (IconType)value;
-                    target.IconType = newArray;
+                    this.IconType = newArray;
                 }
                 else
                 {

@@ -66,7 +66,6 @@ namespace com.obrotro.wi.install.component
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/obrotro/wi/install/SiteLibException;")]
         public virtual void putBackupFields(SiteDefinition siteDef, System.String backupLocation)
         {
-            NTWIComponentProcessor enclosingInstance = this;
             // The current location comes from the "<prefix>Current" field; a null location goes
             // straight into the registry lookup and the ADFS backup below.
             IISLocation currLoc = (IISLocation)siteDef.get(getFieldPrefix() + "Current");
@@ -115,7 +114,7 @@ namespace com.obrotro.wi.install.component
             {
                 // Runs only after the auth point has been refreshed from bootstrap.conf, so the
                 // decision uses the file's value rather than a stale siteDef entry.
-                enclosingInstance.putADFSBackupFields(siteDef, currLoc);
+                this.putADFSBackupFields(siteDef, currLoc);
             }
         }
 
@@ -125,7 +124,6 @@ namespace com.obrotro.wi.install.component
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/obrotro/wi/install/SiteLibException;")]
         private void putADFSBackupFields(SiteDefinition siteDef, IISLocation siteLoc)
         {
-            NTWIComponentProcessor enclosingInstance = this;
             try
             {
                 ADFSWebAgentConfiguration wac = null;
@@ -145,7 +143,7 @@ namespace com.obrotro.wi.install.component
 
                     // On a move the cookie path and return URL describe the old location, so they
                     // are cleared before the settings are carried to the new site.
-                    if (enclosingInstance.isMove(siteDef))
+                    if (this.isMove(siteDef))
                     {
                         wac.setCookiePath(null);
                         wac.setReturnUrl(null);

@@ -273,9 +273,8 @@ namespace com.obrotro.wi.install.msi
                    this.addTextUpdate("RemoveFile", new System.String[]{thisProp}, 1, new System.String[]{component, curName, parentProp, "2"});
                }
            }
-           catch (java.io.IOException ex2)
+           catch (java.io.IOException ex)
            {
-               java.io.IOException ex = ex2;
                // I/O failures, such as the canonical path failing, come back as a SiteLibException
                // so callers only need to handle that one type.
                throw new NTSiteLibException(SiteLibException.IO_ERROR, ex.getMessage());

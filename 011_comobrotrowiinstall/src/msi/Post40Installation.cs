@@ -18,8 +18,6 @@ namespace com.obrotro.wi.install.msi
        /// </exception>
        public override List getUpgradeDefMaps(ActionEnvironment actEnv)
        {
-           // Binds the enclosing instance for the site-building call inside the loop.
-           Post40Installation temp_enclosing_class = this;
            List upgradeDefMaps = new ArrayList();
            createTempDirectory();
            com.obrotro.wi.install.logging.Logger.getLogger().log(this, "Searching for installed sites for existing installation of Web Interface " + version, com.obrotro.wi.install.logging.MessageSeverity.INFO);
@@ -30,19 +28,17 @@ namespace com.obrotro.wi.install.msi
                com.obrotro.wi.install.logging.Logger.getLogger().log(this, "Found a site at " + site.getLocation(), com.obrotro.wi.install.logging.MessageSeverity.INFO);
                try
                {
-                   Map upgDefMap = temp_enclosing_class.buildUpgDefMap(site);
+                   Map upgDefMap = this.buildUpgDefMap(site);
                    upgradeDefMaps.add(upgDefMap);
                }
-               catch (com.obrotro.wi.install.remote.SiteLibInvocationException ex2)
+               catch (com.obrotro.wi.install.remote.SiteLibInvocationException ex)
                {
-                   com.obrotro.wi.install.remote.SiteLibInvocationException ex = ex2;
                    com.obrotro.wi.install.logging.Logger.getLogger().log(this, "Failed to invoke site tool for version " + ex.getVersion() + "; Problem loading " + ex.getPath() + ". Upgrade of this version of Web Interface will not continue.", com.obrotro.wi.install.logging.MessageSeverity.ERROR);
                    Warner.getWarner().warn(actEnv, com.obrotro.wi.install.NTWarner.PRODUCT_UPGRADE_FAILED, version.ToString(), productName);
                    break;
                }
-               catch (SiteLibException ex2)
+               catch (SiteLibException ex)
                {
-                   SiteLibException ex = ex2;
                    Warner.getWarner().warn(actEnv, NTWarner.SITE_UPGRADE_FAILED, site.getLocation().ToString(), actEnv.getLocalizedErrorMessage(ex));
                }
            }
@@ -69,9 +65,8 @@ namespace com.obrotro.wi.install.msi
                {
                    paths.add(com.obrotro.wi.install.iis.IISUtil.getWebappFSPath(site.getLocation()));
                }
-               catch (System.Exception ex2)
+               catch (System.Exception ex)
                {
-                   System.Exception ex = ex2;
                    com.obrotro.wi.install.logging.Logger.getLogger().log(this, "An error occurred: " + ex.Message + "; ignoring and continuing", com.obrotro.wi.install.logging.MessageSeverity.WARNING);
                    com.obrotro.wi.install.logging.Logger.getLogger().log(this, ex.StackTrace, com.obrotro.wi.install.logging.MessageSeverity.WARNING);
                }

@@ -61,12 +61,11 @@ namespace com.obrotro.wi.install.languagePack
 		/// <returns> A collection of all of the files contained within this LanguagePack.</returns>
 		public override java.util.List getFiles()
 		{			
-			DirectoryLanguagePack _this = this;
 			// The file list is built once; files added to the folder later are not seen by this
 			// instance.
 			if (packFiles == null)
 			{
-				packFiles = _this.getLanguagePackFiles(location.getAbsolutePath(), null);
+				packFiles = this.getLanguagePackFiles(location.getAbsolutePath(), null);
 			}
 			return packFiles;
 		}
@@ -78,7 +77,6 @@ namespace com.obrotro.wi.install.languagePack
 		/// </summary>
 		private java.util.List getLanguagePackFiles(System.String langPackRoot, System.String location)
 		{
-			DirectoryLanguagePack _this = this;
 			java.io.File tmpFile;
 			if (location == null)
 			{
@@ -87,8 +85,7 @@ namespace com.obrotro.wi.install.languagePack
 			else
 			{
 				System.String fileSep = java.io.File.separator;
-				System.String str = location;
-				tmpFile = new java.io.File(langPackRoot + fileSep + str);
+				tmpFile = new java.io.File(langPackRoot + fileSep + location);
 			}			
 			java.util.ArrayList files = new java.util.ArrayList();
 			// list() returns null when the path cannot be read or is not a directory, which yields
@@ -106,17 +103,15 @@ namespace com.obrotro.wi.install.languagePack
 					else
 					{
 						System.String fileSep = java.io.File.separator;
-						System.String str2 = location + fileSep;
-						fileLoc = str2 + contents[i];
+						fileLoc = location + fileSep + contents[i];
 					}
 					System.String fileSep2 = java.io.File.separator;
-					System.String str3 = langPackRoot + fileSep2;
-					java.io.File tmpFile2 = new java.io.File(str3 + fileLoc);
+					java.io.File tmpFile2 = new java.io.File(langPackRoot + fileSep2 + fileLoc);
 					// Subdirectories contribute only their files; directories themselves never
 					// appear in the result.
 					if (tmpFile2.isDirectory())
 					{												
-						files.addAll(_this.getLanguagePackFiles(langPackRoot, fileLoc));
+						files.addAll(this.getLanguagePackFiles(langPackRoot, fileLoc));
 					}
 					else
 					{
@@ -130,8 +125,7 @@ namespace com.obrotro.wi.install.languagePack
 		public override LanguagePackFile getFile(System.String path)
 		{
 			System.String fileSep = java.io.File.separator;
-			System.String str = location.getAbsolutePath() + fileSep;
-			java.io.File file = new java.io.File(str + path);
+			java.io.File file = new java.io.File(location.getAbsolutePath() + fileSep + path);
 			// A directory or missing path yields null rather than an exception, matching the base
 			// contract.
 			if (file.isFile())

@@ -44,8 +44,7 @@ namespace com.obrotro.wi.install.languagePack
 			try
 			{
 				System.String fileSep = java.io.File.separator;
-				System.String str = langPackRoot + fileSep;
-				tmpFile = new java.io.File(str + location);
+				tmpFile = new java.io.File(langPackRoot + fileSep + location);
 				return new java.io.FileInputStream(tmpFile);
 			}
 			catch (java.io.IOException e)

@@ -38,10 +38,9 @@ namespace com.obrotro.wi.install.languagePack
 		/// </returns>
 		public virtual LanguagePack getLanguagePack(java.util.Locale locale)
 		{			
-			LanguagePackManager _this = this;
 			if (availableLangPacks == null)
 			{
-				_this.searchForLangPacks();
+				this.searchForLangPacks();
 			}
 			// Tried from most to least specific. For pt_BR with no variant the first key is
 			// "pt_BR_", which never matches a folder name, so "pt_BR" and then "pt" decide the
@@ -68,10 +67,9 @@ namespace com.obrotro.wi.install.languagePack
 		/// </summary>
 		public virtual java.util.SortedMap getAvailableLangPacks()
 		{
-			LanguagePackManager _this = this;
 			if (availableLangPacks == null)  
 			{
-				_this.searchForLangPacks();
+				this.searchForLangPacks();
 			}			
 			return availableLangPacks;
 		}
@@ -82,16 +80,14 @@ namespace com.obrotro.wi.install.languagePack
 		/// </param>
 		public virtual void addLanguagePackLocation(System.String location)
 		{
-			LanguagePackManager _this = this;
 			languagePackLocations.add(location);
-			_this.searchForLangPacks();
+			this.searchForLangPacks();
 		}
 		
 		public virtual void addLanguagePackLocations(java.util.List locations)
 		{
-			LanguagePackManager _this = this;
 			languagePackLocations.addAll(locations);
-			_this.searchForLangPacks();
+			this.searchForLangPacks();
 		}
 		
 		private void searchForLangPacks()

@@ -32,8 +32,7 @@ namespace com.obrotro.wi.controls
         /// <returns> the value to wait</returns>
         public virtual int getRetryTime()
         {
-            int tempIntVal__ = retryTime;
-            return tempIntVal__;
+            return retryTime;
         }
 
 
@@ -54,8 +53,7 @@ namespace com.obrotro.wi.controls
         /// <returns> The URL to forward to</returns>
         public virtual System.String getLaunchUrl()
         {
-            System.String tempString__ = launchUrl;
-            return tempString__;
+            return launchUrl;
         }
 
     }

@@ -41,8 +41,7 @@ namespace com.obrotro.wi.controls
         {
             // Returns the stored reference; whatever the setter was given, null included, comes
             // back unchanged.
-            System.String tempString__ = bufferedFrameset;
-            return tempString__;
+            return bufferedFrameset;
         }
 
 
@@ -68,8 +67,7 @@ namespace com.obrotro.wi.controls
 
         public virtual System.String getBufferedJavascript()
         {
-            System.String tempString__ = bufferedJavascript;
-            return tempString__;
+            return bufferedJavascript;
         }
 
 
@@ -94,8 +92,7 @@ namespace com.obrotro.wi.controls
 
         public virtual System.String getRedirectUrl()
         {
-            System.String tempString__ = redirectUrl;
-            return tempString__;
+            return redirectUrl;
         }
 
 

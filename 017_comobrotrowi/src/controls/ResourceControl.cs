@@ -53,8 +53,7 @@ namespace com.obrotro.wi.controls
             // This is a fixed relative path, resolved against the page that uses it, so it only
             // works from pages one folder below the media folder.
             delayImgSrc = "../media/Transparent16.gif";
-            System.String tempString__ = delayImgSrc;
-            return tempString__;
+            return delayImgSrc;
         }
 
 

@@ -58,8 +58,7 @@ namespace com.obrotro.wi.controls
         {
             // Fixed at construction; there is no setter, so a group cannot change from desktop to
             // program later.
-            bool tempBoolean__ = desktopGroup;
-            return tempBoolean__;
+            return desktopGroup;
         }
 
     }

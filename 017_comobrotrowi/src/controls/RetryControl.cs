@@ -144,8 +144,7 @@ namespace com.obrotro.wi.controls
         /// <returns> true if the retry is because the resource is in a powered off state</returns>
         public virtual bool getPowerOff()
         {
-            bool tempBooleanVal__ = powerOff;
-            return tempBooleanVal__;
+            return powerOff;
         }
 
 

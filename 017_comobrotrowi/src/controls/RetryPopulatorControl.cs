@@ -41,8 +41,7 @@ namespace com.obrotro.wi.controls
         public virtual System.String getRetryIframesHtml()
         {
             // Returns the stored reference, which is empty until a setter changes it.
-            System.String tempString__ = retryIframesHtml;
-            return tempString__;
+            return retryIframesHtml;
         }
 
     }

@@ -34,8 +34,7 @@ namespace com.obrotro.wi.controls
             /// </summary>
             public override System.String ToString()
             {
-                System.String tempString__ = name;
-                return tempString__;
+                return name;
             }
         }
 

@@ -30,8 +30,7 @@ namespace com.obrotro.wi.controls
 
         public virtual System.String getMessage()
         {
-            System.String tempString__ = message;
-            return tempString__;
+            return message;
         }
 
 

@@ -57,8 +57,7 @@ namespace com.obrotro.wi.controlutils
         /// <returns>The message type. Never <code>null</code>.</returns>
         public virtual MessageType getType()
         {
-            MessageType x = this.type;
-            return x;
+            return this.type;
         }
 
         /// <summary>
@@ -80,8 +79,7 @@ namespace com.obrotro.wi.controlutils
         /// <returns>The message key. Never <code>null</code>.</returns>
         public virtual System.String getKey()
         {
-            System.String x = key;
-            return x;
+            return key;
         }
 
         /// <summary>
@@ -107,8 +105,7 @@ namespace com.obrotro.wi.controlutils
         /// <returns>Array of arguments to insert into message text.</returns>
         public virtual System.String[] getArgs()
         {
-            System.String[] x = this.args;
-            return x;
+            return this.args;
         }
 
         /// <summary>
@@ -132,8 +129,7 @@ namespace com.obrotro.wi.controlutils
         /// <returns>The log event ID or <code>null</code> if none was specified.</returns>
         public virtual System.String getLogEventId()
         {
-            System.String x = logEventId;
-            return x;
+            return logEventId;
         }
 
         /// <summary>
@@ -163,8 +159,7 @@ namespace com.obrotro.wi.controlutils
         /// <returns>The suffix or <code>null</code> if none was specified.</returns>
         public virtual System.String getSuffix()
         {
-            System.String x = suffix;
-            return x;
+            return suffix;
         }
 
         /// <summary>
@@ -197,8 +192,7 @@ namespace com.obrotro.wi.controlutils
         /// <returns><code>true</code> if transient; <code>false</code> otherwise.</returns>
         public virtual bool isTransient()
         {
-            bool x = transient_Renamed;
-            return x;
+            return transient_Renamed;
         }
 
         /// <summary>

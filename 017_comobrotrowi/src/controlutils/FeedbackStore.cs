@@ -104,8 +104,7 @@ namespace com.obrotro.wi.controlutils
         /// <returns>The number of messages.</returns>
         public virtual int size()
         {
-            int x = messages.size();
-            return x;
+            return messages.size();
         }
     }
 }

@@ -98,7 +98,6 @@ public abstract class StandardLayout : StandardPage
     /// login-related entries.
     /// </summary>
     virtual public void setupNavControl() {
-        StandardLayout page = this;
         WIConfiguration wiConfig = wiContext.getConfiguration();
         bool loggedIn = Include.isLoggedIn(wiContext.getWebAbstraction());
         bool agee = AGEUtilities.isAGEEmbeddedMode(wiContext);
@@ -113,7 +112,7 @@ public abstract class StandardLayout : StandardPage
 		
         if (loggedIn) {
             string username;
-            username = page.getUsernameFromAccessToken();
+            username = this.getUsernameFromAccessToken();
             // A logged-in session may still have no primary token; the user name is then left
             // unset.
             if (username != null) {
@@ -132,7 +131,7 @@ public abstract class StandardLayout : StandardPage
                 !Include.logOffApplications(wiContext) ?
                 NavControl.TIP_LOGOUT_WI_ONLY : NavControl.TIP_LOGOUT_WI_AND_APPS);
             navControl.setShowSettings(Settings.showPreferences(wiContext));
-            page.populateSettingsSubMenu(wiContext);
+            this.populateSettingsSubMenu(wiContext);
             navControl.setShowReconnect(Settings.getShowReconnectLink(wiContext));
             navControl.setShowDisconnect(Settings.getShowDisconnectLink(wiContext));
         }

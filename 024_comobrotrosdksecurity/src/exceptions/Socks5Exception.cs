@@ -54,8 +54,7 @@ public class Socks5Exception : java.io.IOException
 
 	public virtual string getErrorMessageCode()
 	{
-		string str1 = "socks5Exception.failed";
-		return str1;
+		return "socks5Exception.failed";
 	}
 
 	/// <summary>
@@ -115,14 +114,12 @@ public class Socks5Exception : java.io.IOException
 
 	public override string ToString()
 	{
-		string text1 = getLocalizedMessage();
-		return text1;
+		return getLocalizedMessage();
 	}
 
 	public override string getLocalizedMessage()
 	{
-		string text1 = getLocalizedMessage(Locale.getDefault());
-		return text1;
+		return getLocalizedMessage(Locale.getDefault());
 	}
 
 	/// <summary>
@@ -131,8 +128,7 @@ public class Socks5Exception : java.io.IOException
 	/// </summary>
 	public override string getMessage()
 	{
-		string text1 = getLocalizedMessage();
-		return text1;
+		return getLocalizedMessage();
 	}
 
 	public override void  printStackTrace()
@@ -169,8 +165,7 @@ public class Socks5Exception : java.io.IOException
 
 	public virtual int getError()
 	{
-		int num1 = error;
-		return num1;
+		return error;
 	}
 
 	/// <summary>

@@ -18,28 +18,24 @@ public class Socks5RedirectionException : Socks5Exception
 
 	public virtual string getDestinationUrl()
 	{
-		string text1 = destinationUrl;
-		return text1;
+		return destinationUrl;
 	}
 
 	public virtual int getDestinationPort()
 	{
-		int num1 = destinationPort;
-		return num1;
+		return destinationPort;
 	}
 
 	public virtual bool isPolicyViolation()
 	{
-		bool flag1 = this.getError() == 2;
-		return flag1;
+		return this.getError() == 2;
 	}
 
 	public override string getErrorMessageCode()
 	{
 		// Policy refusals get their own message key; every other code uses the plain redirection
 		// text.
-		string text1 = this.isPolicyViolation() ? "socks5Exception.redirectionPolicy" : "socks5Exception.redirection";
-		return text1;
+		return this.isPolicyViolation() ? "socks5Exception.redirectionPolicy" : "socks5Exception.redirection";
 	}
 
 	/// <summary>

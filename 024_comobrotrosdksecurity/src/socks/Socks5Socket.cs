@@ -65,40 +65,34 @@ public partial class Socks5Socket : Socket
 
 	public override InetAddress getInetAddress()
 	{
-		InetAddress address1 = this.impl.getInetAddress();
-		return address1;
+		return this.impl.getInetAddress();
 	}
 
 	public override InetAddress getLocalAddress()
 	{
-		InetAddress address1 = this.impl.getLocalAddress();
-		return address1;
+		return this.impl.getLocalAddress();
 	}
 
 	public override int getPort()
 	{
-		int num1 = this.impl.getPort();
-		return num1;
+		return this.impl.getPort();
 	}
 
 	public override int getLocalPort()
 	{
-		int num1 = this.impl.getLocalPort();
-		return num1;
+		return this.impl.getLocalPort();
 	}
 
 	[JavaThrownExceptions("1;java/io/IOException;")]
 	public override InputStream getInputStream()
 	{
-		InputStream stream1 = this.impl.getInputStream();
-		return stream1;
+		return this.impl.getInputStream();
 	}
 
 	[JavaThrownExceptions("1;java/io/IOException;")]
 	public override OutputStream getOutputStream()
 	{
-		OutputStream stream1 = this.impl.getOutputStream();
-		return stream1;
+		return this.impl.getOutputStream();
 	}
 
 	[JavaThrownExceptions("1;java/net/SocketException;")]
@@ -110,8 +104,7 @@ public partial class Socks5Socket : Socket
 	[JavaThrownExceptions("1;java/net/SocketException;")]
 	public override bool getTcpNoDelay()
 	{
-		bool flag1 = this.impl.getTcpNoDelay();
-		return flag1;
+		return this.impl.getTcpNoDelay();
 	}
 
 	[JavaThrownExceptions("1;java/net/SocketException;")]
@@ -123,8 +116,7 @@ public partial class Socks5Socket : Socket
 	[JavaThrownExceptions("1;java/net/SocketException;")]
 	public override int getSoLinger()
 	{
-		int num1 = this.impl.getSoLinger();
-		return num1;
+		return this.impl.getSoLinger();
 	}
 
 	[JavaThrownExceptions("1;java/net/SocketException;")]
@@ -136,8 +128,7 @@ public partial class Socks5Socket : Socket
 	[JavaThrownExceptions("1;java/net/SocketException;")]
 	public override int getSoTimeout()
 	{
-		int num1 = this.impl.getSoTimeout();
-		return num1;
+		return this.impl.getSoTimeout();
 	}
 
 	[JavaThrownExceptions("1;java/io/IOException;")]
@@ -148,8 +139,7 @@ public partial class Socks5Socket : Socket
 
 	public override string ToString()
 	{
-		string text1 = this.impl.ToString();
-		return text1;
+		return this.impl.ToString();
 	}
 
 	/// <summary>
@@ -204,14 +194,12 @@ public partial class Socks5Socket : Socket
 
 	public virtual string getDestinationHost()
 	{
-		string text1 = this.destinationHost;
-		return text1;
+		return this.destinationHost;
 	}
 
 	public virtual int getDestinationPort()
 	{
-		int num1 = this.destinationPort;
-		return num1;
+		return this.destinationPort;
 	}
 
 	/// <summary>
@@ -220,17 +208,15 @@ public partial class Socks5Socket : Socket
 	[JavaThrownExceptions("2;java/io/IOException;com/obrotro/sdk/security/exceptions/Socks5Exception;")]
 	public virtual void  connect(string destinationHost, int destinationPort)
 	{
-		Socks5Socket socks5Socket1 = this;
 		this.destinationHost = destinationHost;
 		this.destinationPort = destinationPort;
-		socks5Socket1.beginSocks5Handshake();
+		this.beginSocks5Handshake();
 	}
 
 	[JavaThrownExceptions("2;java/io/IOException;com/obrotro/sdk/security/exceptions/Socks5Exception;")]
 	private void  beginSocks5Handshake()
 	{
 		sbyte[] numArray;
-		Socks5Socket socks5Socket1 = this;
 		// Greeting: version 5, two methods offered, both 0 (no authentication).
 		sbyte[] numArray1 = new sbyte[4];
 		numArray1[0] = (sbyte) 5;
@@ -241,13 +227,12 @@ public partial class Socks5Socket : Socket
 		this.impl.getOutputStream().write(numArray);
 		// Flushed so the proxy receives the greeting before this side blocks on its reply.
 		this.impl.getOutputStream().flush();
-		socks5Socket1.receiveMethodSelection();
+		this.receiveMethodSelection();
 	}
 
 	[JavaThrownExceptions("2;java/io/IOException;com/obrotro/sdk/security/exceptions/Socks5Exception;")]
 	private void  receiveMethodSelection()
 	{
-		Socks5Socket socks5Socket1 = this;
 		sbyte[] numArray1 = new sbyte[2];
 		// End of stream before the method reply counts as a policy refusal of this destination.
 		if (this.impl.getInputStream().read(numArray1) == -1)
@@ -260,7 +245,7 @@ public partial class Socks5Socket : Socket
 		{
 			throw new Socks5Exception(10);
 		}
-		socks5Socket1.sendConnectRequest();
+		this.sendConnectRequest();
 	}
 }
 }

@@ -90,8 +90,7 @@ public class JICAPackages
 	
 	public virtual System.String getArchives()
 	{
-    var thisInstance = this;
-    return thisInstance.getPackages();
+    return this.getPackages();
   }
 	
 	public virtual System.String getCode()
@@ -195,7 +194,6 @@ public class JICAPackages
 	
 	private void setCommonPackages(Collection p)
 	{
-    var thisInstance = this;
 		
     if (p != null)
 		{
@@ -207,7 +205,7 @@ public class JICAPackages
 				
         // Admin-only packages are skipped here so that a user's own selection can never enable
         // them.
-        if (!thisInstance.isAdminOnly(jp) && !enabledPackages.contains(jp))
+        if (!this.isAdminOnly(jp) && !enabledPackages.contains(jp))
 				{
           enabledPackages.add(jp);
         }
@@ -217,7 +215,6 @@ public class JICAPackages
 	
 	private void setAdminOnlyPackages(Collection p)
 	{
-    var thisInstance = this;
 		
     if (p != null)
 		{
@@ -227,7 +224,7 @@ public class JICAPackages
 			{
         var jp = (JavaPackage) i.next();
 				
-        if (thisInstance.isAdminOnly(jp) && !enabledPackages.contains(jp))
+        if (this.isAdminOnly(jp) && !enabledPackages.contains(jp))
 				{
           enabledPackages.add(jp);
         }

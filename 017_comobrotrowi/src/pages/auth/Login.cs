@@ -49,14 +49,12 @@ namespace com.obrotro.wi.pages.auth
 
         public override string getBrowserPageTitleKey()
 		{
-			System.String t0000 = "BrowserTitleLogin";
-			return t0000;
+			return "BrowserTitleLogin";
 		}
 		
         public override bool performGuard()
 		{
-			bool t0000 = true;
-			return t0000;
+			return true;
 		}
 		
         /// <summary>
@@ -64,17 +62,16 @@ namespace com.obrotro.wi.pages.auth
         /// </summary>
         public sealed override bool performImp()
 		{
-			bool t0000;
+			bool result;
 			if (getWebAbstraction().isPostRequest())
 			{
-				t0000 = performInternal();
+				result = performInternal();
 			}
 			else
 			{
-				t0000 = base.performImp();
+				result = base.performImp();
 			}
-			bool t0001 = t0000;
-			return t0001;
+			return result;
 		}
 		
         public override bool performInternal()

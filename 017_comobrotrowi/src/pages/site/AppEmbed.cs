@@ -70,7 +70,6 @@ namespace com.obrotro.wi.pages.site
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public override bool performImp()
 		{
-			AppEmbed thisPage = this;
 			com.obrotro.wi.controls.DelayedLaunchControl delayedLaunchControl = null;
 			WebAbstraction web = wiContext.getWebAbstraction();
 			
@@ -154,7 +153,7 @@ namespace com.obrotro.wi.pages.site
 						}
 					}
 
-					bool seamless = thisPage.isSeamlessLaunch();
+					bool seamless = this.isSeamlessLaunch();
 
 					if (seamless)
 					{

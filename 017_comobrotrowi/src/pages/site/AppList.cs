@@ -48,11 +48,10 @@ namespace com.obrotro.wi.pages.site
 		
 		public override bool performImp()
 		{
-			AppList that = this;
 			
 			this.userContext = SessionUtils.checkOutUserContext(wiContext);
 			
-			if (!that.handleSpecialCases())
+			if (!this.handleSpecialCases())
 			{
 				if (!loggedOut)
 				{
@@ -73,13 +72,13 @@ namespace com.obrotro.wi.pages.site
 			this.tabSet.setSelected(retrieveCurrentTab(wiContext));
 			this.tabSet.setPreviousTab(retrievePreviousTab(wiContext));
 			
-			that.processQueryStrings();
+			this.processQueryStrings();
 			
 			// Loading enumerates resources; credential or enumeration failures log the user out
 			// before any tab is rendered.
 			try
 			{
-				that.loadResourceTabs();
+				this.loadResourceTabs();
 			}
 			catch (AccessTokenException e)
 			{
@@ -96,17 +95,17 @@ namespace com.obrotro.wi.pages.site
 			// user preference.
 			if (tabSet.getSelected() != null)
 			{
-				that.saveCurrentTab(tabSet.getSelected().getId());
+				this.saveCurrentTab(tabSet.getSelected().getId());
 			}
 			
 			// If at least one resource tab will be shown, show them.  Otherwise, show empty tab.
-			if (that.anyResourceTabVisible())
+			if (this.anyResourceTabVisible())
 			{
 				viewControl.setTabs(tabSet.getTabHeaderInfo());
 			}
 			else
 			{
-				that.setEmptyTab();
+				this.setEmptyTab();
 			}
 			
 			bool result = true;
@@ -120,10 +119,10 @@ namespace com.obrotro.wi.pages.site
 					recordCurrentPageURL();
 					
 					result = tab.setupViewControl();
-					that.setupCommon();
+					this.setupCommon();
 				}
 				
-				that.cleanupTabPrefs();
+				this.cleanupTabPrefs();
 			}
 			catch (PasswordExpiredException)
 			{
@@ -179,7 +178,6 @@ namespace com.obrotro.wi.pages.site
 		/// </summary>
 		private bool handleSpecialCases()
 		{
-			AppList that = this;
 			//unpack deep link to original app
 			string nextPostLoginPage = PageHistory.getNextPostLoginPage(web);
 			string retryApplicationId = web.getQueryStringParameter("RetryApplication");
@@ -198,14 +196,14 @@ namespace com.obrotro.wi.pages.site
 			}
 			else if (LaunchUtilities.getSessionLaunchApp(wiContext) != null)
 			{
-				that.handleAutoLaunch();
+				this.handleAutoLaunch();
 			}
 			// if this retry is specifically for a power off desktop, start it now
 			else if (delayedLaunchCtrl != null && retryApplicationId != null && delayedLaunchCtrl.hasPowerOffResource(retryApplicationId))
 			{
 				ResourceInfo resInfo = ResourceEnumerationUtils.getResource(retryApplicationId, userContext);
 				
-				bool found = that.performPowerOffDesktop(resInfo);
+				bool found = this.performPowerOffDesktop(resInfo);
 				
 				FeedbackMessage feedback = new FeedbackMessage(MessageType.INFORMATION, "RestartWait", new String[]{resInfo.getDisplayName()});
 				feedback.setTransient(true);
@@ -222,7 +220,7 @@ namespace com.obrotro.wi.pages.site
 					return false;
 			}
 			
-			return that.setupPostLoginReconnect();
+			return this.setupPostLoginReconnect();
 		}
 		
 		/// <summary>
@@ -231,12 +229,11 @@ namespace com.obrotro.wi.pages.site
 		/// </summary>
 		private bool performPowerOffDesktop(ResourceInfo resInfo)
 		{
-			AppList that = this;
 			DelayedLaunchControl delayedLaunchCtrl = DelayedLaunchUtilities.getDelayedLaunchControl(wiContext);
 			
 			if (delayedLaunchCtrl != null) delayedLaunchCtrl.removePowerOffResource(resInfo.getId());
 			
-			DelayedLaunchUtilities.addPowerOffDelayedLaunch(wiContext, that.getClientType(), resInfo);
+			DelayedLaunchUtilities.addPowerOffDelayedLaunch(wiContext, this.getClientType(), resInfo);
 			
 			bool found = true;
 			return found;
@@ -333,7 +330,6 @@ namespace com.obrotro.wi.pages.site
 		/// </summary>
 		private void  processQueryStrings()
 		{
-			AppList that = this;
 			//unpack intellicache refresh
 			if (Strings.equalsIgnoreCase("On", web.getQueryStringParameter("CTX_Refresh")))
 			{
@@ -391,7 +387,7 @@ namespace com.obrotro.wi.pages.site
 				tabSet.setSelected(queryCurrentTab);
 				// The tab that was selected before this change is remembered for later
 				// restoration.
-				that.savePreviousTab(tabSet.getPreviousTab());
+				this.savePreviousTab(tabSet.getPreviousTab());
 			}
 			
 			string currentFolder = web.getQueryStringParameter("CTX_CurrentFolder");

@@ -33,11 +33,10 @@ namespace com.obrotro.wi.pageutils.search {
     /// @return SearchRank
     /// </summary>
     public virtual SearchRank doRank(ResourceInfo resource) {
-      WildCardSearch me = this;
       SearchRank rank = null;
       System.String appName = resource.getDisplayName().ToLower();
 
-      if (me.performWildCardSearch(appName)) {
+      if (this.performWildCardSearch(appName)) {
         rank = new SearchRank(resource);
         rank.addMatchWeighting(1);
       }

@@ -26,8 +26,6 @@ namespace com.obrotro.wi.pages.auth.twofactor
 		[JavaFlags(4)]
 		public override ActionState doPostAction(System.Object authenticator, java.util.Map parameters, bool isOK)
 		{
-			// The local alias only calls this page's private helpers.
-			ChangePinEither enclosingInstance = this;
 			ActionState response = null;
 			if (isOK)
 			{
@@ -36,11 +34,11 @@ namespace com.obrotro.wi.pages.auth.twofactor
 				String type = this.getWebAbstraction().getFormParameter("type");
 				if (authenticator is com.obrotro.authenticators.IRADIUSAuthenticator)
 				{
-					response = enclosingInstance.doRadius((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator, type);
+					response = this.doRadius((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator, type);
 				}
 				else if (Features.isSecurIDSupported() && (authenticator is com.obrotro.authenticators.ISecurIDAuthenticator))
 				{
-					response = enclosingInstance.doSecurID((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator, type);
+					response = this.doSecurID((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator, type);
 				}
 				else
 				{

@@ -25,7 +25,6 @@ namespace com.obrotro.wi.pages.auth.twofactor
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public override ActionState doPostAction(System.Object authenticator, java.util.Map parameters, bool isOK)
 		{
-			ChangePinSystem enclosingInstance = this;
 			ActionState response = null;
 			// The authenticator type is checked before isOK, so an unsupported authenticator
 			// throws even when the user cancels.
@@ -34,11 +33,11 @@ namespace com.obrotro.wi.pages.auth.twofactor
 				com.obrotro.authenticators.IRADIUSAuthenticator radiusAuth = (com.obrotro.authenticators.IRADIUSAuthenticator) authenticator;
 				if (isOK)
 				{
-					response = enclosingInstance.doRadiusOK(radiusAuth);
+					response = this.doRadiusOK(radiusAuth);
 				}
 				else
 				{
-					response = enclosingInstance.doRadiusCancel(radiusAuth);
+					response = this.doRadiusCancel(radiusAuth);
 				}
 			}
 			else if (Features.isSecurIDSupported() && (authenticator is com.obrotro.authenticators.ISecurIDAuthenticator))
@@ -48,11 +47,11 @@ namespace com.obrotro.wi.pages.auth.twofactor
 				{
 					// The PIN comes from the page parameters placed by change_pin_warning, not
 					// from the form, so the user cannot change it.
-					response = enclosingInstance.doSecurIDOK(securIDAuth, ((System.String) parameters.get("systemPin")));
+					response = this.doSecurIDOK(securIDAuth, ((System.String) parameters.get("systemPin")));
 				}
 				else
 				{
-					response = enclosingInstance.doSecurIDCancel(securIDAuth);
+					response = this.doSecurIDCancel(securIDAuth);
 				}
 			}
 			else

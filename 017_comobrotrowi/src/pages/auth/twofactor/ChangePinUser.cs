@@ -25,7 +25,6 @@ namespace com.obrotro.wi.pages.auth.twofactor
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public override ActionState doPostAction(System.Object authenticator, java.util.Map parameters, bool isOK)
 		{
-			ChangePinUser enclosingInstance = this;
 			ActionState response = null;
 			if (isOK)
 			{
@@ -49,11 +48,11 @@ namespace com.obrotro.wi.pages.auth.twofactor
 					}
 					else if (authenticator is com.obrotro.authenticators.IRADIUSAuthenticator)
 					{
-						response = enclosingInstance.doRadius((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator, newPIN1);
+						response = this.doRadius((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator, newPIN1);
 					}
 					else if (Features.isSecurIDSupported() && (authenticator is com.obrotro.authenticators.ISecurIDAuthenticator))
 					{
-						response = enclosingInstance.doSecurID((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator, newPIN1);
+						response = this.doSecurID((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator, newPIN1);
 					}
 					else
 					{

@@ -26,18 +26,17 @@ namespace com.obrotro.wi.pages.auth.twofactor
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public override ActionState doPostAction(System.Object authenticator, java.util.Map parameters, bool isOK)
 		{
-			ChangePinWarning enclosingInstance = this;
 			ActionState response = null;
 			if (isOK)
 			{
 				if (authenticator is com.obrotro.authenticators.IRADIUSAuthenticator)
 				{
 					// doRadiusOK is part of this partial class and is defined in ChangePinWarning.RadiusPin.cs.
-					response = enclosingInstance.doRadiusOK((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator);
+					response = this.doRadiusOK((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator);
 				}
 				else if (Features.isSecurIDSupported() && (authenticator is com.obrotro.authenticators.ISecurIDAuthenticator))
 				{
-					response = enclosingInstance.doSecurIDOK((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator);
+					response = this.doSecurIDOK((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator);
 				}
 				else
 				{
@@ -46,11 +45,11 @@ namespace com.obrotro.wi.pages.auth.twofactor
 			}
 			else if (authenticator is com.obrotro.authenticators.IRADIUSAuthenticator)
 			{
-				response = enclosingInstance.doRadiusCancel((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator);
+				response = this.doRadiusCancel((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator);
 			}
 			else if (Features.isSecurIDSupported() && (authenticator is com.obrotro.authenticators.ISecurIDAuthenticator))
 			{
-				response = enclosingInstance.doSecurIDCancel((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator);
+				response = this.doSecurIDCancel((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator);
 			}
 			else
 			{

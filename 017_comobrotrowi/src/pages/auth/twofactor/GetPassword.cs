@@ -63,9 +63,8 @@ namespace com.obrotro.wi.pages.auth.twofactor
 								messageKey = "PasswordChallengeReasonFirstTime";
 							}
 						}
-						catch (AuthenticatorInitializationException e)
+						catch (AuthenticatorInitializationException aie)
 						{
-							com.obrotro.authenticators.AuthenticatorInitializationException aie = e;
 							wiContext.log(com.obrotro.wing.MessageType.ERROR, aie.getMessage());
 							password = "";
 							msgType2 = com.obrotro.wing.MessageType.WARNING;

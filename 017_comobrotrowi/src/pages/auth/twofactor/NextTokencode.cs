@@ -25,7 +25,6 @@ namespace com.obrotro.wi.pages.auth.twofactor
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public override ActionState doPostAction(System.Object authenticator, java.util.Map parameters, bool isOK)
 		{
-			NextTokencode enclosingInstance = this;
 			ActionState response = null;
 			if (isOK)
 			{
@@ -36,11 +35,11 @@ namespace com.obrotro.wi.pages.auth.twofactor
 				{
 					if (authenticator is com.obrotro.authenticators.IRADIUSAuthenticator)
 					{
-						response = enclosingInstance.doRadiusAuth((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator, tokencode);
+						response = this.doRadiusAuth((com.obrotro.authenticators.IRADIUSAuthenticator) authenticator, tokencode);
 					}
 					else if (Features.isSecurIDSupported() && (authenticator is com.obrotro.authenticators.ISecurIDAuthenticator))
 					{
-						response = enclosingInstance.doSecurIDAuth((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator, tokencode, parameters);
+						response = this.doSecurIDAuth((com.obrotro.authenticators.ISecurIDAuthenticator) authenticator, tokencode, parameters);
 					}
 					else
 					{

@@ -72,39 +72,34 @@ namespace com.obrotro.wi.pages.site.applisttabs {
         }
 
         public virtual string getTitle() {
-            String memResult__ = this.tabTitle;
-            return memResult__;
+            return this.tabTitle;
         }
 
         public virtual bool isBusy() {
-            ResourcesTab temp = this;
-            bool memResult__ = temp.showConnectingIcon();
-            return memResult__;
+            return this.showConnectingIcon();
         }
 
         private bool showConnectingIcon() {
-            bool memResult__;
+            bool connecting;
             if (delayedLaunchControl != null) {
                 // record the tab IDs which have applications awaiting launch
                 bool hasAwaitingApps = vjlang.StringImpl.equalsIgnoreCase(STR_APPS, this.tabId) && delayedLaunchControl.hasAwaitingApps();
                 bool hasAwaitingDesktops = vjlang.StringImpl.equalsIgnoreCase(STR_DESKTOPS, this.tabId) && delayedLaunchControl.hasAwaitingDesktops();
                 bool hasAwaitingContent = vjlang.StringImpl.equalsIgnoreCase(STR_CONTENT, this.tabId) && delayedLaunchControl.hasAwaitingContent();
                 bool hasAwaitingResources = vjlang.StringImpl.equalsIgnoreCase(ResourcesTab.ID_ALL_RESOURCES, this.tabId) && delayedLaunchControl.hasAwaitingResources();
-                memResult__ = hasAwaitingApps || hasAwaitingDesktops || hasAwaitingContent || hasAwaitingResources;
+                connecting = hasAwaitingApps || hasAwaitingDesktops || hasAwaitingContent || hasAwaitingResources;
             } else {
-                memResult__ = false;
+                connecting = false;
             }
-            return memResult__;
+            return connecting;
         }
 
         public virtual  string getId() {
-            String memResult__ = this.tabId;
-            return memResult__;
+            return this.tabId;
         }
 
         public virtual bool isCloseable() {
-            bool memResult__ = false;
-            return memResult__;
+            return false;
         }
 
         public virtual void onClose() {
@@ -125,10 +120,9 @@ namespace com.obrotro.wi.pages.site.applisttabs {
          * @exception ResourceUnavailableException
          */
         public virtual void load() {
-            ResourcesTab temp2 = this;
             {
-                temp2.initCurrentFolder();
-                temp2.initFolderContent();
+                this.initCurrentFolder();
+                this.initFolderContent();
                 loaded = true;
             }
         }
@@ -140,21 +134,20 @@ namespace com.obrotro.wi.pages.site.applisttabs {
          * @exception ResourceUnavailableException
          */
         private void initFolderContent() {
-            ResourcesTab temp2 = this;
             // Content is looked up at most once per instance; later calls reuse it even if the
             // current folder has changed since.
             if (this.folderContent != null) {
                 return;
             }
 
-            temp2.initCurrentFolder();
+            this.initCurrentFolder();
             this.folderContent = this.userContext.findFolderContent(this.currentFolder, this.allowedResourceTypes);
 
             // set the current folder to root if the specified content wasn't accessible or 
             // otherwise found.  We don't set CTX_CurrentFolder, given this may only be temporary
             // while waiting for other resource sets.
             if (this.folderContent == null || this.folderContent.getNumChildren() < 1) {
-                if (!temp2.isRootFolder(this.currentFolder)) {
+                if (!this.isRootFolder(this.currentFolder)) {
                     // Only the in-memory folder changes here; setupViewControl later saves
                     // whatever folder was finally used.
                     this.currentFolder = "\\";
@@ -169,11 +162,10 @@ namespace com.obrotro.wi.pages.site.applisttabs {
 
         // Order of precedence - CTX_CurrentFolder querystring parameter, CTX_CurrentFolder session attr, user preference
         private void initCurrentFolder() {
-            ResourcesTab temp2 = this;
             if (this.currentFolder == null) {
-                this.currentFolder = temp2.getCurrentFolderFromSession(this.web);
+                this.currentFolder = this.getCurrentFolderFromSession(this.web);
                 if (this.currentFolder == null) {
-                    if (temp2.getRememberFolderOption()) {
+                    if (this.getRememberFolderOption()) {
                         java.util.Map folders = this.wiContext.getUserPreferences().getCurrentFolders();
                         if (folders != null) {
                             this.currentFolder = (String) folders.get(this.tabId);
@@ -209,15 +201,13 @@ namespace com.obrotro.wi.pages.site.applisttabs {
         }
 
         private void saveCurrentFolder(String currentFolder) {
-            ResourcesTab temp2 = this;
-            temp2.putCurrentFolderInSession(this.web, currentFolder);
-            temp2.putCurrentFolderInUserPrefs(currentFolder);
+            this.putCurrentFolderInSession(this.web, currentFolder);
+            this.putCurrentFolderInUserPrefs(currentFolder);
         }
 
         // Put the current folder in UserPreferences, if we support persistence of the user's last folder.
         private void putCurrentFolderInUserPrefs(String currentFolder) {
-            ResourcesTab temp2 = this;
-            if (temp2.getRememberFolderOption()) {
+            if (this.getRememberFolderOption()) {
                 // when formulating a new Map, don't copy the old one...
                 UserPreferences prefs = Include.getRawUserPrefs(userContext.getEnvironmentAdaptor());
                 java.util.HashMap folders = prefs.getCurrentFolders();
@@ -238,11 +228,10 @@ namespace com.obrotro.wi.pages.site.applisttabs {
          * @exception ResourceUnavailableException
          */
         public virtual bool setupViewControl() {
-            ResourcesTab temp3 = this;
-            temp3.initCurrentFolder();
-            temp3.initFolderContent();
+            this.initCurrentFolder();
+            this.initFolderContent();
             // Saving happens after initFolderContent, so a fallback to root is what gets stored.
-            temp3.saveCurrentFolder(this.currentFolder);
+            this.saveCurrentFolder(this.currentFolder);
 
             // An empty folder shows a message instead of any view, and no view style is set up or
             // saved.
@@ -250,16 +239,16 @@ namespace com.obrotro.wi.pages.site.applisttabs {
                 this.viewControl.messageKey = ApplistUtils.getEmptyMessageKeyForUser(this.wiContext);
             }
             else {
-                temp3.setupViewStyle();
+                this.setupViewStyle();
 
                 // Tree view replaces the breadcrumb trail and the per-folder list; setupTreeView
                 // reloads content from root.
                 if (this.viewControl.currentViewStyle == ApplicationView.TREE) {
-                    temp3.setupTreeView(this.currentFolder);
+                    this.setupTreeView(this.currentFolder);
                 }
                 else {
-                    temp3.buildBreadCrumbTrail();
-                    temp3.setupNonTreeViews(this.folderContent);
+                    this.buildBreadCrumbTrail();
+                    this.setupNonTreeViews(this.folderContent);
                 }
             }
 
@@ -268,22 +257,19 @@ namespace com.obrotro.wi.pages.site.applisttabs {
 
         // Has the administrator disabled remember folder?  By default, the caller doesn't have a choice.
         private bool getRememberFolderOption() {
-            bool memResult__ = true;
             // When users may customise this, anything other than an explicit FALSE preference,
             // including null, means remember; XOR with true negates the FALSE test. Otherwise the
             // site-wide persist setting decides.
             return wiContext.getConfiguration().getUIConfiguration().getAllowCustomizePersistFolderLocation()
-                ? java.lang.Boolean.FALSE.Equals((object)wiContext.getUserPreferences().getRememberFolder()) ^ memResult__
+                ? java.lang.Boolean.FALSE.Equals((object)wiContext.getUserPreferences().getRememberFolder()) ^ true
                 : wiContext.getConfiguration().getUIConfiguration().getPersistFolderLocation();
         }
 
         private bool isRootFolder(String folder) {
-            bool memResult__ = "\\".Equals(folder);
-            return memResult__;
+            return "\\".Equals(folder);
         }
 
         private void setupViewStyle() {
-            ResourcesTab temp2 = this;
             // Compact layout sets only the compact style; currentViewStyle keeps any earlier
             // value, possibly null.
             if (Include.isCompactLayout(wiContext)) {
@@ -308,7 +294,7 @@ namespace com.obrotro.wi.pages.site.applisttabs {
 
                     // if the view style is invalid or not in list of allowed, get view style
                     if ((currentViewStyle == null) || !viewControl.allowedViewStyles.contains(currentViewStyle)) {
-                        currentViewStyle = temp2.getViewStyle(wiContext, tabId);
+                        currentViewStyle = this.getViewStyle(wiContext, tabId);
                     }
                 }
             }
@@ -380,14 +366,13 @@ namespace com.obrotro.wi.pages.site.applisttabs {
          * @exception ResourceUnavailableException
          */
         private void setupTreeView(String currentFolder) {
-            ResourcesTab temp3 = this;
             // The tree always starts at root whatever the current folder is; the current folder
             // only sets the initially opened node.
             folderContent = userContext.findFolderContent("\\", allowedResourceTypes);
 
             viewControl.treeViewInitialFolder = currentFolder;
             String markup = "<ul id=\"treeView\">";// the top 'folder' doesn't show up, so we start with branches
-            markup = "" + markup + temp3.getTreeViewFolders(folderContent) + "</ul>";
+            markup = "" + markup + this.getTreeViewFolders(folderContent) + "</ul>";
             viewControl.treeViewMarkup = markup;
         }
 
@@ -398,7 +383,6 @@ namespace com.obrotro.wi.pages.site.applisttabs {
          * @exception ResourceUnavailableException
          */
         private String getTreeViewFolders(FolderContentInfo folderContentInfo) {
-            ResourcesTab temp3 = this;
             String folderTree = "";
 
             if (folderContentInfo == null) return folderTree;
@@ -420,14 +404,14 @@ namespace com.obrotro.wi.pages.site.applisttabs {
 
                     // Recurses once per subfolder; each level costs a folder lookup. The child
                     // path is display path plus display name.
-                    folderTree = "" + folderTree + temp3.getTreeViewFolders(this.userContext.findFolderContent(folderPath + folderName, this.allowedResourceTypes));
+                    folderTree = "" + folderTree + this.getTreeViewFolders(this.userContext.findFolderContent(folderPath + folderName, this.allowedResourceTypes));
 
                     folderTree = "" + folderTree + "</ul></li>";
                 }
             }
 
             // display resources
-            folderTree = "" + folderTree + temp3.getTreeViewLeafResources(ApplistUtils.removeHiddenResources(this.wiContext, folderContentInfo.getLeafResources()));
+            folderTree = "" + folderTree + this.getTreeViewLeafResources(ApplistUtils.removeHiddenResources(this.wiContext, folderContentInfo.getLeafResources()));
 
             return folderTree;
         }
@@ -470,14 +454,13 @@ namespace com.obrotro.wi.pages.site.applisttabs {
         }
 
         private void buildBreadCrumbTrail() {
-            ResourcesTab temp3 = this;
             String breadCrumbTrail = null;
-            if (temp3.isRootFolder(this.currentFolder)) {
-                breadCrumbTrail = temp3.makeEndBreadCrumb(wiContext.getString("RootFolderName"));
+            if (this.isRootFolder(this.currentFolder)) {
+                breadCrumbTrail = this.makeEndBreadCrumb(wiContext.getString("RootFolderName"));
             }
             else {
                 String currentFolderPath = "\\";
-                breadCrumbTrail = temp3.makeLinkBreadCrumb(wiContext.getString("RootFolderName"), currentFolderPath, 0);
+                breadCrumbTrail = this.makeLinkBreadCrumb(wiContext.getString("RootFolderName"), currentFolderPath, 0);
 
                 // Tokenizing on the separator skips empty segments, so leading, trailing or
                 // doubled separators do not produce empty crumbs.
@@ -493,12 +476,12 @@ namespace com.obrotro.wi.pages.site.applisttabs {
                     // The path is built without a trailing separator before each link, so the href
                     // for "Office" is "\Office" and the separator is appended only afterwards.
                     currentFolderPath = "" + currentFolderPath + name;
-                    breadCrumbTrail = "" + breadCrumbTrail + temp3.makeLinkBreadCrumb(name, currentFolderPath, i + 1);
+                    breadCrumbTrail = "" + breadCrumbTrail + this.makeLinkBreadCrumb(name, currentFolderPath, i + 1);
                     // Add a separator for the next one
                     currentFolderPath = "" + currentFolderPath + "\\";
                 }
                 // the last folder in the list is unclickable.
-                breadCrumbTrail = "" + breadCrumbTrail + temp3.makeEndBreadCrumb(tok.nextToken());
+                breadCrumbTrail = "" + breadCrumbTrail + this.makeEndBreadCrumb(tok.nextToken());
             }
             viewControl.breadCrumbTrail = breadCrumbTrail;
         }
@@ -519,18 +502,16 @@ namespace com.obrotro.wi.pages.site.applisttabs {
         }
 
         private String makeEndBreadCrumb(String unEncodedText) {
-            ResourcesTab temp3 = this;
             String encodedText = WebUtilities.escapeHTML(unEncodedText);
-            String breadCrumb = "<span class=\"" + temp3.getBreadcrumbCssClass(unEncodedText.Length) + " " + CSS_CLASS_LAST_CRUMB + "\">" + encodedText + "</span>";
+            String breadCrumb = "<span class=\"" + this.getBreadcrumbCssClass(unEncodedText.Length) + " " + CSS_CLASS_LAST_CRUMB + "\">" + encodedText + "</span>";
             return breadCrumb;
         }
 
         private String makeLinkBreadCrumb(String unEncodedText, String unEncodedPath, int crumbNum) {
-            ResourcesTab temp3 = this;
             String encodedText = WebUtilities.escapeHTML(unEncodedText);
-            String encodedHref = temp3.makeBreadCrumbHref(unEncodedPath);
+            String encodedHref = this.makeBreadCrumbHref(unEncodedPath);
 
-            String breadcrumb = "<span class=\"" + temp3.getBreadcrumbCssClass(unEncodedText.Length) + "\">" +
+            String breadcrumb = "<span class=\"" + this.getBreadcrumbCssClass(unEncodedText.Length) + "\">" +
                     "<a id=\"breadcrumbLink_" + crumbNum + "\" href='" + encodedHref + "'>" +
                     encodedText + "</a>" + " &gt;" + "</span> ";
             return breadcrumb;
@@ -547,7 +528,6 @@ namespace com.obrotro.wi.pages.site.applisttabs {
          * @exception ResourceUnavailableException
          */
         private void setupNonTreeViews(FolderContentInfo folderContent) {
-            ResourcesTab temp3 = this;
 
             viewControl.folders = folderContent.getSubFolders();
 
@@ -555,7 +535,7 @@ namespace com.obrotro.wi.pages.site.applisttabs {
 
             if (this.viewControl.currentViewStyle == ApplicationView.GROUPS || this.viewControl.currentViewStyle == ApplicationView.DESKTOPS_GROUPS) {
                 // group resources by type instead of alphabetically so they end up in the same groups
-                resInfos = temp3.sortByType(resInfos);
+                resInfos = this.sortByType(resInfos);
             }
 
             // if box size is null, it has not been selected by the user, and we need to set a default value
@@ -601,7 +581,7 @@ namespace com.obrotro.wi.pages.site.applisttabs {
             // Groups are built from the same type-sorted array the controls were created from, so
             // indexes stay aligned.
             if (this.viewControl.currentViewStyle == ApplicationView.GROUPS || this.viewControl.currentViewStyle == ApplicationView.DESKTOPS_GROUPS) {
-                temp3.setupGroupsView(this.viewControl, resInfos, this.viewControl.resources);
+                this.setupGroupsView(this.viewControl, resInfos, this.viewControl.resources);
             }
         }
 
@@ -615,7 +595,6 @@ namespace com.obrotro.wi.pages.site.applisttabs {
         }
 
         private void setupGroupsView(ApplistPageControl viewControl, ResourceInfo[] resInfos, ResourceControl[] resControls) {
-            ResourcesTab temp3 = this;
             // Infos and controls are matched by index, so both arrays must have the same length.
             if (resInfos.Length != resControls.Length) 
                 throw new java.lang.IllegalArgumentException("Array length mismatch - resource arrays must correspond.");
@@ -641,7 +620,7 @@ namespace com.obrotro.wi.pages.site.applisttabs {
 
                 // if the next resourceinfo is of a different class, it means we're finished grouping resources
                 if (resInfo.GetType() != currentResInfo.GetType()) {
-                    ResourceGroupControl tempResGroup = temp3.createResourceGroup(currentResInfo, currentResources);
+                    ResourceGroupControl tempResGroup = this.createResourceGroup(currentResInfo, currentResources);
                     // A finished group of folders is dropped here, but the final group below is
                     // added whatever its type.
                     if (tempResGroup != null && !(currentResInfo is FolderInfo)) {
@@ -658,7 +637,7 @@ namespace com.obrotro.wi.pages.site.applisttabs {
             }
 
             // don't forget the last one
-            ResourceGroupControl rgc = temp3.createResourceGroup(currentResInfo, currentResources);
+            ResourceGroupControl rgc = this.createResourceGroup(currentResInfo, currentResources);
             if (rgc != null) {
                 groups.add(rgc);
             }
@@ -706,14 +685,12 @@ namespace com.obrotro.wi.pages.site.applisttabs {
             // Applies the runtime's clone check before the memberwise copy, which is shallow, so
             // the copy shares the view control and contexts.
             vjlang.ObjectImpl.clone(this);
-            object memResult__ = base.MemberwiseClone();
-            return memResult__;
+            return base.MemberwiseClone();
         }
         
         [vjacc.JavaFlags(4227073)]
         public override String ToString() {
-            String memResult__ = vjlang.ObjectImpl.jloToString(this);
-            return memResult__;
+            return vjlang.ObjectImpl.jloToString(this);
         }
     }
 }

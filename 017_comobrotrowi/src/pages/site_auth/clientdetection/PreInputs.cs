@@ -42,7 +42,6 @@ namespace com.obrotro.wi.pages.site_auth.clientdetection
 		[JavaFlags(4)]
 		public override bool performImp()
 		{
-			PreInputs al = this;
 
 			bool forceXenAppClient = com.ms.vjsharp.lang.StringImpl.equals("True", web.getRequestParameter("FORCE_ICA_JAVA"));
 			// The Java client is forced only when manual fallback is enabled. Otherwise the flag
@@ -50,7 +49,7 @@ namespace com.obrotro.wi.pages.site_auth.clientdetection
 			if ( forceXenAppClient && pageutils.clientdetection.DetectionUtils.isJavaFallbackModeEnabled ( wiContext, JavaFallbackMode.MANUAL))
 			{
 				// Only do fallback if we are allowed
-				al.forceUseOfJavaClient ();
+				this.forceUseOfJavaClient ();
 				return false;
 			}
 			else
