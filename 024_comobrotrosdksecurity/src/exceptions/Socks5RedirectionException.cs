@@ -28,7 +28,7 @@ public class Socks5RedirectionException : Socks5Exception
 
 	public virtual bool isPolicyViolation()
 	{
-		return this.getError() == 2;
+		return this.getError() == RULESET_PROHIBITS;
 	}
 
 	public override string getErrorMessageCode()

@@ -237,13 +237,13 @@ public partial class Socks5Socket : Socket
 		// End of stream before the method reply counts as a policy refusal of this destination.
 		if (this.impl.getInputStream().read(numArray1) == -1)
 		{
-			throw new Socks5RedirectionException(this.getDestinationHost(), this.getDestinationPort(), 2);
+			throw new Socks5RedirectionException(this.getDestinationHost(), this.getDestinationPort(), Socks5Exception.RULESET_PROHIBITS);
 		}
 		// The reply must be version 5 with method 0; anything else, including 0xFF for no
 		// acceptable method, gives PROXY_UNABLE_TO_COMPLY.
 		if (numArray1[0] != 5 || numArray1[1] != 0)
 		{
-			throw new Socks5Exception(10);
+			throw new Socks5Exception(Socks5Exception.PROXY_UNABLE_TO_COMPLY);
 		}
 		this.sendConnectRequest();
 	}
