@@ -128,7 +128,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         
         public virtual void setWindowType(string windowType) {
             this.windowType = windowType;
-            this.setValid(1);
+            this.setValid(VALID_WINDOW_TYPE);
         }
         
         public virtual string getWindowType() {
@@ -153,7 +153,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
                         && (windowHeight < int.MaxValue))) {
                 this.windowHeight = windowHeight;
                 this.windowWidth = windowWidth;
-                this.setValid(512);
+                this.setValid(VALID_PIXELS);
             }
         }
         
@@ -175,7 +175,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         
         public virtual void setWindowPercentage(int windowScale) {
             this.windowScale = windowScale;
-            this.setValid(256);
+            this.setValid(VALID_PERCENT);
         }
         
         public virtual int getColorDepth() {
@@ -189,7 +189,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         public virtual void setColorDepth(int colorDepth) {
             if ((colorDepth >= 0)) {
                 this.colorDepth = colorDepth;
-                this.setValid(2);
+                this.setValid(VALID_COLOR_DEPTH);
             }
         }
         
@@ -198,7 +198,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setPublisherName(string pub) {
-            this.setValid(1024);
+            this.setValid(VALID_PUBLISHER);
             this.publisherName = pub;
         }
         
@@ -207,7 +207,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setSSLEnabled(string enabled) {
-            this.setValid(2048);
+            this.setValid(VALID_SSLENABLED);
             this.sslEnabled = enabled;
         }
         
@@ -216,7 +216,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setRemoteAccessEnabled(bool enabled) {
-            this.setValid(32768);
+            this.setValid(VALID_REMOTEACCESSENABLED);
             this.remoteAccessEnabled = enabled;
         }
         
@@ -230,7 +230,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         /// </summary>
         public virtual void setSoundType(string soundType) {
             if ((soundType != null)) {
-                this.setValid(4);
+                this.setValid(VALID_SOUND);
                 this.soundType = soundType;
             }
         }
@@ -241,7 +241,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         
         public virtual void setEncryptionLevel(string encryptionLevel) {
             if ((encryptionLevel != null)) {
-                this.setValid(16);
+                this.setValid(VALID_ENCRYPTION);
                 this.encryptionLevel = encryptionLevel;
             }
         }
@@ -252,7 +252,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         
         public virtual void setVideoType(string videoType) {
             if ((videoType != null)) {
-                this.setValid(8);
+                this.setValid(VALID_VIDEO);
                 this.videoType = videoType;
             }
         }
@@ -262,7 +262,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setStartmenu(bool place) {
-            this.setValid(64);
+            this.setValid(VALID_STARTMENU);
             this.placeInStartMenu = place;
         }
         
@@ -271,7 +271,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setStartmenuPath(string path) {
-            this.setValid(4096);
+            this.setValid(VALID_STARTMENUPATH);
             this.startMenuPath = path;
         }
         
@@ -280,7 +280,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setStartmenuRoot(string root) {
-            this.setValid(8192);
+            this.setValid(VALID_STARTMENUROOT);
             this.startMenuRoot = root;
         }
         
@@ -289,7 +289,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setRadeInitialApp(string app) {
-            this.setValid(65536);
+            this.setValid(VALID_RADEINITIALAPP);
             this.radeInitialApp = app;
         }
         
@@ -298,7 +298,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setRadeExtraCmdLine(string val) {
-            this.setValid(131072);
+            this.setValid(VALID_RADEEXTRACMDLINE);
             this.radeExtraCmdLine = val;
         }
         
@@ -307,7 +307,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setRadeRunSaferLevel(string val) {
-            this.setValid(262144);
+            this.setValid(VALID_RADERUNSAFERLEVEL);
             this.radeRunSaferLevel = val;
         }
         
@@ -316,7 +316,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setDesktop(bool place) {
-            this.setValid(32);
+            this.setValid(VALID_DESKTOP);
             this.placeOnDesktop = place;
         }
         
@@ -325,7 +325,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setFolder(string folder) {
-            this.setValid(1048576);
+            this.setValid(VALID_FOLDER);
             this.folder = folder;
         }
         
@@ -334,7 +334,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setDescription(string description) {
-            this.setValid(2097152);
+            this.setValid(VALID_DESCRIPTION);
             this.description = description;
         }
         
@@ -354,7 +354,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setIcon(Icon value) {
-            this.setValid(16384);
+            this.setValid(VALID_ICON);
             this.icon = value;
         }
         
@@ -363,7 +363,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual void setIconData(java.util.Vector iconData) {
-            this.setValid(524288);
+            this.setValid(VALID_ICON_DATA);
             this.iconData = iconData;
         }
         
@@ -378,72 +378,72 @@ namespace com.obrotro.wing.core.xmlclient.types {
         public virtual void overlaySettings(AppSettings newSettings) {
             int newMask;
             newMask = newSettings.getValidMask();
-            if (((newMask & 1) != 0)) {
+            if (((newMask & VALID_WINDOW_TYPE) != 0)) {
                 this.setWindowType(newSettings.getWindowType());
             }
-            if (((newMask & 256) != 0)) {
+            if (((newMask & VALID_PERCENT) != 0)) {
                 // Goes through getWindowPercent, so a percentage copies as 0 unless the new window
                 // type is "percent".
                 this.setWindowPercentage(newSettings.getWindowPercent());
             }
-            if (((newMask & 512) != 0)) {
+            if (((newMask & VALID_PIXELS) != 0)) {
                 this.setWindowPixels(newSettings.getWindowWidth(), newSettings.getWindowHeight());
             }
-            if (((newMask & 2) != 0)) {
+            if (((newMask & VALID_COLOR_DEPTH) != 0)) {
                 this.setColorDepth(newSettings.getColorDepth());
             }
-            if (((newMask & 4) != 0)) {
+            if (((newMask & VALID_SOUND) != 0)) {
                 this.setSoundType(newSettings.getSoundType());
             }
-            if (((newMask & 8) != 0)) {
+            if (((newMask & VALID_VIDEO) != 0)) {
                 this.setVideoType(newSettings.getVideoType());
             }
-            if (((newMask & 16) != 0)) {
+            if (((newMask & VALID_ENCRYPTION) != 0)) {
                 this.setEncryptionLevel(newSettings.getEncryptionLevel());
             }
             // Folder has its own bit, so folder and desktop are copied apart.
-            if (((newMask & 1048576) != 0)) {
+            if (((newMask & VALID_FOLDER) != 0)) {
                 this.setFolder(newSettings.getFolder());
             }
-            if (((newMask & 2048) != 0)) {
+            if (((newMask & VALID_SSLENABLED) != 0)) {
                 this.setSSLEnabled(newSettings.getSSLEnabled());
             }
-            if (((newMask & 32768) != 0)) {
+            if (((newMask & VALID_REMOTEACCESSENABLED) != 0)) {
                 this.setRemoteAccessEnabled(newSettings.getRemoteAccessEnabled());
             }
-            if (((newMask & 1024) != 0)) {
+            if (((newMask & VALID_PUBLISHER) != 0)) {
                 this.setPublisherName(newSettings.getPublisherName());
             }
             // Description has its own bit, so description and start-menu placement are copied
             // apart.
-            if (((newMask & 2097152) != 0)) {
+            if (((newMask & VALID_DESCRIPTION) != 0)) {
                 this.setDescription(newSettings.getDescription());
             }
-            if (((newMask & 16384) != 0)) {
+            if (((newMask & VALID_ICON) != 0)) {
                 this.setIcon(newSettings.getIcon());
             }
-            if (((newMask & 524288) != 0)) {
+            if (((newMask & VALID_ICON_DATA) != 0)) {
                 this.setIconData(newSettings.getIconData());
             }
-            if (((newMask & 64) != 0)) {
+            if (((newMask & VALID_STARTMENU) != 0)) {
                 this.setStartmenu(newSettings.getStartmenu());
             }
-            if (((newMask & 4096) != 0)) {
+            if (((newMask & VALID_STARTMENUPATH) != 0)) {
                 this.setStartmenuPath(newSettings.getStartmenuPath());
             }
-            if (((newMask & 8192) != 0)) {
+            if (((newMask & VALID_STARTMENUROOT) != 0)) {
                 this.setStartmenuRoot(newSettings.getStartmenuRoot());
             }
-            if (((newMask & 32) != 0)) {
+            if (((newMask & VALID_DESKTOP) != 0)) {
                 this.setDesktop(newSettings.getDesktop());
             }
-            if (((newMask & 65536) != 0)) {
+            if (((newMask & VALID_RADEINITIALAPP) != 0)) {
                 this.setRadeInitialApp(newSettings.getRadeInitialApp());
             }
-            if (((newMask & 131072) != 0)) {
+            if (((newMask & VALID_RADEEXTRACMDLINE) != 0)) {
                 this.setRadeExtraCmdLine(newSettings.getRadeExtraCmdLine());
             }
-            if (((newMask & 262144) != 0)) {
+            if (((newMask & VALID_RADERUNSAFERLEVEL) != 0)) {
                 this.setRadeRunSaferLevel(newSettings.getRadeRunSaferLevel());
             }
         }
@@ -522,16 +522,16 @@ namespace com.obrotro.wing.core.xmlclient.types {
             bool retVal;
             retVal = false;
             switch (colorDepth) {
-                case 1:
+                case COLOR_DEPTH_16_COLORS:
                     retVal = true;
                     break;
-                case 2:
+                case COLOR_DEPTH_256_COLORS:
                     retVal = true;
                     break;
-                case 4:
+                case COLOR_DEPTH_HIGH_COLOR:
                     retVal = true;
                     break;
-                case 8:
+                case COLOR_DEPTH_TRUE_COLOR:
                     retVal = true;
                     break;
             }
