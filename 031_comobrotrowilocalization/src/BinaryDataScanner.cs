@@ -55,11 +55,10 @@ namespace com.obrotro.wi.localization {
 		/// <param name="prefixString">The prefix string to identiify a possible start of a match</param>
 		/// <returns>the string representing the match that is found, or null if none was found</returns>
 		public virtual System.String extractVersion(java.io.InputStream @is, System.String prefixString) {
-			BinaryDataScanner enclosingInstance = this;
 			FastBufferedInputStream fbis = null;
 			// The buffer wraps the caller's stream, and closing it below closes that stream too.
 			fbis = new FastBufferedInputStream(@is);
-			System.String result = enclosingInstance.scanInternal(fbis, prefixString);
+			System.String result = this.scanInternal(fbis, prefixString);
 			if (fbis != null) {
 				try {
 					fbis.close();
@@ -78,7 +77,6 @@ namespace com.obrotro.wi.localization {
 		/// <param name="prefixString">The prefix string to identiify a possible start of a match</param>
 		/// <returns>the string representing the match that is found, or null if none was found</returns>
 		public virtual System.String extractZipVersion(java.io.InputStream @is, System.String prefixString) {
-			BinaryDataScanner enclosingInstance = this;
 			java.util.zip.ZipInputStream zis = null;
 			try {
 				zis = new java.util.zip.ZipInputStream(@is);
@@ -91,7 +89,7 @@ namespace com.obrotro.wi.localization {
 					try {
 						// Any read failure inside an entry is caught by scanInternal and reported
 						// as null, so the loop goes on to the next entry.
-						System.String result = enclosingInstance.scanInternal(fbis, prefixString);
+						System.String result = this.scanInternal(fbis, prefixString);
 						if (result != null) {
 							return result;
 						}
@@ -123,7 +121,6 @@ namespace com.obrotro.wi.localization {
 			// Runs a two-state machine over the bytes: state 1 matches the prefix, state 2
 			// collects digits and dots after it. A prefix of "v" and input "xv1.2.3 " yields
 			// "1.2.3", ending on the space.
-			BinaryDataScanner enclosingInstance = this;
 		   // An empty prefix throws on the first byte, because prefixChars[0] does not exist.
 		   char[] prefixChars = prefixString.ToCharArray();
 		   bool found = false;
@@ -132,7 +129,7 @@ namespace com.obrotro.wi.localization {
 		   try {
 				// Resetting first discards anything left over from an earlier scan, including a
 				// zip entry that ended part way through a match.
-				enclosingInstance.reset();
+				this.reset();
 	              
 				do {
 					c = fbis.read();
@@ -158,9 +155,9 @@ namespace com.obrotro.wi.localization {
 							   // A dot is accepted only straight after a digit, so ".1" and "1..2"
 							   // restart the search.
 							   if (output.Length == 0 || !System.Char.IsDigit(output[output.Length-1])) {
-								   enclosingInstance.reset();
+								   this.reset();
 							   } else if (numDots > 3) {
-								   enclosingInstance.reset();
+								   this.reset();
 							   } else {
 								   output.Append((char) c);
 								   numDots = numDots + 1;
@@ -168,7 +165,7 @@ namespace com.obrotro.wi.localization {
 						  } else if ((numDots == 2 || numDots == 3) && System.Char.IsDigit(output[output.Length-1])) {
 							   found = true;
 						  } else {
-							   enclosingInstance.reset();
+							   this.reset();
 							   // After a failed candidate, the byte that ended it may itself begin
 							   // a new prefix.
 							   prefixMatchIndex = (c==prefixChars[0] ? 1 : 0);

@@ -77,7 +77,6 @@ namespace com.obrotro.wi.localization {
         /// Creates a ClientManager
         /// </summary>
         public ClientManager(com.obrotro.wing.StaticEnvironmentAdaptor envAdaptor, com.obrotro.wi.config.ClientDeploymentConfiguration clientConfig) {
-            ClientManager enclosingInstance = this;
             if (envAdaptor == null) {
                 throw new java.lang.IllegalArgumentException("Cannot have null adaptor");
             }
@@ -98,8 +97,8 @@ namespace com.obrotro.wi.localization {
             // Private packages are registered first. registerClient keeps the first package for
             // each key, so a private package wins over the backup copy for the same platform and
             // locale.
-            enclosingInstance.findClients(com.obrotro.wi.types.ResourceLocation.PRIVATE);
-            enclosingInstance.findClients(com.obrotro.wi.types.ResourceLocation.CENTRAL);            
+            this.findClients(com.obrotro.wi.types.ResourceLocation.PRIVATE);
+            this.findClients(com.obrotro.wi.types.ResourceLocation.CENTRAL);            
         }
 
         public override void trace(String message) {
@@ -113,7 +112,6 @@ namespace com.obrotro.wi.localization {
         /// <param name="preferredLocale">the locale for the wica client that is sought; may be null</param>
         /// <returns> A client package or <code>null</code> if none is found</returns>
         public virtual ClientPackage getClientPackage(ClientPlatform platform, Locale preferredLocale) {
-            ClientManager enclosingInstance = this;
             if (platform == null) {
                 throw new java.lang.IllegalArgumentException("Can't find a client with a null platform");
             }
@@ -126,7 +124,7 @@ namespace com.obrotro.wi.localization {
             if (clientPackageConfig != null && clientPackageConfig.isMui()) {
                 // Mui; locale is not needed
 
-                clientPack = enclosingInstance.getClientPackageData(platform, null);
+                clientPack = this.getClientPackageData(platform, null);
                 // When nothing is found, a package with no URL is returned rather than null. It
                 // still carries any URL or version set in the configuration.
                 return clientPack == null ? new ClientPackage(this.clientConfig, platform) : clientPack;
@@ -138,28 +136,28 @@ namespace com.obrotro.wi.localization {
                     throw new java.lang.IllegalArgumentException("Can't find a non-mui client with a null locale");
                 }
 
-                clientPack = enclosingInstance.getClientPackageData(platform, preferredLocale);
+                clientPack = this.getClientPackageData(platform, preferredLocale);
 
                 if (clientPack == null) {
                     // try to match a subset of the locale specifier, eg 'en-GB'
                     var localeSubset = new Locale(preferredLocale.getLanguage(), preferredLocale.getCountry());
-                    clientPack = enclosingInstance.getClientPackageData(platform, localeSubset);
+                    clientPack = this.getClientPackageData(platform, localeSubset);
                 }
 
                 if (clientPack == null) {
                     // try to match a less specific subset of the specifier, eg 'en'                
                     var localeSubset = new Locale(preferredLocale.getLanguage(), "");
-                    clientPack = enclosingInstance.getClientPackageData(platform, localeSubset);
+                    clientPack = this.getClientPackageData(platform, localeSubset);
                 }
 
                 if (clientPack == null) {
                     // try to fall back to system locale
-                    clientPack = enclosingInstance.getClientPackageData(platform, ResourceManager.defaultLocale);
+                    clientPack = this.getClientPackageData(platform, ResourceManager.defaultLocale);
                 }
 
                 if (clientPack == null) {
                     // try to fall back to english locale
-                    clientPack = enclosingInstance.getClientPackageData(platform, Locale.ENGLISH);
+                    clientPack = this.getClientPackageData(platform, Locale.ENGLISH);
                 }
 
                 return clientPack == null ? new ClientPackage(this.clientConfig, platform) : clientPack;
@@ -178,7 +176,6 @@ namespace com.obrotro.wi.localization {
         }
 
         private void findClients(com.obrotro.wi.types.ResourceLocation location) {
-            ClientManager enclosingInstance = this;
             // Without a backup folder there is nothing to scan at CENTRAL.
             if (clientsBackupLocation == null && location == ResourceLocation.CENTRAL) {
                 return;
@@ -211,7 +208,7 @@ namespace com.obrotro.wi.localization {
             trace("Finding clients in location " + location.ToString() + " and path " + root.ToString());
 
             // find the client directories
-            String[] clientDirs = enclosingInstance.getClientDirContents(location, root, DIRECTORY_FILTER);
+            String[] clientDirs = this.getClientDirContents(location, root, DIRECTORY_FILTER);
 
             for (int n = 0; n < clientDirs.Length; n++) {
                 String dir = clientDirs[n];
@@ -231,7 +228,7 @@ namespace com.obrotro.wi.localization {
                 // Either way, its files are listed without a locale.
                 if (locale == null) {
                     // platform with no notion of localized version
-                    downLevelMuiPlatformsToDirectories.put(dir, enclosingInstance.findFilesInDirectory(location, dir, null));
+                    downLevelMuiPlatformsToDirectories.put(dir, this.findFilesInDirectory(location, dir, null));
                     continue;
                 }
                 // locale specific platform
@@ -239,7 +236,7 @@ namespace com.obrotro.wi.localization {
                 var localizedDirPath = new TokenizedPath(root, dir);
 
                 trace("Finding clients in location " + location.ToString() + " and localized path " + localizedDirPath.ToString());
-                String[] platformDirs = enclosingInstance.getClientDirContents(location, localizedDirPath, DIRECTORY_FILTER);
+                String[] platformDirs = this.getClientDirContents(location, localizedDirPath, DIRECTORY_FILTER);
                 Map /*platform -> directories*/ platformDirectories = new HashMap();
                 for (int j = 0; j < platformDirs.Length; j++) {
                     String platformDir = platformDirs[j];
@@ -248,7 +245,7 @@ namespace com.obrotro.wi.localization {
 
                     // Each entry is stored under the platform directory name, so a package can be
                     // looked up by its configured directory.
-                    List /*package names within directory*/ platformDirDirectories = enclosingInstance.findFilesInDirectory(location, platformDir, locale);
+                    List /*package names within directory*/ platformDirDirectories = this.findFilesInDirectory(location, platformDir, locale);
 
                     platformDirectories.put(platformDir, platformDirDirectories);
                 }
@@ -270,7 +267,7 @@ namespace com.obrotro.wi.localization {
                     var muiPlatformsToDirectories = downLevelMuiPlatformsToDirectories;
                     // A MUI package is found only if its configured directory is a top-level
                     // folder that holds the configured filename.
-                    enclosingInstance.tryRegisterClient(location, muiPlatformsToDirectories, platform, directory, filename, null /*'locale-independent'*/);
+                    this.tryRegisterClient(location, muiPlatformsToDirectories, platform, directory, filename, null /*'locale-independent'*/);
                 } else {
                     // localized platform has directory(and filename) that
                     // maps to a list of candidate wingz, in order of preferred locale
@@ -278,14 +275,13 @@ namespace com.obrotro.wi.localization {
                         Locale locale = (Locale)i2.next();
                         var platformsToDirectories = (Map)localizedPlatformsToDirectories.get(locale);
 
-                        enclosingInstance.tryRegisterClient(location, platformsToDirectories, platform, directory, filename, locale);
+                        this.tryRegisterClient(location, platformsToDirectories, platform, directory, filename, locale);
                     }
                 }
             }
         }
 
         private void tryRegisterClient(com.obrotro.wi.types.ResourceLocation location, Map /* directories -> files */ directories, ClientPlatform platform, String directory, String filename, Locale locale) {
-            ClientManager enclosingInstance = this;
             // more efficient to use Collection.contains than iterate
             // over all the entries of variable first and each package
             // we are afforded that extra space
@@ -295,7 +291,7 @@ namespace com.obrotro.wi.localization {
                     // An exact, case-sensitive name match is needed. A null filename matches only
                     // if the list contains null.
                     if (directoryFiles.contains(filename)) {
-                        enclosingInstance.registerClient(platform, location, filename, directory, locale);
+                        this.registerClient(platform, location, filename, directory, locale);
                     }
                 }
             }
@@ -307,7 +303,6 @@ namespace com.obrotro.wi.localization {
         /// <param name="filename">the filename of the package (eg wfica.cab)</param>
         /// <param name="locale">the locale</param>
         private void registerClient(ClientPlatform platform, com.obrotro.wi.types.ResourceLocation location, String filename, String directory, Locale locale) {
-            ClientManager enclosingInstance = this;
             trace("registerClient called with location " + location.ToString() + ", package name " + filename + ", platform " + platform + " and locale " + (locale != null ? locale.ToString() : "(null)"));
             var key = new ClientManager.ClientKey(this, platform, locale);
             // The first registration for a key wins, and later locations never replace it. That
@@ -317,10 +312,10 @@ namespace com.obrotro.wi.localization {
 
                 VersionNumber version = null;
                 if (platform != null && filename != null) {
-                    version = enclosingInstance.getVersion(platform, location, filename, directory, locale);
+                    version = this.getVersion(platform, location, filename, directory, locale);
                 }
 
-                var url = enclosingInstance.generateClientUrl(location, locale, directory, filename);
+                var url = this.generateClientUrl(location, locale, directory, filename);
                 var package = new ClientPackage(url, version, this.clientConfig, platform);
                 clients.put(key, package);
             }
@@ -374,7 +369,6 @@ namespace com.obrotro.wi.localization {
         /// <param name="packageName">the client package filename</param>
         /// <returns>the client version, or null if none configured or detected</returns>
         private VersionNumber getVersion(ClientPlatform platform, com.obrotro.wi.types.ResourceLocation location, String packageName, String directory, Locale locale) {
-            ClientManager enclosingInstance = this;
             String version = null;
             String prefix = (String)versionDetectedMatchPrefixes.get(platform);
 
@@ -384,7 +378,7 @@ namespace com.obrotro.wi.localization {
                 try {
                     trace("Looking for version of client package file: \"" + packageName + "\"");
 
-                    stream = enclosingInstance.getStreamFromClientsPath(location, packageName, directory, locale);
+                    stream = this.getStreamFromClientsPath(location, packageName, directory, locale);
 
                     long time = java.lang.System.currentTimeMillis();
 
@@ -421,7 +415,6 @@ namespace com.obrotro.wi.localization {
         }
 
         private InputStream getStreamFromClientsPath(com.obrotro.wi.types.ResourceLocation location, String packageName, String platform, Locale locale) {
-            ClientManager enclosingInstance = this;
             TokenizedPath subDir = new TokenizedPath(new TokenizedPath(platform, '/'), packageName);
 
             if (locale != null)  {
@@ -433,7 +426,7 @@ namespace com.obrotro.wi.localization {
 
             InputStream stream = null;
             if (location == ResourceLocation.PRIVATE) {
-                stream = enclosingInstance.getResourceStream(ClientManager.CLIENTS_RESOURCE_ROOT, new TokenizedPath(CLIENTS_SUB_PATH, subDir));
+                stream = this.getResourceStream(ClientManager.CLIENTS_RESOURCE_ROOT, new TokenizedPath(CLIENTS_SUB_PATH, subDir));
             } else if (clientsBackupLocation != null) {
                 // The backup folder is read straight from the filesystem, using the platform's own
                 // directory separator.
@@ -446,7 +439,6 @@ namespace com.obrotro.wi.localization {
         }
 
         private List findFilesInDirectory(com.obrotro.wi.types.ResourceLocation location, String platform, Locale locale) {
-            ClientManager enclosingInstance = this;
             TokenizedPath path;
             if (locale != null) {
                 path = new TokenizedPath(new TokenizedPath(locale.ToString(), '/'), platform);
@@ -458,7 +450,7 @@ namespace com.obrotro.wi.localization {
 
             ArrayList names = new ArrayList();
 
-            String[] fileNames = enclosingInstance.getClientDirContents(location, path, FILE_FILTER);
+            String[] fileNames = this.getClientDirContents(location, path, FILE_FILTER);
 
             for (int i = 0; i < fileNames.Length; i++) {
                 names.add(fileNames[i]);
@@ -474,13 +466,12 @@ namespace com.obrotro.wi.localization {
         /// <param name="dir">the directory to list</param>
         /// <returns>the contents of a directory; Empty array if there are no contents</returns>
         private String[] getClientDirContents(com.obrotro.wi.types.ResourceLocation location, TokenizedPath dir, ResourceManager.ResourceContentsFilter filter) {
-            ClientManager enclosingInstance = this;
             if (location == ResourceLocation.PRIVATE) {
                 var path = new TokenizedPath(ClientManager.CLIENTS_SUB_PATH, dir);
-                return enclosingInstance.getContentsFromEnvAdaptor(CLIENTS_RESOURCE_ROOT, path, filter);
+                return this.getContentsFromEnvAdaptor(CLIENTS_RESOURCE_ROOT, path, filter);
             } else if (clientsBackupLocation != null) {
                 var fullPath = new TokenizedPath(clientsBackupLocation, dir);
-                return enclosingInstance.getContentsFromFilesystem(fullPath, filter);
+                return this.getContentsFromFilesystem(fullPath, filter);
             }
             // Returns an empty array rather than null, so callers can loop over the result without
             // a null check.

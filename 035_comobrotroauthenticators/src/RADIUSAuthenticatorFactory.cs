@@ -104,51 +104,45 @@ namespace com.obrotro.authenticators
         [JavaThrownExceptions("1;com/obrotro/authenticators/AuthenticatorInitializationException;")]
         public virtual void configureIfChanged(com.obrotro.radius.RadiusConfiguration conf)
         {
-            RADIUSAuthenticatorFactory RADIUSAuthenticatorFactory = this;
-            RADIUSAuthenticatorFactory.updateConfig(conf, true);
+            this.updateConfig(conf, true);
         }
 
         [JavaThrownExceptions("1;com/obrotro/authenticators/AuthenticatorInitializationException;")]
         public virtual void configure(com.obrotro.radius.RadiusConfiguration conf)
         {
-            RADIUSAuthenticatorFactory RADIUSAuthenticatorFactory = this;
-            RADIUSAuthenticatorFactory.updateConfig(conf, false);
+            this.updateConfig(conf, false);
         }
 
         [JavaThrownExceptions("1;com/obrotro/authenticators/AuthenticatorInitializationException;")]
         public virtual void configureIfChanged(java.util.List servers, string secret, bool loadBalanced, int retryDelaySecs, int retryMaximum, float retryMultiplier, int failureDurationSecs, int recoveryDelaySecs)
         {
-            RADIUSAuthenticatorFactory RADIUSAuthenticatorFactory = this;
             // This overload converts retryDelaySecs to milliseconds, so it must lie
             // within 1 to 60.
             com.obrotro.radius.RadiusConfiguration conf = createRadiusConfiguration(servers, secret, loadBalanced, (long)retryDelaySecs * 1000L, retryMaximum, retryMultiplier, failureDurationSecs, recoveryDelaySecs);
-            RADIUSAuthenticatorFactory.updateConfig(conf, true);
+            this.updateConfig(conf, true);
         }
 
         [JavaThrownExceptions("1;com/obrotro/authenticators/AuthenticatorInitializationException;")]
         public virtual void configureIfChanged(java.util.List servers, string secret, bool loadBalanced, int requestTimeoutSecs, int failureDurationSecs)
         {
-            RADIUSAuthenticatorFactory factory = this;
             com.obrotro.radius.RadiusConfiguration config = createRadiusConfiguration(servers, secret, loadBalanced, requestTimeoutSecs, failureDurationSecs);
-            factory.updateConfig(config, true);
+            this.updateConfig(config, true);
         }
 
         [JavaThrownExceptions("1;com/obrotro/authenticators/AuthenticatorInitializationException;")]
         public virtual void configure(java.util.List servers, string secret, bool loadBalanced, int retryDelaySecs, int retryMaximum, float retryMultiplier, int failureDurationSecs, int recoveryDelaySecs)
         {
-            RADIUSAuthenticatorFactory RADIUSAuthenticatorFactory = this;
             // As with configureIfChanged, retryDelaySecs is converted to the retry delay in
             // milliseconds.
             com.obrotro.radius.RadiusConfiguration conf = createRadiusConfiguration(servers, secret, loadBalanced, (long)retryDelaySecs * 1000L, retryMaximum, retryMultiplier, failureDurationSecs, recoveryDelaySecs);
-            RADIUSAuthenticatorFactory.updateConfig(conf, false);
+            this.updateConfig(conf, false);
         }
 
         [JavaThrownExceptions("1;com/obrotro/authenticators/AuthenticatorInitializationException;")]
         public virtual void configure(java.util.List servers, string secret, bool loadBalanced, int requestTimeoutSecs, int failureDurationSecs)
         {
-            RADIUSAuthenticatorFactory RADIUSAuthenticatorFactory = this;
             com.obrotro.radius.RadiusConfiguration config = createRadiusConfiguration(servers, secret, loadBalanced, requestTimeoutSecs, failureDurationSecs);
-            RADIUSAuthenticatorFactory.updateConfig(config, false);
+            this.updateConfig(config, false);
         }
 
         /// <summary>

@@ -58,15 +58,13 @@ namespace com.obrotro.authentication.tokens
 
 		public override String getUserIdentity()
 		{
-			MPSAuthTicket self = this;
-			self.checkStatus();
+			this.checkStatus();
 			return "[MPSAuthTicket for " + userIdentity + "]";
 		}
 
 		public override String getShortUserName()
 		{
-			MPSAuthTicket self = this;
-			self.checkStatus();
+			this.checkStatus();
 			return userIdentity.getAccount();
 		}
 
@@ -78,8 +76,7 @@ namespace com.obrotro.authentication.tokens
 		 */
 		public virtual String getTicketValue()
 		{
-			MPSAuthTicket self = this;
-			self.checkStatus();
+			this.checkStatus();
 			return ticket;
 		}
 
@@ -92,8 +89,7 @@ namespace com.obrotro.authentication.tokens
 		 */
 		public virtual String getTicketUser()
 		{
-			MPSAuthTicket self = this;
-			self.checkStatus();
+			this.checkStatus();
 			return userIdentity.getAccount("");
 		}
 
@@ -106,8 +102,7 @@ namespace com.obrotro.authentication.tokens
 		 */
 		public virtual String getTicketDomain()
 		{
-			MPSAuthTicket self = this;
-			self.checkStatus();
+			this.checkStatus();
 			return "\\" + ticket.Substring(ticket.Length / 2 - 1);
 		}
 
@@ -120,8 +115,7 @@ namespace com.obrotro.authentication.tokens
 		 */
 		public virtual String getTicketPassword()
 		{
-			MPSAuthTicket self = this;
-			self.checkStatus();
+			this.checkStatus();
 			return ticket.Substring(0, ticket.Length / 2 - 1);
 		}
 
@@ -132,8 +126,7 @@ namespace com.obrotro.authentication.tokens
 		 */
 		public override AccountIdentity getAccountIdentity()
 		{
-			MPSAuthTicket self = this;
-			self.checkStatus();
+			this.checkStatus();
 			return userIdentity;
 		}
 

@@ -269,7 +269,6 @@ public class WIAccessTokenValidator : AccessTokenValidator
   /// <throws>  SourceIOException If the validation source has problems with the query </throws>
   public virtual AccessTokenValidationResult checkAccessTokenImpl(AccessToken token)
 	{
-    var thisInstance = this;
     var result = AccessTokenValidationResult.FAILED;
 		
     // the specified tokens must have explicit enabled 
@@ -285,11 +284,11 @@ public class WIAccessTokenValidator : AccessTokenValidator
       }
       else if (token is UserDomainPasswordCredentials)
 			{
-        result = thisInstance.validateCredentials(m, (UserDomainPasswordCredentials) token);
+        result = this.validateCredentials(m, (UserDomainPasswordCredentials) token);
       }
       else
 			{
-        result = thisInstance.validateCredentials(m, (UPNCredentials) token);
+        result = this.validateCredentials(m, (UPNCredentials) token);
       }
     }
     else if (token is NDSCredentials && authConfig.isEnabledMethod("Explicit"))
@@ -299,7 +298,7 @@ public class WIAccessTokenValidator : AccessTokenValidator
       if (m is ExplicitNDSAuth)
 			{
         var ndsAuth = (ExplicitNDSAuth) m;
-        result = thisInstance.validateCredentials(ndsAuth, (NDSCredentials) token);
+        result = this.validateCredentials(ndsAuth, (NDSCredentials) token);
       }
     }
     else if (token is GuestToken && authConfig.isEnabledMethod("Anonymous"))
@@ -327,7 +326,7 @@ public class WIAccessTokenValidator : AccessTokenValidator
 
       if (m != null)
 			{
-        result = thisInstance.validateCredentials(m, (WindowsToken) token);
+        result = this.validateCredentials(m, (WindowsToken) token);
       }
     }
 		

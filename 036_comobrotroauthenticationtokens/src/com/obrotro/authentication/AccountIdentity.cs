@@ -151,15 +151,14 @@ namespace com.obrotro.authentication
 		 */
 		public override bool Equals(Object obj)
 		{
-			AccountIdentity ai = this;
 			bool retval = false;
 
 			if (obj is AccountIdentity)
 			{
 				AccountIdentity another = (AccountIdentity)obj;
-				retval = (ai.areEqual(account, another.account) &&
-					ai.areEqual(authority, another.authority) &&
-					ai.areEqual(authorityType, another.authorityType) ? true : false);
+				retval = (this.areEqual(account, another.account) &&
+					this.areEqual(authority, another.authority) &&
+					this.areEqual(authorityType, another.authorityType) ? true : false);
 			}
 			return retval;
 		}
