@@ -79,9 +79,8 @@ namespace com.obrotro.wi.install.msi
                // returned.
                upgDefMap = basicUpgradeDefMap;
            }
-           catch (SiteLibException ex2)
+           catch (SiteLibException)
            {
-               SiteLibException ex = ex2;
                Warner.getWarner().warn(actEnv, NTWarner.PRODUCT_UPGRADE_FAILED, version.ToString(), productName);
            }
            
