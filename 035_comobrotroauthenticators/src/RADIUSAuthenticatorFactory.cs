@@ -70,10 +70,9 @@ namespace com.obrotro.authenticators
             retval.setRetryMaximum(retryMaximum);
             retval.setRetryMultiplier(retryMultiplier);
 
-            string[] temp = new string[0];
             // Copies the list into an array so later changes to the caller's list do not alter the
             // settings.
-            retval.setServers((string[])new java.util.ArrayList(servers).toArray(temp));
+            retval.setServers((string[])new java.util.ArrayList(servers).toArray(new string[0]));
             retval.setSecret(secret);
 
             return retval;

@@ -227,16 +227,9 @@ namespace com.obrotro.wing.core.xmlclient.types {
         /// Peeks without moving, so it can be called repeatedly before nextApp.
         /// </summary>
         public virtual bool hasMoreApps(string folder) {
-            int retVal;
             App app;
             app = this.searchNextApp(folder, false);
-            if ((app == null)) {
-                retVal = 0;
-            }
-            else {
-                retVal = 1;
-            }
-            return (retVal != 0);
+            return (app != null);
         }
         
         public virtual int getNumApps(string folder) {
@@ -293,16 +286,9 @@ namespace com.obrotro.wing.core.xmlclient.types {
         }
         
         public virtual bool hasMoreFolders(string folder) {
-            int retVal;
             string subFolder;
             subFolder = this.searchNextFolder(folder, false);
-            if ((subFolder == null)) {
-                retVal = 0;
-            }
-            else {
-                retVal = 1;
-            }
-            return (retVal != 0);
+            return (subFolder != null);
         }
         
         public virtual int getNumFolders(string folder) {
@@ -391,14 +377,7 @@ namespace com.obrotro.wing.core.xmlclient.types {
         public virtual bool hasMoreAppsFlat(string folder) {
             if (((this.currentFolderNameForFlatAppEnum != null) 
                         && string.Equals(this.currentFolderNameForFlatAppEnum, folder, StringComparison.OrdinalIgnoreCase))) {
-                int retVal;
-                if ((this.currentAppForFlatAppEnum == null)) {
-                    retVal = 0;
-                }
-                else {
-                    retVal = 1;
-                }
-                return (retVal != 0);
+                return (this.currentAppForFlatAppEnum != null);
             }
             this.currentFolderNodeForFlatAppEnum = this.findFolder(folder);
             if ((this.currentFolderNodeForFlatAppEnum == null)) {

@@ -294,20 +294,17 @@ namespace com.obrotro.wi.pageutils
 
             public virtual System.String getAGESessionId()
             {
-                System.String generatedAux = ageSessionId;
-                return generatedAux;
+                return ageSessionId;
             }
 
             public virtual System.String getUsername()
             {
-                System.String generatedAux2 = username;
-                return generatedAux2;
+                return username;
             }
 
             public virtual System.String getDomain()
             {
-                System.String generatedAux3 = domain;
-                return generatedAux3;
+                return domain;
             }
         }
     }

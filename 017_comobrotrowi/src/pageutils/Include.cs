@@ -246,9 +246,7 @@ namespace com.obrotro.wi.pageutils
             // Built-in defaults overridden by site configuration, without user settings, then
             // adjusted for the client platform.
             UserPreferences configDefaults = defaultPref.overriddenBy(new UserPreferences(wiContext.getConfiguration()));
-            MPSClientType mPSClientType = modifyClientForPlatform(wiContext, configDefaults.getClientType());
-
-            return mPSClientType;
+            return modifyClientForPlatform(wiContext, configDefaults.getClientType());
         }
 
         public static bool getBrowserRadePluginCapable(ClientInfo clientInfo, UserEnvironmentAdaptor uea)
@@ -555,8 +553,7 @@ namespace com.obrotro.wi.pageutils
         public static MPSClientType getSelectedRemoteClient(WIContext wiContext)
         {
             MPSClientType clientType = modifyClientForPlatform(wiContext, wiContext.getUserPreferences().getClientType());
-            MPSClientType returnType = clientType;
-            return returnType;
+            return clientType;
         }
 
         public static AppAccessMethod getEffectiveAppAccessMethod(WIContext wiContext)
@@ -569,8 +566,7 @@ namespace com.obrotro.wi.pageutils
             {
                 appAccessMethod = AppAccessMethod.STREAMING;
             }
-            AppAccessMethod retVal = appAccessMethod;
-            return retVal;
+            return appAccessMethod;
         }
 
         public static String getStreamingLaunchFailureReasonKey(UserEnvironmentAdaptor envAdaptor, ClientInfo sClientInfo)
@@ -660,9 +656,7 @@ namespace com.obrotro.wi.pageutils
             // restricted settings back to the site values.
             newPref = newPref.overriddenBy(rawUserPrefs);
             newPref = newPref.restrictedBy(filter, sitePref);
-            UserPreferences returnPref = newPref;
-
-            return returnPref;
+            return newPref;
         }
 
         public static UserPreferences getUserPrefs(WIContext wiContext)
@@ -769,8 +763,7 @@ namespace com.obrotro.wi.pageutils
                     valid = MPSClientType.LOCAL_ICA;
             }
 
-            MPSClientType returnVal = valid;
-            return returnVal;
+            return valid;
         }
 
         public static void modifyLaunchSettings(AppLaunchInfo appLaunchInfo)

@@ -94,8 +94,7 @@ namespace com.obrotro.wi.pageutils
         */
         public static System.String getLoggedOutRedirectURL(WIContext wiContext, com.obrotro.wing.MessageType messageType, System.String messageKey, System.String logMsgKey)
         {
-            System.String retVal = getLoggedOutRedirectURL(wiContext, messageType, messageKey, null, logMsgKey);
-            return retVal;
+            return getLoggedOutRedirectURL(wiContext, messageType, messageKey, null, logMsgKey);
         }
 
 
@@ -249,9 +248,7 @@ namespace com.obrotro.wi.pageutils
                 buf.Append("CTX_LogEventID" + "=" + com.obrotro.wing.util.WebUtilities.escapeURL(logEventID));
             }
 
-            System.String retVal = buf.ToString();
-
-            return retVal;
+            return buf.ToString();
         }
 
         /**
@@ -626,14 +623,12 @@ namespace com.obrotro.wi.pageutils
             // A restart is "in progress" only for a delayed-launch control whose start has already
             // begun.
             System.Boolean delayedLaunchInProgress = (resourceControl is com.obrotro.wi.controls.DelayedLaunchResourceControl) && ((com.obrotro.wi.controls.DelayedLaunchResourceControl)resourceControl).startInProgress;
-            System.String result = com.obrotro.wi.pageutils.UIUtils.getApplistConfirmRestartLinkFragment(wiContext, resourceControl.appId, delayedLaunchInProgress, resourceControl.name, sessionToken);
-            return result;
+            return com.obrotro.wi.pageutils.UIUtils.getApplistConfirmRestartLinkFragment(wiContext, resourceControl.appId, delayedLaunchInProgress, resourceControl.name, sessionToken);
         }
 
         public static System.String getApplistConfirmRestartLinkFragment(WIContext wiContext, System.String appId, System.String displayName, System.String sessionToken)
         {
-            System.String result = com.obrotro.wi.pageutils.UIUtils.getApplistConfirmRestartLinkFragment(wiContext, appId, false, displayName, sessionToken);
-            return result;
+            return com.obrotro.wi.pageutils.UIUtils.getApplistConfirmRestartLinkFragment(wiContext, appId, false, displayName, sessionToken);
         }
 
         private static System.String getApplistConfirmRestartLinkFragment(WIContext wiContext, System.String appId, System.Boolean delayedLaunchInProgress, System.String displayName, System.String sessionToken)

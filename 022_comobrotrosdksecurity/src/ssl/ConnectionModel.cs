@@ -52,8 +52,7 @@ namespace com.obrotro.sdk.security.ssl
 
 		public  override System.String ToString()
 		{
-			System.String str = inner.ToString();
-			return str;
+			return inner.ToString();
 		}
 		
 		/// <summary>

@@ -107,8 +107,7 @@ namespace com.obrotro.wi.pages.site.applisttabs
 		public virtual AppListTab getPreviousTab()
 		{
 			
-			AppListTab pTab = previousTab;
-			return pTab;
+			return previousTab;
 		}
 
 		public virtual void setSelected(AppListTab tab)
