@@ -23,21 +23,19 @@ namespace com.obrotro.radius.impl
 			this.m_serverBlackList = new TimeLimitedBlackList(config.getBlackListDuration(), config.getBlackListRecoveryDelay());
 			string[] servers = this.m_config.getServers();
 			sbyte[][] secrets = this.m_config.getSecretsAsBytes();
-			int num = servers.Length;
-
-			this.m_servers = new Server[num];
+			this.m_servers = new Server[servers.Length];
 			for (int i = 0; i < servers.Length; i++)
 			{
 				// A server with no entry of its own in the secrets list, or a null entry, falls
 				// back to the default secret.
-				sbyte[] array = this.m_config.getSecretBytes();
+				sbyte[] secret = this.m_config.getSecretBytes();
 
 				if (secrets != null && i < secrets.Length && secrets[i] != null)
 				{
-					array = secrets[i];
+					secret = secrets[i];
 				}
 
-				this.m_servers[i] = new Server(servers[i], array);
+				this.m_servers[i] = new Server(servers[i], secret);
 			}
 			// With load balancing off m_rng stays null, and getBestServer then always picks the
 			// first usable server.
@@ -106,33 +104,31 @@ namespace com.obrotro.radius.impl
 		/// </summary>
 		public virtual Server getNextServerAndMarkDown(Server downServer)
 		{
-			int num = 0;
-			while (num < this.m_servers.Length && !this.m_servers[num].Equals(downServer))
+			int downIndex = 0;
+			while (downIndex < this.m_servers.Length && !this.m_servers[downIndex].Equals(downServer))
 			{
-				num++;
+				downIndex++;
 			}
-			if (num >= this.m_servers.Length)
+			if (downIndex >= this.m_servers.Length)
 			{
 				// Servers are matched with Equals, so the argument has to be one of this client's
 				// configured servers.
 				throw new ArgumentException("Down server is unknown");
 			}
-			this.m_serverBlackList.add(this.m_servers[num]);
-			int num2 = this.m_servers.Length;
-
-			Server[] array = new Server[num2];
+			this.m_serverBlackList.add(this.m_servers[downIndex]);
+			Server[] rotated = new Server[this.m_servers.Length];
 			int i = 0;
 			// The rotated order starts just after the failed server, which comes last. Example
 			// with 3 servers and failure at index 1: order 2, 0, 1.
-			int num3 = (num + 1) % this.m_servers.Length;
+			int next = (downIndex + 1) % this.m_servers.Length;
 			while (i < this.m_servers.Length)
 			{
-				array[i] = this.m_servers[num3];
+				rotated[i] = this.m_servers[next];
 				i++;
-				num3++;
-				num3 %= this.m_servers.Length;
+				next++;
+				next %= this.m_servers.Length;
 			}
-			object[] filtered = this.m_serverBlackList.filterAndHandleRecovery(array);
+			object[] filtered = this.m_serverBlackList.filterAndHandleRecovery(rotated);
 			if (filtered == null)
 			{
 				return null;

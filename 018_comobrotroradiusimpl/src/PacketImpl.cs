@@ -54,10 +54,10 @@ namespace com.obrotro.radius.impl
 			this.m_attributes = null;
 			this.m_code = PacketImpl.parsePacketCode(data);
 			this.m_attributes = new Dictionary<byte, List<sbyte[]>>(10);
-			int num = PacketImpl.parsePacketLen(data);
+			int packetLen = PacketImpl.parsePacketLen(data);
 			// Walks the attributes by their length bytes; the caller has to pass data already
 			// passed by validateResponseData, otherwise a zero length would loop forever.
-			for (int i = 20; i < num; i += PacketImpl.parseAttributeLen(data, i))
+			for (int i = 20; i < packetLen; i += PacketImpl.parseAttributeLen(data, i))
 			{
 				this.addAttributeValue(PacketImpl.parseAttributeType(data, i), PacketImpl.parseAttributeValue(data, i));
 			}
@@ -181,11 +181,10 @@ namespace com.obrotro.radius.impl
 		}
 		public static sbyte[] parseAttributeValue(sbyte[] data, int attrOffset)
 		{
-			int num = PacketImpl.parseAttributeLen(data, attrOffset) - 2;
-			int len = num;
+			int len = PacketImpl.parseAttributeLen(data, attrOffset) - 2;
 
 			sbyte[] array = new sbyte[len];
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < len; i++)
 			{
 				array[i] = data[attrOffset + i + 2];
 			}
@@ -195,7 +194,7 @@ namespace com.obrotro.radius.impl
 		public virtual sbyte[] getWireData(sbyte id, sbyte[] secret)
 		{
 			
-			int num = 20;
+			int packetLen = 20;
 			Dictionary<byte, List<sbyte[]>>.KeyCollection keys = this.m_attributes.Keys;
 
 			// Keys are byte, but this foreach converts each one to sbyte, so 128 and above become
@@ -209,31 +208,31 @@ namespace com.obrotro.radius.impl
 					{
 						// Passwords are padded to a multiple of 16. Example: 5 bytes become 2 + 16
 						// = 18.
-						num += 2 + (attributeValues[i].Length + 15) / 16 * 16;
+						packetLen += 2 + (attributeValues[i].Length + 15) / 16 * 16;
 					}
 					else
 					{
-						num += 2 + attributeValues[i].Length;
+						packetLen += 2 + attributeValues[i].Length;
 					}
 				}
 			}
 			// Space for the Message-Authenticator attribute (type 80, length 18) that is always
 			// written first.
-			num += 18;
-			if (num > 4096)
+			packetLen += 18;
+			if (packetLen > 4096)
 			{
 				throw new System.IO.IOException("Packet data too large.");
 			}
 
-			System.IO.Stream outputStream = new System.IO.MemoryStream(num);
+			System.IO.Stream outputStream = new System.IO.MemoryStream(packetLen);
 			System.IO.BinaryWriter dataOutputStream = new System.IO.BinaryWriter(outputStream);
 
 			sbyte[] authenticator = AuthenticatorGenerator.generate();
 
 			dataOutputStream.Write((sbyte)this.m_code);
 			dataOutputStream.Write((sbyte)id);
-			dataOutputStream.Write((byte)(num >> 8));
-			dataOutputStream.Write((byte)num);
+			dataOutputStream.Write((byte)(packetLen >> 8));
+			dataOutputStream.Write((byte)packetLen);
 			dataOutputStream.Write((byte[])(Array)authenticator, 0, authenticator.Length);
 			// Message-Authenticator placeholder: its value stays zero until signPacket fills it
 			// with the HMAC of the whole packet.
@@ -491,9 +490,9 @@ namespace com.obrotro.radius.impl
 			{
 				// Positions past the end count as zero, which pads the last password block with
 				// zero bytes.
-				int num = (src1Off + i >= src1.Length) ? 0 : ((int)src1[src1Off + i]);
-				int num2 = (src2Off + i >= src2.Length) ? 0 : ((int)src2[src2Off + i]);
-				dest[destOff + i] = (sbyte)(num ^ num2);
+				int byte1 = (src1Off + i >= src1.Length) ? 0 : ((int)src1[src1Off + i]);
+				int byte2 = (src2Off + i >= src2.Length) ? 0 : ((int)src2[src2Off + i]);
+				dest[destOff + i] = (sbyte)(byte1 ^ byte2);
 			}
 		}
 		/// <summary>
