@@ -894,8 +894,8 @@ namespace com.obrotro.wi.pageutils
             }
             else
             {
-                StringBuilder tempVar = new StringBuilder("");
-                StringBuilder oneMoreTemp = new StringBuilder("");
+                StringBuilder linkAttributes = new StringBuilder("");
+                StringBuilder launchScript = new StringBuilder("");
                 string downHref = "", href;
 
                 href = getAppLinkRaw(wiContext, appId, csrfQueryToken, isLaunchOnly);
@@ -909,27 +909,27 @@ namespace com.obrotro.wi.pageutils
 
                     // The mouse-down script is also the start of the click script, since both are
                     // appended to the same builder.
-                    oneMoreTemp.Append(string.Format(moreScriptCode, href, "LaunchId"));
-                    downHref = oneMoreTemp.ToString();
+                    launchScript.Append(string.Format(moreScriptCode, href, "LaunchId"));
+                    downHref = launchScript.ToString();
                 }
 
                 // The click handler cancels normal navigation and launches through script instead.
-                oneMoreTemp.Append("launch(this); return false;");
-                string clickHref = oneMoreTemp.ToString();
+                launchScript.Append("launch(this); return false;");
+                string clickHref = launchScript.ToString();
 
                 // Only added when non-empty; when built here the href always holds at least the
                 // launcher page.
                 if (href.Length > 0)
                 {
-                    tempVar.Append("href=\"" + href + "\"");
+                    linkAttributes.Append("href=\"" + href + "\"");
                 }
-                tempVar.Append(" onClick=\"resetSessionTimeout();clearFeedback();");
-                tempVar.Append(clickHref + "\"");
+                linkAttributes.Append(" onClick=\"resetSessionTimeout();clearFeedback();");
+                linkAttributes.Append(clickHref + "\"");
                 if (downHref.Length > 0)
                 {
-                    tempVar.Append(" onMouseDown=\" " + downHref + "\"");
+                    linkAttributes.Append(" onMouseDown=\" " + downHref + "\"");
                 }
-                html = tempVar.ToString();
+                html = linkAttributes.ToString();
             }
             return html;
         }
