@@ -86,16 +86,16 @@ namespace com.obrotro.radius.impl
 		{
 			// Null or empty means every server is blacklisted and no recovery is due, so the
 			// caller gets null.
-			object[] array = this.m_serverBlackList.filterAndHandleRecovery(this.m_servers);
-			if (array == null || array.Length == 0)
+			object[] available = this.m_serverBlackList.filterAndHandleRecovery(this.m_servers);
+			if (available == null || available.Length == 0)
 			{
 				return null;
 			}
 			if (this.m_rng == null)
 			{
-				return (Server)array[0];
+				return (Server)available[0];
 			}
-			return (Server)array[this.m_rng.Next(array.Length)];
+			return (Server)available[this.m_rng.Next(available.Length)];
 		}
 
 		/// <summary>

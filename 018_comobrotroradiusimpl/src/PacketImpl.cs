@@ -129,14 +129,14 @@ namespace com.obrotro.radius.impl
 			string result;
 			try
 			{
-				sbyte[] array = this.getAttribute(type);
-				if (array == null)
+				sbyte[] value = this.getAttribute(type);
+				if (value == null)
 				{
 					result = null;
 				}
 				else
 				{
-					result = UTF8EncodingWithNoBOM.GetString((byte[])(Array)array);
+					result = UTF8EncodingWithNoBOM.GetString((byte[])(Array)value);
 				}
 			}
 			catch (DecoderFallbackException)
@@ -156,19 +156,19 @@ namespace com.obrotro.radius.impl
 		}
 		public static sbyte[] parsePacketLenBytes(sbyte[] header)
 		{
-			var array = new sbyte[2];
-			array[0] = header[2];
-			array[1] = header[3];
-			return array;
+			var lenBytes = new sbyte[2];
+			lenBytes[0] = header[2];
+			lenBytes[1] = header[3];
+			return lenBytes;
 		}
 		public static sbyte[] parsePacketAuthenticator(sbyte[] header)
 		{
-			sbyte[] array = new sbyte[16];
+			sbyte[] authenticator = new sbyte[16];
 			for (int i = 0; i < 16; i++)
 			{
-				array[i] = header[i + 4];
+				authenticator[i] = header[i + 4];
 			}
-			return array;
+			return authenticator;
 		}
 		public static sbyte parseAttributeType(sbyte[] data, int attrOffset)
 		{
@@ -183,12 +183,12 @@ namespace com.obrotro.radius.impl
 		{
 			int len = PacketImpl.parseAttributeLen(data, attrOffset) - 2;
 
-			sbyte[] array = new sbyte[len];
+			sbyte[] value = new sbyte[len];
 			for (int i = 0; i < len; i++)
 			{
-				array[i] = data[attrOffset + i + 2];
+				value[i] = data[attrOffset + i + 2];
 			}
-			return array;
+			return value;
 		}
 
 		public virtual sbyte[] getWireData(sbyte id, sbyte[] secret)
@@ -248,27 +248,27 @@ namespace com.obrotro.radius.impl
 				for (int i = 0; i < attributeValues.Length; i++)
 				{
 					
-					sbyte[] array = null;
+					sbyte[] attrValue = null;
 					if (b == 2)
 					{
 						// Uses the same authenticator that went into the header, so the server can
 						// reverse the encryption.
-						array = PacketImpl.encryptPassword(attributeValues[i], authenticator, secret);
+						attrValue = PacketImpl.encryptPassword(attributeValues[i], authenticator, secret);
 					}
 					else
 					{
-						array = attributeValues[i];
+						attrValue = attributeValues[i];
 					}
-					if (!PacketImpl.validateAttributeValue(b, array))
+					if (!PacketImpl.validateAttributeValue(b, attrValue))
 					{
 						outputStream.Close();
-						throw new System.IO.IOException("Attribute:'" + ((int)b) + "' has an invalid value of '" + Encoding.UTF8.GetString((byte[])(Array)array) + "'.");
+						throw new System.IO.IOException("Attribute:'" + ((int)b) + "' has an invalid value of '" + Encoding.UTF8.GetString((byte[])(Array)attrValue) + "'.");
 					}
 					dataOutputStream.Write((sbyte)b);
 					// unchecked because values up to 253 become 255 on the wire and are stored as
 					// a negative sbyte.
-					dataOutputStream.Write(unchecked((sbyte)(array.Length + 2)));
-					dataOutputStream.Write((byte[])(Array)array, 0, array.Length);
+					dataOutputStream.Write(unchecked((sbyte)(attrValue.Length + 2)));
+					dataOutputStream.Write((byte[])(Array)attrValue, 0, attrValue.Length);
 				}
 			}
 			dataOutputStream.Flush();
@@ -403,8 +403,8 @@ namespace com.obrotro.radius.impl
 
 		private void signPacket(sbyte[] packetData, int attrOffset, sbyte[] secret)
 		{
-			sbyte[] array = PacketImpl.calcHMACMD5(packetData, secret);
-			PacketImpl.copyBlob(packetData, attrOffset + 2, array, 0, array.Length);
+			sbyte[] signature = PacketImpl.calcHMACMD5(packetData, secret);
+			PacketImpl.copyBlob(packetData, attrOffset + 2, signature, 0, signature.Length);
 		}
 
 		private static sbyte[] encryptPassword(sbyte[] password, sbyte[] authenticator, sbyte[] secret)
