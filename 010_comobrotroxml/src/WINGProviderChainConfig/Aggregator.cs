@@ -139,7 +139,7 @@ namespace com.obrotro.xml.WINGProviderChainConfig
 		{
 			if (StringImpl.equals("factory", fieldName))
 			{
-				return (System.String) factory;
+				return factory;
 			}
 			else if (StringImpl.equals("Parameter", fieldName))
 			{
@@ -149,7 +149,7 @@ namespace com.obrotro.xml.WINGProviderChainConfig
 			}
 			else if (StringImpl.equals("TransformerChainRef", fieldName))
 			{
-				return (System.String[]) TransformerChainRef;
+				return TransformerChainRef;
 			}
 			throw new java.lang.IllegalArgumentException();
 		}

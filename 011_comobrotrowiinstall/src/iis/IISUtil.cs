@@ -375,7 +375,7 @@ namespace com.obrotro.wi.install.iis
                 // A missing value leaves version at 0; a non-numeric value throws from Parse and
                 // is swallowed by the catch, also giving 0.
                 System.String majorVerStr = RegistryUtil.getValue(LM_IIS_SUBKEY, VALUE_IIS_MAJOR_VERSION);
-                if (majorVerStr != (System.String)null)
+                if (majorVerStr != null)
                 {
                     version = System.Int32.Parse(majorVerStr);
                 }
