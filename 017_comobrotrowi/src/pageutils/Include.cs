@@ -246,9 +246,7 @@ namespace com.obrotro.wi.pageutils
             // Built-in defaults overridden by site configuration, without user settings, then
             // adjusted for the client platform.
             UserPreferences configDefaults = defaultPref.overriddenBy(new UserPreferences(wiContext.getConfiguration()));
-            MPSClientType mPSClientType = modifyClientForPlatform(wiContext, configDefaults.getClientType());
-
-            return mPSClientType;
+            return modifyClientForPlatform(wiContext, configDefaults.getClientType());
         }
 
         public static bool getBrowserRadePluginCapable(ClientInfo clientInfo, UserEnvironmentAdaptor uea)
@@ -555,8 +553,7 @@ namespace com.obrotro.wi.pageutils
         public static MPSClientType getSelectedRemoteClient(WIContext wiContext)
         {
             MPSClientType clientType = modifyClientForPlatform(wiContext, wiContext.getUserPreferences().getClientType());
-            MPSClientType returnType = clientType;
-            return returnType;
+            return clientType;
         }
 
         public static AppAccessMethod getEffectiveAppAccessMethod(WIContext wiContext)
@@ -569,8 +566,7 @@ namespace com.obrotro.wi.pageutils
             {
                 appAccessMethod = AppAccessMethod.STREAMING;
             }
-            AppAccessMethod retVal = appAccessMethod;
-            return retVal;
+            return appAccessMethod;
         }
 
         public static String getStreamingLaunchFailureReasonKey(UserEnvironmentAdaptor envAdaptor, ClientInfo sClientInfo)
@@ -660,9 +656,7 @@ namespace com.obrotro.wi.pageutils
             // restricted settings back to the site values.
             newPref = newPref.overriddenBy(rawUserPrefs);
             newPref = newPref.restrictedBy(filter, sitePref);
-            UserPreferences returnPref = newPref;
-
-            return returnPref;
+            return newPref;
         }
 
         public static UserPreferences getUserPrefs(WIContext wiContext)
@@ -769,8 +763,7 @@ namespace com.obrotro.wi.pageutils
                     valid = MPSClientType.LOCAL_ICA;
             }
 
-            MPSClientType returnVal = valid;
-            return returnVal;
+            return valid;
         }
 
         public static void modifyLaunchSettings(AppLaunchInfo appLaunchInfo)
@@ -901,8 +894,8 @@ namespace com.obrotro.wi.pageutils
             }
             else
             {
-                StringBuilder tempVar = new StringBuilder("");
-                StringBuilder oneMoreTemp = new StringBuilder("");
+                StringBuilder linkAttributes = new StringBuilder("");
+                StringBuilder launchScript = new StringBuilder("");
                 string downHref = "", href;
 
                 href = getAppLinkRaw(wiContext, appId, csrfQueryToken, isLaunchOnly);
@@ -916,27 +909,27 @@ namespace com.obrotro.wi.pageutils
 
                     // The mouse-down script is also the start of the click script, since both are
                     // appended to the same builder.
-                    oneMoreTemp.Append(string.Format(moreScriptCode, href, "LaunchId"));
-                    downHref = oneMoreTemp.ToString();
+                    launchScript.Append(string.Format(moreScriptCode, href, "LaunchId"));
+                    downHref = launchScript.ToString();
                 }
 
                 // The click handler cancels normal navigation and launches through script instead.
-                oneMoreTemp.Append("launch(this); return false;");
-                string clickHref = oneMoreTemp.ToString();
+                launchScript.Append("launch(this); return false;");
+                string clickHref = launchScript.ToString();
 
                 // Only added when non-empty; when built here the href always holds at least the
                 // launcher page.
                 if (href.Length > 0)
                 {
-                    tempVar.Append("href=\"" + href + "\"");
+                    linkAttributes.Append("href=\"" + href + "\"");
                 }
-                tempVar.Append(" onClick=\"resetSessionTimeout();clearFeedback();");
-                tempVar.Append(clickHref + "\"");
+                linkAttributes.Append(" onClick=\"resetSessionTimeout();clearFeedback();");
+                linkAttributes.Append(clickHref + "\"");
                 if (downHref.Length > 0)
                 {
-                    tempVar.Append(" onMouseDown=\" " + downHref + "\"");
+                    linkAttributes.Append(" onMouseDown=\" " + downHref + "\"");
                 }
-                html = tempVar.ToString();
+                html = linkAttributes.ToString();
             }
             return html;
         }
