@@ -1,5 +1,6 @@
 // Stand-in for the farm's XML service: the "ctx1" password encoding and the A-to-P text form the
-// XML client (006 AccessTokenConverter, ApplistTransaction) uses through ObrotroCodec.
+// XML client (com.obrotro.wing.core.xmlclient: AccessTokenConverter, ApplistTransaction) uses
+// through ObrotroCodec.
 using System.Text;
 
 namespace StandIn.Farm

@@ -1,6 +1,6 @@
-/* Stand-in for the SecurID agent library aceclnt: the entry points 039's
- * SecurIDAuthenticator and PasswordCachingSecurIDAuthenticator call, checking passcodes against a
- * data file of token users instead of an authentication server.
+/* Stand-in for the SecurID agent library aceclnt: the entry points that
+ * com.obrotro.authenticators' SecurIDAuthenticator and PasswordCachingSecurIDAuthenticator call,
+ * checking passcodes against a data file of token users instead of an authentication server.
  *
  * Data file: $ACECLNT_USERS, else aceclnt.users beside this library. One user a line:
  *   name pin tokencode [mode [value]] [password]

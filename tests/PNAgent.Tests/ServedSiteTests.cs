@@ -31,7 +31,7 @@ namespace PNAgent.Tests
 		[Fact]
 		public void ConfigXml_NamesTheSitesPages()
 		{
-			string site = Path.Combine(root, "014_comobrotrowiinstall", "package", "Files", "WebInterfaceFolder", "PNA");
+			string site = Path.Combine(root, "src", "Setup", "package", "Files", "WebInterfaceFolder", "PNA");
 			string[] pages = XDocument.Load(Path.Combine(site, "config.xml")).Descendants().SelectMany(e => e.Attributes().Select(a => a.Value).Concat(new[] { e.Value }))
 				.Where(v => v.EndsWith(".aspx")).ToArray();
 			Assert.Equal(13, pages.Length);

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SelfService.Tests
 {
-	/// <summary>The gateway's authentication service through 038's client, as age/Callback and AGEUtilities get it.</summary>
+	/// <summary>The gateway's authentication service through its client com.obrotro.wi.authservice.aspnetproxy, as age/Callback and AGEUtilities get it.</summary>
 	public class GatewayAuthTests : IDisposable
 	{
 		private readonly GatewayAuthService service = new GatewayAuthService(

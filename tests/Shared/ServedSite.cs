@@ -39,7 +39,7 @@ namespace TestSupport
 				Root = Path.GetDirectoryName(Root.TrimEnd(Path.DirectorySeparatorChar));
 			}
 			string files = Path.Combine(Run, "files");
-			string package = Path.Combine(Root, "014_comobrotrowiinstall", "package", "Files", "WebInterfaceFolder", "WI");
+			string package = Path.Combine(Root, "src", "Setup", "package", "Files", "WebInterfaceFolder", "WI");
 			foreach (string file in Directory.GetFiles(package, "*", SearchOption.AllDirectories))
 			{
 				string copy = Path.Combine(files, "WI", file.Substring(package.Length + 1));

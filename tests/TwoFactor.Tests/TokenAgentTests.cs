@@ -6,7 +6,7 @@ using Xunit;
 
 namespace TwoFactor.Tests
 {
-	/// <summary>SecurID and SafeWord through 039's authenticators against the agents' stand-ins.</summary>
+	/// <summary>SecurID and SafeWord through the authenticators of com.obrotro.authenticators against the agents' stand-ins.</summary>
 	public class TokenAgentTests : IDisposable
 	{
 		private readonly string dir = Path.Combine(Path.GetTempPath(), "twofactor-" + Guid.NewGuid().ToString("N"));

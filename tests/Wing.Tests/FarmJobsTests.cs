@@ -18,8 +18,9 @@ using Xunit;
 namespace Wing.Tests
 {
 	/// <summary>
-	/// The farm jobs against the farm XML service stand-in started in-process: the XML client (006)
-	/// over each transport, and an MPS farm source (005) built from a farm configuration.
+	/// The farm jobs against the farm XML service stand-in started in-process: the XML client
+	/// (com.obrotro.wing.core.xmlclient) over each transport, and an MPS farm source
+	/// (com.obrotro.wing.core.mpssourceimpl) built from a farm configuration.
 	/// </summary>
 	public class FarmJobsTests : IDisposable
 	{
@@ -62,7 +63,7 @@ namespace Wing.Tests
 			return Find(source, ctx, "Obrotro.Id", id).Single();
 		}
 
-		// ---- the XML client (006)
+		// ---- the XML client (com.obrotro.wing.core.xmlclient)
 
 		[Fact]
 		public void ValidateCredentials_OverHttpHttpsAndSslRelayWithPooledSockets()
@@ -90,7 +91,7 @@ namespace Wing.Tests
 			Assert.Matches("^STA01;[0-9A-F]{32}$", ticket);
 		}
 
-		// ---- the MPS farm source (005)
+		// ---- the MPS farm source (com.obrotro.wing.core.mpssourceimpl)
 
 		[Fact]
 		public void FindResources_AppsDesktopsDocumentsAndFolders()
