@@ -524,7 +524,7 @@ namespace com.obrotro.wi.mvc.asp
         {
             // The physical root is mapped so its length can be cut off the front of each listed
             // entry, turning absolute disk paths back into context paths.
-            String rootContextPath = contextPathToLocalPath("/");
+            String rootContextPath = contextPathToLocalPath("/").TrimEnd('/', '\\');
             String listContextPath = contextPathToLocalPath(contextPath);
             if (listContextPath == null)
             {
@@ -558,11 +558,11 @@ namespace com.obrotro.wi.mvc.asp
             String[] paths = new String[files.Length + directories.Length];
             for (int _Index = 0; _Index < files.Length; _Index++)
             {
-                paths[_Index] = files[_Index].Substring(rootContextPath.Length);
+                paths[_Index] = files[_Index].Substring(rootContextPath.Length).Replace(System.IO.Path.DirectorySeparatorChar, '/');
             }
             for (int _Index = 0; _Index < directories.Length; _Index++)
             {
-                paths[_Index + files.Length] = directories[_Index].Substring(rootContextPath.Length) + "/";
+                paths[_Index + files.Length] = directories[_Index].Substring(rootContextPath.Length).Replace(System.IO.Path.DirectorySeparatorChar, '/') + "/";
             }
 
             return paths;
