@@ -27,7 +27,7 @@ namespace com.obrotro.xml.RadeProtocol {
 		/// Field order is InName, FName, AppId, ServerAddress. The last code differs because that
 		/// field is an object, not a string.
 		/// </summary>
-		private static int[] FieldType = new int[]{18, 18, 18, 10};
+		private static int[] FieldType = new int[]{18, 18, 18, 12};
 	
 		public AppInfo() {    
 		}
