@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Collections.Specialized;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Xml.Linq;
 using StandIn.Farm;
 using TestSupport;
@@ -263,6 +264,15 @@ namespace Setup.Tests
                 Assert.False(File.Exists(m.Common("InstallLanguage.conf")));
                 Assert.DoesNotContain("Common Files Location", File.ReadAllText(Path.Combine(m.Key(@"software\obrotro\web interface\5.1.1.0"), "values.xml")));
                 Assert.Equal("", m.Run(m.Media("SiteMgr.exe"), "-i").output);
+
+                // an interactive uninstall without the progress window (-noui) ends the same way
+                Assert.Equal(0, m.Install("-q", "-c", "WIDest=1:/Obrotro/farm").code);
+                var noUi = (code: -1, output: "", error: "Setup -noui -u still runs after a minute");
+                Thread uninstall = new Thread(() => noUi = m.Run(m.Media("Setup.exe"), "-noui", "-u")) { IsBackground = true };
+                uninstall.Start();
+                uninstall.Join(60000);
+                Assert.True(noUi.code == 0, noUi.error);
+                Assert.False(Directory.Exists(m.Site("Obrotro/farm")));
             }
         }
     }

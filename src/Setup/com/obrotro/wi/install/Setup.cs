@@ -641,7 +641,7 @@ namespace com.obrotro.wi.install
 				// Client CD autorun is disabled while the MSI runs. doCleanUp re-enables it
 				// (enableAutorun is true) whether the install succeeded or failed.
 				disableObrotroCDAutorun();
-				if (setupActEnv.isInteractive())
+				if (setupActEnv.isInteractive() && pleaseWaitDialog != null)
 				{
 					// The dialog is closed so the MSI's own UI can take over. doCleanUp opens a
 					// new finishing-up dialog afterwards.
@@ -684,7 +684,7 @@ namespace com.obrotro.wi.install
 					installerW.addProperty("REMOVE", "ALL");
 				}
 
-				if (setupActEnv.isInteractive())
+				if (setupActEnv.isInteractive() && pleaseWaitDialog != null)
 				{
 					pleaseWaitDialog.closeDialog();
 				}
@@ -892,10 +892,10 @@ namespace com.obrotro.wi.install
 			{
 				setupActEnv.getProgress().crossProgressPoint(SILENT_MSI_COMPLETE);
 			}
-			else
+			else if (pleaseWaitDialog != null)
 			{
-				// In interactive mode a new finishing-up dialog replaces the progress sink, where
-				// doSetup finds it again.
+				// In interactive mode with a progress window, a new finishing-up dialog replaces the
+				// progress sink, where doSetup finds it again.
 				pleaseWaitDialog = displayPleaseWaitDialog(setupActEnv, PLEASE_WAIT_FINISHING_UP);
 				setupActEnv.setProgress(pleaseWaitDialog);
 			}
@@ -926,7 +926,7 @@ namespace com.obrotro.wi.install
 		private int  processSites(SetupActionEnvironment setupActEnv, PleaseWait pleaseWaitDialog)
 		{
 			// Note: Site processing will happen only if site processors are specified.
-			if (setupActEnv.isInteractive() && setupActEnv.getSiteProcessors().hasNext())
+			if (setupActEnv.isInteractive() && pleaseWaitDialog != null && setupActEnv.getSiteProcessors().hasNext())
 			{
 				pleaseWaitDialog.setMessageText(PLEASE_WAIT_SITE_PROCESSING);
 			}
