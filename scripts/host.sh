@@ -65,7 +65,10 @@ host_start_site() {
 		openssl req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN=127.0.0.1 -keyout "$run/site.key" -out "$run/site.crt" 2>/dev/null
 		listen="$listen ssl; ssl_certificate $run/site.crt; ssl_certificate_key $run/site.key"
 	fi
-	fastcgi-mono-server4 /applications=/:"$site/" /socket=tcp:127.0.0.1:"$fcgi_port" >"$run/logs/fastcgi.log" 2>&1 &
+	# Mono's default file watcher takes an inotify instance for each page and file it watches, and a site
+	# watches some 50: a few sites at once reach the user's limit (128), and then a site misses changes to
+	# its web.config. Its polling watcher takes none.
+	MONO_MANAGED_WATCHER=1 fastcgi-mono-server4 /applications=/:"$site/" /socket=tcp:127.0.0.1:"$fcgi_port" >"$run/logs/fastcgi.log" 2>&1 &
 	echo $! >"$run/fastcgi.pid"
 	cat >"$run/nginx.conf" <<EOF
 pid $run/nginx.pid;
