@@ -19,14 +19,28 @@ namespace TestSupport
 			return farm;
 		}
 
-		/// <summary>A loopback port nobody listens on.</summary>
+		private static readonly System.Collections.Generic.HashSet<int> given = new System.Collections.Generic.HashSet<int>();
+
+		/// <summary>
+		/// A loopback port nobody listens on, and not given before (the system may give a port again once its
+		/// listener here has stopped, and a site's ports must differ).
+		/// </summary>
 		public static int FreePort()
 		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint) l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
+			lock (given)
+			{
+				while (true)
+				{
+					TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+					l.Start();
+					int port = ((IPEndPoint) l.LocalEndpoint).Port;
+					l.Stop();
+					if (given.Add(port))
+					{
+						return port;
+					}
+				}
+			}
 		}
 	}
 }
