@@ -96,16 +96,25 @@ namespace TestSupport
 			Directory.Delete(Run, true);
 		}
 
+		private static readonly object scripts = new object();
+
+		/// <summary>
+		/// Runs serve-site, one at a time in a test run: while the test host's threads started and waited for
+		/// several at once, Mono crashed now and then in a collection (seen on CI only).
+		/// </summary>
 		private static int RunScript(ProcessStartInfo start)
 		{
-			using (Process p = Process.Start(start))
+			lock (scripts)
 			{
-				if (!p.WaitForExit(150000))
+				using (Process p = Process.Start(start))
 				{
-					p.Kill();
-					return -1;
+					if (!p.WaitForExit(150000))
+					{
+						p.Kill();
+						return -1;
+					}
+					return p.ExitCode;
 				}
-				return p.ExitCode;
 			}
 		}
 	}
