@@ -16,7 +16,12 @@ namespace TestSupport
 	/// </summary>
 	public sealed class ServedSite : IDisposable
 	{
-		public readonly string Root = AppDomain.CurrentDomain.BaseDirectory;
+		/// <summary>
+		/// The folder of the tests' assembly (Site.Tests run in the test host's default AppDomain, whose base is the
+		/// test host's folder).
+		/// </summary>
+		public static readonly string Bin = Path.GetDirectoryName(new Uri(typeof(ServedSite).Assembly.CodeBase).LocalPath);
+		public readonly string Root = Bin;
 		public readonly string Run = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid().ToString("N"));
 		public readonly string Url;
 		private readonly ProcessStartInfo start;

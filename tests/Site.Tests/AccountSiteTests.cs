@@ -202,7 +202,7 @@ namespace Site.Tests
 
 			public Site()
 			{
-				File.WriteAllText(farm, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site-farm.xml")).Replace("<Farm name=\"Farm1\">", "<Farm name=\"Farm1\" trust-requests=\"true\">"));
+				File.WriteAllText(farm, File.ReadAllText(Path.Combine(ServedSite.Bin, "site-farm.xml")).Replace("<Farm name=\"Farm1\">", "<Farm name=\"Farm1\" trust-requests=\"true\">"));
 				Served = new ServedSite("SITE_AUTH_POINT=AccessGateway", "SITE_GATEWAY_PORT=" + FarmTestSupport.FreePort(), "SITE_FARM_DATA=" + farm);
 			}
 

@@ -15,7 +15,7 @@ namespace Site.Tests
 	{
 		public sealed class Site : IDisposable
 		{
-			public readonly ServedSite Served = new ServedSite("SITE_FARM_DATA=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "applist-farm.xml"));
+			public readonly ServedSite Served = new ServedSite("SITE_FARM_DATA=" + Path.Combine(ServedSite.Bin, "applist-farm.xml"));
 
 			public void Dispose()
 			{
